@@ -1,0 +1,243 @@
+using Dapper;
+using VelriTec.Data;
+using Fiskalizacija.Models;
+using Fiskalizacija.services;
+using Fiskalizacija.Services;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using System.Threading.Tasks;
+
+namespace Fiskalizacija.Data.Sql
+{
+    /// <summary>
+    /// Cash deposits and withdrawals are kept in FiscalLog with Tip 3, the whole request stored as
+    /// JSON in Data. Cash is always true and Broj is always 0 for these rows.
+    /// </summary>
+    public class DepositSqlRepostitory : IDepositRepostitory
+    {
+        private readonly VelriTec.Data.IConnectionFactory _connectionFactory;
+
+        public DepositSqlRepostitory(VelriTec.Data.IConnectionFactory connectionFactory)
+        {
+            _connectionFactory = connectionFactory;
+        }
+
+        /// <summary>
+        /// The duplicate check matches only Tip and the exact timestamp, not tax ID or register. A
+        /// second entry with the same ChangeDateTime is silently skipped, even for another
+        /// register.
+        /// </summary>
+        public async Task Create(CashDepositDto cashDepositDto)
+        {
+            using (var con = _connectionFactory.GetOpenConnection())
+            {
+                //provera.
+                var log = await con.QueryFirstOrDefaultAsync<FiscalLog>
+                    ($"select * from FiscalLog where Tip = 3 and Datum = @datum",
+                    new { datum = cashDepositDto.ChangeDateTime });
+
+                if (log != null)
+                {
+                    return;
+                }
+
+                var ser = JsonSerializer.Serialize(cashDepositDto, Konstante.JsonOptions);
+                await con.ExecuteAsync(
+                    "INSERT INTO FiscalLog (Cash, Tcr, Pib, Godina, Datum, Broj, Data, tip) values (@Cash, @Tcr, @Pib, @Godina, @Datum, @Broj,  @billStr, 3);",
+                    new
+                    {
+                        Cash = true,
+                        Tcr = cashDepositDto.TCRCode,
+                        cashDepositDto.Pib,
+                        Godina = cashDepositDto.ChangeDateTime.Year,
+                        Datum = cashDepositDto.ChangeDateTime,
+                        Broj = 0,
+                        billStr = ser,
+                    });
+                
+            }
+        }
+
+        /// <summary>
+        /// The id is a date string, not a row key. An unparsable string returns null. The newest
+        /// deposit row of that day across all tax IDs and registers is returned.
+        /// </summary>
+        public CashDepositDto GetDeposit(string id)
+        {
+            var intId = DateTime.Today;
+            if (!DateTime.TryParse(id, out intId))
+            {
+                return null;
+            }
+
+            // The day window runs from 00:00:01 to 23:59:59 with strict comparisons. Entries at
+            // exactly midnight, at 00:00:01, or in the final second of the day fall outside it.
+            DateTime pocetakDana = new DateTime(intId.Year, intId.Month, intId.Day, 0, 0, 1);
+            DateTime krajDana = new DateTime(intId.Year, intId.Month, intId.Day, 23, 59, 59);
+
+            using (var con = _connectionFactory.GetOpenConnection())
+            {
+                var sql =
+                    "select _id as Id, * from FiscalLog where Tip = 3 and (Datum > @odd and Datum < @dod) order by _id desc;";
+                // The SQLite branch assigns the same query text, so both databases run identical
+                // SQL.
+                if (ConnectionFactory.SqLite)
+                {
+                    sql =
+                        "select _id as Id, * from FiscalLog where Tip = 3 and (Datum > @odd and Datum < @dod) order by _id desc;";
+                }
+                var log = con.QueryFirstOrDefault<FiscalLog>
+                    (sql,
+                    new { odd = pocetakDana, dod = krajDana });
+
+                if (log != null)
+                {
+                    return JsonSerializer.Deserialize<CashDepositDto>(log.Data, Konstante.JsonOptions);
+                }
+
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the latest row by _id for this tax ID, register and day, whether it is a deposit
+        /// or a withdrawal, since Operation is not filtered here.
+        /// </summary>
+        public CashDepositDto GetDeposit(string pib, string tcrCode, DateTime datum)
+        {
+            DateTime pocetakDana = new DateTime(datum.Year, datum.Month,datum.Day, 0, 0, 1);
+            DateTime krajDana = new DateTime(datum.Year, datum.Month, datum.Day, 23, 59, 59);
+
+            using (var con = _connectionFactory.GetOpenConnection())
+            {
+                var sql =
+                  "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                if (ConnectionFactory.SqLite)
+                {
+                    sql =
+                      "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                }
+
+                var log = con.QueryFirstOrDefault<FiscalLog>
+                    (sql,
+
+                    new { pib, tcrCode, odd = pocetakDana, dod = krajDana });
+
+                if (log != null)
+                {
+                    return JsonSerializer.Deserialize<CashDepositDto>(log.Data, Konstante.JsonOptions);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Async twin of GetDeposit with the same day window and newest-first rule.
+        /// </summary>
+        public async Task<CashDepositDto> GetDepositAsync(string pib, string tcrCode, DateTime datum)
+        {
+            DateTime pocetakDana = new DateTime(datum.Year, datum.Month, datum.Day, 0, 0, 1);
+            DateTime krajDana = new DateTime(datum.Year, datum.Month ,datum.Day, 23, 59, 59);
+
+            using (var con = _connectionFactory.GetOpenConnection())
+            {
+                var sql =
+                 "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                if (ConnectionFactory.SqLite)
+                {
+                    sql =
+                        "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                }
+
+                var log = await con.QueryFirstOrDefaultAsync<FiscalLog>
+                    (sql,
+                     new { pib, tcrCode, odd = pocetakDana, dod = krajDana });
+
+                if (log != null)
+                {
+                    return JsonSerializer.Deserialize<CashDepositDto>(log.Data, Konstante.JsonOptions);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Withdrawals are filtered after deserializing, so every Tip 3 row of the day is loaded
+        /// and parsed. Results come newest first.
+        /// </summary>
+        public async Task<IEnumerable<CashDepositDto>> GetWithdraws(string pib, string tcrCode, DateTime datum)
+        {
+            DateTime pocetakDana = new DateTime(datum.Year, datum.Month, datum.Day, 0, 0, 1);
+            DateTime krajDana = new DateTime(datum.Year, datum.Month, datum.Day, 23, 59, 59);
+
+            using (var con = _connectionFactory.GetOpenConnection())
+            {
+                var sql =
+                   "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                if (ConnectionFactory.SqLite)
+                {
+                    sql =
+                        "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                }
+
+                var logs = await con.QueryAsync<FiscalLog>
+                    (sql,
+                      new { pib, tcrCode, odd = pocetakDana, dod = krajDana });
+
+                if (logs != null)
+                {
+                    var lista = new List<CashDepositDto>();
+                    foreach (var item in logs)
+                    {
+                        var dto = JsonSerializer.Deserialize<CashDepositDto>(item.Data, Konstante.JsonOptions);
+                        if (dto.Operation == CashDepositFiskOperationType.Withdraw)
+                        {
+                            lista.Add(dto);
+                        }
+                    }
+
+                    return lista;
+                }
+
+                return new List<CashDepositDto> { };
+            }
+        }
+
+        /// <summary>
+        /// Covers all dates for the tax ID, oldest first by _id, and keeps only Deposit operations.
+        /// </summary>
+        public async Task<IEnumerable<CashDepositDto>> GetDeposites(string pib)
+        {
+            using (var con = _connectionFactory.GetOpenConnection())
+            {
+                var sql =
+                        "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib order by _id;";
+
+                var logs = await con.QueryAsync<FiscalLog>
+                    (sql,
+                     new { pib });
+
+                if (logs != null)
+                {
+                    var lista = new List<CashDepositDto>();
+                    foreach (var item in logs)
+                    {
+                        var dto = JsonSerializer.Deserialize<CashDepositDto>(item.Data, Konstante.JsonOptions);
+                        if (dto.Operation == CashDepositFiskOperationType.Deposit)
+                        {
+                            lista.Add(dto);
+                        }
+                    }
+
+                    return lista;
+                }
+
+                return new List<CashDepositDto> { };
+            }
+        }
+    }
+
+}

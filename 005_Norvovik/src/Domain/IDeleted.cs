@@ -1,0 +1,5 @@
+namespace Norvovik.Domain {
+  public interface IDeleted {
+    bool? IsDeleted { get; set; }
+  }
+}

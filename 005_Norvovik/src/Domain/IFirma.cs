@@ -1,0 +1,9 @@
+namespace Norvovik.Domain {
+  public interface IFirma {
+		int? FirmaId { get; set; }
+  }
+
+  public interface IFirma<T> {
+		T FirmaId { get; set; }
+  }
+}

@@ -1,0 +1,8 @@
+namespace Norvovik.Domain {
+	/// <summary>
+	/// Godina.
+	/// </summary>
+	public interface IGodina {
+		short Godina { get; set; }
+	}
+}

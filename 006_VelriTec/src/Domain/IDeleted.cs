@@ -1,0 +1,7 @@
+namespace VelriTec.Domain
+{
+    public interface IDeleted
+    {
+        bool? IsDeleted { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace VelriTec.Models.NorvovikSys
+{
+    public enum DatumOpcije : int
+    {
+        DatumRacuna = 0,
+        DanasnjiDatum = 1
+    }
+}

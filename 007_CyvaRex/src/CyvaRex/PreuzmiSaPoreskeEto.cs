@@ -1,0 +1,27 @@
+/*
+ * Message carrying one fiscal invoice fetched from the tax authority, with its identifiers,
+ * amount, QR code, dates, status and tenant.
+ */
+using System;
+
+namespace CyvaRex;
+
+public class PreuzmiSaPoreskeEto
+{
+    public virtual string? Id { get; set; }
+    public virtual string Ikof { get; set; }
+    public virtual string Pib { get; set; }
+    public virtual string? PibKorisnika { get; set; }
+    public virtual string InvoiceId { get; set; }
+    public virtual string? QrCode { get; set; } = "";
+    public virtual decimal Iznos { get; set; }
+    public virtual string? Ord { get; set; }
+    /// <summary>
+    /// Datum defaults to the local time when the object is created, while DatumRacuna holds the
+    /// invoice date as text.
+    /// </summary>
+    public DateTime? Datum { get; set; } = DateTime.Now;
+    public string DatumRacuna { get; set; }
+    public virtual Guid? TenantId { get; set; }
+    public int StatusRacuna { get; set; }
+}

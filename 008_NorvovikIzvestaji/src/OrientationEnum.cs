@@ -1,0 +1,9 @@
+namespace Norvovik.Izvestaji
+{
+    public enum OrientationEnum 
+    {
+        Auto,
+        Portrait,
+        Landscape
+    }
+}
