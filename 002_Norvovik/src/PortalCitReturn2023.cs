@@ -1,3 +1,5 @@
+using Norvovik.Taxis.Obrasci;
+
 [System.Serializable]
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
 [System.Diagnostics.DebuggerStepThroughAttribute()]

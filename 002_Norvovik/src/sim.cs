@@ -1,3 +1,5 @@
+using Norvovik.Taxis.Obrasci;
+
 [System.Serializable()]
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1171,62 +1173,6 @@ public partial class PortalCitReturn : object, System.ComponentModel.INotifyProp
         set {
             this.errorField = value;
             this.RaisePropertyChanged("Error");
-        }
-    }
-    
-    public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-    
-    protected void RaisePropertyChanged(string propertyName) {
-        System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-        if ((propertyChanged != null)) {
-            propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-        }
-    }
-}
-
-/// <remarks/>
-[System.Serializable()]
-[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
-[System.Diagnostics.DebuggerStepThroughAttribute()]
-[System.ComponentModel.DesignerCategoryAttribute("code")]
-public partial class PortalMessage : object, System.ComponentModel.INotifyPropertyChanged {
-    
-    private bool showField;
-    private bool showFieldSpecified;
-    
-    private string messageField;
-    
-    /// <remarks/>
-    public bool Show {
-        get {
-            return this.showField;
-        }
-        set {
-            this.showField = value;
-            this.RaisePropertyChanged("Show");
-        }
-    }
-
-    /// <remarks/>
-    [System.Xml.Serialization.XmlIgnoreAttribute()]
-    public bool ShowSpecified {
-        get {
-            return this.showFieldSpecified;
-        }
-        set {
-            this.showFieldSpecified = value;
-            this.RaisePropertyChanged("ShowSpecified");
-        }
-    }
-
-    /// <remarks/>
-    public string Message {
-        get {
-            return this.messageField;
-        }
-        set {
-            this.messageField = value;
-            this.RaisePropertyChanged("Message");
         }
     }
     

@@ -382,7 +382,7 @@ namespace Norvovik.Izvestaji
         /// possibly slow load, then stores the filter and calls RenderReport. Any exception from
         /// loading or binding appears in a message box and does not reach the caller.
         /// </summary>
-        public void Prikaz(string izvestaj, string xmlFajl, string strFilter, IWin32Window owner = null)
+        public void Prikaz(string izvestaj, string xmlFajl, string strFilter = "", IWin32Window owner = null)
         {
             //ovo je ucitavanje izvestaja
             XmlFajl = xmlFajl;

@@ -90,7 +90,7 @@ namespace Norvovik.Bilans {
         public static string FajlDefinicije {
             get {
                 if (string.IsNullOrEmpty(Obrazac._fajlDefinicije)) {
-                    NorvovikLoginIni Ini = NorvovikSys.NorvovikLokIni;
+                    string Ini = NorvovikSys.NorvovikLokIni;
                     // The server copy lives in a Bilansi subfolder under PutBaze, created here on
                     // demand.
                     string VServSharedPath = Path.Combine(NorvovikSys.PutBaze, "Bilansi");
@@ -152,7 +152,7 @@ namespace Norvovik.Bilans {
             get {
                 if (string.IsNullOrEmpty(Obrazac._fajlReport)) {
 
-                    NorvovikLoginIni Ini = NorvovikSys.NorvovikLokIni;
+                    string Ini = NorvovikSys.NorvovikLokIni;
 
                     // Definiši putanju lokalne kopije definicija.
                     string VLokalSharedPath = "Formulari";

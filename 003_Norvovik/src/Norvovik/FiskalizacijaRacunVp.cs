@@ -23,6 +23,7 @@ using Fiskalizacija.Data;
 using Fiskalizacija.Efi;
 using Fiskalizacija.Models;
 using Fiskalizacija.Services;
+using DatumExtensions = Fiskalizacija.Services.DatumExtensions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
@@ -90,6 +91,10 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
         }
 
         _service = Servisi.ServiceProvider.GetRequiredService<IFiskalizacijaService>();
+        // The EFI address comes from the "Efi Tax adresa" setting; an empty one keeps the built-in
+        // production address.
+        if (!string.IsNullOrWhiteSpace(Properties.Settings.Default.EfiTaxProduction))
+            Fiscalization.SERVICE_URL_PRODUCTION = Properties.Settings.Default.EfiTaxProduction;
         _fakturaRepository = Servisi.ServiceProvider.GetRequiredService<IFakturaRepository>();
         // The repository must know the company and year before any lookup, because
         // KreirajFakturuIzBill and FaktureLista read through it in that context.
@@ -546,7 +551,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
             if (p != null)
             {
                 _tcrCode = p.TcrCode;
-                _objekat = p.Objekat;
+                _objekat = p.Sifra;
             }
             var fiscalSettings = await GetSettings();
             if (fiscalSettings == null)
@@ -877,13 +882,13 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
             bill.TotalPrice = totals.Total;
             bill.TaxAmount = totals.Tax;
             bill.DiscountAmount = totals.Discount;
-            // A single payment of type P covers the whole total. Adding 0.00m gives the amount a
+            // A single payment to account (ACCOUNT) covers the whole total. Adding 0.00m gives the amount a
             // scale of two decimals, so a total of 100 is sent as 100.00.
             bill.BillPayments.Add(new BillPaymentDto
             {
                 Amount = decimal.Round(bill.TotalPrice,2) + 0.00m,
                 OrderId = bill.Id,
-                PaymentType = PaymentFiskMethodType.P
+                PaymentType = PaymentFiskMethodType.ACCOUNT
             });
 
             // A corrective invoice needs the original bill with that IKOF. The correction type is
@@ -902,7 +907,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
                         IkofRef = faktura0.Ikof,
                         IssueDateTime = faktura0.DatumFiskal,
                     };
-                    corrective.Type = CorrectiveInvoiceType.Item0;
+                    corrective.Type = CorrectiveInvoiceType.CORRECTIVE;
                     bill.OrderStatusId = 99;
                     // When the original has no stored amount, it is recomputed from its lines.
                     // Each line is quantity times price with VAT times the share left after the
@@ -929,30 +934,30 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
                     }
 
                     // The sum sets the type. Below 0.02 in absolute value, as with 100 and -100,
-                    // it is Item0. An equal amount is Item1. A positive correction, or a negative
-                    // one smaller than the original, as with 100 and -30 leaving 70, is Item0. A
+                    // it is CORRECTIVE. An equal amount is ERROR_CORRECTIVE. A positive correction, or a negative
+                    // one smaller than the original, as with 100 and -30 leaving 70, is CORRECTIVE. A
                     // correction beyond the original, as with 100 and -130, is refused.
                     decimal zbir = faktura0.Iznos + decimal.Round(bill.TotalPrice,2);
                     
                     if (Math.Abs(zbir) < 0.02m)
                     {
-                        corrective.Type = CorrectiveInvoiceType.Item0;
+                        corrective.Type = CorrectiveInvoiceType.CORRECTIVE;
                     }
                     else
                     {
                         if (decimal.Round(bill.TotalPrice,2) == faktura0.Iznos)
                         {
-                            corrective.Type = CorrectiveInvoiceType.Item1;
+                            corrective.Type = CorrectiveInvoiceType.ERROR_CORRECTIVE;
                         }
                         else
                         {
                             if (bill.TotalPrice > 0)
                             {
-                                corrective.Type = CorrectiveInvoiceType.Item0;
+                                corrective.Type = CorrectiveInvoiceType.CORRECTIVE;
                             }
                             else if (zbir > 0)
                             {
-                                corrective.Type = CorrectiveInvoiceType.Item0;
+                                corrective.Type = CorrectiveInvoiceType.CORRECTIVE;
                             }
                             else
                             {

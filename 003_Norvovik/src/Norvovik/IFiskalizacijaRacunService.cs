@@ -2,7 +2,6 @@
  * Contract for fiscalizing an invoice by number, cancelling it, creating an invoice from a bill,
  * fetching a bill by its IKOF and listing invoices.
  */
-using DevExpress.Utils;
 using VelriTec.Models;
 using Fiskalizacija.Models;
 using Newtonsoft.Json;

@@ -3,14 +3,23 @@ namespace Norvovik.Util {
 
 	/// <summary>
 	/// Koja akcija je u pitanju:
-	/// 0 - ništa, 1 - progres, 2 - poruka, 3 - greška, 4 - kraj
+	/// 0 - ništa, 1 - progres, 2 - poruka, 3 - greška, 4 - kraj, 5 - početak
+	/// Ostala imena su drugi nazivi istih akcija.
 	/// </summary>
 	public enum ProgresAkcija {
 		None,
 		Progres,
 		Poruka,
 		Greska,
-		Kraj
+		Kraj,
+		Pocetak,
+		Start = Pocetak,
+		Postavi = Pocetak,
+		Zavrseno = Kraj,
+		Zavrsio = Kraj,
+		Uradjeno = Kraj,
+		End = Kraj,
+		Ukupno = Kraj
 	}
 	#endregion
 
@@ -26,6 +35,23 @@ namespace Norvovik.Util {
 	public enum TipKonekcije {
 		SqlServer = 1,
 		Access = 2,
-		Nema = 3
+		Nema = 3,
+		SQLite = 4,
+		// drugi nazivi za SQL Server
+		SQLServer = SqlServer,
+		Sql = SqlServer,
+		SQL = SqlServer,
+		MsSql = SqlServer,
+		Glavna = SqlServer,
+		Klasican = SqlServer,
+		// drugi nazivi za Access (Jet/OleDb, #datum# u SQL-u)
+		MSAccess = Access,
+		Jet = Access,
+		Oledb = Access,
+		AccessDirekto = Access,
+		Oblak = Access,
+		Win = Access,
+		Firebird = Access,
+		NPG = Access
 	}
 }

@@ -11,6 +11,12 @@ namespace Norvovik.Util
 		[Display(Name = "Finansijski Iskaz")]
 		FinansijskiIskaz,
 		[Display(Name = "PD Prijava Poreza Na Dobit")]
-		PdPrijavaPorezaNaDobit
+		PdPrijavaPorezaNaDobit,
+		[Display(Name = "PDV Prijava")]
+		PdvObrazac = PdvPrijava,
+		[Display(Name = "IOPPD Prijava")]
+		IOPPD = IoppdPrijava,
+		[Display(Name = "PD Prijava Poreza Na Dobit")]
+		Pd_Irms = PdPrijavaPorezaNaDobit
   }
 }

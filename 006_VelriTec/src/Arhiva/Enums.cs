@@ -780,5 +780,11 @@ namespace VelriTec.Arhiva
         
         [System.Runtime.Serialization.EnumMemberAttribute(Value="not_delivered")]
         Not_delivered = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="processing")]
+        Accepted = Processing,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="processing")]
+        Unknown = Processing,
     }
 }

@@ -33,6 +33,8 @@ namespace VelriTec.Models
     {
         Roba       = 1,
         Kupac      = 2,
+        /// <summary>Konto troška koji dobavljač ima na ulaznim računima.</summary>
+        DobavljacRacun = 3,
         Dobavljac  = 4,
         Trosak     = 5,
         Prihod     = 6

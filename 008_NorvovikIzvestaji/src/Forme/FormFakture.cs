@@ -428,7 +428,7 @@ namespace Norvovik.Izvestaji.Forme
 
                 // The inner join with Partneri drops invoices whose partner has no Partneri row.
                 // Each invoice total is net plus tax, e.g. 100 - 10 + 18 = 108.
-                string sql = string.Format("SELECT r.Dokument, r.Objekat, r.Partner, r.NazivFirme, r.Putnik, r.Datum, SUM(r.Iznos - r.RabatIz + r.IznosPoreza) AS IznosRacuna, r.Broj FROM RacuniSviVP as r inner join Partneri as p on r.Partner = p.Partner Where {0} GROUP BY r.Dokument, r.Partner, r.NazivFirme, r.Objekat, r.Putnik, r.Datum, r.Broj, p.eMail"
+                string sql = string.Format("SELECT r.Dokument, r.Objekat, r.Partner, r.NazivFirme, r.Putnik, r.Datum, SUM(r.Iznos - r.RabatIz + r.IznosPoreza) AS IznosRacuna, r.Broj, p.eMail FROM RacuniSviVP as r inner join Partneri as p on r.Partner = p.Partner Where {0} GROUP BY r.Dokument, r.Partner, r.NazivFirme, r.Objekat, r.Putnik, r.Datum, r.Broj, p.eMail"
                     , kriterijum);
                 #region izbor
                 if (_tipForme == TipFakture.Mp)

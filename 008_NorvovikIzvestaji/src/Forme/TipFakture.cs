@@ -8,7 +8,21 @@ namespace Norvovik.Izvestaji.Forme
         
         Usluge = 3,
 
-        Knjizna = 4
+        Knjizna = 4,
+
+        // Vrste računa za fiskalizaciju (FormFiskalizacija): veleprodajni računi (Racun0),
+        // računi usluga (RacunU0) i knjižna odobrenja.
+        VeleprodajniRacun = 5,
+
+        FakturaUsluge = 6,
+
+        IZL_RACUN = 7,
+
+        UL_FAKTURA = 8,
+
+        IZL_AVANSNI = 9,
+
+        Faktura = 10
     }
 
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using C1.Win.C1FlexGrid;
 using Dapper;
 using Dapper.Contrib.Extensions;
+using KeyAttribute = Dapper.Contrib.Extensions.KeyAttribute;
+using TableAttribute = Dapper.Contrib.Extensions.TableAttribute;
 using System;
 
 namespace Norvovik.Izvestaji.Model

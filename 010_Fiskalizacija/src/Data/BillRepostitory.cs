@@ -226,5 +226,12 @@ namespace Fiskalizacija.Data
             var bill = store.AsQueryable().FirstOrDefault(p => p.Ikof == id);
             return Task.FromResult(bill != null);
         }
+
+        /// <summary>
+        /// Računi se čuvaju u JSON fajlu, pa tabela FiscalLog ovdje ne postoji.
+        /// </summary>
+        public void CreateTableFiscalLog()
+        {
+        }
     }
 }

@@ -54,10 +54,10 @@ namespace Fiskalizacija.Data
             var odd = new DateTime(datum.Year, datum.Month, datum.Day, 0, 0, 1);
             var dod = new DateTime(datum.Year, datum.Month, datum.Day, 23, 59, 59);
 
-            // Ordering descending before FirstOrDefault picks the latest INIT entry of that day
+            // Ordering descending before FirstOrDefault picks the latest INITIAL entry of that day
             // for the taxpayer and register. Null is returned when there is none.
             var depozit = storeQuery.AsQueryable().OrderByDescending(x => x.ChangeDateTime)
-                .FirstOrDefault(p => p.Operation == Models.CashDepositFiskOperationType.INIT && p.Pib == pib && p.TCRCode == tcrCode && p.ChangeDateTime > odd && p.ChangeDateTime < dod);
+                .FirstOrDefault(p => p.Operation == Models.CashDepositFiskOperationType.INITIAL && p.Pib == pib && p.TCRCode == tcrCode && p.ChangeDateTime > odd && p.ChangeDateTime < dod);
             return depozit;
         }
 
@@ -73,7 +73,7 @@ namespace Fiskalizacija.Data
 
             var depozit = storeQuery.AsQueryable()
                 .OrderByDescending(x => x.ChangeDateTime)
-                .FirstOrDefault(p => p.Operation == Models.CashDepositFiskOperationType.INIT && p.Pib == pib && p.TCRCode == tcrCode && p.ChangeDateTime > odd && p.ChangeDateTime < dod);
+                .FirstOrDefault(p => p.Operation == Models.CashDepositFiskOperationType.INITIAL && p.Pib == pib && p.TCRCode == tcrCode && p.ChangeDateTime > odd && p.ChangeDateTime < dod);
             return Task.FromResult(depozit);
         }
 

@@ -303,6 +303,7 @@ namespace Plate.Obrasci.Models
         public string OsnovOsiguranja { get; set; }
         public int? RadnoVreme { get; set; }
         public DateTime? JprDatum { get; set; }
+        public DateTime? DatumUgovora { get; set; }
 
         public string JprDatumStr
         {

@@ -79,6 +79,8 @@ namespace Plate.Obrasci.SnimiXml
             {
                 _imeBazePlata = Norvovik.Util.Ini.GetINIValue(Norvovik.Util.NorvovikSys.GetNorvovikLokIni(), "PlateBaza", "ImeBazePlata");
                 _konekcijaPlate = Norvovik.Util.Ini.GetINIValue(Norvovik.Util.NorvovikSys.GetNorvovikLokIni(), "PlateBaza", "KonekcijaPlate");
+                if (string.IsNullOrEmpty(_imeBazePlata))
+                    _imeBazePlata = BazaPlateFirme();
             }
             else
             {
@@ -131,6 +133,23 @@ namespace Plate.Obrasci.SnimiXml
             { }
         }
         
+        /// <summary>
+        /// Baza plata upisana za firmu u sistemskoj bazi (Firma.BazaPlate), kad je ini fajl ne navodi.
+        /// </summary>
+        private static string BazaPlateFirme()
+        {
+            try
+            {
+                string knj = (Norvovik.Util.NorvovikSys.KnjStr ?? "").ToUpper();
+                var firma = Norvovik.Util.NorvovikSys.GetFirmaDtoLista().FirstOrDefault(f => f.Sifra == knj);
+                return firma?.BazaPlate ?? "";
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
         /// <summary>
         /// Uzimaju se podaci iz baze neto plata 
         /// </summary>
@@ -504,7 +523,6 @@ namespace Plate.Obrasci.SnimiXml
                         TeretIsplatiocaZzz = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_ZZZ,
                         TeretIsplatiocaPio = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_PIO
                     };
-                    IzvjestajPojedinacniObracun pobr = new IzvjestajPojedinacniObracun();
                     foreach (Izvjestaj.UnosRow row in tmpIzvjestaj.Unos)
                     {
                         UnosGenericType unos = new UnosGenericType();

@@ -10,9 +10,6 @@ using Microsoft.Win32;
 
 namespace CaldaRel.Services
 {
-    // Delegates za događaje
-    public delegate void PorukaEventHandler(object sender, string e);
-    public delegate void DownloadCompleteEventHandler(object sender, string filePath);
 
     // ==================================================================================================
     // Klasa za ažuriranje Norvovik programa

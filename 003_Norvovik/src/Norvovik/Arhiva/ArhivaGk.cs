@@ -1,11 +1,8 @@
 using AutoMapper;
 using ZaltaRio.Client;
-using Norvovik.ReferentnaLista;
 using Norvovik.Util;
 using Norvovik.Util.Sql;
 using VelriTec.Arhiva;
-using VelriTec.CentralniNorvovik;
-using VelriTec.GlavnaKnjiga;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using VelriTec.Arhiva;
-using VelriTec.CentralniNorvovik;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Threading.Tasks;
@@ -23,7 +22,7 @@ namespace Norvovik.Arhiva
 
 
 
-        public async Task<Invoice> GetByIkofAsync(string pib, string ikof, Guid? tenantId)
+        public async Task<Invoice> GetByIkofAsync(string pib, string ikof, Guid? tenantId = null)
         {
 
             if (GlobalSettings.Sesija != null)

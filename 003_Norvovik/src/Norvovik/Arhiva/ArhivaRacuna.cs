@@ -1,6 +1,5 @@
 using AutoMapper;
 using VelriTec.Arhiva;
-using VelriTec.CentralniNorvovik;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Threading.Tasks;

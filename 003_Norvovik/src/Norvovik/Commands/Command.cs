@@ -628,9 +628,9 @@ namespace Norvovik.Commands
 
         public static void UgovoriPodloge()
         {
-            if (!FormMenadzer.Postoji(nameof(FormPodloga)))
+            if (!FormMenadzer.Postoji(nameof(FormUgovoriSpisak)))
             {
-                FormMenadzer.Prikaz(new FormPodloga());
+                FormMenadzer.Prikaz(new FormUgovoriSpisak());
             }
         }
 

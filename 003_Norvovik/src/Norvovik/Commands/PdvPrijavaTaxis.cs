@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Dapper;
 using Norvovik.Taxis.Obrasci;
 using Norvovik.Taxis.Obrasci.Irms;
 using Norvovik.Util;

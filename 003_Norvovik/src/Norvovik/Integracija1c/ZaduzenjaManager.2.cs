@@ -5,7 +5,6 @@ using Norvovik.DataAccess.Gk;
 using Norvovik.Util;
 using VelriTec;
 using VelriTec.Application;
-using VelriTec.Application.Sifarnici.Commands.KupacCommand;
 using VelriTec.Data;
 using VelriTec.Models;
 using VelriTec.Models.Gk;
@@ -15,8 +14,6 @@ using VelriTec.Models.Tk.Nalozi;
 using VelriTec.Models.Tk.Partneri;
 using VelriTec.Models.Tk.Zaduzenja;
 using VelriTec.Repositories;
-using VelriTec.Services;
-using VelriTec.Util;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
@@ -27,6 +24,7 @@ using System.Threading.Tasks;
 using Integracija = VelriTec.Models.Tk.Integracija;
 using ZaduzenjeValue = VelriTec.Models.Tk.Zaduzenja.Value;
 using PartnerValue = VelriTec.Models.Tk.Partneri.Value;
+using Partneri = VelriTec.Models.Tk.Partneri.Partneri;
 using NalogValue = VelriTec.Models.Tk.Nalozi.Value;
 
 namespace Norvovik.Integracija1c

@@ -14,7 +14,6 @@ using System.Data.SqlClient;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
-using static VelriTec.Constants;
 
 namespace Norvovik.Integracija1c
 {
@@ -27,7 +26,7 @@ namespace Norvovik.Integracija1c
     {
         event PorukaEventHandler PorukaEvent;
 
-        Task<Partneri?> GetPartneriAsync();
+        Task<VelriTec.Models.Tk.Partneri.Partneri?> GetPartneriAsync();
         Task<string> GetZaduzenjaAsync(string filter);
         Task PosaljiZaduzenjaAsync(DateTime odDatuma);
         Task<string> PostZaduzenjeAsync(VelriTec.Models.Tk.Zaduzenja.Value zaduzenje);

@@ -3,11 +3,8 @@
  * assigns codes, writes articles, shows them for an incoming or outgoing invoice view model, and
  * links articles to an invoice.
  */
-using DevExpress.XtraEditors;
 
 using Norvovik.Izvestaji;
-using Norvovik.Izvestaji.Os.Models;
-using Norvovik.Obrasci;
 using Norvovik.Util;
 using Norvovik.ViewModel;
 using VelriTec;

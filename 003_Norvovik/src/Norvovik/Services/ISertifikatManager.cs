@@ -7,9 +7,6 @@ using Norvovik.Commands;
 using Norvovik.Properties;
 using Norvovik.Util;
 using Norvovik.ViewModel;
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraSplashScreen;
 using Fiskalizacija;
 using Fiskalizacija.Models;
 using Fiskalizacija.Services;
@@ -18,6 +15,7 @@ using System;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
+using Sertifikat = Fiskalizacija.Models.Sertifikat;
 
 namespace Norvovik.Services
 {

@@ -16,7 +16,6 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.DependencyInjection;
 using ZaltaRio.Client.Apis;
 using VelriTec.Data;
-using Norvovik.Services.Interface;
 using Fiskalizacija.Models;
 using Sertifikat = Fiskalizacija.Models.Sertifikat;
 using FiscalSettings = Fiskalizacija.Models.FiscalSettings;
@@ -488,7 +487,7 @@ namespace Norvovik.Services
         /// C=ME". Parts joined with " + " are split into separate entries. Returns (null, null)
         /// when there is no comma.
         /// </summary>
-        public (string pib,string name) GetPibAndNameFromSubject(string subject)
+        public (string pib,string naziv) GetPibAndNameFromSubject(string subject)
         {
             if (string.IsNullOrWhiteSpace(subject))
             {

@@ -1,5 +1,4 @@
 using C1.Win.C1FlexGrid;
-using VelriTec.DataProvider;
 using VelriTec.Models;
 using Norvovik.Services;
 using Norvovik.Util.Forme;

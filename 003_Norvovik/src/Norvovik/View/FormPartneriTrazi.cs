@@ -1,7 +1,6 @@
     using C1.Win.C1FlexGrid;
     using CommunityToolkit.Mvvm.Messaging;
     using CyvaRex;
-    using Norvovik.Util.Enums;
     using Norvovik.ViewModel;
     using VelriTec;
     using VelriTec.Application.Sifarnici.Dto;

@@ -80,10 +80,9 @@ namespace Norvovik.View
             traka.Controls.Add(Dugme("+ Novi ugovor", async () => await NoviAsync(), istaknuto: true));
             traka.Controls.Add(Dugme("Otvori", async () => await OtvoriAsync()));
             traka.Controls.Add(Dugme("Kopiraj", async () => await KopirajAsync()));
-            // Invoicing and the old view are synchronous dialogs, wrapped in completed tasks so
-            // they fit the same Dugme signature and its error handling.
+            // Invoicing is a synchronous dialog, wrapped in a completed task so it fits the same
+            // Dugme signature and its error handling.
             traka.Controls.Add(Dugme("Fakturiši…", () => { Fakturisi(); return System.Threading.Tasks.Task.CompletedTask; }, istaknuto: true));
-            traka.Controls.Add(Dugme("Podloge (stari prikaz)", () => { StariPrikaz(); return System.Threading.Tasks.Task.CompletedTask; }));
 
             PretragaPomoc.UrediTabelu(_grid);
             Kolona("Naziv", "Ugovor", 0, fill: true);
@@ -193,7 +192,7 @@ namespace Norvovik.View
                 // the first name; if the lookup fails, search falls back to the raw partner codes.
                 try
                 {
-                    nazivi = Norvovik.ServiceProviderServiceExtensions.GetRequiredService<IPartnerRepository>(Norvovik.Servisi.ServiceProvider).GetKupci()
+                    nazivi = Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<IPartnerRepository>(Norvovik.Servisi.ServiceProvider).GetKupci()
                         .Where(x => !string.IsNullOrEmpty(x.Partner))
                         .GroupBy(x => x.Partner.Trim(), StringComparer.OrdinalIgnoreCase)
                         .ToDictionary(g => g.Key, g => g.First().Naziv ?? "", StringComparer.OrdinalIgnoreCase);
@@ -341,15 +340,6 @@ namespace Norvovik.View
             using (var forma = new FormUgovoriFakturisanje(izabran?.Podloga.Tip, izabran?.Podloga.Id))
                 forma.ShowDialog(this);
             _ = OsvjeziAsync(izabran?.Podloga.Id);
-        }
-
-        void StariPrikaz()
-        {
-            using (var forma = new FormPodloga())
-                forma.ShowDialog(this);
-            // Same reload after the old view closes, reselecting the row that is current at that
-            // moment.
-            _ = OsvjeziAsync(Izabran()?.Podloga.Id);
         }
 
         /// <summary>

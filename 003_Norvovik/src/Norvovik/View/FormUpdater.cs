@@ -8,8 +8,6 @@
  * under the user's local app data folder.
  */
 using CommunityToolkit.Mvvm.Messaging;
-using Norvovik.ApplicationLogging;
-using Norvovik.My;
 using Norvovik.Util.Forme;
 using CaldaRel.Models;
 using CaldaRel.Services;
@@ -41,7 +39,7 @@ namespace Norvovik.View
         {
             // With no active subscription or no network, the method stops here with only a status
             // message, so no service is configured and no event handlers are attached.
-            if (My.My.Pretplata.Aktiviran == false)
+            if (My.Pretplata.Aktiviran == false)
             { txtInfo.Text = "DEMO VERZIJA - Ažuriranje nije dostupno"; return; }
 
             if (InternetKonekcija.ProveriMrezu() == false)
@@ -53,7 +51,7 @@ namespace Norvovik.View
                 // Switches to the main-application service and points it at the main configuration
                 // before any event can fire.
                 _updateService = UpdateServiceFactory.Instance;
-                _updateService.SetAplikacijaKonfiguracija(My.My.AplikacijaKonfiguracija);
+                _updateService.SetAplikacijaKonfiguracija(My.AplikacijaKonfiguracija);
                 _updateService.Poruka += updateService_Poruka;
                 // Removing before adding keeps exactly one subscription of this handler even if
                 // this method runs twice, since both the updater's completion handler and its
@@ -75,7 +73,7 @@ namespace Norvovik.View
 
         private void ProveriUpdateCaldaRel()
         {
-            if (My.My.Pretplata.Aktiviran == false)
+            if (My.Pretplata.Aktiviran == false)
             { txtInfo.Text = "DEMO VERZIJA - Ažuriranje nije dostupno"; return; }
             if (InternetKonekcija.ProveriMrezu() == false)
             {
@@ -89,7 +87,7 @@ namespace Norvovik.View
                 // Kept in a local, so the field keeps whichever instance it held; later handlers
                 // get this instance back from the event sender.
                 var updateService = UpdateServiceFactory.InstanceUpdater;
-                updateService.SetAplikacijaKonfiguracija(My.My.KonfiguracijaUpdater);
+                updateService.SetAplikacijaKonfiguracija(My.KonfiguracijaUpdater);
                 updateService.Poruka += updateService_Poruka;
                 // Takes off the main-application handler in case it was attached to this instance
                 // and attaches the updater-specific one, so a newer updater goes straight to
@@ -125,7 +123,7 @@ namespace Norvovik.View
                         var poslednjaProvera1 = poslednjaProvera.VremeProvere;
                         var poslednjaVerzija = poslednjaProvera.Verzija;
                         var razlika = DateTime.Now - poslednjaProvera1;
-                        if (razlika.TotalHours < 3 && poslednjaVerzija == My.My.KonfiguracijaUpdater.Verzija)
+                        if (razlika.TotalHours < 3 && poslednjaVerzija == My.KonfiguracijaUpdater.Verzija)
                         {
                             txtInfo.Text = "Nije pronađena nova verzija CaldaRel-a (provera rađena pre manje od 3 sata)";
                             return false;
@@ -252,9 +250,9 @@ namespace Norvovik.View
             var putanja = Path.Combine(Application.LocalUserAppDataPath, "CaldaRel.json");
             var updateInfo = new UpdateInfo
             {
-                Naziv = My.My.KonfiguracijaUpdater.Naziv,
+                Naziv = My.KonfiguracijaUpdater.Naziv,
                 VremeProvere = DateTime.Now,
-                Verzija = My.My.KonfiguracijaUpdater.Verzija,
+                Verzija = My.KonfiguracijaUpdater.Verzija,
             };
 
             try
@@ -284,9 +282,9 @@ namespace Norvovik.View
             var putanja = Path.Combine(Application.LocalUserAppDataPath, "Norvovik.json");
             var updateInfo = new UpdateInfo
             {
-                Naziv = My.My.AplikacijaKonfiguracija.Naziv,
+                Naziv = My.AplikacijaKonfiguracija.Naziv,
                 VremeProvere = DateTime.Now,
-                Verzija = My.My.AplikacijaKonfiguracija.Verzija,
+                Verzija = My.AplikacijaKonfiguracija.Verzija,
             };
 
             try
@@ -402,7 +400,7 @@ namespace Norvovik.View
         {
             if (MsgBox.Show("Nova verzija programa " + e + " je dostupna.\n\nDa li želite da preuzmete novu verziju?", "Nova verzija programa", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                if (!File.Exists(My.My.KonfiguracijaUpdater.PutanjaLokal))
+                if (!File.Exists(My.KonfiguracijaUpdater.PutanjaLokal))
                 {
                     ProveriUpdateCaldaRel();
                 }

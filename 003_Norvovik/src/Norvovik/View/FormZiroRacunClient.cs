@@ -5,9 +5,8 @@
  */
 using Norvovik.Integracija1c.BankovniRacuni;
 using Norvovik.Model;
-using Norvovik.Servisi;
+using Microsoft.Extensions.DependencyInjection;
 using Norvovik.Util.Forme;
-using Norvovik.Util.Sis;
 using Norvovik.ViewModel;
 using System;
 using System.Net.Mail;

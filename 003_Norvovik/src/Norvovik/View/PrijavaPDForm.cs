@@ -25,228 +25,6 @@ namespace Norvovik.View
         private bool _menjano;
         private bool _radimFormule;
         private bool _aktivan;
-        private System.ComponentModel.IContainer components;
-        private C1.Win.C1Command.C1DockingTab c1DockingTab1;
-        private C1.Win.C1Command.C1DockingTabPage pageZaglavlje;
-        private C1.Win.C1Command.C1DockingTabPage tabPageStavke;
-        private C1.Win.C1FlexGrid.C1FlexGrid gridPd;
-        private System.Windows.Forms.BindingSource PdBindingSource;
-        private System.Windows.Forms.Button btnNovi;
-        private System.Windows.Forms.Button btnSnimiXml;
-        private C1.Win.C1InputPanel.C1InputPanel c1ZaglavljeInputPanel;
-        private C1.Win.C1InputPanel.InputGroupHeader hdrPortalCitReturn;
-        private C1.Win.C1InputPanel.InputLabel lblPIB;
-        private C1.Win.C1InputPanel.InputTextBox txtPIB;
-        private C1.Win.C1InputPanel.InputLabel lblGodina;
-        private C1.Win.C1InputPanel.InputNumericBox numGodina;
-        private C1.Win.C1InputPanel.InputLabel lblOd;
-        private C1.Win.C1InputPanel.InputDatePicker dtpOd;
-        private C1.Win.C1InputPanel.InputLabel lblDo;
-        private C1.Win.C1InputPanel.InputDatePicker dtpDo;
-        private C1.Win.C1InputPanel.InputLabel lblNaziv;
-        private C1.Win.C1InputPanel.InputTextBox txtNaziv;
-        private C1.Win.C1InputPanel.InputLabel lblAdresa;
-        private C1.Win.C1InputPanel.InputTextBox txtAdresa;
-        private C1.Win.C1InputPanel.InputLabel lblTelefon;
-        private C1.Win.C1InputPanel.InputTextBox txtTelefon;
-        private C1.Win.C1InputPanel.InputLabel lblOvlascenoLicePIB;
-        private C1.Win.C1InputPanel.InputTextBox txtOvlascenoLicePIB;
-        private C1.Win.C1InputPanel.InputLabel lblOvlascenoLicePrezimeIme;
-        private C1.Win.C1InputPanel.InputTextBox txtOvlascenoLicePrezimeIme;
-        private C1.Win.C1InputPanel.InputLabel lblKontaktEmail;
-        private C1.Win.C1InputPanel.InputTextBox txtKontaktEmail;
-        private C1.Win.C1InputPanel.InputLabel lblKontaktTelefon;
-        private C1.Win.C1InputPanel.InputTextBox txtKontaktTelefon;
-        private C1.Win.C1InputPanel.InputCheckBox chkRezident;
-        private C1.Win.C1InputPanel.InputCheckBox chkIzmijenjena;
-        private C1.Win.C1InputPanel.InputLabel lblIznos1;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos1;
-        private C1.Win.C1InputPanel.InputLabel lblIznos2;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos2;
-        private C1.Win.C1InputPanel.InputLabel lblIznos3;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos3;
-        private C1.Win.C1InputPanel.InputLabel lblIznos4;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos4;
-        private C1.Win.C1InputPanel.InputLabel lblIznos5;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos5;
-        private C1.Win.C1InputPanel.InputLabel lblIznos6;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos6;
-        private C1.Win.C1InputPanel.InputLabel lblIznos7;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos7;
-        private C1.Win.C1InputPanel.InputLabel lblIznos8;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos8;
-        private C1.Win.C1InputPanel.InputLabel lblIznos9;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos9;
-        private C1.Win.C1InputPanel.InputLabel lblIznos10;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos10;
-        private C1.Win.C1InputPanel.InputLabel lblIznos11;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos11;
-        private C1.Win.C1InputPanel.InputLabel lblIznos12;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos12;
-        private C1.Win.C1InputPanel.InputLabel lblIznos13;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos13;
-        private C1.Win.C1InputPanel.InputLabel lblIznos14;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos14;
-        private C1.Win.C1InputPanel.InputLabel lblIznos15;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos15;
-        private C1.Win.C1InputPanel.InputLabel lblIznos16;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos16;
-        private C1.Win.C1InputPanel.InputLabel lblIznos17;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos17;
-        private C1.Win.C1InputPanel.InputLabel lblIznos18;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos18;
-        private C1.Win.C1InputPanel.InputLabel lblIznos19;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos19;
-        private C1.Win.C1InputPanel.InputLabel lblIznos20;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos20;
-        private C1.Win.C1InputPanel.InputLabel lblIznos21;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos21;
-        private C1.Win.C1InputPanel.InputLabel lblIznos22;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos22;
-        private C1.Win.C1InputPanel.InputLabel lblIznos23;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos23;
-        private C1.Win.C1InputPanel.InputLabel lblIznos24;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos24;
-        private C1.Win.C1InputPanel.InputLabel lblIznos25;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos25;
-        private C1.Win.C1InputPanel.InputLabel lblIznos26;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos26;
-        private C1.Win.C1InputPanel.InputLabel lblIznos27;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos27;
-        private C1.Win.C1InputPanel.InputLabel lblIznos28;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos28;
-        private C1.Win.C1InputPanel.InputLabel lblIznos29;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos29;
-        private C1.Win.C1InputPanel.InputLabel lblIznos30;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos30;
-        private C1.Win.C1InputPanel.InputLabel lblIznos31;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos31;
-        private C1.Win.C1InputPanel.InputLabel lblIznos32;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos32;
-        private C1.Win.C1InputPanel.InputLabel lblIznos33;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos33;
-        private C1.Win.C1InputPanel.InputLabel lblIznos34;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos34;
-        private C1.Win.C1InputPanel.InputLabel lblIznos35;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos35;
-        private C1.Win.C1InputPanel.InputLabel lblIznos36;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos36;
-        private C1.Win.C1InputPanel.InputLabel lblIznos37;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos37;
-        private C1.Win.C1InputPanel.InputLabel lblIznos38;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos38;
-        private C1.Win.C1InputPanel.InputLabel lblIznos39;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos39;
-        private C1.Win.C1InputPanel.InputLabel lblIznos40;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos40;
-        private C1.Win.C1InputPanel.InputLabel lblIznos41;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos41;
-        private C1.Win.C1InputPanel.InputLabel lblIznos42;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos42;
-        private C1.Win.C1InputPanel.InputLabel lblIznos43;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos43;
-        private C1.Win.C1InputPanel.InputLabel lblIznos44;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos44;
-        private C1.Win.C1InputPanel.InputLabel lblIznos45;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos45;
-        private C1.Win.C1InputPanel.InputLabel lblIznos46;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos46;
-        private C1.Win.C1InputPanel.InputLabel lblIznos47;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos47;
-        private C1.Win.C1InputPanel.InputLabel lblIznos48;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos48;
-        private C1.Win.C1InputPanel.InputLabel lblIznos49;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos49;
-        private C1.Win.C1InputPanel.InputLabel lblIznos50;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos50;
-        private C1.Win.C1InputPanel.InputLabel lblIznos51;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos51;
-        private C1.Win.C1InputPanel.InputLabel lblIznos52;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos52;
-        private C1.Win.C1InputPanel.InputLabel lblIznos53;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos53;
-        private C1.Win.C1InputPanel.InputLabel lblIznos54;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos54;
-        private C1.Win.C1InputPanel.InputLabel lblBrojDokumentaOrgId;
-        private C1.Win.C1InputPanel.InputTextBox txtBrojDokumentaOrgId;
-        private C1.Win.C1InputPanel.InputLabel lblBrojDokumentaRbr;
-        private C1.Win.C1InputPanel.InputNumericBox numBrojDokumentaRbr;
-        private C1.Win.C1InputPanel.InputCheckBox chkBrojDokumentaRbrSpecified;
-        private C1.Win.C1InputPanel.InputLabel lblBrojDokumentaGodina;
-        private C1.Win.C1InputPanel.InputTextBox txtBrojDokumentaGodina;
-        private C1.Win.C1InputPanel.InputLabel lblAkcija;
-        private C1.Win.C1InputPanel.InputTextBox txtAkcija;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.CheckBox chkPreracunajAope;
-        private C1.Win.C1Command.C1DockingTabPage tabPagePg1;
-        private C1.Win.C1Command.C1DockingTabPage tabPagePg2;
-        private C1.Win.C1InputPanel.C1InputPanel c1InputPanel1;
-        private C1.Win.C1InputPanel.InputGroupHeader inputGroupHeader1;
-        private C1.Win.C1InputPanel.InputLabel inputLabel1;
-        private C1.Win.C1InputPanel.InputTextBox inputTextBox1;
-        private C1.Win.C1InputPanel.InputLabel inputLabel5;
-        private C1.Win.C1InputPanel.InputTextBox inputTextBox2;
-        private C1.Win.C1InputPanel.InputLabel inputLabel12;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox2;
-        private C1.Win.C1InputPanel.InputLabel inputLabel13;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBoxIznosPG1_2;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg11;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox4;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg12;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox5;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg13;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox6;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg14;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox7;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg15;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox8;
-        private C1.Win.C1InputPanel.InputLabel inputLabelIznmosPg3;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox9;
-        private C1.Win.C1InputPanel.C1InputPanel c1InputPanel2;
-        private C1.Win.C1InputPanel.InputGroupHeader inputGroupHeader2;
-        private C1.Win.C1InputPanel.InputLabel inputLabel2;
-        private C1.Win.C1InputPanel.InputTextBox inputTextBox4;
-        private C1.Win.C1InputPanel.InputLabel inputLabel3;
-        private C1.Win.C1InputPanel.InputTextBox inputTextBox5;
-        private C1.Win.C1InputPanel.InputLabel inputLabel7;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox1;
-        private C1.Win.C1InputPanel.InputLabel inputLabel8;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBoxIznosPG2_2;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg21;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox11;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg22;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox12;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg23;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox13;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg24;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox14;
-        private C1.Win.C1InputPanel.InputLabel inputLabelGodinaPg25;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox15;
-        private C1.Win.C1InputPanel.InputLabel inputLabel21;
-        private C1.Win.C1InputPanel.InputNumericBox inputNumericBox16;
-        private System.Windows.Forms.Label lblNazivFirme;
-        private C1.Win.C1InputPanel.InputLabel lblIznos55;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos55;
-        private C1.Win.C1InputPanel.InputLabel lblIznos56;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos56;
-        private C1.Win.C1InputPanel.InputLabel lblIznos57;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos57;
-        private C1.Win.C1InputPanel.InputLabel lblIznos58;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos58;
-        private C1.Win.C1InputPanel.InputLabel lblIznos59;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos59;
-        private C1.Win.C1InputPanel.InputLabel lblIznos49a;
-        private C1.Win.C1InputPanel.InputLabel lblIznos49b;
-        private C1.Win.C1InputPanel.InputLabel lblIznos49c;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos49a;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos49b;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos49c;
-        private C1.Win.C1InputPanel.InputLabel lblIznos60;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos60;
-        private C1.Win.C1InputPanel.InputLabel lblIznos61;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos61;
-        private C1.Win.C1InputPanel.InputLabel lblIznos62;
-        private C1.Win.C1InputPanel.InputNumericBox numIznos62;
         private bool _preracunIznosa = true;
         private string _aktivanPoruka = "";
         /// <summary>
@@ -307,13 +85,13 @@ namespace Norvovik.View
                 // With no licence present, the form is inactive and shows the basic licence
                 // message.
                 if (!osnovneLic.Postoji)
-                { _aktivanPoruka = Norvovik.Resources.BilansResources.porukaBilansLic; _aktivan = false; return _aktivan; }
+                { _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic; _aktivan = false; return _aktivan; }
 
                 // Not activated: this is accepted while the trial is still running. The message is
                 // cleared in that case, so the constructor shows an empty message box.
                 if (!osnovneLic.Aktivan)
                 {
-                    _aktivanPoruka = Norvovik.Resources.BilansResources.porukaBilansLic;
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic;
                     if (osnovneLic.ProbnaIstekla)
                     {
                         _aktivan = false;
@@ -330,9 +108,9 @@ namespace Norvovik.View
                 // Only an active licence reaches the product-tier and module checks. Each has its
                 // own message resource.
                 if (!osnovneLic.VelriTec)
-                { _aktivanPoruka = Norvovik.Resources.BilansResources.porukaBilansLic2; _aktivan = false; return _aktivan; }
+                { _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic2; _aktivan = false; return _aktivan; }
                 if (!osnovneLic.Bilansi)
-                { _aktivanPoruka = Norvovik.Resources.BilansResources.porukBilansLic3; _aktivan = false; return _aktivan; }
+                { _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukBilansLic3; _aktivan = false; return _aktivan; }
 
 
                 _aktivan = true;

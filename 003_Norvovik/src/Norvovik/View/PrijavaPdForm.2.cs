@@ -1,12 +1,10 @@
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1InputPanel;
-using Norvovik.enums;
 using Norvovik.Izvestaji;
 using Norvovik.Taxis.Model;
 using Norvovik.Taxis.Obrasci;
 using Norvovik.Util;
-using Norvovik.Util.Enums;
 using Norvovik.Util.Forme;
 using Norvovik.ViewModel;
 using System;
@@ -429,15 +427,6 @@ namespace Norvovik.View
         private void inputLabel12_DoubleClick(object sender, EventArgs e)
         {
             
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

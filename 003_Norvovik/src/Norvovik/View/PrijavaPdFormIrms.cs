@@ -92,14 +92,14 @@ namespace Norvovik.View
                 var pv = new Util.Provera.ProveriVb();
                 if (!pv.Postoji)
                 {
-                    _aktivanPoruka = Resources.BilansResources.porukaBilansLic;
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic;
                     _aktivan = false;
                     return _aktivan;
                 }
 
                 if (!pv.Aktivan)
                 {
-                    _aktivanPoruka = Resources.BilansResources.porukaBilansLic;
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic;
                     if (pv.ProbnaIstekla)
                     {
                         _aktivan = false;
@@ -115,14 +115,14 @@ namespace Norvovik.View
 
                 if (!pv.VelriTec)
                 {
-                    _aktivanPoruka = Resources.BilansResources.porukaBilansLic2;
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic2;
                     _aktivan = false;
                     return _aktivan;
                 }
 
                 if (!pv.Bilansi)
                 {
-                    _aktivanPoruka = Resources.BilansResources.porukBilansLic3;
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukBilansLic3;
                     _aktivan = false;
                     return _aktivan;
                 }

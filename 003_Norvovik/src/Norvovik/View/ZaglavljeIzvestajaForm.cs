@@ -1,6 +1,7 @@
 using ZaltaRio.Client.Irms;
 using Norvovik.Taxis.Model;
 using Norvovik.Util.Forme;
+using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,14 +2,12 @@ using Plate.Obrasci.Models;
 using Norvovik.Model;
 using Norvovik.Util;
 using Norvovik.Util.Sql;
-using JsonFlatFileDataStore;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AutoMapper;
-using Norvovik.Os.Handler;
 
 namespace Norvovik.ViewModel
 {

@@ -1,7 +1,6 @@
 using Norvovik.DataAccess.Gk;
 using VelriTec;
 using VelriTec.Data;
-using VelriTec.MesaTools.Radnik;
 using VelriTec.Models;
 using VelriTec.Models.Gk;
 using Plate.Obrasci.Models;
@@ -17,18 +16,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static Norvovik.DataAccess.Gk.PrometRepository;
-using Dodatna;
 using Norvovik.Util;
 using Norvovik.Model.Mastersoft;
-using Norvovik.Util.ViewModel;
-using Norvovik.Util.NorvovikFind;
 using Norvovik.Util.SqlExt;
-using VelriTec.MesaTools;
-using Norvovik.Util.DX;
-using Norvovik.Util.Messages;
-using Norvovik.Util.NorvovikGrid;
 using System.Dynamic;
-using Norvovik.Util.Extensions;
 using Norvovik.Util.Sql;
 
 namespace Norvovik.ViewModel
@@ -753,7 +744,7 @@ namespace Norvovik.ViewModel
                                           vrsta = 1;
                                     }
 
-                                    var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, (decimal)item.duguje, (decimal)item.potrazuje, item.valuta, item.datum);
+                                    var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, (decimal)item.duguje, (decimal)item.potrazuje, item.valuta, item.datum, null);
                                     promet.Add(stavka);
                                  }
                                  await prometRepos.CreatePrometNalog(promet);
@@ -806,7 +797,7 @@ namespace Norvovik.ViewModel
                                        vrsta = 1;
                                  }
 
-                                 var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, (decimal)item.duguje, (decimal)item.potrazuje, item.valuta, item.datum);
+                                 var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, (decimal)item.duguje, (decimal)item.potrazuje, item.valuta, item.datum, null);
                                  promet.Add(stavka);
                               }
                            }

@@ -7,12 +7,10 @@ using VelriTec;
 using VelriTec.Application;
 using VelriTec.Application.Pdv;
 using VelriTec.Application.Sifarnici.Dto;
-using VelriTec.Application.Sifarnici.Requests;
 using VelriTec.Arhiva;
 using VelriTec.Data;
 using VelriTec.Models;
 using VelriTec.Models.NorvovikSys;
-using VelriTec.Models.NorvovikSys.Opcije;
 using VelriTec.ObjectMapping;
 using VelriTec.Repositories;
 using Fiskalizacija.VerifyInvoice;
@@ -26,6 +24,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Ira = VelriTec.Models.Ira;
 
 namespace Norvovik.ViewModel
 {

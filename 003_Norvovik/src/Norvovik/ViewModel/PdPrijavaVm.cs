@@ -5,7 +5,6 @@ using Norvovik.Taxis.Obrasci;
 using Norvovik.Util;
 using Norvovik.Util.Forme;
 using Norvovik.Util.Model;
-using VelriTec.Util;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -206,7 +205,7 @@ namespace Norvovik.ViewModel
                 Pd2023 = true;
             }
             var sl = OtvoriXMLDefiniciju(fajl);
-            List<PD_Stavka> stavke = sl.Stavke;
+            List<PD_Stavka> stavke = sl.Stavke.ToList();
             foreach (var st in stavke)
             {
                 var s = new StavkaIzvestaja();

@@ -14,7 +14,7 @@ using VelriTec.DapperEx;
 using VelriTec.Data;
 using VelriTec.Models;
 using VelriTec.Models.Virmani;
-using VelriTec.Solvelio.Views;
+using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -71,6 +71,13 @@ namespace Norvovik.ViewModel
                     ZiroRacunPlatiocaFilter = value?.Racun ?? string.Empty;
                 }
             }
+        }
+
+        public VirmanListViewModel()
+        {
+            _virmanRepository = Servisi.ServiceProvider.GetRequiredService<IVirmanRepository>();
+            _virmaniService = new VirmaniService(_virmanRepository);
+            ZiroRacuni = new ObservableCollection<Norvovik.Util.ZiroRacun>(Norvovik.Util.NorvovikSys.FirmaP.GetZiroRacuni());
         }
 
         public static VirmanListViewModel Create()

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
-using VelriTec.Extensions;
 using VelriTec.Models;
 using VelriTec.Repositories;
 using Fiskalizacija;
@@ -13,7 +12,6 @@ using Microsoft.Extensions.Logging;
 using Norvovik.Util;
 using VelriTec.Application;
 using VelriTec.Application.Faktura.Dto;
-using LogExtension;
 
 namespace VelriTec.Data
 {
@@ -23,7 +21,7 @@ namespace VelriTec.Data
 
         private readonly ILogger<FakturaRepository> _logger;
 
-        private const string UpdateIkofRefSql = @"update racunu set IkofRef = @IkofRef where broj = @broj";
+        private const string UpdateIkofRefSql = @"update racun0 set IkofRef = @IkofRef where broj = @broj";
         private const string InsertStavkaSql = "insert into racun (Broj, RedBroj, Sifra, Kolicina, Cena, Tarifa, Stopa, Rabat, Porez, Iznos, CenaSaPdv) values (@broj, @redbroj, @sifra, @kolicina, @cena, @tarifa, @stopa, @rabat, 1, @iznos, @cenaSaPdv)";
         private const string UpdateStavkaSql = "update racun set sifra = @sifra, kolicina = @kolicina, cena = @cena, tarifa = @tarifa, stopa = @stopa, rabat = @rabat, porez = 1, iznos = @iznos, CenaSaPdv = @cenaSaPdv where broj = @broj and redbroj = @redbroj";
         private const string InsertRacunSql =

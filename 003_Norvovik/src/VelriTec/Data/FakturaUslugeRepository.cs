@@ -142,7 +142,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
             var racStavke = stavkeRa.ToList();
             rac.StavkeRac = racStavke;
 
-            var artikli = (await conn.QueryAsync<Artikal>(DokumentRepositoryUtil.ArtikliZaStavkeSql("racunu"), new { docId = rac.Id})).ToList();
+            var artikli = (await conn.QueryAsync<Artikal>(DokumentRepositoryUtil.ArtikliZaStavkeSql("racunu"), new { broj = rac.Id})).ToList();
 
             foreach (var stavka in racStavke)
             {

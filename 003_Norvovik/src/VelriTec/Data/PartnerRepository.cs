@@ -1,5 +1,4 @@
 using Dapper;
-using VelriTec.Application.Shared.QueryModels;
 using VelriTec.Application.Sifarnici.Dto;
 using VelriTec.Models;
 using VelriTec.Repositories;
@@ -165,7 +164,7 @@ namespace VelriTec.Data
             }
             // The new partner is always saved with both the Kupac and Dobavljac flags set to 1.
             await con.ExecuteAsync("INSERT Into Partneri (Partner, NazivFirme, Mesto, Ulica, Pib, KontoD, RegBroj, Kupac, Dobavljac) values (@partner, @nazivFirme, @mesto, @adresa, @pib, @kontoD, @pdvBroj, 1, 1)",
-                new { dobavljac.Partner, dobavljac.Naziv, Mesto = dobavljac.Mesto?.Length > 20 ? dobavljac.Mesto[..20] : dobavljac.Mesto, adresa, Pib = dobavljac.Pib?.Length > 13 ? dobavljac.Pib[..13] : dobavljac.Pib, dobavljac.KontoTroska, dobavljac.PdvBroj }
+                new { dobavljac.Partner, nazivFirme = dobavljac.Naziv, Mesto = dobavljac.Mesto?.Length > 20 ? dobavljac.Mesto[..20] : dobavljac.Mesto, adresa, Pib = dobavljac.Pib?.Length > 13 ? dobavljac.Pib[..13] : dobavljac.Pib, kontoD = dobavljac.KontoTroska, pdvBroj = dobavljac.PdvBroj }
                 );
             return dobavljac.Partner;
         }
@@ -199,7 +198,7 @@ namespace VelriTec.Data
                 adresa = adresa[..30];
             }
             await con.ExecuteAsync("INSERT Into Partneri (Partner, NazivFirme, Mesto, Ulica, Pib, RegBroj, Kupac, Dobavljac) values (@partner, @nazivFirme, @mesto, @adresa, @pib, @pdvBroj, 1, 1)",
-                new { kupac.Partner, kupac.Naziv, Mesto = kupac.Mesto?.Length > 20 ? kupac.Mesto[..20] : kupac.Mesto, adresa, Pib = kupac.Pib?.Length > 13 ? kupac.Pib[..13] : kupac.Pib, kupac.Pdv }
+                new { kupac.Partner, nazivFirme = kupac.Naziv, Mesto = kupac.Mesto?.Length > 20 ? kupac.Mesto[..20] : kupac.Mesto, adresa, Pib = kupac.Pib?.Length > 13 ? kupac.Pib[..13] : kupac.Pib, pdvBroj = kupac.Pdv }
                 );
             return kupac.Partner;
         }
@@ -239,7 +238,7 @@ namespace VelriTec.Data
                 adresa = adresa[..30];
             }
             await con.ExecuteAsync("INSERT Into Partneri (Partner, NazivFirme, Mesto, Ulica, Pib, Kupac, Dobavljac) values (@partner, @nazivFirme, @mesto, @adresa, @pib, 1, 1)",
-                new { kupac.Partner, kupac.Naziv, Mesto = kupac.Mesto?.Length > 20 ? kupac.Mesto[..20] : kupac.Mesto, adresa, Pib = kupac.Pib?.Length > 13 ? kupac.Pib[..13] : kupac.Pib }
+                new { kupac.Partner, nazivFirme = kupac.Naziv, Mesto = kupac.Mesto?.Length > 20 ? kupac.Mesto[..20] : kupac.Mesto, adresa, Pib = kupac.Pib?.Length > 13 ? kupac.Pib[..13] : kupac.Pib }
                 );
             return kupac.Partner;
         }
@@ -272,7 +271,7 @@ namespace VelriTec.Data
                 if (existing.Naziv != dobavljac.Naziv || existing.Mesto != dobavljac.Mesto || existing.Ulica != adresa || existing.Pib != dobavljac.Pib)
                 {
                     await con.ExecuteAsync("UPDATE Partneri SET Partner = @partner, NazivFirme = @nazivFirme, Mesto = @mesto, Ulica = @adresa, Pib = @pib, KontoD = @kontoD, RegBroj = @pdvBroj Where Partner = @partner",
-                    new { dobavljac.Partner, dobavljac.Naziv, dobavljac.Mesto, dobavljac.Ulica, dobavljac.Pib, dobavljac.KontoTroska, dobavljac.PdvBroj }
+                    new { dobavljac.Partner, nazivFirme = dobavljac.Naziv, dobavljac.Mesto, adresa = dobavljac.Ulica, dobavljac.Pib, kontoD = dobavljac.KontoTroska, pdvBroj = dobavljac.PdvBroj }
                     );
                 }
             }
@@ -487,10 +486,10 @@ namespace VelriTec.Data
                 if (con.Execute("INSERT INTO PartneriKonta (Partner, Konto, Tip, Objekat) values (@p001Partner, @p002Konto, @p003Tip, @p004Objekat)",
                     new
                     {
-                        partnerKonto.Partner,
-                        partnerKonto.Konto,
-                        partnerKonto.Tip,
-                        partnerKonto.Objekat
+                        p001Partner = partnerKonto.Partner,
+                        p002Konto = partnerKonto.Konto,
+                        p003Tip = partnerKonto.Tip,
+                        p004Objekat = partnerKonto.Objekat
                     }) > 0)
                 {
                     return con.QueryFirstOrDefault<PartnerKonto>("select * from PartneriKonta where partner = @partner and Tip = @tip",
@@ -506,11 +505,11 @@ namespace VelriTec.Data
                 if (con.Execute("UPDATE PartneriKonta SET Partner = @p001Partner, Konto = @p002Konto, Tip = @p003Tip, Objekat = @p004Objekat Where Id = @p000id ",
                     new
                     {
-                        partnerKonto.Id,
-                        partnerKonto.Partner,
-                        partnerKonto.Konto,
-                        partnerKonto.Tip,
-                        partnerKonto.Objekat
+                        p001Partner = partnerKonto.Partner,
+                        p002Konto = partnerKonto.Konto,
+                        p003Tip = partnerKonto.Tip,
+                        p004Objekat = partnerKonto.Objekat,
+                        p000id = partnerKonto.Id
                     }) > 0)
                 {
                     return con.QueryFirstOrDefault<PartnerKonto>("select * from PartneriKonta where partner = @partner and Tip = @tip",

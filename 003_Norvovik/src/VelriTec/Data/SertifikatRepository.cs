@@ -9,6 +9,7 @@ using Dapper;
 using Norvovik.Util;
 using Fiskalizacija.Data;
 using Fiskalizacija.Models;
+using Sertifikat = Fiskalizacija.Models.Sertifikat;
 
 namespace VelriTec.Data;
 

@@ -11,7 +11,6 @@
 using Dapper;
 using Norvovik.Util.SqlExt;
 using VelriTec.Models.Fakture;
-using VelriTec.Models.Racuni;
 using VelriTec.Repositories;
 using Microsoft.Extensions.Logging;
 using System;

@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using System.Text.RegularExpressions;
 using VelriTec;
-using Microsoft.Data.SqlClient;
+using System.Data.SqlClient;
 
 namespace VelriTec.Data
 {

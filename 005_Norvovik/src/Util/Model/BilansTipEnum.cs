@@ -17,6 +17,17 @@ namespace Norvovik.Util.Model
 		ObracunAmortizacije,
 		PromeneKapitala,
 		PorezNaDobit = 101,
-		PorezNaDobitPg = 102
+		PorezNaDobitPg = 102,
+		// drugi nazivi istih obrazaca (Tip se čuva kao broj)
+		ObrazacAmortizacije = ObracunAmortizacije,
+		Pd = PorezNaDobit,
+		PdObrazac = PorezNaDobit,
+		PD_OPSTI = PorezNaDobit,
+		PoreskiBilans = PorezNaDobit,
+		Pg = PorezNaDobitPg,
+		PdPg1 = PorezNaDobitPg,
+		PdObrazacPg = PorezNaDobitPg,
+		PD_PODACI_O_POSLOVANJU_U_GRUPI = PorezNaDobitPg,
+		BilansObrazac = PorezNaDobitPg
 	}
 }

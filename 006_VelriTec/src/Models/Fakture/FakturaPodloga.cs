@@ -26,6 +26,10 @@ namespace VelriTec.Models.Fakture
         /// Iznos is set on its own and is not summed from Stavke.
         /// </summary>
         public decimal Iznos { get; set; }
+        /// <summary>
+        /// Rok plaćanja u danima; null znači podrazumijevanih 10 dana.
+        /// </summary>
+        public int? RokPlacanja { get; set; }
         public virtual List<FakturaPodlogaStavka> Stavke { get; set; } = new List<FakturaPodlogaStavka>();
 
         /// <summary>

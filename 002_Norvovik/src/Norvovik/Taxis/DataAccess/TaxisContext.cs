@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
+using Dapper;
 using Dapper.Contrib.Extensions;
 using Norvovik.Taxis.Model;
 using Norvovik.Taxis.Properties;

@@ -42,6 +42,12 @@ namespace Norvovik.Model.Braverio
         public string Dokument { get; set; }
 
         /// <summary>
+        /// Objekat of the invoice lines; the header is always posted under "40" as well.
+        /// </summary>
+        [NotMapped]
+        public string Objekat { get; set; } = "40";
+
+        /// <summary>
         /// The internal setter lets only code in this assembly change the flag.
         /// </summary>
         public bool Import { get; internal set; }

@@ -27,6 +27,7 @@ namespace Norvovik.Model.Braverio
         public string Partner { get; set; }
         public int Broj { get; set; }
         public string Dokument { get; set; }
+        public string Objekat { get; set; } = "40";
 
         public decimal IznosNorvovik { get; internal set; }
 

@@ -1,4 +1,3 @@
-using Norvovik.Global;
 using Norvovik.Util;
 using System;
 

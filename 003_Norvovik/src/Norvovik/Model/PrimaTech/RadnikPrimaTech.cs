@@ -1,4 +1,3 @@
-using VelriTec.Db;
 using System;
 
 namespace Norvovik.Model.PrimaTech

@@ -1,7 +1,6 @@
 using Dapper;
 using VelriTec.Data;
 using Fiskalizacija.Models;
-using Fiskalizacija.services;
 using Fiskalizacija.Services;
 using System;
 using System.Collections.Generic;
@@ -193,7 +192,7 @@ namespace Fiskalizacija.Data.Sql
                     foreach (var item in logs)
                     {
                         var dto = JsonSerializer.Deserialize<CashDepositDto>(item.Data, Konstante.JsonOptions);
-                        if (dto.Operation == CashDepositFiskOperationType.Withdraw)
+                        if (dto.Operation == CashDepositFiskOperationType.WITHDRAW)
                         {
                             lista.Add(dto);
                         }
@@ -207,7 +206,7 @@ namespace Fiskalizacija.Data.Sql
         }
 
         /// <summary>
-        /// Covers all dates for the tax ID, oldest first by _id, and keeps only Deposit operations.
+        /// Covers all dates for the tax ID, oldest first by _id, and keeps only INITIAL (deposit) operations.
         /// </summary>
         public async Task<IEnumerable<CashDepositDto>> GetDeposites(string pib)
         {
@@ -226,7 +225,7 @@ namespace Fiskalizacija.Data.Sql
                     foreach (var item in logs)
                     {
                         var dto = JsonSerializer.Deserialize<CashDepositDto>(item.Data, Konstante.JsonOptions);
-                        if (dto.Operation == CashDepositFiskOperationType.Deposit)
+                        if (dto.Operation == CashDepositFiskOperationType.INITIAL)
                         {
                             lista.Add(dto);
                         }

@@ -1,7 +1,6 @@
 using Dapper;
 using VelriTec.Data;
 using Fiskalizacija.Models;
-using Fiskalizacija.services;
 using Fiskalizacija.Services;
 using System;
 using System.Collections.Generic;

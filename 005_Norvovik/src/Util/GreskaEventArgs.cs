@@ -1,0 +1,11 @@
+using System;
+
+namespace Norvovik.Util
+{
+	/// <summary>
+	/// Podaci za event OnGreska (GreskaEventHandler).
+	/// </summary>
+	public class GreskaEventArgs : EventArgs
+	{
+	}
+}
