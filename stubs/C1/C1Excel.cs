@@ -49,7 +49,7 @@ namespace C1.C1Excel
         {
             var csv = format == FileFormat.Csv || Path.GetExtension(fileName).Equals(".csv", StringComparison.OrdinalIgnoreCase);
             if (!csv && !JeZip(fileName))
-                throw new NotSupportedException("Excel 97-2003 (.xls) format is not supported here; save the file as .xlsx: " + fileName);
+                throw new NotSupportedException("Format Excel 97-2003 (.xls) nije podržan; sačuvajte fajl kao .xlsx: " + fileName);
 
             Sheets.Obrisi();
             var imena = csv ? new List<string> { Path.GetFileNameWithoutExtension(fileName) } : MiniExcel.GetSheetNames(fileName);

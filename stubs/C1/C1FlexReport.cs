@@ -4,7 +4,15 @@
 // (OLE DB strings for SQL Server go through System.Data.SqlClient), and Render fills the header and
 // footer fields from the first/last row and the detail fields from every row, raising StartReport and
 // StartSection as it goes. The result is a simple table that the viewer shows, Print prints and the
-// export filters write as PDF or .xlsx. Save writes a definition in the same XML form Load reads.
+// export filters write as PDF or .xlsx. Save writes a definition in the same XML form Load reads:
+//   <Reports><Report><Name>OtpremnicaZbirno</Name>
+//     <DataSource><ConnectionString/><RecordSource>SELECT ...</RecordSource><Filter/></DataSource>
+//     <Layout><Orientation>Portrait</Orientation></Layout>
+//     <Fields><TextField><Name>Broj</Name><Section>Detail</Section><Text>[Broj]</Text><Format/></TextField>
+//       ... (Section: Header, PageHeader, GroupHeader1/2, Detail, GroupFooter1/2, Footer, PageFooter;
+//       Calculated=true makes a bare column name, "text" or Sum(Column) an expression; element names
+//       ImageField, BarCodeField, SubreportField (with <Subreport>name</Subreport>) give those kinds)
+//     </Fields></Report></Reports>
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -328,6 +336,7 @@ namespace C1.Win.FlexReport
             Font = new RFont();
             ReportName = null;
             _rezultat = null;
+            _polozeno = false;
             Osvezi();
         }
 
@@ -336,11 +345,11 @@ namespace C1.Win.FlexReport
         /// <summary>Reads report reportName from the XML report file.</summary>
         public void Load(string fileName, string reportName)
         {
-            if (!File.Exists(fileName)) throw new FileNotFoundException("Report file not found: " + fileName, fileName);
+            if (!File.Exists(fileName)) throw new FileNotFoundException("Ne postoji fajl izveštaja: " + fileName, fileName);
             var doc = XDocument.Load(fileName);
             var rep = doc.Descendants().FirstOrDefault(e => e.Name.LocalName == "Report" &&
                         string.Equals(Vrednost(e, "Name") ?? Vrednost(e, "ReportName"), reportName, StringComparison.OrdinalIgnoreCase));
-            if (rep == null) throw new ArgumentException("Report '" + reportName + "' not found in " + fileName);
+            if (rep == null) throw new ArgumentException("Izveštaj '" + reportName + "' ne postoji u " + fileName);
             Clear();
             _fajl = fileName;
             ReportName = reportName;

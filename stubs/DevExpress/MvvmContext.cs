@@ -219,7 +219,7 @@ namespace DevExpress.Utils.MVVM
 
         public IDocument CreateDocument(string documentType, object viewModel)
         {
-            var tip = AppDomain.CurrentDomain.GetAssemblies()
+            var tip = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); } })
                 .FirstOrDefault(t => t.Name == documentType && typeof(Control).IsAssignableFrom(t) && !t.IsAbstract);
             if (tip == null) throw new InvalidOperationException("View not found: " + documentType);

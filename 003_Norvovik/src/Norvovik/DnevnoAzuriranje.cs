@@ -165,7 +165,7 @@ namespace Norvovik
                         // as an exception that the outer catch logs.
                         if (!Task.Run(async () => await KorakAsync()).Wait(NAJDUZE))
                         {
-                            Log.Warning("Dnevno ažuriranje: korak nije završen za {Sekundi} s", NAJDUZE.TotalSeconds);
+                            Serilog.Log.Warning("Dnevno ažuriranje: korak nije završen za {Sekundi} s", NAJDUZE.TotalSeconds);
                         }
                     }
                     finally
@@ -178,7 +178,7 @@ namespace Norvovik
             }
             catch (Exception e)
             {
-                Log.Warning(e, "Dnevno ažuriranje posle rada iz VelriTec-a nije uspjelo");
+                Serilog.Log.Warning(e, "Dnevno ažuriranje posle rada iz VelriTec-a nije uspjelo");
             }
         }
 
@@ -198,7 +198,7 @@ namespace Norvovik
                 string greska = await us.AzurirajAsync(null);
                 if (greska != null)
                 {
-                    Log.Warning("Dnevno ažuriranje CaldaRel-a: {Greska}", greska);
+                    Serilog.Log.Warning("Dnevno ažuriranje CaldaRel-a: {Greska}", greska);
                     return;
                 }
             }

@@ -192,6 +192,11 @@ namespace Norvovik
             Pokreni(() => Command.ObrazacOsPs1());
         }
 
+        private void mnuStampaOsLabela_Click(object sender, EventArgs e)
+        {
+            Pokreni(() => FormMenadzer.Prikaz(new Os.LabelPrint.FormStampaOsLabela()));
+        }
+
         private void mnuImportMastersoft_Click(object sender, EventArgs e)
         {
             Pokreni(() => Command.ImportMastersoft());

@@ -29,7 +29,6 @@ using VelriTec.Arhiva;
 using VelriTec.AutoMapper;
 using VelriTec.Client;
 using VelriTec.Data;
-using VelriTec.ObjectMapping;
 using VelriTec.Repositories;
 using VelriTec.Repositories.NorvovikSys;
 using ZaltaRio.Client;
@@ -45,12 +44,12 @@ namespace Norvovik
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Log.Logger = new LoggerConfiguration()
+            Serilog.Log.Logger = new LoggerConfiguration()
                 .MinimumLevel.Information()
                 .WriteTo.File(Path.Combine("logs", "norvovik-.log"), rollingInterval: RollingInterval.Day)
                 .CreateLogger();
             ApplicationLogging.LoggerFactory = new LoggerFactory().AddSerilog();
-            MsgBox.ZapisGreske = s => Log.Error(s);
+            MsgBox.ZapisGreske = s => Serilog.Log.Error(s);
             Application.ThreadException += (s, e) => MsgBox.Greska("Neočekivana greška", e.Exception);
 
             // Report options come from the settings, as FormOpcije copies them after a save.
@@ -71,14 +70,21 @@ namespace Norvovik
             }
             catch (Exception ex)
             {
-                Log.Error(ex, "Podešavanja baze nisu učitana");
+                Serilog.Log.Error(ex, "Podešavanja baze nisu učitana");
                 MsgBox.Greska("Greška kod čitanja podešavanja baze", ex);
             }
 
             Servisi.ServiceProvider = NapraviServise();
 
             My.Ucitaj();
-            Telemetry.SetPretplata(My.Pretplata.GetInfo());
+            try
+            {
+                Telemetry.SetPretplata(My.Pretplata.GetInfo());
+            }
+            catch (Exception ex)
+            {
+                Serilog.Log.Warning(ex, "Podaci firme za telemetriju nisu učitani");
+            }
 
             try
             {
@@ -88,7 +94,7 @@ namespace Norvovik
             {
                 DnevnoAzuriranje.PosleRadaIzVelriTec();
                 Telemetry.FlushOnClose();
-                Log.CloseAndFlush();
+                Serilog.Log.CloseAndFlush();
             }
         }
 
@@ -108,7 +114,7 @@ namespace Norvovik
             services.AddSingleton<ConnectionFactoryNorvovik>();
             services.AddSingleton<IConnectionFactoryNorvovik>(sp => sp.GetRequiredService<ConnectionFactoryNorvovik>());
             services.AddSingleton<IMapper>(sp => new MapperConfiguration(c => c.AddProfile<AutoMapperProfileConfiguration>()).CreateMapper());
-            services.AddSingleton<IObjectMapper, AutoMapperObjectMapper>();
+            services.AddSingleton<VelriTec.ObjectMapping.IObjectMapper, AutoMapperObjectMapper>();
             services.AddSingleton<IDialogService, DialogService>();
 
             // Fiscalisation (010): settings, deposits, bills and sellers in data\*.json;

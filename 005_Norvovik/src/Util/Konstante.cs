@@ -23,6 +23,17 @@ namespace Norvovik.Util {
 	}
 	#endregion
 
+	public static class Konstante {
+		/// <summary>Vrsta promjene izlaznog računa.</summary>
+		public const int PR_IZLAZNI_RACUN = 229;
+
+		/// <summary>Vrsta promjene profakture.</summary>
+		public const int PR_PROFAKTURA = 224;
+
+		/// <summary>Partner po šifri (@PartnerId), sa kolonama pod imenima modela Partneri.</summary>
+		public const string PartnerById = "select *, NazivFirme as Naziv, Ulica as Adresa, RegBroj as Pdv, Partner2 as PartnerGk from Partneri where Partner = @PartnerId";
+	}
+
 	public enum NorvovikEventType {
 		Information,
 		Warning,

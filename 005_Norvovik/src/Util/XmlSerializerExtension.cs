@@ -15,7 +15,7 @@ namespace Norvovik.Util
     public static class XmlSerializerExtension
     {
 
-        public static string SerializeWithoutDeclaration<T>(T obj)
+        public static string SerializeWithoutDeclaration<T>(this T obj)
         {
             // For value types this check is always false, so only null references are rejected.
             if (obj == null)
@@ -61,7 +61,7 @@ namespace Norvovik.Util
             }
         }
 
-        public static string SerializeWithDeclaration<T>(T obj)
+        public static string SerializeWithDeclaration<T>(this T obj)
         {
             if (obj == null)
                 throw new ArgumentNullException(nameof(obj));

@@ -11,7 +11,9 @@ namespace VelriTec.Application
     {
         UlazniRacun = 1,
         KalkulacijaVp = 2,
-        KalkulacijaMp = 3
+        KalkulacijaMp = 3,
+        Vp = KalkulacijaVp,
+        Mp = KalkulacijaMp
     }
 
     /// <summary>
@@ -22,7 +24,11 @@ namespace VelriTec.Application
         IzlazniRacun = 1,
         FakturaUsluge = 2,
         FakturaVp = 3,
-        FakturaMp = 4
+        FakturaMp = 4,
+        /// <summary>QR računa iz programa Ventus (konto prihoda 6012).</summary>
+        Ventus = 5,
+        /// <summary>QR računa iz programa Flexy (konto prihoda 6010).</summary>
+        Flexy = 6
 
     }
 

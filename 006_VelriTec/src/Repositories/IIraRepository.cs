@@ -16,7 +16,8 @@ namespace VelriTec.Repositories
         Task<IEnumerable<Ira>> GetAllAsync(PdvFilterInput filter);
         Task<Ira> GetById(int id);
         Task<Ira> GetByIkof(string ikof);
-        Task<int> CreateAsync(Ira ira, IDbConnection con);
+        /// <summary>Bez konekcije (con = null) repozitorijum otvara svoju.</summary>
+        Task<int> CreateAsync(Ira ira, IDbConnection con = null);
         Task<IEnumerable<Ira>> GetByFilter(PdvFilterInput filter);
         Task<int> NextRedBroj(int tip);
         Task UpdateExtDokument(int id, string extDokumentId);

@@ -16,5 +16,11 @@ namespace Fiskalizacija.Models
         public string Thumbprint { get; set; }
         public DateTime? ValidTo { get; set; }
         public string Name { get; set; }
+
+        /// <summary>Tabela Sertifikati u NorvovikSys (SQL Server); Access ima svoju skriptu u repozitorijumu.</summary>
+        public static string CreateTableSql()
+        {
+            return "CREATE TABLE Sertifikati ([Pib] VARCHAR(13) NOT NULL, [Stamp] BIT NOT NULL, [FileName] NVARCHAR(250), [ValidTo] DATETIME, [Base64] NVARCHAR(MAX), [Thumbprint] VARCHAR(40), [Password] NVARCHAR(20) NOT NULL, [Name] NVARCHAR(250), CONSTRAINT PK_Sertifikati PRIMARY KEY (Pib, Stamp))";
+        }
     }
 }

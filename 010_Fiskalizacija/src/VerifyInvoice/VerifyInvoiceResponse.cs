@@ -18,7 +18,7 @@ namespace Fiskalizacija.VerifyInvoice
         public string SoftwareCode { get; set; }
         public DateTime? DateTimeCreated { get; set; }
         public DateTime? PayDeadline { get; set; }
-        public decimal? TotalPrice { get; set; }
+        public decimal TotalPrice { get; set; }
         public decimal? TotalVATAmount { get; set; }
         public int? InvoiceOrderNumber { get; set; }
         public string InvoiceNumber { get; set; }
@@ -54,11 +54,11 @@ namespace Fiskalizacija.VerifyInvoice
         public string Name { get; set; }
         public string Code { get; set; }
         public string Unit { get; set; }
-        public decimal? Quantity { get; set; }
-        public decimal? PriceBeforeVat { get; set; }
-        public decimal? PriceAfterVat { get; set; }
-        public decimal? UnitPriceBeforeVat { get; set; }
-        public decimal? UnitPriceAfterVat { get; set; }
+        public decimal Quantity { get; set; }
+        public decimal PriceBeforeVat { get; set; }
+        public decimal PriceAfterVat { get; set; }
+        public decimal UnitPriceBeforeVat { get; set; }
+        public decimal UnitPriceAfterVat { get; set; }
         public decimal? VatRate { get; set; }
         public decimal? VatAmount { get; set; }
         public decimal? Rebate { get; set; }

@@ -53,7 +53,23 @@ namespace C1.Win.C1FlexGrid
             CellValueNeeded += (s, e) => e.Value = VrednostZaPrikaz(e.RowIndex + 1, e.ColumnIndex + Cols.Fixed);
             CellValuePushed += OnCellValuePushed;
             CellBeginEdit += (s, e) => AfterBeforeEdit(BeforeEdit, e.RowIndex + 1, e.ColumnIndex + Cols.Fixed);
+            CellEndEdit += (s, e) =>
+            {
+                if (!(base.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn))
+                    AfterBeforeEdit(AfterEdit, e.RowIndex + 1, e.ColumnIndex + Cols.Fixed);
+            };
             CellFormatting += OnCellFormatting;
+            CellPainting += (s, e) =>
+            {
+                // Fixed and subtotal rows show no check box.
+                if (e.RowIndex < 0 || e.ColumnIndex < 0 || !(base.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)) return;
+                int row = e.RowIndex + 1;
+                if (row < Rows.Count && (row < Rows.Fixed || Rows[row].JeCvor))
+                {
+                    e.PaintBackground(e.CellBounds, false);
+                    e.Handled = true;
+                }
+            };
             CurrentCellDirtyStateChanged += (s, e) =>
             {
                 if (CurrentCell is DataGridViewCheckBoxCell && IsCurrentCellDirty)
@@ -129,14 +145,18 @@ namespace C1.Win.C1FlexGrid
             }
         }
 
+        /// <summary>Fits the column widths to their contents, now and after each binding.</summary>
         public bool AutoResize
         {
-            get => AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.DisplayedCells;
+            get => _autoResize;
             set
             {
+                _autoResize = value;
                 if (value) AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
             }
         }
+
+        private bool _autoResize;
 
         public bool Redraw
         {
@@ -260,7 +280,7 @@ namespace C1.Win.C1FlexGrid
             catch (Exception) { }
             if (props != null && props.Count > 0) return props;
             if (lista is ITypedList tl) return tl.GetItemProperties(null);
-            var tip = lista.GetType().GetInterfaces().Concat(new[] { lista.GetType() })
+            var tip = new[] { izvor.GetType(), lista.GetType() }.SelectMany(x => x.GetInterfaces().Concat(new[] { x }))
                 .Where(t => t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(IList<>) || t.GetGenericTypeDefinition() == typeof(IEnumerable<>)))
                 .Select(t => t.GetGenericArguments()[0]).FirstOrDefault(t => t != typeof(object));
             if (tip != null) return TypeDescriptor.GetProperties(tip);
@@ -360,11 +380,12 @@ namespace C1.Win.C1FlexGrid
             return v;
         }
 
+        /// <summary>A check box cell ends its edit here; other cells raise AfterEdit when the editor closes.</summary>
         private void OnCellValuePushed(object sender, DataGridViewCellValueEventArgs e)
         {
             int row = e.RowIndex + 1, col = e.ColumnIndex + Cols.Fixed;
             SetData(row, col, e.Value);
-            AfterBeforeEdit(AfterEdit, row, col);
+            if (base.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) AfterBeforeEdit(AfterEdit, row, col);
         }
 
         private void AfterBeforeEdit(RowColEventHandler h, int row, int col) => h?.Invoke(this, new RowColEventArgs(row, col));
@@ -684,7 +705,6 @@ namespace C1.Win.C1FlexGrid
             if (DrawMode == DrawModeEnum.OwnerDraw && OwnerDrawCell != null)
             {
                 var a = new OwnerDrawCellEventArgs(row, col, Tekst(row, col));
-                a.TextSet = false;
                 var pre = a.Text;
                 OwnerDrawCell(this, a);
                 iz = a.Style;

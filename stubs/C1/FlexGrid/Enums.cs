@@ -71,7 +71,6 @@ namespace C1.Win.C1FlexGrid
         public int Col { get; }
         public string Text { get; set; }
         public CellStyle Style { get; set; }
-        internal bool TextSet { get; set; }
     }
 
     public class KeyEditEventArgs : KeyEventArgs

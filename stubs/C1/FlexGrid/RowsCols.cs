@@ -66,12 +66,13 @@ namespace C1.Win.C1FlexGrid
 
         internal int IndexOf(Row r) => _redovi.IndexOf(r);
 
-        /// <summary>Setting fewer rows drops them from the end, more rows adds empty unbound rows.</summary>
+        /// <summary>Setting fewer rows drops them from the end, more rows adds empty unbound rows (not on a bound grid).</summary>
         public int Count
         {
             get => _redovi.Count;
             set
             {
+                if (Grid.DataSource != null) return;
                 value = Math.Max(value, 0);
                 if (value < _redovi.Count) _redovi.RemoveRange(value, _redovi.Count - value);
                 while (_redovi.Count < value) _redovi.Add(new Row(this));
@@ -217,13 +218,20 @@ namespace C1.Win.C1FlexGrid
             }
             _skriveni = skriveni;
             _zamrznuti = zamrznuti;
+            // The cursor does not stay on a fixed row.
+            if (g.CurrentCell != null && g.CurrentCell.RowIndex < _fixed - 1)
+            {
+                int prvi = GetNext(_fixed - 1);
+                try { g.CurrentCell = prvi > 0 ? g.Rows0[prvi - 1].Cells[g.CurrentCell.ColumnIndex] : null; }
+                catch (InvalidOperationException) { }
+            }
         }
     }
 
     public class Column
     {
         private readonly ColumnCollection _kolekcija;
-        private string _name;
+        private string _name = "";
         private string _caption;
         private string _format;
         private bool _visible = true;
@@ -297,8 +305,16 @@ namespace C1.Win.C1FlexGrid
         /// <summary>The width as shown on the screen.</summary>
         public int WidthDisplay
         {
-            get => Dgv != null && Dgv.DataGridView != null ? Dgv.Width : (_width > 0 ? _width : 100);
-            set => Width = value;
+            get
+            {
+                if (Index < _kolekcija.Fixed) return _kolekcija.Grid.RowHeadersVisible ? _kolekcija.Grid.RowHeadersWidth : 0;
+                return Dgv != null && Dgv.DataGridView != null ? Dgv.Width : (_width > 0 ? _width : 100);
+            }
+            set
+            {
+                if (Index < _kolekcija.Fixed) _kolekcija.Grid.RowHeadersWidth = Math.Max(value, 4);
+                else Width = value;
+            }
         }
 
         public int MinWidth
@@ -423,7 +439,7 @@ namespace C1.Win.C1FlexGrid
             }
             foreach (var c in _kolone.Skip(Fixed).ToList())
             {
-                if (c.Name == null || !imena.Contains(c.Name))
+                if (string.IsNullOrEmpty(c.Name) || !imena.Contains(c.Name))
                 {
                     c.Svojstvo = null;
                     if (c.Generisana) _kolone.Remove(c);

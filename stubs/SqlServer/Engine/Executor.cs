@@ -108,7 +108,15 @@ public sealed partial class Session
             }
             if (lname == "sp_reset_connection") { Reset(false); return; }
             var args = ps.Select(p => (p.Name, Values.ToStore(p.Value), p.Type)).ToList();
-            CallProcedure(name, args, ctx);
+            LastProcVars = null;
+            var rv = CallProcedure(name, args, ctx);
+            for (int i = 0; i < ps.Count; i++)
+                if (ps[i].Output && LastProcVars != null && LastProcVars.TryGetValue(ps[i].Name.TrimStart('@'), out var ov))
+                {
+                    var t = ps[i].Type ?? ov.Type;
+                    sink.ReturnValue(i, ps[i].Name, t, Values.FromStore(ov.Value, t));
+                }
+            sink.ReturnStatus(rv);
         }
         catch (SqlError e)
         {
@@ -694,7 +702,7 @@ public sealed partial class Session
                         else if (p.ParameterValue is DefaultLiteral) val = DefaultMarker;
                         else val = Scalar(p.ParameterValue, ctx);
                         args.Add((pname, val, t));
-                        if (p.IsOutput && p.ParameterValue is VariableReference ov) outputs.Add((pname, ov.Name.TrimStart('@')));
+                        if (p.IsOutput && p.ParameterValue is VariableReference ov) outputs.Add((pname ?? "#" + (args.Count - 1), ov.Name.TrimStart('@')));
                     }
                     if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                     {
@@ -712,6 +720,9 @@ public sealed partial class Session
     }
 
     static readonly object DefaultMarker = new();
+
+    /// <summary>Variables of the procedure that ran last (output parameters for an RPC call).</summary>
+    Dictionary<string, Var> LastProcVars;
 
     int CallProcedure(string name, List<(string name, object value, SqlType type)> args, Ctx ctx, List<(string param, string var)> outputs = null)
     {
@@ -744,6 +755,7 @@ public sealed partial class Session
                    ?? throw new SqlError(2812, $"Could not find stored procedure '{name}'.");
         var inner = new Ctx { Sink = ctx.Sink, Depth = ctx.Depth + 1 };
         int pos = 0;
+        var positionalNames = new List<string>();
         var named = args.Where(a => !string.IsNullOrEmpty(a.name)).ToDictionary(a => a.name.TrimStart('@'), a => a, StringComparer.OrdinalIgnoreCase);
         var positional = args.Where(a => string.IsNullOrEmpty(a.name)).ToList();
         foreach (var p in proc.Parameters)
@@ -752,7 +764,7 @@ public sealed partial class Session
             var t = SqlType.Parse(OriginalText(p.DataType)) ?? SqlType.NVarChar(4000);
             object val;
             if (named.TryGetValue(pn, out var a)) val = a.value;
-            else if (pos < positional.Count) val = positional[pos++].value;
+            else if (pos < positional.Count) { val = positional[pos++].value; positionalNames.Add(pn); }
             else if (p.Value != null) val = DefaultMarker;
             else if (p.Modifier == ParameterModifier.Output) val = null;
             else throw new SqlError(201, $"Procedure or function '{bare}' expects parameter '@{pn}', which was not supplied.");
@@ -760,15 +772,31 @@ public sealed partial class Session
             inner.Vars[pn] = new Var { Type = t, Value = Coerce(Values.ToStore(val), t) };
         }
         var body = proc.StatementList?.Statements ?? new List<TSqlStatement>();
-        foreach (var s in body)
+        bool noCount = NoCount;   // SET options of a procedure end with it
+        try
         {
-            Run(s, inner);
-            if (inner.Returned) break;
+            foreach (var s in body)
+            {
+                Run(s, inner);
+                if (inner.Returned) break;
+            }
         }
+        finally { NoCount = noCount; }
         if (outputs != null)
-            foreach (var (param, var) in outputs)
+            foreach (var (param0, var) in outputs)
+            {
+                var param = param0;
+                if (param.StartsWith("#"))
+                {
+                    // positional argument: the n-th unnamed argument bound the n-th parameter left unnamed
+                    int argIndex = int.Parse(param[1..]);
+                    int k = args.Take(argIndex + 1).Count(a => string.IsNullOrEmpty(a.name)) - 1;
+                    param = k >= 0 && k < positionalNames.Count ? positionalNames[k] : null;
+                }
                 if (param != null && inner.Vars.TryGetValue(param.TrimStart('@'), out var pv) && ctx.Vars.TryGetValue(var, out var target))
                     target.Value = Coerce(pv.Value, target.Type);
+            }
+        LastProcVars = inner.Vars;
         return inner.ReturnValue;
     }
 }

@@ -13,6 +13,8 @@ public interface IResultSink
     void Message(bool error, SqlError e, int line);
     void EnvDatabase(string newDb, string oldDb);
     void EnvTransaction(byte type, long descriptor);
+    void ReturnValue(int ordinal, string name, SqlType type, object value);
+    void ReturnStatus(int value);
 }
 
 public sealed partial class Session
@@ -231,7 +233,6 @@ public sealed partial class Session
     public void UseDatabase(string name, IResultSink sink)
     {
         var old = Database;
-        if (TranCount > 0) { }
         Open(name);
         sink?.EnvDatabase(Database, old);
     }

@@ -591,7 +591,10 @@ public sealed class Translator : TSqlFragmentVisitor
         if (node.OffsetClause != null)
         {
             var oc = node.OffsetClause;
-            rw.Remove(oc.FirstTokenIndex, oc.LastTokenIndex);
+            for (int k = oc.FirstTokenIndex; k <= oc.LastTokenIndex; k++)
+                if (!(k >= oc.OffsetExpression.FirstTokenIndex && k <= oc.OffsetExpression.LastTokenIndex)
+                    && !(oc.FetchExpression != null && k >= oc.FetchExpression.FirstTokenIndex && k <= oc.FetchExpression.LastTokenIndex))
+                    rw.Replace(k, "");
             rw.After(oc.LastTokenIndex, () => " LIMIT " + (oc.FetchExpression != null ? rw.Emit(oc.FetchExpression.FirstTokenIndex, oc.FetchExpression.LastTokenIndex, true) : "-1")
                 + " OFFSET " + rw.Emit(oc.OffsetExpression.FirstTokenIndex, oc.OffsetExpression.LastTokenIndex, true));
             if (oc.FetchExpression != null) rw.Move(oc.FetchExpression.FirstTokenIndex, oc.FetchExpression.LastTokenIndex);

@@ -78,7 +78,6 @@ public static class Values
                 if (long.TryParse(s, NumberStyles.Integer, Inv, out var r)) return r;
                 if (s.Equals("true", StringComparison.OrdinalIgnoreCase)) return 1;
                 if (s.Equals("false", StringComparison.OrdinalIgnoreCase)) return 0;
-                if (double.TryParse(s, NumberStyles.Float, Inv, out var dx) && s.Contains('.')) throw new SqlError(245, $"Conversion failed when converting the nvarchar value '{s}' to data type int.");
                 throw new SqlError(245, $"Conversion failed when converting the nvarchar value '{s}' to data type int.");
         }
         return Convert.ToInt64(v, Inv);

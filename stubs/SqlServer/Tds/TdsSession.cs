@@ -278,8 +278,9 @@ public sealed class TdsSession : IResultSink
                 ps.Add(RpcReader.ReadParam(msg, ref pos));
             Log.Verbose($"[{spid}] rpc {name}: " + string.Join(", ", ps.Select(p => $"{p.Name} {p.Type}={p.Value}")));
             doneCount = 0;
+            returnStatusSent = false;
             engine.ExecuteRpc(name, ps, this);
-            w.ReturnStatus(0);
+            if (!returnStatusSent) w.ReturnStatus(0);
             bool more = pos < msg.Length;
             if (more) pos++; // batch separator
             w.Done(0xFE, (ushort)((more ? TdsWriter.DONE_MORE : 0) | (rpcError ? TdsWriter.DONE_ERROR : 0)), 0, 0);
@@ -379,6 +380,12 @@ public sealed class TdsSession : IResultSink
     }
 
     void ErrorMessage(SqlError e) => Message(true, e, 1);
+
+    bool returnStatusSent;
+
+    public void ReturnStatus(int value) { w.ReturnStatus(value); returnStatusSent = true; }
+
+    public void ReturnValue(int ordinal, string name, SqlType type, object value) => w.ReturnValue(ordinal, name, type, value);
 
     public void EnvDatabase(string newDb, string oldDb)
     {

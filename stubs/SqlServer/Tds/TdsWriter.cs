@@ -80,6 +80,13 @@ public sealed class TdsWriter
 
     public void ReturnStatus(int v) { U8(0x79); I32(v); }
 
+    public void ReturnValue(int ordinal, string name, SqlType t, object v)
+    {
+        U8(0xAC); U16(ordinal); BVarchar(name); U8(0x01); U32(0); U16(0x01);
+        TypeInfo(t);
+        Value(t, v);
+    }
+
     public void FeatureExtAckEnd() { U8(0xAE); U8(0xFF); }
 
     // ---- result sets ----

@@ -232,7 +232,7 @@ namespace Norvovik.Commands
 
         internal static void ImportPrimaTech()
         {
-            if (!FormMenadzer.Postoji("ImportPrimaTech"))
+            if (!FormMenadzer.Postoji(nameof(FormImportPrimaTech)))
             {
                 FormMenadzer.Prikaz(new FormImportPrimaTech());
             }

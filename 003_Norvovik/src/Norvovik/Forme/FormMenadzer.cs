@@ -96,7 +96,7 @@ namespace Norvovik.Forme
 			// same name no longer finds them.
 			if (_listaFormi == null)
 				_listaFormi = new List<IForme>();
-			IForme forma = _listaFormi.Find(o => o.Equals(name));
+			IForme forma = _listaFormi.Find(o => o.Name == name);
 			if (forma == null)
 			return false;
 			if (forma.IsDisposed)
@@ -118,7 +118,7 @@ namespace Norvovik.Forme
 				_listaFormi = new List<IForme>();
 				return -1;
 			}
-			IForme forma = _listaFormi.Find(o => o.Equals(name));
+			IForme forma = _listaFormi.Find(o => o.Name == name);
 			if (forma == null)
 				return -1;
 			if (forma.IsDisposed)

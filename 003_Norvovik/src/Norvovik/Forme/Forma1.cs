@@ -17,8 +17,7 @@ namespace Norvovik.Forme
 			get { return _forma; }
 			set
 			{
-				// Name, MDI, visibility and disposed state are copied at assignment and are not
-				// refreshed later.
+				// Name, MDI and visibility are copied at assignment and are not refreshed later.
 				_forma = value;
 				_name = _forma.Name;
 				_isMdiChidl = _forma.IsMdiChild;
@@ -40,8 +39,8 @@ namespace Norvovik.Forme
 
 		public bool IsDisposed
 		{
-			// Reports the disposed state at the time Forma was set, not the form's current state.
-			get { return _isDisposed; }
+			// The form's current state, so a closed window is no longer counted as open.
+			get { return _forma != null ? _forma.IsDisposed : _isDisposed; }
 		}
 
 		public bool Visible

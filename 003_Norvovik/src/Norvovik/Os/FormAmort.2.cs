@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using VelriTec;
 
 namespace Norvovik.Os
 {

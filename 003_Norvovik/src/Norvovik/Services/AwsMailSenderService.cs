@@ -287,7 +287,7 @@ namespace Norvovik.Services
         {
             SendGridRezultat rez = new SendGridRezultat();
             var list = await _client.GetMessagesAsync(filter.From_email, filter.To_email, filter.Status,
-                filter.StartDate, filter.EndDate, filter.limit);
+                filter.StartDate, filter.EndDate, filter.limit, null);
             if (list is { })
             {
                 rez.Status = "OK";

@@ -10,6 +10,7 @@ using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using SendGrid;
 using SendGrid.Helpers.Mail;
+using SendGridMessage = SendGrid.Helpers.Mail.SendGridMessage;
 using System;
 using System.IO;
 using System.Threading.Tasks;

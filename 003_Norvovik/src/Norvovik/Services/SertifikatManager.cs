@@ -19,6 +19,7 @@ using VelriTec.Data;
 using Fiskalizacija.Models;
 using Sertifikat = Fiskalizacija.Models.Sertifikat;
 using FiscalSettings = Fiskalizacija.Models.FiscalSettings;
+using Settings = Norvovik.Properties.Settings;
 
 namespace Norvovik.Services
 {

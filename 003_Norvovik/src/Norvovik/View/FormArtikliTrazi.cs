@@ -15,7 +15,6 @@ using C1.Win.C1FlexGrid;
 using VelriTec.Repositories;
 using Norvovik.Util;
 using VelriTec.Models;
-using DevExpress.Utils.Extensions;
 using System.Collections.ObjectModel;
 
 namespace Norvovik.View
@@ -111,7 +110,7 @@ namespace Norvovik.View
         /// current; row 0 is the header, hence the Row &gt; 0 test. Each call attaches another Tick
         /// handler, so call it once per form instance.
         /// </summary>
-        public async Task<Artikli> Prikaz(IEnumerable<Artikli> lista)
+        public async Task<Artikli> Prikaz(IEnumerable<Artikli> lista = null)
         {
             await OtvoriDb(lista);
             InitializeDebounceTimer();

@@ -237,7 +237,7 @@ namespace Norvovik.View
             }
             catch (Exception ex)
             {
-                Log.Warning(ex, "Spisak ugovora za izbor nije učitan");
+                Serilog.Log.Warning(ex, "Spisak ugovora za izbor nije učitan");
                 svi = new List<FakturaPodloga>();
             }
             // Only active contracts are kept, sorted by name in the current culture while ignoring

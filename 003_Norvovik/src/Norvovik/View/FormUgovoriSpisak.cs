@@ -192,7 +192,7 @@ namespace Norvovik.View
                 // the first name; if the lookup fails, search falls back to the raw partner codes.
                 try
                 {
-                    nazivi = Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<IPartnerRepository>(Norvovik.Servisi.ServiceProvider).GetKupci()
+                    nazivi = Norvovik.ServiceProviderServiceExtensions.GetRequiredService<IPartnerRepository>(Norvovik.Servisi.ServiceProvider).GetKupci()
                         .Where(x => !string.IsNullOrEmpty(x.Partner))
                         .GroupBy(x => x.Partner.Trim(), StringComparer.OrdinalIgnoreCase)
                         .ToDictionary(g => g.Key, g => g.First().Naziv ?? "", StringComparer.OrdinalIgnoreCase);

@@ -5,7 +5,6 @@
  */
 using Norvovik.Integracija1c.BankovniRacuni;
 using Norvovik.Model;
-using Microsoft.Extensions.DependencyInjection;
 using Norvovik.Util.Forme;
 using Norvovik.ViewModel;
 using System;

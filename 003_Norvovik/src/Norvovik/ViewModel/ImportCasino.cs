@@ -6,6 +6,7 @@ using Norvovik.Util.Sql;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Settings = Norvovik.Properties.Settings;
 
 namespace Norvovik.ViewModel
 {

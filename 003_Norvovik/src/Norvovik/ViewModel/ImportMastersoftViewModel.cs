@@ -471,7 +471,7 @@ namespace Norvovik.ViewModel
                                  Artikal = $"{p.sifra:0000}",
                                  Jm = p.jm.Trim(),
                                  Barkod = p.bar_kod?.Length > 7 ? p.bar_kod : null,
-                                 Pakovanje = p.komada_u_paketu,
+                                 Pakovanje = (decimal?)p.komada_u_paketu,
                                  Cena = (decimal?)p.cijena_sa_pdv,
                                  VpCena = (decimal?)p.cijena_bez_pdv,
                                  FakCena = (decimal?)p.nc

@@ -24,7 +24,7 @@ public class VirmanRepository : RepositoryEx<Virman>, IVirmanRepository, IReposi
 
 	private readonly ILogger<VirmanRepository> _logger;
 
-	public VirmanRepository(IConnectionFactoryNorvovik connectionFactory, ILogger<VirmanRepository> logger) : base((IConnectionFactory)connectionFactory)
+	public VirmanRepository(IConnectionFactoryNorvovik connectionFactory, ILogger<VirmanRepository> logger) : base(connectionFactory)
 	{
 		_connectionFactory = connectionFactory;
 		_logger = logger;

@@ -56,31 +56,25 @@ namespace Norvovik.Util.Forme
             // 
             // lblNaslov
             // 
-            this.lblNaslov.AutoSize = true;
             this.lblNaslov.Font = new System.Drawing.Font("Segoe UI", 11F, System.Drawing.FontStyle.Bold);
             this.lblNaslov.Location = new System.Drawing.Point(60, 16);
-            this.lblNaslov.MaximumSize = new System.Drawing.Size(440, 0);
             this.lblNaslov.Name = "lblNaslov";
-            this.lblNaslov.Size = new System.Drawing.Size(0, 20);
+            this.lblNaslov.Size = new System.Drawing.Size(440, 20);
             this.lblNaslov.TabIndex = 1;
             // 
             // lblTekst
             // 
-            this.lblTekst.AutoSize = true;
             this.lblTekst.Location = new System.Drawing.Point(60, 44);
-            this.lblTekst.MaximumSize = new System.Drawing.Size(440, 0);
             this.lblTekst.Name = "lblTekst";
-            this.lblTekst.Size = new System.Drawing.Size(0, 15);
+            this.lblTekst.Size = new System.Drawing.Size(440, 15);
             this.lblTekst.TabIndex = 2;
             // 
             // lblSavjet
             // 
-            this.lblSavjet.AutoSize = true;
             this.lblSavjet.ForeColor = System.Drawing.Color.DarkSlateBlue;
             this.lblSavjet.Location = new System.Drawing.Point(60, 68);
-            this.lblSavjet.MaximumSize = new System.Drawing.Size(440, 0);
             this.lblSavjet.Name = "lblSavjet";
-            this.lblSavjet.Size = new System.Drawing.Size(0, 15);
+            this.lblSavjet.Size = new System.Drawing.Size(440, 15);
             this.lblSavjet.TabIndex = 3;
             // 
             // txtDetalji

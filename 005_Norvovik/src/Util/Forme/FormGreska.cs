@@ -59,13 +59,23 @@ namespace Norvovik.Util.Forme
             // Detalji i Kopiraj stoje lijevo od dugmadi poruke.
             this.pnlDugmad.Controls.SetChildIndex(this.btnDetalji, this.pnlDugmad.Controls.Count - 1);
             this.pnlDugmad.Controls.SetChildIndex(this.btnKopiraj, this.pnlDugmad.Controls.Count - 1);
+        }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
             Rasporedi();
         }
 
-        /// <summary>Slaže natpise jedan ispod drugog i prilagođava visinu prozora.</summary>
+        /// <summary>
+        /// Slaže natpise jedan ispod drugog, sa visinom prelomljenog teksta, i prilagođava visinu
+        /// prozora. Radi se pri učitavanju, kad je prozor već prilagođen fontu.
+        /// </summary>
         private void Rasporedi()
         {
+            int sirina = this.ClientSize.Width - this.lblNaslov.Left - this.picIkona.Left;
+            foreach (Label natpis in new[] { this.lblNaslov, this.lblTekst, this.lblSavjet })
+                natpis.Size = new Size(sirina, TextRenderer.MeasureText(natpis.Text, natpis.Font, new Size(sirina, int.MaxValue), TextFormatFlags.WordBreak).Height);
             this.lblTekst.Top = this.lblNaslov.Bottom + 8;
             this.lblSavjet.Top = this.lblTekst.Bottom + 8;
             int dno = Math.Max(this.picIkona.Bottom, this.lblSavjet.Visible ? this.lblSavjet.Bottom : this.lblTekst.Bottom) + 12;

@@ -41,7 +41,6 @@ namespace Norvovik.Util.Forme
             // 
             // lblPoruka
             // 
-            this.lblPoruka.AutoSize = true;
             this.lblPoruka.Location = new System.Drawing.Point(60, 20);
             this.lblPoruka.MaximumSize = new System.Drawing.Size(520, 0);
             this.lblPoruka.Name = "lblPoruka";

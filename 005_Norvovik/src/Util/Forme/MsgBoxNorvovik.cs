@@ -36,7 +36,6 @@ namespace Norvovik.Util.Forme
             this.picIkona.Visible = slika != null;
             if (slika != null)
                 this.picIkona.Image = slika.ToBitmap();
-            this.lblPoruka.Left = slika != null ? this.picIkona.Right + 12 : this.picIkona.Left;
 
             DialogResult[] rezultati = Rezultati(dugmad);
             int podrazumijevano = defaultDugme == MessageBoxDefaultButton.Button3 ? 2 : defaultDugme == MessageBoxDefaultButton.Button2 ? 1 : 0;
@@ -59,10 +58,26 @@ namespace Norvovik.Util.Forme
             this.AcceptButton = prvo;
             this.ActiveControl = prvo;
 
-            int sirina = Math.Max(this.lblPoruka.Right, this.pnlDugmad.PreferredSize.Width) + 12;
+            return this.ShowDialog();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Rasporedi();
+        }
+
+        /// <summary>
+        /// Tekst se prelama do najveće širine, a prozor se prilagođava tekstu i dugmadi. Radi se
+        /// pri učitavanju, kad je prozor već prilagođen fontu.
+        /// </summary>
+        private void Rasporedi()
+        {
+            this.lblPoruka.Left = this.picIkona.Visible ? this.picIkona.Right + 12 : this.picIkona.Left;
+            this.lblPoruka.Size = TextRenderer.MeasureText(this.lblPoruka.Text, this.lblPoruka.Font, new Size(this.lblPoruka.MaximumSize.Width, int.MaxValue), TextFormatFlags.WordBreak);
+            int sirina = Math.Max(this.lblPoruka.Right + this.picIkona.Left, this.pnlDugmad.PreferredSize.Width);
             int visina = Math.Max(this.lblPoruka.Bottom, this.picIkona.Visible ? this.picIkona.Bottom : 0) + 12 + this.pnlDugmad.Height;
             this.ClientSize = new Size(Math.Max(sirina, 260), visina);
-            return this.ShowDialog();
         }
 
         private static DialogResult[] Rezultati(MessageBoxButtons dugmad)

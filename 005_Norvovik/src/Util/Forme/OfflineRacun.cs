@@ -270,27 +270,27 @@ namespace Norvovik.Util.Forme
         private static readonly Regex Domaci = new Regex(@"^(\d{8}|\d{13})$");
 
         /// <summary>Prazan kod zemlje ili MNE znači domaćeg partnera.</summary>
-        public static bool JeDomaci(string kodZemlje) =>
+        public static bool JeDomaci(this string kodZemlje) =>
             string.IsNullOrWhiteSpace(kodZemlje) || kodZemlje.Trim().Equals("MNE", StringComparison.OrdinalIgnoreCase);
 
         /// <summary>Uklanja razmake na početku i kraju.</summary>
         public static string BezRazmakaSpolja(string s) => (s ?? "").Trim(Prazno);
 
         /// <summary>Strani partner upisan brojem pasoša (PAS...).</summary>
-        public static bool JePasos(string pib) =>
+        public static bool JePasos(this string pib) =>
             pib != null && pib.Length > 3 && pib.StartsWith("PAS", StringComparison.Ordinal);
 
         /// <summary>
         /// Null is never valid. No trimming happens here, so the caller must clean the number
         /// first.
         /// </summary>
-        public static bool JeIspravanDomaci(string pib) => pib != null && Domaci.IsMatch(pib);
+        public static bool JeIspravanDomaci(this string pib) => pib != null && Domaci.IsMatch(pib);
 
         /// <summary>
         /// Za domaći PIB uklanja razmake, tačke i crtice ako se tako dobija ispravan broj.
         /// Strani PIB se šalje onakav kakav je unesen, bez razmaka spolja.
         /// </summary>
-        public static string Ocisti(string pib, bool domaci)
+        public static string Ocisti(this string pib, bool domaci)
         {
             // Outer whitespace is always removed, for both domestic and foreign numbers.
             string s = BezRazmakaSpolja(pib);

@@ -6,6 +6,7 @@ using Norvovik.Log;
 using VelriTec.Data;
 using VelriTec.Models;
 using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.DependencyInjection;
 using MiniExcelLibs;
 using Newtonsoft.Json;
 using System;
