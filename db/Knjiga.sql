@@ -690,8 +690,6 @@ CREATE TABLE [dbo].[Ura](
 	CONSTRAINT [PK_Ura] PRIMARY KEY ([Record] ASC)
 )
 GO
-CREATE INDEX [IX_Ura_Ikof] ON Ura (Ikof ASC)
-GO
 
 CREATE TABLE [dbo].[Ira](
 	[Record] [int] IDENTITY(1,1) NOT NULL,

@@ -43,8 +43,6 @@ CREATE TABLE [dbo].[Firma](
 	CONSTRAINT [PK_Firma] PRIMARY KEY ([Id] ASC)
 )
 GO
-CREATE UNIQUE INDEX [IX_Firma_Sifra] ON [dbo].[Firma] ([Sifra] ASC)
-GO
 
 CREATE TABLE [dbo].[Godine](
 	[Sifra] [nvarchar](6) NOT NULL,

@@ -3,7 +3,8 @@
  * its book database for 2025. The ini files must name the same: dldlokal.ini [Norvovik ProBaza]
  * Knj=001, Godina=2025, ImeBaze=127.0.0.1,1433;Initial Catalog=Knjiga0012025, and norvovik.ini
  * [Norvovik ProBaza] SisBaza=127.0.0.1,1433;Initial Catalog=NorvovikSys with KonekcijaSQL holding
- * the SQL login. The book database Knjiga0012025 is made from Knjiga.sql.
+ * the SQL login. The book database Knjiga0012025 is made from Knjiga.sql. {port} is the stand-in's port
+ * (stubs/SqlServer --init replaces it).
  */
 
 INSERT INTO Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Pib], [RegBroj], [Aktivno])
@@ -11,5 +12,5 @@ VALUES (N'001', N'Demo d.o.o.', N'Demo', N'Podgorica', N'Bulevar 1', N'02000001'
 GO
 
 INSERT INTO Godine ([Sifra], [Godina], [Baza])
-VALUES (N'001', N'2025', N'127.0.0.1,1433;Initial Catalog=Knjiga0012025')
+VALUES (N'001', N'2025', N'127.0.0.1,{port};Initial Catalog=Knjiga0012025')
 GO

@@ -346,7 +346,8 @@ namespace C1.Win.FlexReport
         public void Load(string fileName, string reportName)
         {
             if (!File.Exists(fileName)) throw new FileNotFoundException("Ne postoji fajl izveštaja: " + fileName, fileName);
-            var doc = XDocument.Load(fileName);
+            XDocument doc;
+            using (var fs = File.OpenRead(fileName)) doc = XDocument.Load(fs);
             var rep = doc.Descendants().FirstOrDefault(e => e.Name.LocalName == "Report" &&
                         string.Equals(Vrednost(e, "Name") ?? Vrednost(e, "ReportName"), reportName, StringComparison.OrdinalIgnoreCase));
             if (rep == null) throw new ArgumentException("Izveštaj '" + reportName + "' ne postoji u " + fileName);

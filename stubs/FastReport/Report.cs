@@ -56,7 +56,8 @@ namespace FastReport
 
         public void Load(string fileName)
         {
-            var doc = XDocument.Load(fileName);
+            XDocument doc;
+            using (var fs = File.OpenRead(fileName)) doc = XDocument.Load(fs);
             _fajl = fileName;
             Dictionary.Connections.Obrisi();
             foreach (var el in doc.Descendants().Where(e => e.Name.LocalName.EndsWith("DataConnection")))

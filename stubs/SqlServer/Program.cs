@@ -6,6 +6,8 @@
 //   --autocreate   (a login to a missing database creates it instead of failing with 4060)
 //   --culture NAME (text ordering; default sr-Latn-ME)
 //   --verbose      (log every request and the SQLite text it runs)
+//   --init DB=FILE[,FILE...]  (repeatable: when database DB does not exist yet, create it and run the T-SQL
+//                  scripts (with their GO lines); a "{port}" in a script is replaced by the port)
 using System.Net;
 using System.Net.Sockets;
 using SqlServerStandIn;
@@ -17,6 +19,19 @@ SqlServerStandIn.Engine.Functions.SetCulture(opts.Culture);
 Log.VerboseOn = opts.Verbose;
 Directory.CreateDirectory(opts.DataDir);
 SqlServerStandIn.Engine.Session.CreateFile(SqlServerStandIn.Engine.Session.DbPath(opts, "master"));
+foreach (var (dbName, files) in opts.Init)
+{
+    if (File.Exists(SqlServerStandIn.Engine.Session.DbPath(opts, dbName))) continue;
+    var s = new SqlServerStandIn.Engine.Session(opts, 0);
+    s.Open("master");
+    s.CreateDatabase(dbName);
+    s.Open(dbName);
+    var sink = new InitSink();
+    foreach (var f in files)
+        s.ExecuteBatch(File.ReadAllText(f).Replace("{port}", opts.Port.ToString()), null, sink);
+    s.Close();
+    Log.Write($"created database {dbName} from {string.Join(", ", files)}");
+}
 
 var listener = new TcpListener(IPAddress.Loopback, opts.Port);
 try { listener.Start(); }
@@ -45,6 +60,7 @@ namespace SqlServerStandIn
         public bool AutoCreate, Verbose;
         public string Culture = "sr-Latn-ME";
         public string ServerName = Environment.MachineName;
+        public List<(string, string[])> Init = new();
 
         public static ServerOptions Parse(string[] args)
         {
@@ -67,11 +83,24 @@ namespace SqlServerStandIn
                     case "--autocreate": o.AutoCreate = true; break;
                     case "--culture": o.Culture = next(); break;
                     case "--verbose": o.Verbose = true; break;
+                    case "--init": var kv = next().Split('=', 2); o.Init.Add((kv[0], kv[1].Split(','))); break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
             return o;
         }
+    }
+
+    /// <summary>Prints the errors of an --init script; its results are dropped.</summary>
+    sealed class InitSink : SqlServerStandIn.Engine.IResultSink
+    {
+        public void ResultSet(List<SqlServerStandIn.Tds.Column> cols, List<object[]> rows) { }
+        public void Done(ushort curCmd, long count, bool hasCount, bool error) { }
+        public void Message(bool error, SqlServerStandIn.Engine.SqlError e, int line) { if (error) Console.Error.WriteLine($"init: error {e.Number}: {e.Message}"); }
+        public void EnvDatabase(string newDb, string oldDb) { }
+        public void EnvTransaction(byte type, long descriptor) { }
+        public void ReturnValue(int ordinal, string name, SqlServerStandIn.Engine.SqlType type, object value) { }
+        public void ReturnStatus(int value) { }
     }
 
     public static class Log

@@ -582,6 +582,7 @@ namespace Norvovik
             this.Text = "Norvovik";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.Meni_Load);
+            this.Shown += new System.EventHandler(this.Meni_Shown);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.ResumeLayout(false);

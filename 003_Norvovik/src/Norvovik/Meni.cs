@@ -1,9 +1,9 @@
 /*
  * Main window of the program: an MDI container whose menu offers the Command entries and the
- * dialogs nothing else opens. On load it becomes the parent of the forms FormMenadzer shows and
- * hands itself to Interfejs, which runs a command-line switch if one was given (most switches hide
- * and then close this window, which ends the program). Without a switch it starts the background
- * sending of the subscriber's companies and the archiving of the ledger.
+ * dialogs nothing else opens. On load it becomes the parent of the forms FormMenadzer shows; once
+ * shown it hands itself to Interfejs, which runs a command-line switch if one was given (most
+ * switches hide and then close this window, which ends the program). Without a switch it starts
+ * the background sending of the subscriber's companies and the archiving of the ledger.
  */
 using System;
 using System.Threading.Tasks;
@@ -29,6 +29,14 @@ namespace Norvovik
             Text = "Norvovik - " + NorvovikSys.KnjStr + " " + NorvovikSys.GodinaStr;
             FormMenadzer.GlavniMeni = this;
             Interfejs.FMeni = this;
+        }
+
+        /// <summary>
+        /// The switch runs once the window is shown, because a switch may close the window and a
+        /// window cannot be closed while it is still loading.
+        /// </summary>
+        private void Meni_Shown(object sender, EventArgs e)
+        {
             if (!Interfejs.DetektujParametre(this, true))
             {
                 PokreniPozadinskePoslove();

@@ -32,7 +32,11 @@ namespace Norvovik
             AplikacijaKonfiguracija = programi.First(p => p.Naziv.Equals("Norvovik", StringComparison.OrdinalIgnoreCase));
             KonfiguracijaUpdater = programi.First(p => p.Naziv.Equals("CaldaRel", StringComparison.OrdinalIgnoreCase));
 
-            KorisnikLicenca licenca = new UpdateService().GetKorisnikFromRegistry();
+            // The update service reads the licence holder from the registry and also gives it to
+            // this program's update configuration.
+            UpdateService us = new UpdateService();
+            us.SetAplikacijaKonfiguracija(AplikacijaKonfiguracija);
+            KorisnikLicenca licenca = us.GetKorisnikFromRegistry();
             Pretplata = new NorvovikKorisnikDto { Naziv = licenca.NazivFirme, Sifra = licenca.Partner, MasinaKod = licenca.MasinaKod };
             try
             {

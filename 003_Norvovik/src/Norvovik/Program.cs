@@ -60,6 +60,10 @@ namespace Norvovik
             Izvestaji.OpcijeIzvestaji.emailZaPoslovnice = Properties.Settings.Default.emailZaPoslovnice;
             Izvestaji.OpcijeIzvestaji.DefinicijaIzvestaja = Properties.Settings.Default.DefinicijaIzvestaja;
 
+            // Address of the logger service (Command.PosaljiNorvovikKorisnik), when it is set.
+            if (!string.IsNullOrEmpty(Properties.Settings.Default.NorvovikLogerApiServer))
+                Opcije.NorvovikLogerApiServer = Properties.Settings.Default.NorvovikLogerApiServer;
+
             // Open book and year from dldlokal.ini, then the NorvovikSys and company connection
             // strings from norvovik.ini.
             try

@@ -338,6 +338,7 @@ namespace C1.Win.C1FlexGrid
                 try
                 {
                     c.Svojstvo.SetValue(r.DataSource, Pretvori(value, c.Svojstvo.PropertyType));
+                    if (r.DataSource is DataRowView drv) drv.EndEdit();
                 }
                 catch (Exception)
                 {

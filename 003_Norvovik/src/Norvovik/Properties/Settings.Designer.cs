@@ -132,7 +132,7 @@ namespace Norvovik.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string PingServer {
             get {
                 return ((string)(this["PingServer"]));
@@ -307,6 +307,18 @@ namespace Norvovik.Properties {
             }
             set {
                 this["FormatCenaBezPdv"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string NorvovikLogerApiServer {
+            get {
+                return ((string)(this["NorvovikLogerApiServer"]));
+            }
+            set {
+                this["NorvovikLogerApiServer"] = value;
             }
         }
     }
