@@ -3,6 +3,7 @@
 #   NORVOVIK_SQL_PORT  port of the SQL Server stand-in (default 1433)
 #   NORVOVIK_SVC_PORT  port of the remote-services stand-in (default 5080)
 #   NORVOVIK_WORK      working folder with the ini files and data (default work/run)
+#   NORVOVIK_PREPARE_ONLY=1  only start the stand-ins and lay out the working folder (the tests use this)
 # Needs an X display (DISPLAY; e.g. xvfb-run -a ./run.sh).
 set -euo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
@@ -12,7 +13,7 @@ work=$(mkdir -p "${NORVOVIK_WORK:-$root/work/run}" && cd "${NORVOVIK_WORK:-$root
 exe="$root/bin/Debug/net48/Norvovik.exe"
 
 # Build when a source is newer than the program.
-if [ ! -f "$exe" ] || [ -n "$(find "$root" -newer "$exe" \( -name '*.cs' -o -name '*.resx' -o -name '*.csproj' -o -name '*.c' -o -name '*.config' \) -not -path '*/bin*' -not -path '*/obj*' -not -path '*/stubs/SqlServer/*' -not -path '*/stubs/Services/*' -not -path '*/tests/*' | head -1)" ]; then
+if [ -z "${NORVOVIK_PREPARE_ONLY:-}" ] && { [ ! -f "$exe" ] || [ -n "$(find "$root" -newer "$exe" \( -name '*.cs' -o -name '*.resx' -o -name '*.csproj' -o -name '*.c' -o -name '*.config' \) -not -path '*/bin*' -not -path '*/obj*' -not -path '*/stubs/SqlServer/*' -not -path '*/stubs/Services/*' -not -path '*/tests/*' | head -1)" ]; }; then
   dotnet build "$root/Norvovik.csproj" --nologo -v q >&2
 fi
 
@@ -24,11 +25,13 @@ if ! listening "$sqlport"; then
   "$root/stubs/SqlServer/start.sh" --port "$sqlport" --data "$work/sqldata" \
     --init "NorvovikSys=$root/db/NorvovikSys.sql,$root/db/seed-demo.sql" \
     --init "Knjiga0012025=$root/db/Knjiga.sql" --init "Plate=$root/db/Plate.sql" > "$work/sqlserver.log" 2>&1 &
+  echo $! > "$work/sqlserver.pid"
 fi
 # Remote services stand-in (EFI, licence server, mail, vendor APIs), all on 127.0.0.1.
 if ! listening "$svcport"; then
   dotnet build "$root/stubs/Services/Services.csproj" -o "$root/stubs/Services/bin-run" -p:ScratchName=run --nologo -v q >&2
-  (cd "$work" && dotnet "$root/stubs/Services/bin-run/Services.dll" --urls "http://127.0.0.1:$svcport" > "$work/services.log" 2>&1 &)
+  (cd "$work" && exec dotnet "$root/stubs/Services/bin-run/Services.dll" --urls "http://127.0.0.1:$svcport" > "$work/services.log" 2>&1) &
+  echo $! > "$work/services.pid"
 fi
 wait_port "$sqlport"; wait_port "$svcport"
 
@@ -58,4 +61,5 @@ SisBaza=127.0.0.1,$sqlport;Initial Catalog=NorvovikSys
 KonekcijaSQL=User ID=sa;Password=sa
 INI
 
+[ -n "${NORVOVIK_PREPARE_ONLY:-}" ] && exit 0
 exec mono "$exe" "$@"

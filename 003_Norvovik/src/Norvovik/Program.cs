@@ -105,7 +105,7 @@ namespace Norvovik
         /// <summary>
         /// Every service the program resolves, registered to the implementation the code has.
         /// </summary>
-        static IServiceProvider NapraviServise()
+        internal static IServiceProvider NapraviServise()
         {
             var services = new ServiceCollection();
             services.AddLogging(b => b.AddSerilog());
