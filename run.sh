@@ -34,10 +34,33 @@ if newer "$root/stubs/Services/bin-run/Services.dll" "$root/stubs/Services"; the
 fi
 
 # SQL Server stand-in, with NorvovikSys, the book DB of firm 001 / 2025 and the payroll DB made from db/ when missing.
+# The company's test certificate (db/seed-demo.sql registers data/test-cert.p12) is made before the databases, so
+# that its row in Sertifikati also holds it as Base64, as the program keeps a certificate it downloads.
+mkdir -p "$work/data"
+[ -f "$work/data/test-cert.p12" ] || "$root/stubs/Services/make-test-cert.sh" "$work/data" > /dev/null
+# Addresses of remote services the program keeps in NorvovikSys.NorvovikSettings (scope G), pointing at the stand-in.
+cat > "$work/seed-servisi.sql" <<SQL
+UPDATE Sertifikati SET [Base64] = N'$(base64 -w0 "$work/data/test-cert.p12")' WHERE [Pib] = '02000001' AND [Stamp] = 1
+GO
+INSERT INTO NorvovikSettings ([Name], [Value], [ProviderName]) VALUES (N'Norvovik.Arhiva.Url', N'http://127.0.0.1:$svcport/', N'G')
+GO
+INSERT INTO NorvovikSettings ([Name], [Value], [ProviderName]) VALUES (N'Norvovik.BankovniRacuni.Url', N'http://127.0.0.1:$svcport/racuni/', N'G')
+GO
+INSERT INTO NorvovikSettings ([Name], [Value], [ProviderName]) VALUES (N'Norvovik.BankovniRacuni.Korisnik', N'racuni', N'G')
+GO
+INSERT INTO NorvovikSettings ([Name], [Value], [ProviderName]) VALUES (N'Norvovik.BankovniRacuni.Lozinka', N'racuni-lozinka', N'G')
+GO
+SQL
+# The book's link to the store's 1C server (table Integracija, read by the trade-book sending), at the stand-in.
+cat > "$work/seed-servisi-knjiga.sql" <<SQL
+INSERT INTO Integracija ([Url], [Korisnik], [Lozinka], [ProdavnicaRefKey], [FirmaRefKey], [Pib], [TrgovackaKnjiga], [GlavnaKnjiga], [Aktivna])
+VALUES (N'http://127.0.0.1:$svcport/tk/odata/standard.odata/', N'tk', N'tk-lozinka', N'5b0f7a52-1c3e-4d8a-9f00-000000000001', N'5b0f7a52-1c3e-4d8a-9f00-000000000002', N'02000001', 1, 1, 1)
+GO
+SQL
 if ! listening "$sqlport"; then
   "$root/stubs/SqlServer/start.sh" --port "$sqlport" --data "$work/sqldata" \
-    --init "NorvovikSys=$root/db/NorvovikSys.sql,$root/db/seed-demo.sql" \
-    --init "Knjiga0012025=$root/db/Knjiga.sql,$root/db/seed-demo-knjiga.sql" --init "Plate=$root/db/Plate.sql,$root/db/seed-demo-plate.sql" > "$work/sqlserver.log" 2>&1 &
+    --init "NorvovikSys=$root/db/NorvovikSys.sql,$root/db/seed-demo.sql,$work/seed-servisi.sql" \
+    --init "Knjiga0012025=$root/db/Knjiga.sql,$root/db/seed-demo-knjiga.sql,$work/seed-servisi-knjiga.sql" --init "Plate=$root/db/Plate.sql,$root/db/seed-demo-plate.sql" > "$work/sqlserver.log" 2>&1 &
   echo $! > "$work/sqlserver.pid"
 fi
 # Remote services stand-in (EFI, licence server, mail, vendor APIs), all on 127.0.0.1.
@@ -54,6 +77,8 @@ mkdir -p 'c:\velritec' data logs
 # Under MONO_IOMAP a file opened as c:\velritec\x is looked up as c:/velritec/x, while Directory.Exists and
 # CreateDirectory keep the literal name (e.g. PutBaze\Bilansi): both names are made the same folder.
 [ -e 'c:/velritec' ] || { mkdir -p 'c:' && ln -s '../c:\velritec' 'c:/velritec'; }
+# The year's folder of company databases (PutBaze\Godina), the default folder of the import forms.
+mkdir -p 'c:\velritec/2025'
 [ -f 'c:\velritec\dldlokal.ini' ] || cat > 'c:\velritec\dldlokal.ini' <<INI
 [SERVER]
 MultiUser=0
@@ -77,12 +102,11 @@ SisBaza=127.0.0.1,$sqlport;Initial Catalog=NorvovikSys
 KonekcijaSQL=User ID=sa;Password=sa
 INI
 
-# Fiscalisation against the EFI stand-in: a test company certificate (made here, not committed; db/seed-demo.sql
-# registers data/test-cert.p12 in NorvovikSys.Sertifikati), the cash register of store 01 (db/seed-demo-knjiga.sql)
-# and the program's user settings "Efi Tax adresa" (EfiTaxProduction) and the licence server's address
-# (NorvovikLicencaServer; its stand-in always refuses), kept by Mono in
+# Fiscalisation against the EFI stand-in: the test company certificate (made above, not committed), the cash register
+# of store 01 (db/seed-demo-knjiga.sql) and the program's user settings "Efi Tax adresa" (EfiTaxProduction), the
+# invoice verification of QR codes (EfiTaxVerify) and the licence server's address (NorvovikLicencaServer; its
+# stand-in always refuses), kept by Mono in
 # $XDG_DATA_HOME/<AssemblyCompany>/Norvovik.exe_Url_<sha1 of the exe's file URL>/user.config.
-[ -f data/test-cert.p12 ] || "$root/stubs/Services/make-test-cert.sh" data > /dev/null
 [ -f data/fiskalSetting.json ] || cat > data/fiskalSetting.json <<JSON
 [ { "pib": "02000001", "businessUnitCode": "bu001ob001", "tcrCode": "tc001ks001", "operaterCode": "op001ra001",
     "softwareCode": "rb172cj201", "kasa": "kasa1", "objekat": "01", "description": "Demo kasa", "demo": false } ]
@@ -103,11 +127,23 @@ mkdir -p "$usercfg"
       <setting name="EfiTaxProduction" serializeAs="String">
         <value>http://127.0.0.1:$svcport/fs-v1</value>
       </setting>
+      <setting name="EfiTaxVerify" serializeAs="String">
+        <value>http://127.0.0.1:$svcport/ic/api/verifyInvoice</value>
+      </setting>
       <setting name="NorvovikLicencaServer" serializeAs="String">
         <value>http://127.0.0.1:$svcport</value>
       </setting>
       <setting name="NorvovikLogerApiServer" serializeAs="String">
         <value>http://127.0.0.1:$svcport</value>
+      </setting>
+      <setting name="PosServer" serializeAs="String">
+        <value>http://127.0.0.1:$svcport/pos</value>
+      </setting>
+      <setting name="PosIdentityServer" serializeAs="String">
+        <value>http://127.0.0.1:$svcport/pos-id</value>
+      </setting>
+      <setting name="IrmsPortalServer" serializeAs="String">
+        <value>http://127.0.0.1:$svcport/irms/public/</value>
       </setting>
     </Norvovik.Properties.Settings>
   </userSettings>
@@ -119,7 +155,7 @@ XML
 # Password and ApiKey are stored encrypted by the program: left empty here, they keep its defaults.
 # The program checks and reads c:\velritec\emailSettings.config under that literal name but MONO_IOMAP saves it in
 # the folder c:\velritec: the literal name is a link to the file in the folder, so both are one file.
-[ -e 'c:\velritec\emailSettings.config' ] || ln -s 'c:\velritec/emailSettings.config' 'c:\velritec\emailSettings.config'
+[ -L 'c:\velritec\emailSettings.config' ] || [ -e 'c:\velritec\emailSettings.config' ] || ln -s 'c:\velritec/emailSettings.config' 'c:\velritec\emailSettings.config'
 [ -f 'c:\velritec/emailSettings.config' ] || cat > 'c:\velritec/emailSettings.config' <<XML
 <?xml version="1.0" encoding="utf-8"?>
 <EmailSettings xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema">
@@ -150,9 +186,13 @@ export NORVOVIK_SES_SMTP="127.0.0.1:$smtpport" NORVOVIK_SENDGRID_URL="http://127
   { "Naziv": "CaldaRel", "DownloadUrl": "http://127.0.0.1:$svcport/api/update/", "KonfiguracijaEndpoint": "updater",
     "PutanjaLokal": "c:\\\\VelriTec\\\\CaldaRel\\\\CaldaRel.exe", "PutanjaServer": "k:\\\\VelriTec\\\\CaldaRel\\\\CaldaRel.exe" } ]
 JSON
-# Report layouts, opened relative to the working folder as Formulari\Izvestaji.flxr etc. (one literal file name under Mono).
-for f in "$root"/003_Norvovik/src/Norvovik/Formulari/*.flxr "$root"/003_Norvovik/src/Norvovik/Izvestaji/*.frx; do
-  [ -e "$f" ] && ln -sfn "$f" "$(basename "$(dirname "$f")")\\$(basename "$f")"
+# Report layouts, opened relative to the working folder as Formulari\Izvestaji.flxr and Izvestaji\OsPS1.frx: File.Exists
+# (and Mono without MONO_IOMAP) sees that literal name, MONO_IOMAP opens it in the folder Formulari/ or Izvestaji/.
+for d in Formulari Izvestaji; do
+  [ -e "$d" ] || ln -s "$root/003_Norvovik/src/Norvovik/$d" "$d"
+  for f in "$root/003_Norvovik/src/Norvovik/$d"/*.flxr "$root/003_Norvovik/src/Norvovik/$d"/*.frx; do
+    [ -e "$f" ] && ln -sfn "$f" "$d\\$(basename "$f")"
+  done
 done
 
 [ -n "${NORVOVIK_PREPARE_ONLY:-}" ] && exit 0

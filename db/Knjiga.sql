@@ -265,7 +265,7 @@ CREATE TABLE [dbo].[Racun0](
 	[Objekat] [nvarchar](6) NULL,
 	[Iznos] [money] NULL,
 	[Placanje] [int] NULL,
-	[Placeno] [bit] NULL,
+	[Placeno] [bit] NULL DEFAULT (0),
 	[Promena] [int] NULL,
 	[Protokol] [int] NULL,
 	[Knjizeno] [bit] NULL,
@@ -881,7 +881,9 @@ GO
 
 /* Views read by the invoice print list (008 FormFakture) and delivery notes to costing
    (OtpremnicaDiskontViewModel): one row per invoice line. RabatIz is the line discount and
-   IznosPoreza the tax on the discounted net amount, as in the code's own RacuniSviVp21. */
+   IznosPoreza the tax on the discounted net amount, as in the code's own RacuniSviVp21. The delivery
+   notes are the unpaid ones (Placeno = 0; Racun0.Placeno defaults to 0, as the program's own invoice
+   insert leaves it out); turning them into a costing sets Placeno = 1. */
 
 CREATE VIEW [dbo].[RacuniSviVP] AS
 SELECT dbo.Racun.Broj, dbo.Racun.RedBroj, dbo.Racun0.Dokument, dbo.Racun0.Datum, dbo.Racun0.Partner, dbo.Partneri.NazivFirme,
@@ -917,4 +919,49 @@ SELECT dbo.Izlaz.Broj, dbo.Izlaz.RedBroj, dbo.Izlaz0.Dokument, dbo.Izlaz0.Datum,
 	ROUND(dbo.Izlaz.Iznos * (dbo.Izlaz.Rabat / 100), 4) AS RabatIz
 FROM dbo.Izlaz0 INNER JOIN dbo.Izlaz ON dbo.Izlaz0.Broj = dbo.Izlaz.Broj
 	LEFT OUTER JOIN dbo.Partneri ON dbo.Izlaz0.Partner = dbo.Partneri.Partner
+GO
+
+/* Views the invoice reports read (008 FormFakture, Formulari/Izvestaji.flxr): one row per invoice line with
+   the buyer, article and fiscal columns. RacuniSviVp21 is the code's own definition (FiskalizacijaRacunVp
+   creates it when missing); RacuniSviUsluge21 is its counterpart for service invoices and credit notes. */
+
+CREATE  View [dbo].[RacuniSviVp21] AS SELECT dbo.Racun.Broj, dbo.Racun.RedBroj, dbo.Artikli.Artikal, dbo.Artikli.NazivArtikla, dbo.Artikli.Barkod, dbo.Artikli.ISBN AS KatBroj, dbo.Racun.Opis AS OpisArtikla, dbo.Artikli.JM,  dbo.Racun.Kolicina, dbo.Racun.Cena, dbo.Racun.Iznos, dbo.Racun.Rabat as Rabat, Round(dbo.Racun.Iznos * ((dbo.Racun.Rabat) / 100),4) AS RabatIz, dbo.Racun.Stopa, ROUND(((dbo.Racun.Kolicina * dbo.Racun.Cena) * (1 - ((dbo.Racun.Rabat) / 100))) * (dbo.Racun.Stopa / 100), 4) AS IznosPoreza, dbo.Racun0.Dokument, dbo.Racun0.Datum, dbo.Racun0.Partner, dbo.Partneri.NazivFirme, dbo.Partneri.Mesto, dbo.Partneri.BrojPoste, dbo.Partneri.Ulica, dbo.Partneri.PIB, dbo.Partneri.RegBroj, dbo.Racun0.Objekat, dbo.Racun0.Valuta, dbo.Racun0.Izjava, dbo.Racun0.DatumIzjave, dbo.Racun0.Otpremnica, dbo.Racun0.DatumOtpremnice, dbo.Racun0.Profaktura, dbo.Racun0.DatumProfakture, dbo.Racun0.Putnik, dbo.Putnici.ime, dbo.Racun0.NacinOtpreme, dbo.Racun0.TekstPre, dbo.Racun0.TekstPosle, dbo.Racun0.Opis, dbo.Racun.Porez, dbo.Racun0.Promena, dbo.Objekat.Naziv as NazivObj, Round(dbo.Racun.Kolicina * IsNull(dbo.Artikli.Tezina,0), 4) as TezinaF, Round(dbo.Racun.Kolicina * IsNull(dbo.Artikli.NetoTezina,0), 4) as NetoTezinaF, Case 	When dbo.Artikli.Pakovanje Is Null Then 0 	When dbo.Artikli.Pakovanje = 0 Then 0 	Else cast(cast(Round(dbo.Racun.Kolicina / dbo.Artikli.Pakovanje,0) as real) * dbo.Artikli.Zapremina as Int) 	End as ZapreminaF, dbo.Artikli.Pakovanje, Case    	When dbo.Artikli.Pakovanje Is Null 		Then cast('0' as Nvarchar(5)) 	When dbo.Artikli.Pakovanje = 0 		Then cast('0' as Nvarchar(5)) 	When cast(dbo.Racun.Kolicina * 10000 as int) % cast(dbo.Artikli.Pakovanje * 10000 as int) = 0 		Then cast(cast(dbo.Racun.Kolicina / dbo.Artikli.Pakovanje as int) as nvarchar(5)) 	Else cast(cast(FLOOR(dbo.Racun.Kolicina / dbo.Artikli.Pakovanje) as int) as nvarchar(4)) + N'+' 	End As Paketa, 	Racun0.Ikof, Racun0.Jikr, Racun0.DatumFiskal, Racun0.QrCode, Racun0.OperaterCode, Racun0.BuCode, Racun0.TcrCode, Racun0.InvNum, 0 as CeneSaPdv FROM dbo.Racun0 LEFT OUTER JOIN dbo.Partneri ON dbo.Racun0.Partner = dbo.Partneri.Partner  LEFT OUTER JOIN dbo.Objekat ON dbo.Racun0.Objekat = dbo.Objekat.Objekat  LEFT OUTER JOIN dbo.Putnici ON dbo.Racun0.Putnik = dbo.Putnici.putnik  INNER JOIN dbo.Racun  LEFT OUTER JOIN dbo.Artikli  ON dbo.Racun.Sifra = dbo.Artikli.Sifra  ON dbo.Racun0.Broj = dbo.Racun.Broj
+GO
+
+CREATE VIEW [dbo].[RacuniSviUsluge21] AS SELECT dbo.RacunU.Broj, dbo.RacunU.RedBroj, dbo.RacunU.Artikal, dbo.Artikli.NazivArtikla, dbo.RacunU.Opis AS OpisArtikla, dbo.Artikli.JM, dbo.RacunU.Kolicina, dbo.RacunU.Cena, dbo.RacunU.Iznos, dbo.RacunU.Rabat, Round(dbo.RacunU.Iznos * (dbo.RacunU.Rabat / 100), 4) AS RabatIz, dbo.RacunU.Tarifa, dbo.RacunU.Stopa, ROUND(((dbo.RacunU.Kolicina * dbo.RacunU.Cena) * (1 - (dbo.RacunU.Rabat / 100))) * (dbo.RacunU.Stopa / 100), 4) AS IznosPoreza, dbo.RacunU0.Dokument, dbo.RacunU0.Datum, dbo.RacunU0.Partner, dbo.Partneri.NazivFirme, dbo.Partneri.Mesto, dbo.Partneri.BrojPoste, dbo.Partneri.Ulica, dbo.Partneri.PIB, dbo.Partneri.RegBroj, dbo.RacunU0.Objekat, dbo.RacunU0.Valuta, dbo.RacunU0.Naslov, dbo.RacunU0.Ugovor, dbo.RacunU0.DatumUgovora, dbo.RacunU0.Putnik, dbo.RacunU0.TekstPre, dbo.RacunU0.TekstPosle, dbo.RacunU0.Opis, dbo.RacunU0.Promena, dbo.Objekat.Naziv AS NazivObj, dbo.RacunU0.Ikof, dbo.RacunU0.Jikr, dbo.RacunU0.DatumFiskal, dbo.RacunU0.QrCode, dbo.RacunU0.OperaterCode, dbo.RacunU0.BuCode, dbo.RacunU0.TcrCode, dbo.RacunU0.InvNum FROM dbo.RacunU0 LEFT OUTER JOIN dbo.Partneri ON dbo.RacunU0.Partner = dbo.Partneri.Partner LEFT OUTER JOIN dbo.Objekat ON dbo.RacunU0.Objekat = dbo.Objekat.Objekat INNER JOIN dbo.RacunU LEFT OUTER JOIN dbo.Artikli ON dbo.RacunU.Sifra = dbo.Artikli.Sifra ON dbo.RacunU0.Broj = dbo.RacunU.Broj
+GO
+
+/* Travel-agency catalogs of the Braverio import: the tables its repositories create when missing, except
+   these two, whose models have grown past the repositories' CREATE TABLE (tour operators carry the invoice
+   prefix and last number; a transfer calculation is keyed by service and description, not record type). */
+
+CREATE TABLE [dbo].[AgTourOperators](
+	[Id] [int] IDENTITY(1,1) NOT NULL,
+	[Code] [nvarchar](10) NOT NULL,
+	[Name] [nvarchar](255) NOT NULL,
+	[Partner] [nvarchar](6) NOT NULL,
+	[Prefix] [nvarchar](10) NULL,
+	[BrojFakture] [int] NULL,
+	CONSTRAINT [PK_AgTourOperators] PRIMARY KEY ([Id] ASC)
+)
+GO
+
+CREATE UNIQUE INDEX [IX_AgTourOperators_Code] ON [dbo].[AgTourOperators]([Code] ASC)
+GO
+
+CREATE TABLE [dbo].[AgTransferKalkulacija](
+	[Id] [int] IDENTITY(1,1) NOT NULL,
+	[Service] [nvarchar](30) NULL,
+	[Description] [nvarchar](100) NOT NULL,
+	[GranicniPrelaz] [nvarchar](100) NULL,
+	[UkupnoKm] [decimal](10, 2) NOT NULL,
+	[KmUZemlji] [decimal](10, 2) NOT NULL,
+	[KmUInostranstvu] [decimal](10, 2) NOT NULL,
+	[Inostrani] [decimal](12, 8) NOT NULL,
+	[Domaci] [decimal](12, 8) NOT NULL,
+	CONSTRAINT [PK_AgTransferKalkulacija] PRIMARY KEY ([Id] ASC)
+)
+GO
+
+CREATE UNIQUE INDEX [IX_AgTransferKalkulacija_Description] ON [dbo].[AgTransferKalkulacija]([Description] ASC)
 GO

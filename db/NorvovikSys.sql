@@ -3,10 +3,10 @@
  * Companies (Firma), their yearly book databases (Godine), the licence table, subscriber, settings,
  * certificates, payroll company copies and ini values kept in the database. Run it in an empty
  * database of that name. Columns are the ones the code reads and writes.
- * Firma.NorvovikFirmaId, RedGuid and NorvovikKorisnikId are not here: NorvovikSys.GetPretplatnik adds
- * them together with its first NorvovikKorisnik row.
- * NorvovikKorisnik, NorvovikSettings, Sertifikati and FirmaPlate are also created by the code when
- * missing; they are here in the code's own form because some readers use them without creating them.
+ * NorvovikKorisnik and Firma.NorvovikFirmaId, RedGuid and NorvovikKorisnikId are not here:
+ * NorvovikSys.GetPretplatnik creates the table, adds the columns and writes its first row together.
+ * NorvovikSettings, Sertifikati and FirmaPlate are also created by the code when missing; they are
+ * here in the code's own form because some readers use them without creating them.
  */
 
 CREATE TABLE [dbo].[Firma](
@@ -59,9 +59,6 @@ CREATE TABLE [dbo].[norvovik_licence](
 	[Wstation] [nvarchar](50) NOT NULL,
 	[Program] [nvarchar](20) NOT NULL
 )
-GO
-
-CREATE TABLE NorvovikKorisnik (Id nvarchar(40) not null, Naziv nvarchar(250), Sifra nvarchar(10), Aktiviran bit null, CONSTRAINT PK_NorvovikKorisnik_Id PRIMARY KEY (Id))
 GO
 
 CREATE TABLE [dbo].[NorvovikSettings](

@@ -14,3 +14,9 @@ GO
 INSERT INTO Godine ([Sifra], [Godina], [Baza])
 VALUES (N'001', N'2025', N'127.0.0.1,{port};Initial Catalog=Knjiga0012025')
 GO
+
+-- The company's fiscal certificate: run.sh makes data/test-cert.p12 (password "test") in the working
+-- folder with stubs/Services/make-test-cert.sh; the path is relative to the working folder.
+INSERT INTO Sertifikati ([Pib], [Stamp], [FileName], [Password], [Name])
+VALUES ('02000001', 1, N'data/test-cert.p12', N'test', N'Demo d.o.o.')
+GO

@@ -466,7 +466,8 @@ namespace C1.Win.FlexReport
         private DataTable Podaci()
         {
             DataTable t;
-            if (DataSource.Recordset != null) t = UTabelu(DataSource.Recordset);
+            // A copy, so computed columns never reach the caller's table.
+            if (DataSource.Recordset != null) t = UTabelu(DataSource.Recordset).Copy();
             else if (!string.IsNullOrWhiteSpace(DataSource.RecordSource) && !string.IsNullOrWhiteSpace(DataSource.ConnectionString))
                 return Upit(DataSource.ConnectionString, DataSource.RecordSource, DataSource.Filter);
             else t = new DataTable();
@@ -566,12 +567,12 @@ namespace C1.Win.FlexReport
                 if (izr)
                 {
                     if (_podaci.Columns.Contains(e)) return _red == null ? null : _red[e];
-                    var agr = Regex.Match(e, @"^(Sum|Count)\(\s*\[?([^\]\)]*)\]?\s*\)$", RegexOptions.IgnoreCase);
+                    var agr = Regex.Match(e, @"^(Sum|Count)\(\s*(.*?)\s*\)$", RegexOptions.IgnoreCase);
                     if (agr.Success)
                     {
                         if (agr.Groups[1].Value.Equals("Count", StringComparison.OrdinalIgnoreCase)) return _podaci.Rows.Count;
-                        var kol = agr.Groups[2].Value;
-                        if (_podaci.Columns.Contains(kol))
+                        var kol = KolonaIzraza(agr.Groups[2].Value);
+                        if (kol != null)
                             return _podaci.Rows.Cast<DataRow>().Where(r => r[kol] != DBNull.Value)
                                 .Sum(r => { try { return Convert.ToDecimal(r[kol]); } catch { return 0m; } });
                     }
@@ -582,13 +583,35 @@ namespace C1.Win.FlexReport
                     return Regex.Replace(e, @"\[([^\]]+)\]", m =>
                     {
                         var kol = m.Groups[1].Value;
+                        // A [Sum(...)] token gives the total, like a calculated field.
+                        if (Regex.IsMatch(kol, @"^Sum\(.*\)$", RegexOptions.IgnoreCase))
+                            return Tekst(Izracunaj(kol, true), null);
                         if (!_podaci.Columns.Contains(kol) || _red == null) return m.Value;
                         var v = _red[kol];
+                        if (v is DateTime d && d.TimeOfDay == TimeSpan.Zero) return d.ToString("d", CultureInfo.CurrentCulture);
                         return v is IFormattable f && !(v is int) ? f.ToString(null, CultureInfo.CurrentCulture) : Convert.ToString(v);
                     });
                 }
             }
             return izraz;
+        }
+
+        /// <summary>
+        /// The column for a bare [Column] name, or a computed column for an expression over the
+        /// columns ([Iznos] - [RabatIz] + [IznosPoreza]); null when neither works.
+        /// </summary>
+        private string KolonaIzraza(string izraz)
+        {
+            var ime = izraz.Trim();
+            if (Regex.IsMatch(ime, @"^\[[^\]]+\]$")) ime = ime.Substring(1, ime.Length - 2);
+            if (_podaci.Columns.Contains(ime)) return ime;
+            ime = "=" + izraz.Trim();
+            if (!_podaci.Columns.Contains(ime))
+            {
+                try { _podaci.Columns.Add(ime, typeof(decimal), izraz); }
+                catch (Exception) { return null; }
+            }
+            return ime;
         }
 
         #endregion

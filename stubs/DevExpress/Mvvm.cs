@@ -1,7 +1,7 @@
 // Stand-in for the DevExpress MVVM framework (DevExpress.Mvvm, .Mvvm.DataAnnotations, .Mvvm.POCO; not
 // served here), as far as 003 ViewModel/VirmanViewModel and VirmanListViewModel and View/VirmanView use
 // it. ViewModelSource.Create builds, with Reflection.Emit, a subclass of a [POCOViewModel] class whose
-// virtual property setters report the change (and call On<Name>Changed), and whose service properties
+// virtual property setters report a change of value (and call On<Name>Changed), and whose service properties
 // return the services of the view's MVVMContext (see MvvmContext.cs) or plain WinForms defaults.
 using System;
 using System.Collections.Generic;
@@ -173,12 +173,25 @@ namespace DevExpress.Mvvm.POCO
                     var mb = tb.DefineMethod(set.Name, (set.Attributes & MethodAttributes.MemberAccessMask) | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.SpecialName,
                         typeof(void), new[] { p.PropertyType });
                     var il = mb.GetILGenerator();
+                    // As DevExpress: a value equal to the current one changes nothing and raises nothing.
+                    var kraj = il.DefineLabel();
+                    if (get != null)
+                    {
+                        il.Emit(OpCodes.Ldarg_0);
+                        il.Emit(OpCodes.Call, get);
+                        if (p.PropertyType.IsValueType) il.Emit(OpCodes.Box, p.PropertyType);
+                        il.Emit(OpCodes.Ldarg_1);
+                        if (p.PropertyType.IsValueType) il.Emit(OpCodes.Box, p.PropertyType);
+                        il.Emit(OpCodes.Call, typeof(object).GetMethod(nameof(object.Equals), new[] { typeof(object), typeof(object) }));
+                        il.Emit(OpCodes.Brtrue, kraj);
+                    }
                     il.Emit(OpCodes.Ldarg_0);
                     il.Emit(OpCodes.Ldarg_1);
                     il.Emit(OpCodes.Call, set);
                     il.Emit(OpCodes.Ldarg_0);
                     il.Emit(OpCodes.Ldstr, p.Name);
                     il.Emit(OpCodes.Call, promenjeno);
+                    il.MarkLabel(kraj);
                     il.Emit(OpCodes.Ret);
                     tb.DefineMethodOverride(mb, set);
                 }

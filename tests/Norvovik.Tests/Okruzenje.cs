@@ -40,6 +40,29 @@ namespace Norvovik.Tests
             NorvovikSys.GetconStringSys();
             NorvovikKonekcija.GetConString();
             Servisi.ServiceProvider = Program.NapraviServise();
+            UlaznaSklopka();
+            // Program.Main's logging and subscriber (My.Pretplata, which services read in their constructors).
+            ApplicationLogging.LoggerFactory = ApplicationLogging.LoggerFactory ?? new Microsoft.Extensions.Logging.LoggerFactory();
+            My.Ucitaj();
+        }
+
+        /// <summary>
+        /// The program runs as the process's entry assembly, which its code reads (Telemetry: the version);
+        /// xunit's test domain has none, so an empty program is run in it once: the first assembly run in a
+        /// domain stays its entry assembly.
+        /// </summary>
+        void UlaznaSklopka()
+        {
+            if (System.Reflection.Assembly.GetEntryAssembly() != null) return;
+            var ime = new System.Reflection.AssemblyName("NorvovikTestUlaz");
+            var sklopka = AppDomain.CurrentDomain.DefineDynamicAssembly(ime, System.Reflection.Emit.AssemblyBuilderAccess.Save, Radni);
+            var tip = sklopka.DefineDynamicModule(ime.Name, ime.Name + ".exe").DefineType("Ulaz", System.Reflection.TypeAttributes.Public);
+            var main = tip.DefineMethod("Main", System.Reflection.MethodAttributes.Public | System.Reflection.MethodAttributes.Static, typeof(void), Type.EmptyTypes);
+            main.GetILGenerator().Emit(System.Reflection.Emit.OpCodes.Ret);
+            tip.CreateType();
+            sklopka.SetEntryPoint(main);
+            sklopka.Save(ime.Name + ".exe");
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(Radni, ime.Name + ".exe"));
         }
 
         public string ServisUrl => "http://127.0.0.1:" + ServisPort;

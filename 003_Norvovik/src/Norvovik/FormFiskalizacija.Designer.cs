@@ -191,6 +191,7 @@ namespace Norvovik
             this.KeyPreview = true;
             this.Name = "FormFiskalizacija";
             this.Text = "Fiskalizacija računa";
+            this.Shown += new System.EventHandler(this.FormFiskalizacija_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -3,13 +3,17 @@
  * and then opens it for printing or queues it for e-mail through the reports library (FormFakture,
  * Izvestaji.Interfejs). The TipFakture passed in decides the source: wholesale invoices (Racun0,
  * FiskalizacijaRacunVp), service invoices (RacunU0, FiskalizacijaRacunUsluge) or credit notes
- * (RacunU0, printed as Knjizna). Outcomes are worded by PorukeFiskalizacije.
+ * (RacunU0, printed as Knjizna). Outcomes are worded by PorukeFiskalizacije. A firm without a
+ * certificate gets it from the vendor's server when the window opens (SertifikatManager).
  */
 using Dapper;
+using Fiskalizacija.Data;
 using Fiskalizacija.Efi;
 using Fiskalizacija.Services;
+using Microsoft.Extensions.DependencyInjection;
 using Norvovik.Fiskal;
 using Norvovik.Izvestaji.Forme;
+using Norvovik.Services;
 using Norvovik.Util;
 using Norvovik.Util.Forme;
 using Norvovik.View;
@@ -40,6 +44,32 @@ namespace Norvovik
         public FormFiskalizacija(TipFakture tip) : this()
         {
             _tip = tip;
+        }
+
+        /// <summary>
+        /// Kad firma nema sertifikat za fiskalizaciju, prozor ga pri otvaranju preuzme sa servera
+        /// (SertifikatManager, za poslovnu jedinicu i ENU iz podešavanja fiskalizacije).
+        /// </summary>
+        private async void FormFiskalizacija_Shown(object sender, EventArgs e)
+        {
+            try
+            {
+                var pib = NorvovikSys.GetFirmaPodaci()?.Pib;
+                var menadzer = Servisi.ServiceProvider.GetRequiredService<ISertifikatManager>();
+                // Either kind will do: the fiscal service takes the other one when the first is missing.
+                if (string.IsNullOrWhiteSpace(pib) || (await menadzer.GetSertifikat(pib, false) ?? await menadzer.GetSertifikat(pib, true)) != null)
+                {
+                    return;
+                }
+
+                var kasa = (await Servisi.ServiceProvider.GetRequiredService<IFiscalSettingsRepository>().GetByPib(pib))?.FirstOrDefault(k => k.ValidTo == null);
+                var poruka = await menadzer.PreuzmiSertifikat(pib, kasa?.BusinessUnitCode, kasa?.TcrCode);
+                MessageBox.Show(string.IsNullOrEmpty(poruka) ? "Sertifikat za fiskalizaciju je preuzet sa servera" : poruka, Text);
+            }
+            catch (Exception ex)
+            {
+                MsgBox.Greska("Greška kod preuzimanja sertifikata", ex);
+            }
         }
 
         /// <summary>

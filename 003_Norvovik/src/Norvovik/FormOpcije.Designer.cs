@@ -298,7 +298,7 @@ namespace Norvovik
 			// 
 			// emailZaPoslovniceCheckBox
 			// 
-			this.emailZaPoslovniceCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.settingsBindingSource, "emailSlanje", true));
+			this.emailZaPoslovniceCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.settingsBindingSource, "emailSlanje", true));
 			this.emailZaPoslovniceCheckBox.Location = new System.Drawing.Point(123, 10);
 			this.emailZaPoslovniceCheckBox.Name = "emailZaPoslovniceCheckBox";
 			this.emailZaPoslovniceCheckBox.Size = new System.Drawing.Size(104, 24);
@@ -315,7 +315,7 @@ namespace Norvovik
 			// 
 			// potpisSertifikatomCheckBox
 			// 
-			this.potpisSertifikatomCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.settingsBindingSource, "PotpisSertifikatom", true));
+			this.potpisSertifikatomCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.settingsBindingSource, "PotpisSertifikatom", true));
 			this.potpisSertifikatomCheckBox.Location = new System.Drawing.Point(123, 40);
 			this.potpisSertifikatomCheckBox.Name = "potpisSertifikatomCheckBox";
 			this.potpisSertifikatomCheckBox.Size = new System.Drawing.Size(104, 24);

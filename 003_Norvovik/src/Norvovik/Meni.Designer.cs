@@ -50,7 +50,6 @@ namespace Norvovik
             this.mnuOsAmort = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuOsKnjigaInventara = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuObrazacOsPs1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuStampaOsLabela = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImport = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImportMastersoft = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuImportPrimaTech = new System.Windows.Forms.ToolStripMenuItem();
@@ -333,8 +332,7 @@ namespace Norvovik
             this.mnuOs.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuOsAmort,
             this.mnuOsKnjigaInventara,
-            this.mnuObrazacOsPs1,
-            this.mnuStampaOsLabela});
+            this.mnuObrazacOsPs1});
             this.mnuOs.Name = "mnuOs";
             this.mnuOs.Size = new System.Drawing.Size(90, 20);
             this.mnuOs.Text = "&Osnovna sredstva";
@@ -359,13 +357,6 @@ namespace Norvovik
             this.mnuObrazacOsPs1.Size = new System.Drawing.Size(260, 22);
             this.mnuObrazacOsPs1.Text = "Obrazac OS PS1";
             this.mnuObrazacOsPs1.Click += new System.EventHandler(this.mnuObrazacOsPs1_Click);
-            // 
-            // mnuStampaOsLabela
-            // 
-            this.mnuStampaOsLabela.Name = "mnuStampaOsLabela";
-            this.mnuStampaOsLabela.Size = new System.Drawing.Size(260, 22);
-            this.mnuStampaOsLabela.Text = "Štampa nalepnica";
-            this.mnuStampaOsLabela.Click += new System.EventHandler(this.mnuStampaOsLabela_Click);
             // 
             // mnuImport
             // 
@@ -625,7 +616,6 @@ namespace Norvovik
         private System.Windows.Forms.ToolStripMenuItem mnuOsAmort;
         private System.Windows.Forms.ToolStripMenuItem mnuOsKnjigaInventara;
         private System.Windows.Forms.ToolStripMenuItem mnuObrazacOsPs1;
-        private System.Windows.Forms.ToolStripMenuItem mnuStampaOsLabela;
         private System.Windows.Forms.ToolStripMenuItem mnuImport;
         private System.Windows.Forms.ToolStripMenuItem mnuImportMastersoft;
         private System.Windows.Forms.ToolStripMenuItem mnuImportPrimaTech;

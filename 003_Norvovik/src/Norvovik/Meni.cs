@@ -1,7 +1,7 @@
 /*
  * Main window of the program: an MDI container whose menu offers the Command entries and the
- * dialogs nothing else opens. On load it becomes the parent of the forms FormMenadzer shows; once
- * shown it hands itself to Interfejs, which runs a command-line switch if one was given (most
+ * dialogs nothing else opens. While it is shown it is the parent of the forms FormMenadzer shows;
+ * once shown it hands itself to Interfejs, which runs a command-line switch if one was given (most
  * switches hide and then close this window, which ends the program). Without a switch it starts
  * the background sending of the subscriber's companies and the archiving of the ledger.
  */
@@ -27,8 +27,18 @@ namespace Norvovik
         private void Meni_Load(object sender, EventArgs e)
         {
             Text = "Norvovik - " + NorvovikSys.KnjStr + " " + NorvovikSys.GodinaStr;
-            FormMenadzer.GlavniMeni = this;
             Interfejs.FMeni = this;
+        }
+
+        /// <summary>
+        /// Forms open inside the menu only while it is shown. A switch that hides the menu (and
+        /// closes it when its job is done) gets no parent window, so the commands show their forms
+        /// as dialogs, as they do when there is no menu.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(value);
+            FormMenadzer.GlavniMeni = value ? this : null;
         }
 
         /// <summary>
@@ -198,11 +208,6 @@ namespace Norvovik
         private void mnuObrazacOsPs1_Click(object sender, EventArgs e)
         {
             Pokreni(() => Command.ObrazacOsPs1());
-        }
-
-        private void mnuStampaOsLabela_Click(object sender, EventArgs e)
-        {
-            Pokreni(() => FormMenadzer.Prikaz(new Os.LabelPrint.FormStampaOsLabela()));
         }
 
         private void mnuImportMastersoft_Click(object sender, EventArgs e)

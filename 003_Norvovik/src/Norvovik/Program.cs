@@ -60,9 +60,21 @@ namespace Norvovik
             Izvestaji.OpcijeIzvestaji.emailZaPoslovnice = Properties.Settings.Default.emailZaPoslovnice;
             Izvestaji.OpcijeIzvestaji.DefinicijaIzvestaja = Properties.Settings.Default.DefinicijaIzvestaja;
 
+            // Address of the tax portal's invoice verification (QR codes of fiscal invoices), when it is set.
+            if (!string.IsNullOrEmpty(Properties.Settings.Default.EfiTaxVerify))
+                Fiskalizacija.VerifyInvoice.InvoiceVerification.VerifyUrl = Properties.Settings.Default.EfiTaxVerify;
+
             // Address of the logger service (Command.PosaljiNorvovikKorisnik), when it is set.
             if (!string.IsNullOrEmpty(Properties.Settings.Default.NorvovikLogerApiServer))
                 Opcije.NorvovikLogerApiServer = Properties.Settings.Default.NorvovikLogerApiServer;
+            // Addresses of the POS service and its sign-in (certificates, subscription) and of the tax
+            // portal's taxpayer register, when they are set.
+            GlobalSettings.SetServer(Properties.Settings.Default.PosServer, Properties.Settings.Default.PosIdentityServer);
+            if (!string.IsNullOrEmpty(Properties.Settings.Default.IrmsPortalServer))
+                IrmsApiClient.BaseApiUrl = Properties.Settings.Default.IrmsPortalServer;
+            // Address of the licence server (NorvovikSys.ValidateLicence), when it is set.
+            if (!string.IsNullOrEmpty(Properties.Settings.Default.NorvovikLicencaServer))
+                Opcije.NorvovikLicencaServer = Properties.Settings.Default.NorvovikLicencaServer;
 
             // Open book and year from dldlokal.ini, then the NorvovikSys and company connection
             // strings from norvovik.ini.
@@ -128,12 +140,13 @@ namespace Norvovik
             services.AddSingleton<IBillRepostitory>(sp => new BillRepostitory(null));
             services.AddSingleton<IDepositRepostitory, DepositRepostitory>();
             services.AddSingleton<ISellerRepository, SellerRepository>();
-            services.AddSingleton<IFiskalizacijaService, FiskalizacijaService>();
+            services.AddTransient<IFiskalizacijaService, FiskalizacijaService>();
 
             // Remote services.
             services.AddSingleton<RequestService>();
             services.AddSingleton<IRequestService>(sp => sp.GetRequiredService<RequestService>());
-            services.AddSingleton<IRequestServiceIrmsPortal>(sp => sp.GetRequiredService<RequestService>());
+            // The taxpayer register client sets its own base address, so it gets its own instance.
+            services.AddSingleton<IRequestServiceIrmsPortal>(sp => new RequestService());
             services.AddSingleton<IAuthenticationService, AuthenticationService>();
             services.AddSingleton<IPosApiClient, PosApiClient>();
             services.AddSingleton<IIrmsApiClient, IrmsApiClient>();

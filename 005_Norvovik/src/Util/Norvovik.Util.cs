@@ -603,9 +603,10 @@ namespace Norvovik.Util
 			else
 			{
 				SqlConnectionStringBuilder sqlscs = new SqlConnectionStringBuilder(sqlkonekcija);
-				OleDbConnectionStringBuilder scs = new OleDbConnectionStringBuilder();
-				scs.Provider = "SQLOLEDB.1";
-				scs.DataSource = sqlscs.DataSource;
+				// A plain builder: Mono's OleDbConnectionStringBuilder throws "OleDb is not implemented".
+				System.Data.Common.DbConnectionStringBuilder scs = new System.Data.Common.DbConnectionStringBuilder();
+				scs["Provider"] = "SQLOLEDB.1";
+				scs["Data Source"] = sqlscs.DataSource;
 				scs.Add("Initial Catalog", sqlscs.InitialCatalog);
 				if (sqlscs.IntegratedSecurity)
 				{
@@ -619,7 +620,7 @@ namespace Norvovik.Util
 				{
 					scs.Add("Password", sqlscs.Password);
 				}
-				scs.PersistSecurityInfo = sqlscs.PersistSecurityInfo;
+				scs["Persist Security Info"] = sqlscs.PersistSecurityInfo;
 				konekcijaOleDb = scs.ConnectionString;
 			}
 			return konekcijaOleDb;
@@ -1140,7 +1141,7 @@ namespace Norvovik.Util
 
 		private bool ValidateLicence(string sCode)
 		{
-			string strUrl = "http://licence-service.example/data2/validate.aspx?scode=" + sCode + "&skljuc=" + sCode;
+			string strUrl = Opcije.NorvovikLicencaServer + "/data2/validate.aspx?scode=" + sCode + "&skljuc=" + sCode;
 			WebClient wc = new WebClient();
 			string sVerOd = null;
 			try

@@ -41,7 +41,17 @@ namespace Norvovik.Util
             if (ConString.ToUpper().Contains(".MDB"))
             {
                 OleDbConnection Connection = new OleDbConnection(ConString);
-                Connection.Open();
+                try
+                {
+                    Connection.Open();
+                }
+                catch
+                {
+                    // Under Mono OleDb is not implemented and even the finalizer's Dispose throws,
+                    // which would end the process; the unopened connection is not finalized.
+                    GC.SuppressFinalize(Connection);
+                    throw;
+                }
                 return Connection;
             }
 
@@ -58,7 +68,17 @@ namespace Norvovik.Util
             if (constring.ToUpper().Contains(".MDB"))
             {
                 OleDbConnection Connection = new OleDbConnection(constring);
-                Connection.Open();
+                try
+                {
+                    Connection.Open();
+                }
+                catch
+                {
+                    // Under Mono OleDb is not implemented and even the finalizer's Dispose throws,
+                    // which would end the process; the unopened connection is not finalized.
+                    GC.SuppressFinalize(Connection);
+                    throw;
+                }
                 return Connection;
             }
             SqlConnection con = new SqlConnection(constring);

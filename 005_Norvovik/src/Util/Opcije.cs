@@ -137,6 +137,11 @@ namespace Norvovik.Util
         
         public static string NorvovikLogerApiKey { get; set; } = "<logger-api-key>";
 
+        /// <summary>
+        /// Base address of the licence server (NorvovikSys.ValidateLicence), settable at run time.
+        /// </summary>
+        public static string NorvovikLicencaServer { get; set; } = "http://licence-service.example";
+
 
 
     }

@@ -32,6 +32,30 @@ namespace Norvovik.Izvestaji.Forme
             get { return this._partneri; }
         }
 
+        /// <summary>
+        /// Puni tabelu redovima čitača, kao DataTable.Load sa OverwriteChanges, ali red po red:
+        /// Mono-ov DataView ne prikazuje redove koje doda DataTable.Load (promenu
+        /// ChangeCurrentAndOriginal ne prati), pa ni grid ni pozicija BindingSource-a ne vide podatke.
+        /// </summary>
+        private static void Ucitaj(DataTable tabela, IDataReader reader)
+        {
+            DataTable procitano = new DataTable();
+            procitano.Load(reader);
+            foreach (DataRow red in procitano.Rows)
+            {
+                DataRow novi = tabela.NewRow();
+                foreach (DataColumn kolona in procitano.Columns)
+                {
+                    if (tabela.Columns.Contains(kolona.ColumnName))
+                    {
+                        novi[kolona.ColumnName] = red[kolona];
+                    }
+                }
+                tabela.Rows.Add(novi);
+            }
+            tabela.AcceptChanges();
+        }
+
         public class DokumentiDataTable : DataTable
         {
             public DokumentiDataTable() : base("Dokumenti")
@@ -50,6 +74,11 @@ namespace Norvovik.Izvestaji.Forme
             public DokumentiRow this[int index]
             {
                 get { return (DokumentiRow)this.Rows[index]; }
+            }
+
+            public new void Load(IDataReader reader, LoadOption loadOption)
+            {
+                Ucitaj(this, reader);
             }
 
             protected override Type GetRowType()
@@ -121,6 +150,11 @@ namespace Norvovik.Izvestaji.Forme
             public PartneriRow FindByPartner(string partner)
             {
                 return (PartneriRow)this.Rows.Find(partner);
+            }
+
+            public new void Load(IDataReader reader, LoadOption loadOption)
+            {
+                Ucitaj(this, reader);
             }
 
             protected override Type GetRowType()

@@ -43,6 +43,7 @@ namespace Fiskalizacija.Data
             if (exist != null)
             {
                 exist.SoftwareCode = setting.SoftwareCode;
+                exist.OperaterCode = setting.OperaterCode;
                 exist.SoftwareMaintCode = setting.SoftwareMaintCode;
                 exist.SoftwarePrCode = setting.SoftwarePrCode;
                 exist.Description = setting.Description;

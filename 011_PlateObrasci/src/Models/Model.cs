@@ -17,13 +17,13 @@ namespace Plate.Obrasci.Models
             Days += model.Days;
             if (Days >= 30)
             {
-                Days = 0;
+                Days -= 30;
                 Month++;
             }
 
             if (Month >= 12)
             {
-                Month = 0;
+                Month -= 12;
                 Years++;
             }
         }

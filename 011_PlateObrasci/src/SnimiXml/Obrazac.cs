@@ -95,7 +95,10 @@ namespace Plate.Obrasci.SnimiXml
             }
             else
             {
-                System.Data.SqlClient.SqlConnectionStringBuilder c = new System.Data.SqlClient.SqlConnectionStringBuilder((string.IsNullOrEmpty(Opcije.KonekcijaParametar) ? new System.Data.OleDb.OleDbConnectionStringBuilder(_konekcijaPlate + _imeBazePlata) : new System.Data.OleDb.OleDbConnectionStringBuilder(Opcije.KonekcijaParametar)).ConnectionString.Replace("Provider=SQLOLEDB.1;", ""));
+                // OLE DB Provider se skida opstim DbConnectionStringBuilder-om (OleDbConnectionStringBuilder ne postoji van Windows-a).
+                System.Data.Common.DbConnectionStringBuilder k = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = string.IsNullOrEmpty(Opcije.KonekcijaParametar) ? _konekcijaPlate + _imeBazePlata : Opcije.KonekcijaParametar };
+                k.Remove("Provider");
+                System.Data.SqlClient.SqlConnectionStringBuilder c = new System.Data.SqlClient.SqlConnectionStringBuilder(k.ConnectionString);
                 Opcije.Konekcija = c.ConnectionString;
                 Opcije.Access = false;
             }
@@ -480,80 +483,7 @@ namespace Plate.Obrasci.SnimiXml
                 }
                 try
                 {
-                    Izvjestaj tmpIzvjestaj = (Izvjestaj)_izvjestaj1.Copy();//sam dodao jer nece da radi EndEdit()
-                    tmpIzvjestaj.EnforceConstraints = false;//sam dodao
-                    int mjesec = int.Parse(tmpIzvjestaj.Zaglavlje[0].ObracunskiPeriodMjesec);
-                    int godina = int.Parse(tmpIzvjestaj.Zaglavlje[0].ObracunskiPeriodGodina);
-                    VelriTec.Plate.Obrasci.Izvjestaj novi = new VelriTec.Plate.Obrasci.Izvjestaj();
-                    if (ukljuciZaglavlje)
-                    {
-                        novi.Zaglavlje = new IzvjestajZaglavlje();
-                        novi.Zaglavlje.ObracunskiPeriodGodina = godina;
-                        novi.Zaglavlje.ObracunskiPeriodMjesec = mjesec;
-                        novi.Zaglavlje.ObracunskiPeriodGodinaSpecified = true;
-                        novi.Zaglavlje.ObracunskiPeriodMjesecSpecified = true;
-                        novi.Zaglavlje.Operacija = new IzvjestajZaglavljeOperacija { Naziv = tmpIzvjestaj.Operacija[0].Naziv };
-                        novi.Zaglavlje.Podnosilac = new IzvjestajZaglavljePodnosilac
-                        {
-                            PodnosilacNaziv = tmpIzvjestaj.Podnosilac[0]._Podnosilac_Naziv,
-                            PodnosilacPib = tmpIzvjestaj.Podnosilac[0]._Podnosilac_PIB
-                        };
-                        novi.Poslodavac = new IzvjestajPoslodavac
-                        {
-                            PoslodavacNaziv = tmpIzvjestaj.Poslodavac[0]._Poslodavac_Naziv,
-                            PoslodavacPib = tmpIzvjestaj.Poslodavac[0]._Poslodavac_PIB,
-                            PoslodavacEmail = tmpIzvjestaj.Poslodavac[0]._Poslodavac_Email,
-                            PoslodavacTelefon = tmpIzvjestaj.Poslodavac[0]._Poslodavac_Telefon
-                        };
-                    }
-                    novi.Ukupno = new IzvjestajUkupno();
-                    novi.Ukupno.UkupnoBrojLica = tmpIzvjestaj.Ukupno[0]._Ukupno_BrojLica;
-                    novi.Ukupno.UkupnoBrutoIznos = tmpIzvjestaj.Ukupno[0]._Ukupno_BrutoIznos;
-                    novi.Ukupno.TeretOsiguraonika = new IzvjestajUkupnoTeretOsiguraonika
-                    {
-                        TeretOsiguraonikaPorez = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_Porez,
-                        TeretOsiguraonikaRfzo = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_RFZO,
-                        TeretOsiguraonikaZzz = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_ZZZ,
-                        TeretOsiguraonikaPio = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_PIO
-                    };
-                    novi.Ukupno.TeretIsplatioca = new IzvjestajUkupnoTeretIsplatioca
-                    {
-                        TeretIsplatiocaFondRada = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_FondRada,
-                        TeretIsplatiocaRfzo = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_RFZO,
-                        TeretIsplatiocaZzz = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_ZZZ,
-                        TeretIsplatiocaPio = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_PIO
-                    };
-                    foreach (Izvjestaj.UnosRow row in tmpIzvjestaj.Unos)
-                    {
-                        UnosGenericType unos = new UnosGenericType();
-                        unos.Index = row.Index.ToString();
-                        unos.UnosOsnov = row._Unos_Osnov;
-                        unos.UnosOsnovId = row._Unos_OsnovID;
-                        unos.UnosPeriodDo = row._Unos_PeriodDo;
-                        unos.UnosPeriodOd = row._Unos_PeriodOd;
-                        unos.UnosPib = row._Unos_PIB;
-                        unos.UnosPrezimeIIme = row._Unos_PrezimeIIme;
-                        unos.UnosBrutoOsnov = row._Unos_BrutoOsnov;
-                        unos.UnosTeretIsplatiocaFondRada = row._Unos_TeretIsplatiocaFondRada;
-                        unos.UnosTeretIsplatiocaPio = row._Unos_TeretIsplatiocaPIO;
-                        unos.UnosTeretIsplatiocaRfzo = row._Unos_TeretIsplatiocaRFZO;
-                        unos.UnosTeretIsplatiocaZzz = row._Unos_TeretIsplatiocaZZZ;
-                        unos.UnosTeretOsiguranikaPorez = row._Unos_TeretOsiguranikaPorez;
-                        unos.UnosTeretOsiguranikaPio = row._Unos_TeretOsiguranikaPIO;
-                        unos.UnosTeretOsiguranikaRfzo = row._Unos_TeretOsiguranikaRFZO;
-                        unos.UnosTeretOsiguranikaZzz = row._Unos_TeretOsiguranikaZZZ;
-                        novi.PojedinacniObracun.Add(unos);
-                    }
-                    novi.DoprinosZbogNezaposljavanjaInvalida = new IzvjestajDoprinosZbogNezaposljavanjaInvalida
-                    {
-                        UkupanBrojZaposlenih = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].UkupanBrojZaposlenih,
-                        BrojZaposlenihInvalida = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].BrojZaposlenihInvalida,
-                        Stopa = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].Stopa,
-                        Osnovica = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].Osnovica,
-                        Iznos = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].Iznos
-                    };
-                    
-                    string tekst = Norvovik.Util.XmlSerializerExtension.SerializeWithoutDeclaration(novi);
+                    string tekst = XmlObrasca(ukljuciZaglavlje);
                     if (snimiuxml)
                     {
                         if (File.Exists(imeXmlFajla))
@@ -587,6 +517,87 @@ namespace Plate.Obrasci.SnimiXml
             {
                 Norvovik.Util.Forme.MsgBox.Greska("Greška kod snimanja obrasca", ex);
             }
+        }
+
+        /// <summary>
+        /// IOPPD obrazac (VelriTec.Plate.Obrasci.Izvjestaj) iz ucitanog izvjestaja, kao XML tekst bez deklaracije.
+        /// </summary>
+        public string XmlObrasca(bool ukljuciZaglavlje = false)
+        {
+            Izvjestaj tmpIzvjestaj = (Izvjestaj)_izvjestaj1.Copy();//sam dodao jer nece da radi EndEdit()
+            tmpIzvjestaj.EnforceConstraints = false;//sam dodao
+            int mjesec = int.Parse(tmpIzvjestaj.Zaglavlje[0].ObracunskiPeriodMjesec);
+            int godina = int.Parse(tmpIzvjestaj.Zaglavlje[0].ObracunskiPeriodGodina);
+            VelriTec.Plate.Obrasci.Izvjestaj novi = new VelriTec.Plate.Obrasci.Izvjestaj();
+            if (ukljuciZaglavlje)
+            {
+                novi.Zaglavlje = new IzvjestajZaglavlje();
+                novi.Zaglavlje.ObracunskiPeriodGodina = godina;
+                novi.Zaglavlje.ObracunskiPeriodMjesec = mjesec;
+                novi.Zaglavlje.ObracunskiPeriodGodinaSpecified = true;
+                novi.Zaglavlje.ObracunskiPeriodMjesecSpecified = true;
+                novi.Zaglavlje.Operacija = new IzvjestajZaglavljeOperacija { Naziv = tmpIzvjestaj.Operacija[0].Naziv };
+                novi.Zaglavlje.Podnosilac = new IzvjestajZaglavljePodnosilac
+                {
+                    PodnosilacNaziv = tmpIzvjestaj.Podnosilac[0]._Podnosilac_Naziv,
+                    PodnosilacPib = tmpIzvjestaj.Podnosilac[0]._Podnosilac_PIB
+                };
+                novi.Poslodavac = new IzvjestajPoslodavac
+                {
+                    PoslodavacNaziv = tmpIzvjestaj.Poslodavac[0]._Poslodavac_Naziv,
+                    PoslodavacPib = tmpIzvjestaj.Poslodavac[0]._Poslodavac_PIB,
+                    PoslodavacEmail = tmpIzvjestaj.Poslodavac[0]._Poslodavac_Email,
+                    PoslodavacTelefon = tmpIzvjestaj.Poslodavac[0]._Poslodavac_Telefon
+                };
+            }
+            novi.Ukupno = new IzvjestajUkupno();
+            novi.Ukupno.UkupnoBrojLica = tmpIzvjestaj.Ukupno[0]._Ukupno_BrojLica;
+            novi.Ukupno.UkupnoBrutoIznos = tmpIzvjestaj.Ukupno[0]._Ukupno_BrutoIznos;
+            novi.Ukupno.TeretOsiguraonika = new IzvjestajUkupnoTeretOsiguraonika
+            {
+                TeretOsiguraonikaPorez = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_Porez,
+                TeretOsiguraonikaRfzo = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_RFZO,
+                TeretOsiguraonikaZzz = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_ZZZ,
+                TeretOsiguraonikaPio = tmpIzvjestaj.TeretOsiguraonika[0]._TeretOsiguraonika_PIO
+            };
+            novi.Ukupno.TeretIsplatioca = new IzvjestajUkupnoTeretIsplatioca
+            {
+                TeretIsplatiocaFondRada = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_FondRada,
+                TeretIsplatiocaRfzo = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_RFZO,
+                TeretIsplatiocaZzz = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_ZZZ,
+                TeretIsplatiocaPio = tmpIzvjestaj.TeretIsplatioca[0]._TeretIsplatioca_PIO
+            };
+            foreach (Izvjestaj.UnosRow row in tmpIzvjestaj.Unos)
+            {
+                UnosGenericType unos = new UnosGenericType();
+                unos.Index = row.Index.ToString();
+                unos.UnosOsnov = row._Unos_Osnov;
+                unos.UnosOsnovId = row._Unos_OsnovID;
+                unos.UnosPeriodDo = row._Unos_PeriodDo;
+                unos.UnosPeriodOd = row._Unos_PeriodOd;
+                unos.UnosPib = row._Unos_PIB;
+                unos.UnosPrezimeIIme = row._Unos_PrezimeIIme;
+                unos.UnosBrutoOsnov = row._Unos_BrutoOsnov;
+                unos.UnosTeretIsplatiocaFondRada = row._Unos_TeretIsplatiocaFondRada;
+                unos.UnosTeretIsplatiocaPio = row._Unos_TeretIsplatiocaPIO;
+                unos.UnosTeretIsplatiocaRfzo = row._Unos_TeretIsplatiocaRFZO;
+                unos.UnosTeretIsplatiocaZzz = row._Unos_TeretIsplatiocaZZZ;
+                unos.UnosTeretOsiguranikaPorez = row._Unos_TeretOsiguranikaPorez;
+                unos.UnosTeretOsiguranikaPio = row._Unos_TeretOsiguranikaPIO;
+                unos.UnosTeretOsiguranikaRfzo = row._Unos_TeretOsiguranikaRFZO;
+                unos.UnosTeretOsiguranikaZzz = row._Unos_TeretOsiguranikaZZZ;
+                novi.PojedinacniObracun.Add(unos);
+            }
+            novi.DoprinosZbogNezaposljavanjaInvalida = new IzvjestajDoprinosZbogNezaposljavanjaInvalida
+            {
+                UkupanBrojZaposlenih = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].UkupanBrojZaposlenih,
+                BrojZaposlenihInvalida = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].BrojZaposlenihInvalida,
+                Stopa = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].Stopa,
+                Osnovica = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].Osnovica,
+                Iznos = tmpIzvjestaj.DoprinosZbogNezaposljavanjaInvalida[0].Iznos
+            };
+            
+            return Norvovik.Util.XmlSerializerExtension.SerializeWithoutDeclaration(novi);
         }
 
         /// <summary>

@@ -83,6 +83,20 @@ namespace C1.Win.C1FlexGrid
                 var col = Cols.ZaDgv(e.Column);
                 if (col != null) col.SirinaIzGrida(e.Column.Width);
             };
+            CurrentCellChanged += (s, e) => PomeriPoziciju();
+        }
+
+        /// <summary>As the bound grid does, the current row becomes the current item of the bound list.</summary>
+        private void PomeriPoziciju()
+        {
+            if (_dataSource == null || CurrentCell == null || BindingContext == null) return;
+            int red = CurrentCell.RowIndex + 1;
+            if (red >= Rows.Count || Rows[red].DataSource == null) return;
+            CurrencyManager cm;
+            try { cm = BindingContext[_dataSource, _dataMember] as CurrencyManager; }
+            catch (Exception) { return; }
+            int i = cm == null ? -1 : cm.List.IndexOf(Rows[red].DataSource);
+            if (i >= 0 && cm.Position != i) cm.Position = i;
         }
 
         #region Events

@@ -3,7 +3,8 @@
 // enveloped XML signature against the certificate sent in KeyInfo, the required fields and, for
 // invoices, the IIC (IICSignature must verify over TIN|IssueDateTime|InvOrdNum|BU|TCR|SoftCode|
 // TotPrice and IIC must be its MD5). It answers a new FIC, TCR code or deposit code, or a SOAP
-// fault whose faultstring ends in " CODE=n", which the client parses.
+// fault whose faultstring ends in " CODE=n", which the client parses; POST /fs-v1/kvar/{code}
+// makes it answer every request with that fault until /fs-v1/kvar/0.
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -22,6 +23,14 @@ public static class EfiServis
     public static void Mapiraj(WebApplication app)
     {
         app.MapPost("/fs-v1", Obradi);
+        // Outage of the service for trying the client's offline path: POST /fs-v1/kvar/999 makes every
+        // request answer a fault with that code (2 or above 899: the client keeps the invoice offline);
+        // POST /fs-v1/kvar/0 ends it.
+        app.MapPost("/fs-v1/kvar/{kod:int}", (int kod, EfiStanje stanje) =>
+        {
+            stanje.Kvar = kod;
+            return Results.Ok();
+        });
     }
 
     private class EfiGreska : Exception
@@ -42,6 +51,11 @@ public static class EfiServis
         catch (XmlException e)
         {
             return Greska(30, "Neispravan XML: " + e.Message);
+        }
+
+        if (stanje.Kvar != 0)
+        {
+            return Greska(stanje.Kvar, "Servis trenutno nije dostupan");
         }
 
         var ns = new XmlNamespaceManager(doc.NameTable);
@@ -113,10 +127,9 @@ public static class EfiServis
         var bu = Obavezno(racun, "BusinUnitCode");
         var tcr = Obavezno(racun, "TCRCode");
         var soft = Obavezno(racun, "SoftCode");
-        var operater = Obavezno(racun, "OperatorCode");
-        var broj = Obavezno(racun, "InvNum");
+        Obavezno(racun, "OperatorCode");
+        Obavezno(racun, "InvNum");
         var ukupno = decimal.Parse(Obavezno(racun, "TotPrice"), CultureInfo.InvariantCulture);
-        var pdv = decimal.Parse(racun.GetAttribute("TotVATAmt") is { Length: > 0 } p ? p : "0", CultureInfo.InvariantCulture);
         var iic = Obavezno(racun, "IIC");
         var iicPotpis = Obavezno(racun, "IICSignature");
         if (Element(racun, "SameTaxes", false) == null)
@@ -145,12 +158,7 @@ public static class EfiServis
         }
 
         var fic = stanje.Fic.GetOrAdd(iic, _ => Guid.NewGuid().ToString());
-        stanje.Racuni[iic] = new PrimljenRacun
-        {
-            Iic = iic, Fic = fic, Tin = tin, SellerName = seller.GetAttribute("Name"), BusinessUnit = bu, TcrCode = tcr,
-            SoftwareCode = soft, OperatorCode = operater, InvoiceNumber = broj, InvoiceOrderNumber = int.Parse(redni),
-            DateTimeCreated = datum.LocalDateTime, TotalPrice = ukupno, TotalVATAmount = pdv
-        };
+        stanje.Racuni[iic] = new PrimljenRacun { Iic = iic, Fic = fic, Tin = tin, DateTimeCreated = datum, Invoice = racun };
         return Odgovor("RegisterInvoiceResponse", uuid, $"<FIC>{fic}</FIC>");
     }
 

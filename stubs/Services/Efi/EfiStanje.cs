@@ -12,23 +12,19 @@ public class EfiStanje
     /// <summary>IIC → FIC, so an invoice sent again gets the same FIC.</summary>
     public ConcurrentDictionary<string, string> Fic { get; } = new();
 
+    /// <summary>Fault code every request gets while the service is "down" (0: working).</summary>
+    public int Kvar { get; set; }
+
     /// <summary>IIC → data for the QR verification.</summary>
     public ConcurrentDictionary<string, PrimljenRacun> Racuni { get; } = new();
 }
 
+/// <summary>A registered invoice: its codes and the Invoice element as it was sent.</summary>
 public class PrimljenRacun
 {
     public string Iic { get; set; }
     public string Fic { get; set; }
     public string Tin { get; set; }
-    public string SellerName { get; set; }
-    public string BusinessUnit { get; set; }
-    public string TcrCode { get; set; }
-    public string SoftwareCode { get; set; }
-    public string OperatorCode { get; set; }
-    public string InvoiceNumber { get; set; }
-    public int InvoiceOrderNumber { get; set; }
-    public DateTime DateTimeCreated { get; set; }
-    public decimal TotalPrice { get; set; }
-    public decimal TotalVATAmount { get; set; }
+    public DateTimeOffset DateTimeCreated { get; set; }
+    public System.Xml.XmlElement Invoice { get; set; }
 }

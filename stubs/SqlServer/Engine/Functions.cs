@@ -104,8 +104,35 @@ public static class Functions
         c.CreateFunction("host_name", () => Environment.MachineName, false);
         c.CreateFunction("app_name", () => "", false);
         c.CreateFunction("serverproperty", (object p) => ServerProperty(Str(p)), true);
+        c.CreateFunction("tsql_dop", (object op, object a, object b, object scale) => DecimalOp(Str(op), a, b, scale), true);
+        c.CreateAggregate("tsql_dsum", (false, 0m), ((bool any, decimal sum) acc, object x) => N(x) == null ? acc : (true, acc.sum + ExactOf(x)),
+            acc => acc.Item1 ? (object)(double)acc.Item2 : null, true);
+        c.CreateAggregate("tsql_davg", (0L, 0m), ((long n, decimal sum) acc, object x) => N(x) == null ? acc : (acc.n + 1, acc.sum + ExactOf(x)),
+            acc => acc.Item1 == 0 ? null : (object)(double)Math.Round(acc.Item2 / acc.Item1, 6, MidpointRounding.AwayFromZero), true);
         c.CreateFunction("like", (object pat, object val) => Like(pat, val, null), true);
         c.CreateFunction("like", (object pat, object val, object esc) => Like(pat, val, esc), true);
+    }
+
+    // ---- decimal and money arithmetic ----
+    // Exact values are stored as the double nearest to them; a double read back as decimal keeps 15 significant
+    // digits, which gives the exact value again. Sums and results are computed in decimal and stored the same way.
+
+    static decimal ExactOf(object x) => x is double d ? (decimal)d : Values.ToDecimal(x);
+
+    static object DecimalOp(string op, object a, object b, object scale)
+    {
+        if (N(a) == null || N(b) == null) return null;
+        decimal x = ExactOf(a), y = ExactOf(b), r;
+        switch (op)
+        {
+            case "+": r = x + y; break;
+            case "-": r = x - y; break;
+            case "*": r = x * y; break;
+            case "/": if (y == 0) throw new SqlError(8134, "Divide by zero error encountered."); r = x / y; break;
+            default: if (y == 0) throw new SqlError(8134, "Divide by zero error encountered."); r = x % y; break;
+        }
+        int s = (int)Math.Min(28, Values.ToInt64(scale));
+        return (double)Math.Round(r, s, MidpointRounding.AwayFromZero);
     }
 
     static long ByteLen(SqlType t) => t.Kind switch

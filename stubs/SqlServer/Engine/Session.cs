@@ -331,6 +331,8 @@ public sealed partial class Session
             return new SqlError(195, $"'{Tail("no such function:")}' is not a recognized built-in function name.");
         if (msg.Contains("ambiguous column name:"))
             return new SqlError(209, $"Ambiguous column name '{Tail("ambiguous column name:")}'.");
+        if (msg.Contains("Divide by zero error encountered."))
+            return new SqlError(8134, "Divide by zero error encountered.");
         if (rc == raw.SQLITE_BUSY || rc == raw.SQLITE_LOCKED)
             return new SqlError(1222, "Lock request time out period exceeded.");
         if (msg.Contains("no such index:"))

@@ -1,6 +1,6 @@
 // SQL Server stand-in: the SQL Server data types, as declared in T-SQL and as kept in the SQLite schema.
 // SQLite keeps a column's declared type text verbatim; this stand-in writes it so that SQLite gives the
-// wanted storage (e.g. "money_real": REAL storage, so Rabat/100 is 0.1) and the T-SQL type can be read back.
+// wanted storage (e.g. "money_real": REAL storage; decimal arithmetic runs through tsql_dop/tsql_dsum) and the T-SQL type can be read back.
 using System.Globalization;
 using System.Text.RegularExpressions;
 

@@ -617,6 +617,7 @@ public sealed class Translator : TSqlFragmentVisitor
 
     public override void ExplicitVisit(BinaryExpression node)
     {
+        if (ExactArithmetic(node)) { base.ExplicitVisit(node); return; }
         if (node.BinaryExpressionType is BinaryExpressionType.Add or BinaryExpressionType.Subtract)
         {
             var a = Infer(node.FirstExpression);
@@ -649,8 +650,69 @@ public sealed class Translator : TSqlFragmentVisitor
         base.ExplicitVisit(node);
     }
 
+    /// <summary>
+    /// Text compared without a column on either side gets the column collation too (SQLite would compare the
+    /// result of RTRIM(x), UPPER(x) or x + '' case- and trailing-space-sensitively).
+    /// </summary>
+    void CollateText(ScalarExpression first, ScalarExpression second)
+    {
+        if (first is ColumnReferenceExpression || second is ColumnReferenceExpression) return;
+        var a = Infer(first); var b = second == null ? null : Infer(second);
+        bool text = a != null && a.IsString || b != null && b.IsString || IsStringish(first) || IsStringish(second);
+        if (!text || a != null && !a.IsString || b != null && !b.IsString) return;
+        rw.Before(first.FirstTokenIndex, "(");
+        rw.After(first.LastTokenIndex, ") COLLATE TSQL_CI");
+    }
+
+    public override void ExplicitVisit(BooleanComparisonExpression node)
+    {
+        CollateText(node.FirstExpression, node.SecondExpression);
+        base.ExplicitVisit(node);
+    }
+
+    public override void ExplicitVisit(InPredicate node)
+    {
+        if (node.Subquery == null) CollateText(node.Expression, node.Values.FirstOrDefault());
+        base.ExplicitVisit(node);
+    }
+
+    /// <summary>
+    /// Arithmetic whose SQL Server result is decimal or money runs in decimal (tsql_dop) and is rounded to the
+    /// result's scale, so exact values stay exact inside SQL too (0.1 + 0.2 = 0.3 in a WHERE or HAVING).
+    /// </summary>
+    bool ExactArithmetic(BinaryExpression node)
+    {
+        char op = node.BinaryExpressionType switch
+        {
+            BinaryExpressionType.Add => '+', BinaryExpressionType.Subtract => '-', BinaryExpressionType.Multiply => '*',
+            BinaryExpressionType.Divide => '/', BinaryExpressionType.Modulo => '%', _ => '\0'
+        };
+        if (op == '\0') return false;
+        var a = Infer(node.FirstExpression);
+        var b = Infer(node.SecondExpression);
+        if (a == null && b == null) return false;
+        if (a != null && !a.IsNumber || b != null && !b.IsNumber) return false;
+        if (IsStringish(node.FirstExpression) || IsStringish(node.SecondExpression)) return false;
+        var t = SqlType.Arith(a, b, op);
+        if (t == null || !t.IsExact) return false;
+        var opType = op switch
+        {
+            '+' => TSqlTokenType.Plus, '-' => TSqlTokenType.Minus, '*' => TSqlTokenType.Star,
+            '/' => TSqlTokenType.Divide, _ => TSqlTokenType.PercentSign
+        };
+        int tok = -1;
+        for (int k = node.FirstExpression.LastTokenIndex + 1; k < node.SecondExpression.FirstTokenIndex; k++)
+            if (rw.Type(k) == opType) { tok = k; break; }
+        if (tok < 0) return false;
+        rw.Before(node.FirstExpression.FirstTokenIndex, "tsql_dop('" + op + "', ");
+        rw.Replace(tok, ", ");
+        rw.After(node.SecondExpression.LastTokenIndex, ", " + t.PS.s + ")");
+        return true;
+    }
+
     static bool IsStringish(ScalarExpression e) => e switch
     {
+        null => false,
         StringLiteral => true,
         ParenthesisExpression p => IsStringish(p.Expression),
         BinaryExpression b when b.BinaryExpressionType == BinaryExpressionType.Add => IsStringish(b.FirstExpression) || IsStringish(b.SecondExpression),
@@ -695,6 +757,10 @@ public sealed class Translator : TSqlFragmentVisitor
                 break;
             case "count_big":
                 rw.Replace(nameTok, "count");
+                break;
+            case "sum" or "avg" when node.OverClause == null && node.Parameters.Count == 1 && Infer(node.Parameters[0]) is { IsExact: true }:
+                // sums of decimal and money add up in decimal (SQLite's sum adds binary floating point)
+                rw.Replace(nameTok, name == "sum" ? "tsql_dsum" : "tsql_davg");
                 break;
             case "len" when node.CallTarget != null:
                 break;

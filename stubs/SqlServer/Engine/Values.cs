@@ -1,5 +1,5 @@
 // SQL Server stand-in: conversions between SQLite's stored values and SQL Server typed values.
-// Dates are stored as text "yyyy-MM-dd HH:mm:ss.fff"; decimals as REAL and rounded to the column's scale on the way out.
+// Dates are stored as text "yyyy-MM-dd HH:mm:ss.fff"; decimals as the REAL nearest to them, read back as that decimal rounded to the column's scale.
 using System.Globalization;
 
 namespace SqlServerStandIn.Engine;

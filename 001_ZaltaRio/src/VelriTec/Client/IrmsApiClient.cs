@@ -9,7 +9,10 @@ namespace VelriTec.Client
     {
         private readonly IRequestServiceIrmsPortal _requestService;
         
-        private const string BaseApiUrl = "https://irms.tax.gov.me/public/";
+        /// <summary>
+        /// Address of the tax portal's public API; the program sets it from its settings.
+        /// </summary>
+        public static string BaseApiUrl { get; set; } = "https://irms.tax.gov.me/public/";
 
         public IrmsApiClient(IRequestServiceIrmsPortal requestService)
 

@@ -14,6 +14,9 @@ namespace Norvovik.Os
         public FormAmort()
         {
             InitializeComponent();
+            // Mono's BindingSource drops the designer's DataMember "LAmort" of lAmortBindingSource, so the
+            // monthly rows of the current asset are bound here.
+            osnBindingSource.CurrentChanged += (s, e) => grdAmortMes.DataSource = (osnBindingSource.Current as OsnAmort)?.LAmort;
             AmortPeriod.Godina = Util.NorvovikSys.GodinaInt;
         }
 

@@ -4,7 +4,8 @@
  * in earlier years) up to the period's month, or the month of disposal, writes off
  * Osnovica * Stopa / 100 / 12, where the rate is 100 / Vek when no rate is given, until the whole
  * base is written off. OsnAmort holds one asset with its monthly rows (LAmort); an asset that
- * cannot be calculated (no purchase value, date or rate, or bought after the period) has no rows.
+ * cannot be calculated (no purchase value, date or rate, bought after the period or disposed of in an
+ * earlier year) has no rows.
  * OsnAmortLista calculates every asset still held at the start of the year and saves the monthly
  * rows of the year in table OsAmort.
  */
@@ -49,9 +50,11 @@ namespace Norvovik.Os
     {
         internal const string Upit = "SELECT InvBroj, Naziv, Konto, Objekat, Vek, Stopa, NabavnaVr, OtpisanaVr AS OtpisanaVrPG, DatumNabavke, DatumOtudjenja FROM Osn";
 
-        public string InvBroj { get; set; }
+        // Declared in the order of the grid's columns: flexAmort sums columns 6 to 9 and 12 and groups
+        // on column 1 (Konto).
         public string Konto { get; set; }
         public string Objekat { get; set; }
+        public string InvBroj { get; set; }
         public string Naziv { get; set; }
         public decimal Vek { get; set; }
         public decimal NabavnaVr { get; set; }
@@ -63,8 +66,8 @@ namespace Norvovik.Os
         public decimal AmortizacijaMesec { get; set; }
         public DateTime? DatumNabavke { get; set; }
         public DateTime? DatumOtudjenja { get; set; }
-        public bool Otudjenje { get; set; }
         public decimal SadasnjaVr { get; set; }
+        public bool Otudjenje { get; set; }
         public decimal Stopa { get; set; }
         public decimal Osnovica { get; set; }
         public int Meseci { get; set; }
@@ -113,7 +116,8 @@ namespace Norvovik.Os
             Meseci = 0;
             SadasnjaVr = NabavnaVr - OtpisanaVrPG;
             if (NabavnaVr <= 0 || stopa <= 0 || DatumNabavke == null || DatumNabavke.Value.Year > godina
-                || (DatumNabavke.Value.Year == godina && DatumNabavke.Value.Month > doMeseca))
+                || (DatumNabavke.Value.Year == godina && DatumNabavke.Value.Month > doMeseca)
+                || (Otudjenje && DatumOtudjenja.Value.Year < godina))
             {
                 LAmort = null;
                 return;

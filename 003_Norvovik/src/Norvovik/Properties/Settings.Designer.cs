@@ -276,6 +276,18 @@ namespace Norvovik.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string EfiTaxVerify {
+            get {
+                return ((string)(this["EfiTaxVerify"]));
+            }
+            set {
+                this["EfiTaxVerify"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("#,##0.00")]
         public string FormatIznos {
             get {
@@ -319,6 +331,54 @@ namespace Norvovik.Properties {
             }
             set {
                 this["NorvovikLogerApiServer"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string NorvovikLicencaServer {
+            get {
+                return ((string)(this["NorvovikLicencaServer"]));
+            }
+            set {
+                this["NorvovikLicencaServer"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string PosServer {
+            get {
+                return ((string)(this["PosServer"]));
+            }
+            set {
+                this["PosServer"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string PosIdentityServer {
+            get {
+                return ((string)(this["PosIdentityServer"]));
+            }
+            set {
+                this["PosIdentityServer"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string IrmsPortalServer {
+            get {
+                return ((string)(this["IrmsPortalServer"]));
+            }
+            set {
+                this["IrmsPortalServer"] = value;
             }
         }
     }

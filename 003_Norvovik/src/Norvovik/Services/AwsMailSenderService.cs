@@ -239,6 +239,18 @@ namespace Norvovik.Services
 
             Type _mailWriterType = assembly.GetType("System.Net.Mail.MailWriter");
             MemoryStream _fileStream = new MemoryStream();
+            // Mono's System.Net.Mail has no MailWriter: MimeKit writes the same message as MIME. As the
+            // framework's writer does, an attachment read from a file keeps the file's name.
+            if (_mailWriterType == null)
+            {
+                foreach (Attachment a in message.Attachments)
+                {
+                    if (string.IsNullOrEmpty(a.ContentType.Name) && a.ContentStream is FileStream fs)
+                        a.ContentType.Name = Path.GetFileName(fs.Name);
+                }
+                MimeKit.MimeMessage.CreateFromMailMessage(message).WriteTo(_fileStream);
+                return _fileStream;
+            }
             // Get reflection info for MailWriter contructor
             ConstructorInfo _mailWriterContructor = _mailWriterType.GetConstructor(
                 BindingFlags.Instance | BindingFlags.NonPublic,

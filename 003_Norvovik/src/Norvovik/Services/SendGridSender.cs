@@ -35,7 +35,7 @@ namespace Norvovik.Services
             try
             {
                 var apiKey = Emailsettings.ApiKey;
-                var client = new SendGridClient(apiKey);
+                var client = new SendGridClient(apiKey, Environment.GetEnvironmentVariable("NORVOVIK_SENDGRID_URL"));
                 var from = new EmailAddress(email.From, email.FromName);
                 var subject = email.Subject;
                 // The whole To string serves as one address and as its display name; it is not
@@ -110,7 +110,7 @@ namespace Norvovik.Services
         public async Task<SendGridRezultat> MessagesList(SendGridQueryFilter filter)
         {
             var apiKey = Emailsettings.ApiKey;
-            var client = new SendGridClient(apiKey);
+            var client = new SendGridClient(apiKey, Environment.GetEnvironmentVariable("NORVOVIK_SENDGRID_URL"));
 
             // The filter becomes a query string, which is serialized as JSON together with the
             // limit and sent as the query parameters of a GET to "messages".

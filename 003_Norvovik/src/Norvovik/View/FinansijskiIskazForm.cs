@@ -1,8 +1,8 @@
 /*
  * Finansijski iskazi za tekucu godinu: zaglavlje (BilansZaglavlje, uredjuje se u
  * ZaglavljeIzvestajaForm), stavke svakog iskaza u tabeli BilansStavka (Tip = vrsta iskaza) i
- * snimanje iskaza u XML (FinansijskiIskazi) u fajl i/ili Clipboard. Sve cuvanje ide kroz
- * TaxisContext.
+ * snimanje iskaza u XML (FinansijskiIskazi) u fajl i/ili Clipboard, samo uz ispravnu licencu
+ * (ProveriVb). Sve cuvanje ide kroz TaxisContext.
  */
 using Norvovik.Taxis;
 using Norvovik.Taxis.DataAccess;
@@ -11,6 +11,7 @@ using Norvovik.Taxis.Obrasci.Irms;
 using Norvovik.Util;
 using Norvovik.Util.Forme;
 using Norvovik.Util.Model;
+using Norvovik.Util.Provera;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,11 +26,43 @@ namespace Norvovik.View
         private BilansZaglavlje _zaglavlje;
         private BindingList<BilansStavka> _stavke;
         private BilansTipEnum _tip;
+        private bool _aktivan;
+        private string _aktivanPoruka = "";
 
         public FinansijskiIskazForm()
         {
             InitializeComponent();
             cmbIskaz.Items.AddRange(new object[] { Constants.BilansStanjaNaziv, Constants.BilansUspjehaNaziv, Constants.StatistickiAneksNaziv, Constants.IskazOTokovimaGotovineNaziv });
+            // Kao kod prijave poreza na dobit: bez licence se samo upozorava, a snimanje u XML se ne dozvoljava.
+            if (!ProveriLic())
+            {
+                MsgBox.Show(_aktivanPoruka, "Licenca neispravna");
+            }
+        }
+
+        /// <summary>
+        /// Ista provjera licence kao u PrijavaPdFormIrms: licenca mora postojati i biti aktivna (ili u
+        /// probnom periodu), sa modulima VelriTec i Bilansi.
+        /// </summary>
+        private bool ProveriLic()
+        {
+            try
+            {
+                var pv = new ProveriVb();
+                if (!pv.Postoji || (!pv.Aktivan && pv.ProbnaIstekla))
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic;
+                else if (pv.Aktivan && !pv.VelriTec)
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukaBilansLic2;
+                else if (pv.Aktivan && !pv.Bilansi)
+                    _aktivanPoruka = Norvovik.Bilans.Properties.Resources.porukBilansLic3;
+                else
+                    return _aktivan = true;
+            }
+            catch (Exception)
+            {
+                _aktivanPoruka = "Greška kod startovanja programa err: 1001";
+            }
+            return _aktivan = false;
         }
 
         private void FinansijskiIskazForm_Load(object sender, EventArgs e)
@@ -37,6 +70,8 @@ namespace Norvovik.View
             try
             {
                 TaxisContext.Inic(NorvovikKonekcija.ConString);
+                // Snimanje stavki azurira i arhivu bilansa (bilans_arh_stavka), koju pravi DAL bilansa.
+                Norvovik.Bilans.Data.DAL.ProveriBazu();
                 int zaGodinu = NorvovikSys.GodinaInt;
                 _zaglavlje = TaxisContext.BilansZaglavljes.FirstOrDefault(z => z.Godina == zaGodinu)
                              ?? TaxisContext.GetBilansZaglavlje(new BilansZaglavlje(zaGodinu));
@@ -118,35 +153,15 @@ namespace Norvovik.View
 
         private void btnXml_Click(object sender, EventArgs e)
         {
+            if (!_aktivan)
+            {
+                MessageBox.Show(_aktivanPoruka, "Neispravna licenca", MessageBoxButtons.OK);
+                return;
+            }
             if (_zaglavlje == null) return;
             try
             {
-                var iskazi = new FinansijskiIskazi
-                {
-                    Zaglavlje = new FinansijskiIskaziZaglavlje
-                    {
-                        Godina = _zaglavlje.Godina.ToString(),
-                        DatumOd = _zaglavlje.DatumOd,
-                        DatumDo = _zaglavlje.DatumDo,
-                        NazivObveznika = _zaglavlje.NazivObveznika,
-                        SjedisteObveznika = _zaglavlje.SjedisteObveznika,
-                        SifraDjelatnosti = _zaglavlje.SifraDjelatnosti,
-                        MaticniBroj = _zaglavlje.MaticniBroj,
-                        TipPromjene = _zaglavlje.TipPromjene == TipPromjene.Nema ? null : ((int)_zaglavlje.TipPromjene).ToString(),
-                        Konsolidovani = _zaglavlje.Konsolidovani ? "true" : "false",
-                        LiceKojeSastavljaIskaz_Naziv = _zaglavlje.LiceKojeSastavljaIskazNaziv,
-                        LiceKojeSastavljaIskaz_JMBG = _zaglavlje.LiceKojeSastavljaIskazJmbg,
-                        LiceKojeSastavljaIskaz_Email = _zaglavlje.LiceKojeSastavljaIskazEmail,
-                        OdgovornoLice_Ime = _zaglavlje.OdgovornoLiceIme,
-                        OdgovornoLice_Prezime = _zaglavlje.OdgovornoLicePrezime,
-                        OdgovornoLice_JMBG = _zaglavlje.OdgovornoLiceJmbg,
-                        FinansijskiIzvestajSastavljenNaDan = _zaglavlje.FinansijskiIzvestajSastavljenNaDan
-                    },
-                    BilanStanja = Stavke(BilansTipEnum.BilansStanje).Select(s => new BilanStanjaStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, GrupaRacuna = s.GrupaRacuna, NapomenaBroj = s.Napomena, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2, Iznos3 = s.Iznos3 }).ToArray(),
-                    BilanUspjeha = Stavke(BilansTipEnum.BilansUspeha).Select(s => new BilanUspjehaStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, GrupaRacuna = s.GrupaRacuna, NapomenaBroj = s.Napomena, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2 }).ToArray(),
-                    StatistickiAneks = Stavke(BilansTipEnum.StatistickiAneks).Select(s => new StatistickiAneksStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, GrupaRacuna = s.GrupaRacuna, NapomenaBroj = s.Napomena, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2 }).ToArray(),
-                    IskazOTokovimaGotovine = Stavke(BilansTipEnum.TokoviGotovineDir).Select(s => new IskazOTokovimaGotovineStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2 }).ToArray()
-                };
+                var iskazi = Iskazi(_zaglavlje);
 
                 string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "Obrasci", "FinansijskiIskazi");
                 if (!Directory.Exists(folder)) Directory.CreateDirectory(folder);
@@ -171,9 +186,42 @@ namespace Norvovik.View
             }
         }
 
-        private IList<BilansStavka> Stavke(BilansTipEnum tip)
+        /// <summary>
+        /// Finansijski iskazi za XML: zaglavlje i snimljene stavke svakog iskaza.
+        /// </summary>
+        internal static FinansijskiIskazi Iskazi(BilansZaglavlje zaglavlje)
         {
-            return TaxisContext.PdList(_zaglavlje, tip).OrderBy(s => s.RedniBroj).ToList();
+            return new FinansijskiIskazi
+            {
+                Zaglavlje = new FinansijskiIskaziZaglavlje
+                {
+                    Godina = zaglavlje.Godina.ToString(),
+                    DatumOd = zaglavlje.DatumOd,
+                    DatumDo = zaglavlje.DatumDo,
+                    NazivObveznika = zaglavlje.NazivObveznika,
+                    SjedisteObveznika = zaglavlje.SjedisteObveznika,
+                    SifraDjelatnosti = zaglavlje.SifraDjelatnosti,
+                    MaticniBroj = zaglavlje.MaticniBroj,
+                    TipPromjene = zaglavlje.TipPromjene == TipPromjene.Nema ? null : ((int)zaglavlje.TipPromjene).ToString(),
+                    Konsolidovani = zaglavlje.Konsolidovani ? "true" : "false",
+                    LiceKojeSastavljaIskaz_Naziv = zaglavlje.LiceKojeSastavljaIskazNaziv,
+                    LiceKojeSastavljaIskaz_JMBG = zaglavlje.LiceKojeSastavljaIskazJmbg,
+                    LiceKojeSastavljaIskaz_Email = zaglavlje.LiceKojeSastavljaIskazEmail,
+                    OdgovornoLice_Ime = zaglavlje.OdgovornoLiceIme,
+                    OdgovornoLice_Prezime = zaglavlje.OdgovornoLicePrezime,
+                    OdgovornoLice_JMBG = zaglavlje.OdgovornoLiceJmbg,
+                    FinansijskiIzvestajSastavljenNaDan = zaglavlje.FinansijskiIzvestajSastavljenNaDan
+                },
+                BilanStanja = Stavke(zaglavlje, BilansTipEnum.BilansStanje).Select(s => new BilanStanjaStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, GrupaRacuna = s.GrupaRacuna, NapomenaBroj = s.Napomena, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2, Iznos3 = s.Iznos3 }).ToArray(),
+                BilanUspjeha = Stavke(zaglavlje, BilansTipEnum.BilansUspeha).Select(s => new BilanUspjehaStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, GrupaRacuna = s.GrupaRacuna, NapomenaBroj = s.Napomena, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2 }).ToArray(),
+                StatistickiAneks = Stavke(zaglavlje, BilansTipEnum.StatistickiAneks).Select(s => new StatistickiAneksStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, GrupaRacuna = s.GrupaRacuna, NapomenaBroj = s.Napomena, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2 }).ToArray(),
+                IskazOTokovimaGotovine = Stavke(zaglavlje, BilansTipEnum.TokoviGotovineDir).Select(s => new IskazOTokovimaGotovineStavka { RedniBroj = s.RedniBroj, Pozicija = s.Pozicija, Iznos1 = s.Iznos1, Iznos2 = s.Iznos2 }).ToArray()
+            };
+        }
+
+        private static IList<BilansStavka> Stavke(BilansZaglavlje zaglavlje, BilansTipEnum tip)
+        {
+            return TaxisContext.PdList(zaglavlje, tip).OrderBy(s => s.RedniBroj).ToList();
         }
     }
 }

@@ -206,7 +206,6 @@ namespace Norvovik.View
             this.colNapomena,
             this.colV1,
             this.colV2});
-            this.grdBilans.DataSource = this.bilansBindingSource;
             this.grdBilans.Dock = System.Windows.Forms.DockStyle.Fill;
             this.grdBilans.Location = new System.Drawing.Point(0, 76);
             this.grdBilans.Name = "grdBilans";

@@ -3,7 +3,8 @@
  * knjige (Obrazac.Kreiraj), prikaz redova, arhiviranje u bilans_arh / bilans_arh_stavka
  * (DAL.UpdateBilans) i učitavanje arhiviranog bilansa (DAL.GetBilans, Obrazac.UcitajIzDs).
  * Podatke o obvezniku za arhivu daje zaglavlje finansijskih iskaza (ZaglavljeIzvestajaForm).
- * Bez ispravne licence forma javlja poruku, a arhiviranje nije dozvoljeno. Poruku "BILANS;KNJ"
+ * Bez ispravne licence forma javlja poruku; kao kod ostalih finansijskih iskaza licenca brani izvoz
+ * i štampu, ne snimanje u bazu, pa se i bez nje bilans arhivira. Poruku "BILANS;KNJ"
  * koju šalje Interfejs.BilansPrikaz obrađuje ObradiPoruku: ponovo računa izabrani bilans.
  */
 using System;
@@ -53,6 +54,9 @@ namespace Norvovik.View
         public FormBilansi()
         {
             InitializeComponent();
+            // DataGridView pod Mono-om vezuje kolone samo za BindingSource koji već ima listu.
+            bilansBindingSource.DataSource = _obrazac.BilansDS.bilans;
+            grdBilans.DataSource = bilansBindingSource;
         }
 
         private void FormBilansi_Load(object sender, EventArgs e)
@@ -232,11 +236,6 @@ namespace Norvovik.View
         /// </summary>
         private bool Snimi()
         {
-            if (!_aktivan)
-            {
-                MsgBox.Show(_aktivanPoruka, Poruke.Upozorenje, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return false;
-            }
             if (_obrazac.BilansObrazac == null || _obrazac.BilansDS.bilans.Rows.Count == 0)
                 return false;
             try
@@ -357,7 +356,7 @@ namespace Norvovik.View
 
         private void FormBilansi_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!_izmene || !_aktivan)
+            if (!_izmene)
                 return;
             DialogResult odg = MsgBox.Show(Poruke.FormBilansi_PostojeIzmene, Poruke.FormBilansi_Snimanje_obrasca, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (odg == DialogResult.Cancel || (odg == DialogResult.Yes && !Snimi()))
@@ -385,7 +384,7 @@ namespace Norvovik.View
             if (WindowState == FormWindowState.Minimized)
                 WindowState = FormWindowState.Normal;
             Activate();
-            if (_izmene && _aktivan &&
+            if (_izmene &&
                 MsgBox.Show(Poruke.FormBilansi_PostojeIzmene, Poruke.FormBilansi_ObradiPoruku_Pitanje, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 Snimi();

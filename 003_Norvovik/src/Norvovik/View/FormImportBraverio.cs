@@ -189,7 +189,7 @@ namespace Norvovik.View
                 }
 
                 flexSuppliers.SetDataBinding(listaSupliera, "");
-                flexTransferKalkulacija.Cols[1].Width = 40;
+                flexSuppliers.Cols[1].Width = 40;
             }
 
             else if (c1DockingTab1.SelectedIndex == 2)
@@ -288,8 +288,8 @@ namespace Norvovik.View
                 }
 
                 flexBillType.SetDataBinding(billTypes, "");
-                flexTransferKalkulacija.Cols[1].Width = 40;
-                flexTransferKalkulacija.Cols[1].AllowEditing = false;
+                flexBillType.Cols[1].Width = 40;
+                flexBillType.Cols[1].AllowEditing = false;
             }
 
             else if (c1DockingTab1.SelectedIndex == 6)

@@ -54,13 +54,26 @@ namespace Norvovik.View
         private async void btnUcitaj_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrWhiteSpace(txtQrCode.Text))
+            {
+                MsgBox.Show("Upišite ili skenirajte QR kod računa.");
                 return;
+            }
             try
             {
                 Cursor = Cursors.WaitCursor;
                 btnKnjizi.Enabled = btnArtikli.Enabled = false;
                 _vm.QrCode = txtQrCode.Text.Trim();
                 bool ok = await _vm.ParsirajParametre(_vm.QrCode, _tip);
+                if (!ok && _vm.Notifications.Count == 0)
+                {
+                    MsgBox.Show("QR kod nije ispravan: to nije QR kod fiskalnog računa (https://mapr.tax.gov.me/ic/...).");
+                    return;
+                }
+                // The view model's values are read into the bound fields again (Mono's bindings do
+                // not follow PropertyChanged of a plain object).
+                foreach (Control polje in panel1.Controls)
+                    foreach (Binding b in polje.DataBindings)
+                        b.ReadValue();
                 lblKupac.Text = $"Kupac: {_vm.Kupac?.Naziv} ({_vm.Kupac?.Pib})  Račun: {_vm.BrojRacuna}  {_vm.DatumRacuna:dd.MM.yyyy HH:mm}";
                 lblIznos.Text = $"Iznos {_vm.IznosRacuna:n2}, PDV {_vm.IznosPdv:n2}";
                 grdStavke.DataSource = _vm.Stavke;

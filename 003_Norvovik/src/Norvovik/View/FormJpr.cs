@@ -71,6 +71,8 @@ namespace Norvovik.View
             if (radnik == null) return;
             _vm.Init(radnik);
             lblIme.Text = $"{radnik.Prezime} {radnik.Ime}";
+            // Isti objekat se ponovo zadaje, pa se prvo skida da bi mreza procitala nove vrijednosti.
+            propertyGrid.SelectedObject = null;
             propertyGrid.SelectedObject = _vm;
         }
     }

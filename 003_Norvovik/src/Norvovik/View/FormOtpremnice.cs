@@ -105,7 +105,7 @@ namespace Norvovik.View
                 // user and the form stays open.
                 if (_vm.Snimi())
                 {
-                    MessageBox.Show("Kalkulacija završena, broj: " + _vm.Dokument);
+                    MessageBox.Show("Kalkulacija završena, broj: " + _vm.Kalkulacija.Dokument);
                     Close();
                 }
             }

@@ -471,7 +471,7 @@ namespace Norvovik.View
 
             // -------- Osnovno ------------------------------------------------
             GroupBox grpOsnovno = Grupa("1. Osnovno");
-            FlowLayoutPanel redOsnovno = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = true, Padding = new Padding(4, 2, 4, 2) };
+            FlowLayoutPanel redOsnovno = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, WrapContents = true, Padding = new Padding(4, 2, 4, 2) };
             redOsnovno.Controls.Add(Polje("Naziv ugovora", _txtNaziv));
             redOsnovno.Controls.Add(Polje("Fakturiše se", _cboUcestalost));
             redOsnovno.Controls.Add(Polje("Dokument", _cboDokument));

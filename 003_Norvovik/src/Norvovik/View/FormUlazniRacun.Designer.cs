@@ -23,6 +23,15 @@ namespace Norvovik.View
             this.lblRacun = new System.Windows.Forms.Label();
             this.lblIznos = new System.Windows.Forms.Label();
             this.btnArtikli = new System.Windows.Forms.Button();
+            this.label2 = new System.Windows.Forms.Label();
+            this.txtDokument = new System.Windows.Forms.TextBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.dtDatum = new System.Windows.Forms.DateTimePicker();
+            this.label4 = new System.Windows.Forms.Label();
+            this.txtObjekat = new System.Windows.Forms.TextBox();
+            this.label5 = new System.Windows.Forms.Label();
+            this.txtKontoTroska = new System.Windows.Forms.TextBox();
+            this.btnKnjizi = new System.Windows.Forms.Button();
             this.grdStavke = new System.Windows.Forms.DataGridView();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.grdStavke)).BeginInit();
@@ -30,6 +39,15 @@ namespace Norvovik.View
             // 
             // panel1
             // 
+            this.panel1.Controls.Add(this.btnKnjizi);
+            this.panel1.Controls.Add(this.txtKontoTroska);
+            this.panel1.Controls.Add(this.label5);
+            this.panel1.Controls.Add(this.txtObjekat);
+            this.panel1.Controls.Add(this.label4);
+            this.panel1.Controls.Add(this.dtDatum);
+            this.panel1.Controls.Add(this.label3);
+            this.panel1.Controls.Add(this.txtDokument);
+            this.panel1.Controls.Add(this.label2);
             this.panel1.Controls.Add(this.btnArtikli);
             this.panel1.Controls.Add(this.lblIznos);
             this.panel1.Controls.Add(this.lblRacun);
@@ -38,7 +56,7 @@ namespace Norvovik.View
             this.panel1.Controls.Add(this.txtQrCode);
             this.panel1.Controls.Add(this.label1);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel1.Size = new System.Drawing.Size(744, 96);
+            this.panel1.Size = new System.Drawing.Size(744, 128);
             this.panel1.Name = "panel1";
             // 
             // label1
@@ -97,6 +115,70 @@ namespace Norvovik.View
             this.btnArtikli.Click += new System.EventHandler(this.btnArtikli_Click);
             this.btnArtikli.Name = "btnArtikli";
             // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(8, 103);
+            this.label2.Text = "Dokument";
+            this.label2.Name = "label2";
+            // 
+            // txtDokument
+            // 
+            this.txtDokument.Location = new System.Drawing.Point(100, 100);
+            this.txtDokument.Size = new System.Drawing.Size(120, 20);
+            this.txtDokument.Name = "txtDokument";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(230, 103);
+            this.label3.Text = "Datum";
+            this.label3.Name = "label3";
+            // 
+            // dtDatum
+            // 
+            this.dtDatum.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtDatum.Location = new System.Drawing.Point(275, 100);
+            this.dtDatum.Size = new System.Drawing.Size(100, 20);
+            this.dtDatum.Name = "dtDatum";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(385, 103);
+            this.label4.Text = "Objekat";
+            this.label4.Name = "label4";
+            // 
+            // txtObjekat
+            // 
+            this.txtObjekat.Location = new System.Drawing.Point(435, 100);
+            this.txtObjekat.Size = new System.Drawing.Size(60, 20);
+            this.txtObjekat.Name = "txtObjekat";
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(505, 103);
+            this.label5.Text = "Konto troška";
+            this.label5.Name = "label5";
+            // 
+            // txtKontoTroska
+            // 
+            this.txtKontoTroska.Location = new System.Drawing.Point(580, 100);
+            this.txtKontoTroska.Size = new System.Drawing.Size(60, 20);
+            this.txtKontoTroska.Name = "txtKontoTroska";
+            // 
+            // btnKnjizi
+            // 
+            this.btnKnjizi.Location = new System.Drawing.Point(646, 98);
+            this.btnKnjizi.Size = new System.Drawing.Size(90, 23);
+            this.btnKnjizi.Text = "Knjiži";
+            this.btnKnjizi.UseVisualStyleBackColor = true;
+            this.btnKnjizi.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnKnjizi.Enabled = false;
+            this.btnKnjizi.Click += new System.EventHandler(this.btnKnjizi_Click);
+            this.btnKnjizi.Name = "btnKnjizi";
+            // 
             // grdStavke
             // 
             this.grdStavke.AllowUserToAddRows = false;
@@ -131,6 +213,15 @@ namespace Norvovik.View
         private System.Windows.Forms.Label lblRacun;
         private System.Windows.Forms.Label lblIznos;
         private System.Windows.Forms.Button btnArtikli;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.TextBox txtDokument;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.DateTimePicker dtDatum;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.TextBox txtObjekat;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.TextBox txtKontoTroska;
+        private System.Windows.Forms.Button btnKnjizi;
         private System.Windows.Forms.DataGridView grdStavke;
     }
 }

@@ -1,12 +1,12 @@
 /*
- * Checks an incoming invoice by the QR code of its fiscal receipt: the content registered with the
- * tax authority is read from the verification service and shown with its lines, and Artikli links
- * the lines to the catalogue's articles (FormImportArtikala). The import type (invoice book or
- * wholesale/retail calculation) comes from the caller.
+ * Books an incoming invoice from the QR code of its fiscal receipt: the content registered with the
+ * tax authority is read from the verification service and shown with its lines, Artikli links the
+ * lines to the catalogue's articles (FormImportArtikala), and Knjiži books it into the purchase book
+ * (Ura) and, for a calculation import, into the wholesale or retail calculation. The import type
+ * (invoice book or wholesale/retail calculation) comes from the caller.
  */
 using System;
 using System.Windows.Forms;
-using Fiskalizacija.VerifyInvoice;
 using Microsoft.Extensions.DependencyInjection;
 using Norvovik.Util;
 using Norvovik.Util.Forme;
@@ -32,6 +32,8 @@ namespace Norvovik.View
         /// </summary>
         public void Prikaz(string tipKnjige)
         {
+            // The import options must be loaded before the type is set (TipImporta reads them).
+            _ulazniRacuniService.GetOpcijeUlazniRacun(NorvovikSys.KnjStr);
             if (Enum.TryParse(tipKnjige?.Trim(), true, out TipImportaQr tip) && Enum.IsDefined(typeof(TipImportaQr), tip))
                 _ulazniRacuniService.TipImporta = tip;
             else
@@ -43,54 +45,65 @@ namespace Norvovik.View
         private async void btnProvjeri_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrWhiteSpace(txtQrCode.Text))
+            {
+                MsgBox.Show("Upišite ili skenirajte QR kod računa.");
                 return;
+            }
             try
             {
                 Cursor = Cursors.WaitCursor;
-                btnArtikli.Enabled = false;
-                VerifyInvoiceResponse racun = await new InvoiceVerification().VerifyAsync(txtQrCode.Text.Trim());
-                if (racun == null)
+                btnArtikli.Enabled = btnKnjizi.Enabled = false;
+                var racun = new UlazniRacunViewModel(_ulazniRacuniService);
+                if (!await racun.UcitajAsync(txtQrCode.Text.Trim()))
                 {
-                    MsgBox.Show("Sadržaj računa ne postoji registrovan na portalu poreske uprave.");
+                    MsgBox.Show(racun.Notifications.Count > 0 ? racun.Notifications[0] : "QR kod nije ispravan: to nije QR kod fiskalnog računa (nema IKOF-a i PIB-a prodavca).");
                     return;
                 }
-                var opcije = _ulazniRacuniService.GetOpcijeUlazniRacun(NorvovikSys.KnjStr);
-                _racun = new UlazniRacunViewModel
-                {
-                    Objekat = _ulazniRacuniService.TipImporta == TipImportaQr.KalkulacijaMp ? opcije.ObjekatMp
-                        : _ulazniRacuniService.TipImporta == TipImportaQr.KalkulacijaVp ? opcije.ObjekatVp : opcije.ObjekatKuf,
-                    Partner = racun.Seller?.IdNum
-                };
-                int id = 1;
-                foreach (var item in racun.Items)
-                {
-                    _racun.Stavke.Add(new StavkeViewModel
-                    {
-                        Id = id++,
-                        Code = item.Code,
-                        Name = item.Name?.Trim(),
-                        Unit = item.Unit?.Trim(),
-                        Quantity = item.Quantity,
-                        UnitPriceBeforeVat = item.UnitPriceBeforeVat,
-                        UnitPriceAfterVat = item.UnitPriceAfterVat,
-                        PriceBeforeVat = item.PriceBeforeVat,
-                        PriceAfterVat = item.PriceAfterVat,
-                        VatRate = item.VatRate,
-                        VatAmount = item.VatAmount,
-                        Rebate = item.Rebate,
-                        RebateReducing = item.RebateReducing ?? false,
-                        ExemptFromVat = item.ExemptFromVat
-                    });
-                }
-                lblProdavac.Text = $"{racun.Seller?.Name} ({racun.Seller?.IdNum}) {racun.Seller?.Address} {racun.Seller?.Town}";
-                lblRacun.Text = $"Račun {racun.InvoiceNumber}, {racun.DateTimeCreated:dd.MM.yyyy HH:mm}, IKOF {racun.Iic}";
-                lblIznos.Text = $"Iznos {racun.TotalPrice:n2}, PDV {racun.TotalVATAmount:n2}";
-                grdStavke.DataSource = _racun.Stavke;
-                btnArtikli.Enabled = _racun.Stavke.Count > 0;
+                _racun = racun;
+                lblProdavac.Text = $"{racun.Racun.Seller?.Name} ({racun.Racun.Seller?.IdNum}) {racun.Racun.Seller?.Address} {racun.Racun.Seller?.Town}" +
+                                   (string.IsNullOrEmpty(racun.Partner) ? "  - nije u šifarniku partnera" : "  - partner " + racun.Partner);
+                lblRacun.Text = $"Račun {racun.BrojFiskalRacuna}, {racun.DatumRacuna:dd.MM.yyyy HH:mm}, IKOF {racun.Ikof}";
+                lblIznos.Text = $"Iznos {racun.IznosRacuna:n2}, PDV {racun.IznosPdv:n2}";
+                txtDokument.Text = racun.Dokument;
+                dtDatum.Value = racun.Datum;
+                txtObjekat.Text = racun.Objekat;
+                txtKontoTroska.Text = racun.KontoTroska;
+                grdStavke.DataSource = racun.Stavke;
+                btnArtikli.Enabled = racun.Stavke.Count > 0;
+                btnKnjizi.Enabled = true;
             }
             catch (Exception ex)
             {
                 MsgBox.Greska("Greška kod provjere računa", ex);
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+
+        private async void btnKnjizi_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                _racun.Dokument = txtDokument.Text.Trim();
+                _racun.Datum = dtDatum.Value.Date;
+                _racun.Objekat = txtObjekat.Text.Trim();
+                _racun.KontoTroska = txtKontoTroska.Text.Trim();
+                if (string.IsNullOrEmpty(_racun.Partner))
+                {
+                    if (MessageBox.Show($"Dobavljač {_racun.Racun.Seller?.Name} (PIB {_racun.Racun.Seller?.IdNum}) ne postoji u šifarniku partnera. Otvoriti ga?", Text,
+                            MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                        return;
+                    await _racun.KreirajDobavljacaAsync();
+                    lblProdavac.Text += " (otvoren: " + _racun.Partner + ")";
+                }
+                Cursor = Cursors.WaitCursor;
+                MsgBox.Show(await _racun.KnjiziAsync());
+            }
+            catch (Exception ex)
+            {
+                MsgBox.Greska("Greška kod knjiženja računa", ex);
             }
             finally
             {

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Mvvm;
 using Norvovik.Util;
 using Norvovik.Util.Forme;
 using Norvovik.ViewModel;
@@ -37,6 +38,12 @@ namespace Norvovik.View
                 cmbZiroRacun.SelectedIndex = -1;
                 _vm.PostaviKonekciju(NorvovikKonekcija.ConString);
                 Prikazi();
+                // A saved order (VirmanViewModel sends SaveMessage) is shown in the list at once.
+                Messenger.Default.Register<SaveMessage<Virman>>(this, poruka => Radi(() =>
+                {
+                    _vm.Refresh();
+                    Prikazi();
+                }));
             }
             catch (Exception ex)
             {
@@ -45,10 +52,12 @@ namespace Norvovik.View
         }
 
         /// <summary>
-        /// The view model replaces its list on every refresh, so the grid is bound anew.
+        /// The view model replaces its list on every refresh and removes deleted orders from it;
+        /// the grid does not follow an ObservableCollection, so it is bound anew each time.
         /// </summary>
         private void Prikazi()
         {
+            grdVirmani.DataSource = null;
             grdVirmani.DataSource = _vm.Virmans;
         }
 
@@ -109,12 +118,20 @@ namespace Norvovik.View
 
         private void btnMarkiraj_Click(object sender, EventArgs e)
         {
-            Radi(() => _vm.MarkirajNaloge(Izabrani(), true));
+            Radi(() =>
+            {
+                _vm.MarkirajNaloge(Izabrani(), true);
+                Prikazi();
+            });
         }
 
         private void btnOdmarkiraj_Click(object sender, EventArgs e)
         {
-            Radi(() => _vm.MarkirajNaloge(Izabrani(), false));
+            Radi(() =>
+            {
+                _vm.MarkirajNaloge(Izabrani(), false);
+                Prikazi();
+            });
         }
 
         private void btnPromijeniRacun_Click(object sender, EventArgs e)
@@ -124,7 +141,11 @@ namespace Norvovik.View
                 MsgBox.Show("Izaberite novi račun platioca.");
                 return;
             }
-            Radi(() => _vm.PromeniRacunPlatioca(Izabrani(), racun.Racun));
+            Radi(() =>
+            {
+                _vm.PromeniRacunPlatioca(Izabrani(), racun.Racun);
+                Prikazi();
+            });
         }
 
         private void btnBrisiNaloge_Click(object sender, EventArgs e)

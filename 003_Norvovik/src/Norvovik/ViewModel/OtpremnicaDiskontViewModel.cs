@@ -176,7 +176,7 @@ Group By r.Sifra, r.Tarifa, a.NazivArtikla, a.Jm, r.Stopa, a.Barkod, a.Artikal "
                     foreach (var stavka in Kalkulacija.Stavke)
                     {
                         connection.Execute(@"INSERT INTO KalkMp (Broj, RedBroj, Sifra, Kolicina, Tarifa, Stopa, StopaPdv, FakCena, Cena, Rabat, Barkod, Artikal, Naziv, ProdCenaMag ) VALUES ( @Broj, @RedBroj, @Sifra, @Kolicina, @Tarifa, @Stopa, @StopaPdv, @FakCena, @Cena, @Rabat, @Barkod, @Artikal, @Naziv, @ProdCenaMag )",
-                         new { Broj = stavka.Broj, RedBroj = stavka.RedBroj, Sifra = stavka.Sifra, Kolicina = stavka.Kolicina, Tarifa = stavka.Tarifa, Stopa = stavka.Stopa, StopaPdv = stavka.StopaPdv, FakCena = stavka.FakCena, Cena = stavka.NabCena, Rabat = stavka.Cena, RabatIznos = 0m, Barkod = stavka.Barkod, Artikal = stavka.Artikal, Naziv = stavka.Naziv, ProdCenaMag = stavka.ProdCenaMag }, trans);
+                         new { Broj = stavka.Broj, RedBroj = stavka.RedBroj, Sifra = stavka.Sifra, Kolicina = stavka.Kolicina, Tarifa = stavka.Tarifa, Stopa = stavka.Stopa, StopaPdv = stavka.StopaPdv, FakCena = stavka.FakCena, Cena = stavka.Cena, Rabat = stavka.Rabat, RabatIznos = 0m, Barkod = stavka.Barkod, Artikal = stavka.Artikal, Naziv = stavka.Naziv, ProdCenaMag = stavka.ProdCenaMag }, trans);
                     }
 
                     // Marks exactly the invoices selected now, which are the same ones used to

@@ -194,10 +194,9 @@ namespace Norvovik.ViewModel
             SifraPlacanja = virman.Sifra1 ?? "120";
             Iznos = virman.Iznos;
             ZiroRacunPrimaoca = virman.Ziro ?? string.Empty;
-            // Mesto and MestoPrimaoca cross over here: Mesto reads Mest1 and MestoPrimaoca reads
-            // the record's Mesto, while ToVirman writes Mesto back to Mesto and MestoPrimaoca to
-            // Mest1.
-            Mesto = virman.Mest1;
+            // Mesto reads the record's Mesto and MestoPrimaoca reads Mest1, as ToVirman writes them
+            // back.
+            Mesto = virman.Mesto;
             // Only the date part is kept; any time of day on the stored values is lost, and
             // ToVirman writes midnight back.
             DatumUplate = DateOnly.FromDateTime(virman.Dat_Up);
@@ -206,7 +205,7 @@ namespace Norvovik.ViewModel
             Sediste = virman.Sediste;
             Opis = virman.OpisPlacanja ?? string.Empty;
             NazivPrimaoca = virman.NazivPrimaoca;
-            MestoPrimaoca = virman.Mesto;
+            MestoPrimaoca = virman.Mest1;
             ModelZaduzenja = virman.Sifra21;
             PozivNaBrojZaduzenja = virman.Sifra22;
             ModelOdobrenja = virman.S_Poziv1;

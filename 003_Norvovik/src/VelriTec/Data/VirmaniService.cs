@@ -5,10 +5,11 @@
  * repository.
  *
  * The HB text file has one line per order, fixed width, laid out like the items of the bank's own
- * statement file (see Model/HbClick): payer account [0,18), payee account [18,36), payee name
- * [36,71), payee place [71,81), amount in cents [81,94), debit model and reference [94,96)
- * [96,118), credit model and reference [118,120) [120,142), payment code [142,145), purpose
- * [145,181), due date ddMMyyyy [181,189). Lines end with CRLF, text in Windows-1250.
+ * statement file (see Model/HbClick): payer account [0,18), payee account [18,36) (the 18 digits,
+ * without dashes), payee name [36,71), payee place [71,81), amount in cents [81,94), debit model
+ * and reference [94,96) [96,118), credit model and reference [118,120) [120,142), payment code
+ * [142,145), purpose [145,181), due date ddMMyyyy [181,189). Lines end with CRLF, text in
+ * Windows-1250.
  */
 using System;
 using System.Collections.Generic;
@@ -52,8 +53,8 @@ namespace VelriTec.Data
             var sb = new StringBuilder();
             foreach (var v in virmani)
             {
-                sb.Append(Polje(v.Zr, 18))
-                  .Append(Polje(v.Ziro, 18))
+                sb.Append(Polje(Racun(v.Zr), 18))
+                  .Append(Polje(Racun(v.Ziro), 18))
                   .Append(Polje(v.NazivPrimaoca, 35))
                   .Append(Polje(v.Mest1, 10))
                   .Append(Math.Round(v.Iznos * 100).ToString("0000000000000", CultureInfo.InvariantCulture))
@@ -167,6 +168,14 @@ namespace VelriTec.Data
         private static string Skrati(string tekst, int duzina)
         {
             return tekst != null && tekst.Length > duzina ? tekst.Substring(0, duzina) : tekst;
+        }
+
+        /// <summary>
+        /// Accounts go into the text file as their 18 digits, without the dashes.
+        /// </summary>
+        private static string Racun(string racun)
+        {
+            return (racun ?? "").Replace("-", "");
         }
 
         private static string Polje(string tekst, int duzina)

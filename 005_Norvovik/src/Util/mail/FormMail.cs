@@ -929,7 +929,7 @@ namespace Norvovik.Util.mail
 			// 
 			// sSLCheckBox
 			// 
-			this.sSLCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.emailsettingsBindingSource, "SSL", true));
+			this.sSLCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.emailsettingsBindingSource, "SSL", true));
 			this.sSLCheckBox.Location = new System.Drawing.Point(158, 292);
 			this.sSLCheckBox.Name = "sSLCheckBox";
 			this.sSLCheckBox.Size = new System.Drawing.Size(104, 24);
@@ -967,7 +967,7 @@ namespace Norvovik.Util.mail
 			// 
 			// useDefaultCredCheckBox
 			// 
-			this.useDefaultCredCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.emailsettingsBindingSource, "UseDefaultCred", true));
+			this.useDefaultCredCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.emailsettingsBindingSource, "UseDefaultCred", true));
 			this.useDefaultCredCheckBox.Location = new System.Drawing.Point(158, 204);
 			this.useDefaultCredCheckBox.Name = "useDefaultCredCheckBox";
 			this.useDefaultCredCheckBox.Size = new System.Drawing.Size(229, 18);

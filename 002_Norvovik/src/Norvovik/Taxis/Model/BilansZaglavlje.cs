@@ -18,7 +18,8 @@ namespace Norvovik.Taxis.Model
 
         /// <summary>
         /// A header for the whole business year: the period runs from 1 January to 31 December and
-        /// the statements are dated on its last day, so a new header always has valid dates.
+        /// the statements are dated on its last day, so a new header always has valid dates; the cash
+        /// flow method starts as the direct one (0 is no method).
         /// </summary>
         public BilansZaglavlje(int godina)
         {
@@ -26,6 +27,7 @@ namespace Norvovik.Taxis.Model
             DatumOd = new DateTime(godina, 1, 1);
             DatumDo = new DateTime(godina, 12, 31);
             FinansijskiIzvestajSastavljenNaDan = DatumDo;
+            MetodaZaIskazOTokovimaGotovine = MetodaTokovaGotovine.DirektnaMetoda;
             Rezident = true;
         }
 

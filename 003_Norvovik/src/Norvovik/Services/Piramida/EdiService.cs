@@ -124,6 +124,7 @@ namespace Norvovik.Services.Piramida
                 int rbr = await iraRepository.NextRedBroj(1);
                 foreach (var edi in list)
                 {
+                    if (!edi.Import) continue;
                     var ira = EdiDokumentZaglavljeToIra(edi);
                     // An invoice counts as already posted when the same document number and
                     // partner exist, whatever the date.

@@ -1,0 +1,75 @@
+// Stand-in for the vendor's archive service (IArhivaServiceClient, ledger and VAT part), which the archiving at
+// the menu's start (Command.ArhivirajGlavnuKnjigu: Arhiva/ArhivaGk, Arhiva/ArhivaPdv) sends to. It keeps the
+// journals (PrometBrDto with their lines) by firm code, year and journal number, and the VAT books (PdvKnjiga: the
+// month's Ura, Ira and return) by firm code, year and month, in memory, as the JSON it receives.
+//   POST /api/nalog/arhiva   a list of journals: each replaces the one it holds under the same key
+//   POST /api/nalog          one journal: a new one is kept, one it holds already is refused (409, "DuplicateKey")
+//   GET  /api/nalog?godina=&firmaId=[&mesec=]   the journals of a firm (NorvovikFirmaId) and year
+//   POST /api/pdv/arhiva, POST /api/pdv, GET /api/pdv?godina=&firmaId=&mesec=, GET /api/pdv/godina?godina=&firmaId=
+//                            the same for the VAT books
+using System.Collections.Concurrent;
+using System.Globalization;
+using System.Text.Json.Nodes;
+
+namespace Services.Arhiva;
+
+public static class ArhivaKnjiga
+{
+    private static readonly ConcurrentDictionary<string, JsonObject> Nalozi = new();
+    private static readonly ConcurrentDictionary<string, JsonObject> Pdv = new();
+
+    private static string KljucNaloga(JsonObject n) => $"{(string)n["firmaSifra"]}|{(int?)n["godina"]}|{(string)n["nalog"]}";
+    private static string KljucPdv(JsonObject p) => $"{(string)p["firmaSifra"]}|{(int?)p["godina"]}|{(int?)p["mesec"]}";
+
+    public static void Mapiraj(WebApplication app)
+    {
+        app.MapPost("/api/nalog/arhiva", (JsonArray lista) => Arhiviraj(Nalozi, lista, KljucNaloga));
+        app.MapPost("/api/nalog", (JsonObject nalog) => Kreiraj(Nalozi, nalog, KljucNaloga));
+        app.MapGet("/api/nalog", (int godina, long firmaId, int? mesec) =>
+            Results.Text(new JsonArray(Nalozi.Values
+                .Where(n => (int?)n["godina"] == godina && (long?)n["norvovikFirmaId"] == firmaId)
+                .Where(n => mesec == null || DateTimeOffset.Parse((string)n["datum"], CultureInfo.InvariantCulture).Month == mesec)
+                .OrderBy(n => (string)n["datum"]).ThenBy(n => (string)n["nalog"])
+                .Select(n => n.DeepClone()).ToArray()).ToJsonString(), "application/json"));
+
+        app.MapPost("/api/pdv/arhiva", (JsonArray lista) => Arhiviraj(Pdv, lista, KljucPdv));
+        app.MapPost("/api/pdv", (JsonObject knjiga) => Kreiraj(Pdv, knjiga, KljucPdv));
+        app.MapGet("/api/pdv", (int godina, long firmaId, int mesec) =>
+        {
+            var knjiga = Pdv.Values.FirstOrDefault(p => (int?)p["godina"] == godina && (long?)p["norvovikFirmaId"] == firmaId && (int?)p["mesec"] == mesec);
+            return knjiga == null ? Results.NotFound() : Results.Text(knjiga.ToJsonString(), "application/json");
+        });
+        app.MapGet("/api/pdv/godina", (int godina, long firmaId) =>
+            Results.Text(new JsonArray(Pdv.Values
+                .Where(p => (int?)p["godina"] == godina && (long?)p["norvovikFirmaId"] == firmaId)
+                .OrderBy(p => (int?)p["mesec"])
+                .Select(p => p.DeepClone()).ToArray()).ToJsonString(), "application/json"));
+    }
+
+    private static IResult Arhiviraj(ConcurrentDictionary<string, JsonObject> skladiste, JsonArray lista, Func<JsonObject, string> kljuc)
+    {
+        var broj = 0;
+        foreach (var stavka in lista.OfType<JsonObject>())
+        {
+            var zapis = (JsonObject)stavka.DeepClone();
+            var k = kljuc(zapis);
+            zapis["id"] = skladiste.TryGetValue(k, out var stari) ? (string)stari["id"] : Guid.NewGuid().ToString("N");
+            skladiste[k] = zapis;
+            broj++;
+        }
+
+        return Results.Json(new { id = (string)null, count = broj });
+    }
+
+    private static IResult Kreiraj(ConcurrentDictionary<string, JsonObject> skladiste, JsonObject zapis, Func<JsonObject, string> kljuc)
+    {
+        var k = kljuc(zapis);
+        zapis["id"] = Guid.NewGuid().ToString("N");
+        if (!skladiste.TryAdd(k, zapis))
+        {
+            return Results.Text($"DuplicateKey: {k} je već arhiviran", statusCode: 409);
+        }
+
+        return Results.Json(new { id = (string)zapis["id"], count = 1 });
+    }
+}
