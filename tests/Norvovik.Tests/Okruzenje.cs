@@ -44,6 +44,9 @@ namespace Norvovik.Tests
             // Program.Main's logging and subscriber (My.Pretplata, which services read in their constructors).
             ApplicationLogging.LoggerFactory = ApplicationLogging.LoggerFactory ?? new Microsoft.Extensions.Logging.LoggerFactory();
             My.Ucitaj();
+            // The addresses Program.Main copies from the settings run.sh writes for the program.
+            Opcije.NorvovikLicencaServer = ServisUrl;
+            Opcije.NorvovikLogerApiServer = ServisUrl;
         }
 
         /// <summary>
