@@ -108,5 +108,24 @@ namespace Norvovik.Tests
             Assert.Equal("Prije", poslije.Opis);
             Assert.Single(poslije.Stavke);
         }
+        [Fact]
+        public async Task A_new_invoice_is_stored_with_its_dates_and_amount_on_sql_server()
+        {
+            // FiskalizacijaRacunVp stores the storno of a fiscalised bill through InsertDokument, as a plain Faktura.
+            var repo = Servisi.ServiceProvider.GetRequiredService<IFakturaRepository>();
+            var faktura = new Faktura
+            {
+                Dokument = "SQL-1", Datum = new DateTime(2025, 4, 7), Valuta = new DateTime(2025, 4, 22), Dana = 15,
+                Partner = "K001", Objekat = "01", Promena = 225, Iznos = 1234.5m, DatumFiskal = new DateTime(2025, 4, 7, 9, 30, 15),
+                Stavke = { new FakturaStavka { Sifra = 1, Kolicina = 2, Cena = 500m, CenaSaPdv = 605m, Tarifa = "P1", Stopa = 21 } }
+            };
+            var sacuvana = await repo.InsertDokument(faktura);
+
+            Assert.Equal(new DateTime(2025, 4, 22), sacuvana.Valuta);
+            Assert.Equal(new DateTime(2025, 4, 7), sacuvana.Datum);
+            Assert.Equal(1234.5m, sacuvana.Iznos);
+            using (var c = NorvovikKonekcija.GetOpenConnection())
+                Assert.Equal(1000m, c.QuerySingle<decimal>("SELECT Iznos FROM Racun WHERE Broj = @Id", new { sacuvana.Id }));
+        }
     }
 }

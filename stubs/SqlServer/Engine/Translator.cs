@@ -664,9 +664,24 @@ public sealed class Translator : TSqlFragmentVisitor
         rw.After(first.LastTokenIndex, ") COLLATE TSQL_CI");
     }
 
+    /// <summary>
+    /// Text compared with a number is converted to the number, as SQL Server does ('03' = 3); SQLite would
+    /// compare the number as text instead.
+    /// </summary>
+    void TextToNumber(ScalarExpression first, ScalarExpression second)
+    {
+        var a = Infer(first); var b = Infer(second);
+        if (a == null || b == null) return;
+        var text = a.IsString && b.IsNumber ? first : b.IsString && a.IsNumber ? second : null;
+        if (text == null) return;
+        rw.Before(text.FirstTokenIndex, "CAST((");
+        rw.After(text.LastTokenIndex, ") AS NUMERIC)");
+    }
+
     public override void ExplicitVisit(BooleanComparisonExpression node)
     {
         CollateText(node.FirstExpression, node.SecondExpression);
+        TextToNumber(node.FirstExpression, node.SecondExpression);
         base.ExplicitVisit(node);
     }
 

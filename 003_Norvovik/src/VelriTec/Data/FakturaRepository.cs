@@ -323,9 +323,9 @@ from racun0 Where Broj = @id";
                     // Amount and the three dates are set by a follow-up update inside the same
                     // transaction.
                     string sqlUpdate;
-                    if (NorvovikKonekcija.ConTip == TipKonekcije.SqlServer)
+                    if (NorvovikKonekcija.ConTip == TipKonekcije.Jet)
                     {
-                        // On SQL Server the dates are rendered as #yyyy/MM/dd# literals in the
+                        // On Access (Jet) the dates are rendered as #yyyy/MM/dd# literals in the
                         // invariant culture and the amount with two decimals, e.g. 1234.5 becomes
                         // 1234.50.
                         var hInv = rac.DatumFiskal.GetValueOrDefault().ToString("# yyyy/MM/dd HH:mm:ss #",
@@ -344,14 +344,14 @@ from racun0 Where Broj = @id";
                         sqlUpdate =
                             @"Update Racun0 set Iznos = @iznos, DatumFiskal = @datumFiskal, Datum = @datum, Valuta = @valuta where broj = @broj";
 
-                        // The other connection type binds the same four values as parameters.
+                        // SQL Server binds the same four values as parameters.
                         con.Execute(sqlUpdate, new { broj, rac.Iznos, rac.DatumFiskal, rac.Datum, rac.Valuta }, tran);
 
                     }
                     
                     // Lines are written after the header so that the header row exists first
                     // within the transaction.
-                    await CreateOrUpdateStavka(con, tran, rac);
+                    await CreateOrUpdateStavka(con, tran, faktura);
 
                     // The transaction is committed only after header, fiscal values and all lines
                     // succeed; any failure rolls everything back and rethrows.
