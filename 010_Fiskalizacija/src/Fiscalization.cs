@@ -184,27 +184,25 @@ namespace Fiskalizacija
             doc.LoadXml(Serijalizuj(request));
 
             var rsa = certificate.GetRSAPrivateKey();
+            var signedXml = new SignedXml(doc) { SigningKey = rsa };
+            signedXml.SignedInfo.CanonicalizationMethod = SignedXml.XmlDsigExcC14NTransformUrl;
+            signedXml.SignedInfo.SignatureMethod = SignedXml.XmlDsigRSASHA256Url;
+
+            var reference = new Reference("#" + request.Id) { DigestMethod = SignedXml.XmlDsigSHA256Url };
+            reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+            reference.AddTransform(new XmlDsigExcC14NTransform());
+            signedXml.AddReference(reference);
+
+            var keyInfo = new KeyInfo();
+            keyInfo.AddClause(new KeyInfoX509Data(certificate));
+            signedXml.KeyInfo = keyInfo;
+
+            signedXml.ComputeSignature();
+
+            var serializer = new XmlSerializer(typeof(SignatureType));
+            using (var reader = new XmlNodeReader(signedXml.GetXml()))
             {
-                var signedXml = new SignedXml(doc) { SigningKey = rsa };
-                signedXml.SignedInfo.CanonicalizationMethod = SignedXml.XmlDsigExcC14NTransformUrl;
-                signedXml.SignedInfo.SignatureMethod = SignedXml.XmlDsigRSASHA256Url;
-
-                var reference = new Reference("#" + request.Id) { DigestMethod = SignedXml.XmlDsigSHA256Url };
-                reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
-                reference.AddTransform(new XmlDsigExcC14NTransform());
-                signedXml.AddReference(reference);
-
-                var keyInfo = new KeyInfo();
-                keyInfo.AddClause(new KeyInfoX509Data(certificate));
-                signedXml.KeyInfo = keyInfo;
-
-                signedXml.ComputeSignature();
-
-                var serializer = new XmlSerializer(typeof(SignatureType));
-                using (var reader = new XmlNodeReader(signedXml.GetXml()))
-                {
-                    request.Signature = (SignatureType)serializer.Deserialize(reader);
-                }
+                request.Signature = (SignatureType)serializer.Deserialize(reader);
             }
         }
 

@@ -42,7 +42,7 @@ namespace Plate.Obrasci
         /// <summary>
         /// Obracuni iz tabele IOPDobr baze plata.
         /// </summary>
-        private static ObracuniLista UcitajObracune()
+        internal static ObracuniLista UcitajObracune()
         {
             const string sql = "SELECT * FROM IOPDobr ORDER BY ZaglavljeID";
             var lista = new ObracuniLista();

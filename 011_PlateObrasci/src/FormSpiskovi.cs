@@ -25,11 +25,7 @@ namespace Plate.Obrasci
             {
                 // Obrazac postavlja konekciju ka bazi plata u Opcije.
                 var obrazac = new SnimiXml.Obrazac();
-                const string sql = "SELECT * FROM IOPDobr ORDER BY ZaglavljeID";
-                var lista = new ObracuniLista();
-                lista.NapuniListu(Opcije.Access
-                    ? Norvovik.Util.NorvovikKonekcija.GetDataTableAccess(sql, Opcije.Konekcija)
-                    : Norvovik.Util.NorvovikKonekcija.GetDataTable(sql, Opcije.Konekcija));
+                var lista = FormIOPPD.UcitajObracune();
                 cmbObracun.DataSource = lista;
                 var izabrani = lista.FirstOrDefault(o => o.ZaglavljeID == obrazac.BrojObracuna);
                 if (izabrani != null)

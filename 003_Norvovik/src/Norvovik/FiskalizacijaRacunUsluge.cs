@@ -41,7 +41,6 @@ public class FiskalizacijaRacunUsluge
     private readonly ILogger<FiskalizacijaRacunUsluge> _logger;
 
     private string _pib;
-    private string _objekat;
     private string _tcrCode;
     private bool _storno;
 
@@ -220,9 +219,10 @@ public class FiskalizacijaRacunUsluge
 
     /// <summary>
     /// Loads the invoice with its buyer and lines and returns a bill ready for the fiscal service,
-    /// or null when no Promena 225 header has that number. The dates are adjusted in place before
-    /// the bill is built, in this order: offline resend, late-invoice rules, then the fiscal-date
-    /// fixes. Any failed check throws with a message for the user.
+    /// or null when no service invoice or credit note (Promena 229, 237-239) has that number. The
+    /// dates are adjusted in place before the bill is built, in this order: offline resend,
+    /// late-invoice rules, then the fiscal-date fixes. Any failed check throws with a message for
+    /// the user.
     /// </summary>
     async Task<BillDto> GetRacun(int broj, string period = null)
     {
@@ -262,11 +262,7 @@ public class FiskalizacijaRacunUsluge
             // The Objekat row supplies the TCR code that selects the fiscal settings; when no row
             // matches, _tcrCode keeps its earlier value.
             var p = con.Query<ObjekatDto>("select Objekat as Sifra, TcrCode, BuCode from Objekat where Objekat = @objekat", new { objekat = faktura.Objekat }).FirstOrDefault();
-            if (p != null)
-            {
-                _tcrCode = p.TcrCode;
-                _objekat = p.Sifra;
-            }
+            if (p != null) _tcrCode = p.TcrCode;
             var fiscalSettings = await GetSettings();
             if (fiscalSettings == null)
                 throw new Exception(
@@ -348,7 +344,7 @@ public class FiskalizacijaRacunUsluge
                             offline = $"Izdat u Offline modu datum: {faktura.Datum:dd.MM.yyyy}";
 
                             // The period is taken from the invoice date before that date is moved
-                            // to now at 508, so the bill still reports the original month.
+                            // to now below, so the bill still reports the original month.
                             if (string.IsNullOrEmpty(period))
                                 period = $"{faktura.Datum.Month:00}/{faktura.Datum.Year:0000}";
                         }
@@ -452,60 +448,8 @@ public class FiskalizacijaRacunUsluge
                 faktura.DatumFiskal = DatumExtensions.FixDate(DateTime.Now);
             }
 
-            // When the CountryCode column could not be added, the fallback query returns MNE as a
-            // constant, so every buyer is then handled as domestic by JeDomaci.
-            var sql1 =
-                @"Select Pib, NazivFirme as Name, Mesto as Town, Ulica as Address, CountryCode, Izjava as TIC From Partneri Where Partner = @partner";
-            if (!countryCodeExists)
-                sql1 =
-                    @"Select Pib, NazivFirme as Name, Mesto as Town, Ulica as Address, 'MNE' as CountryCode, Izjava as TIC From Partneri Where Partner = @partner";
-
-            var buyer =
-                con.Query<BuyerNorvovikDto>(sql1, new { partner = faktura.Partner }, buffered: true)
-                    .FirstOrDefault();
-
-            // A missing partner row stops here, before any buyer field is read.
-            if (buyer == null) throw new Exception("Kupac neispravan");
-
-            // Blank address, town and TIC become null instead of empty strings.
-            buyer.Address = string.IsNullOrWhiteSpace(buyer.Address) ? null : buyer.Address.Trim();
-            buyer.Town = string.IsNullOrWhiteSpace(buyer.Town) ? null : buyer.Town.Trim();
-            buyer.TIC = string.IsNullOrWhiteSpace(buyer.TIC) ? null : buyer.TIC.Trim();
-
-            if (string.IsNullOrEmpty(buyer.Pib))
-                throw new Exception(
-                    "Niste uneli PIB za Kupca, da bi faktura bila fiskalizovana PIB mora biti unet i ispravan");
-
-            // The country decides how the PIB is cleaned; the result must be 8 to 14 characters
-            // long, so 7 or 15 characters are refused.
-            var pibIzDrzave = buyer.CountryCode.JeDomaci();
-            buyer.Pib = buyer.Pib.Ocisti(pibIzDrzave);
-            if (buyer.Pib.Length < 8 || buyer.Pib.Length > 14)
-                throw new Exception("PIB za Kupca nije ispravan, da bi faktura bila fiskalizovana PIB mora biti ispravan");
-
-            // A domestic PIB must pass JeIspravanDomaci or JePasos, and the country is then fixed
-            // to MNE. A foreign code must parse as a CountryCodeSType name; Enum.Parse is
-            // case-sensitive here, so a lowercase code fails and throws the country error.
-            if (pibIzDrzave)
-            {
-                if (!buyer.Pib.JeIspravanDomaci() && !buyer.Pib.JePasos())
-                    throw new Exception($"PIB za Kupca nije ispravan („{buyer.Pib}”): domaći kupac ima 8 cifara (firma) ili 13 (JMBG); za stranog kupca upišite zemlju, a za lice sa pasošem PAS pa broj pasoša.");
-                buyer.Country = CountryCodeSType.MNE; //Crna Gora
-            }
-            else
-            {
-                try
-                {
-                    var kodZemlje = (CountryCodeSType)Enum.Parse(typeof(CountryCodeSType), buyer.CountryCode);
-                    buyer.Country = kodZemlje;
-                }
-                catch (Exception e)
-                {
-                    throw new Exception("Neispravan Kod Zemlje kupca");
-                }
-
-                buyer.Pib = buyer.Pib.Replace(" ", "");
-            }
+            // The buyer is read and checked as for wholesale invoices.
+            var buyer = FiskalizacijaRacunVp.UcitajKupca(con, faktura.Partner, countryCodeExists);
 
             // The next sequence number is the highest BrojNoCash for the business unit in the
             // invoice year, plus one. MAX gives one null row when no invoices exist, so the first
@@ -729,7 +673,7 @@ public class FiskalizacijaRacunUsluge
     }
 
     /// <summary>
-    /// Adds the fiscal columns, view and country field to an older database, one step at a time,
+    /// Adds the fiscal columns and the country field to an older database, one step at a time,
     /// each step guarded by PoljePostoji, so repeated calls change nothing. It opens its own
     /// connection, and GetRacun calls it before every load.
     /// </summary>
@@ -782,11 +726,6 @@ public class FiskalizacijaRacunUsluge
                 con.Execute("Update RacunU set CenaSaPdv = Round(Cena * (1 + (Stopa / 100)), 4)");
             }
 
-            if (!NorvovikKonekcija.PoljePostoji("IkofRef", "RacunU0"))
-            {
-                con.Execute("Alter Table RacunU0 ADD IkofRef nvarchar(34)");
-            }
-
             if (!NorvovikKonekcija.PoljePostoji("BuCode", "Objekat"))
             {
                 con.Execute("Alter Table Objekat ADD BuCode nvarchar(10) NULL");
@@ -796,7 +735,6 @@ public class FiskalizacijaRacunUsluge
             {
                 con.Execute("Alter Table Objekat ADD TcrCode nvarchar(10) NULL");
             }
-
 
             // A failure here is rethrown as NorvovikSqlException, which GetRacun catches to fall
             // back to a constant country code instead of stopping.

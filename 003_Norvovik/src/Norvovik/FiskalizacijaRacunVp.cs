@@ -738,60 +738,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
                 faktura.DatumFiskal = DatumExtensions.FixDate(DateTime.Now);
             }
 
-            // When the CountryCode column could not be added, the fallback query returns MNE as a
-            // constant, so every buyer is then handled as domestic by JeDomaci.
-            var sql1 =
-                @"Select Pib, NazivFirme as Name, Mesto as Town, Ulica as Address, CountryCode, Izjava as TIC From Partneri Where Partner = @partner";
-            if (!countryCodeExists)
-                sql1 =
-                    @"Select Pib, NazivFirme as Name, Mesto as Town, Ulica as Address, 'MNE' as CountryCode, Izjava as TIC From Partneri Where Partner = @partner";
-
-            var buyer =
-                con.Query<BuyerNorvovikDto>(sql1, new { partner = faktura.Partner }, buffered: true)
-                    .FirstOrDefault();
-
-            // A missing partner row stops here, before any buyer field is read.
-            if (buyer == null) throw new Exception("Kupac neispravan");
-
-            // Blank address, town and TIC become null instead of empty strings.
-            buyer.Address = string.IsNullOrWhiteSpace(buyer.Address) ? null : buyer.Address.Trim();
-            buyer.Town = string.IsNullOrWhiteSpace(buyer.Town) ? null : buyer.Town.Trim();
-            buyer.TIC = string.IsNullOrWhiteSpace(buyer.TIC) ? null : buyer.TIC.Trim();
-
-            if (string.IsNullOrEmpty(buyer.Pib))
-                throw new Exception(
-                    "Niste uneli PIB za Kupca, da bi faktura bila fiskalizovana PIB mora biti unet i ispravan");
-
-            // The country decides how the PIB is cleaned; the result must be 8 to 14 characters
-            // long, so 7 or 15 characters are refused.
-            var pibIzDrzave = buyer.CountryCode.JeDomaci();
-            buyer.Pib = buyer.Pib.Ocisti(pibIzDrzave);
-            if (buyer.Pib.Length < 8 || buyer.Pib.Length > 14)
-                throw new Exception("PIB za Kupca nije ispravan, da bi faktura bila fiskalizovana PIB mora biti ispravan");
-
-            // A domestic PIB must pass JeIspravanDomaci or JePasos, and the country is then fixed
-            // to MNE. A foreign code must parse as a CountryCodeSType name; Enum.Parse is
-            // case-sensitive here, so a lowercase code fails and throws the country error.
-            if (pibIzDrzave)
-            {
-                if (!buyer.Pib.JeIspravanDomaci() && !buyer.Pib.JePasos())
-                    throw new Exception($"PIB za Kupca nije ispravan („{buyer.Pib}”): domaći kupac ima 8 cifara (firma) ili 13 (JMBG); za stranog kupca upišite zemlju, a za lice sa pasošem PAS pa broj pasoša.");
-                buyer.Country = CountryCodeSType.MNE; //Crna Gora
-            }
-            else
-            {
-                try
-                {
-                    var kodZemlje = (CountryCodeSType)Enum.Parse(typeof(CountryCodeSType), buyer.CountryCode);
-                    buyer.Country = kodZemlje;
-                }
-                catch (Exception e)
-                {
-                    throw new Exception("Neispravan Kod Zemlje kupca");
-                }
-
-                buyer.Pib = buyer.Pib.Replace(" ", "");
-            }
+            var buyer = UcitajKupca(con, faktura.Partner, countryCodeExists);
 
             // The next sequence number is the highest BrojNoCash for the business unit in the
             // invoice year, plus one. MAX gives one null row when no invoices exist, so the first
@@ -1012,6 +959,71 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
             if (fiscalSettings.Demo == true || Properties.Settings.Default.Demo) bill.SetDemo(true);
             return bill;
         }
+    }
+
+    /// <summary>
+    /// Reads the invoice's buyer from Partneri and checks it for the fiscal bill; any failed check
+    /// throws with a message for the user. It reads no invoice table, so FiskalizacijaRacunUsluge
+    /// uses it for service invoices as well.
+    /// </summary>
+    internal static BuyerNorvovikDto UcitajKupca(IDbConnection con, string partner, bool countryCodeExists)
+    {
+        // When the CountryCode column could not be added, the fallback query returns MNE as a
+        // constant, so every buyer is then handled as domestic by JeDomaci.
+        var sql1 =
+            @"Select Pib, NazivFirme as Name, Mesto as Town, Ulica as Address, CountryCode, Izjava as TIC From Partneri Where Partner = @partner";
+        if (!countryCodeExists)
+            sql1 =
+                @"Select Pib, NazivFirme as Name, Mesto as Town, Ulica as Address, 'MNE' as CountryCode, Izjava as TIC From Partneri Where Partner = @partner";
+
+        var buyer =
+            con.Query<BuyerNorvovikDto>(sql1, new { partner }, buffered: true)
+                .FirstOrDefault();
+
+        // A missing partner row stops here, before any buyer field is read.
+        if (buyer == null) throw new Exception("Kupac neispravan");
+
+        // Blank address, town and TIC become null instead of empty strings.
+        buyer.Address = string.IsNullOrWhiteSpace(buyer.Address) ? null : buyer.Address.Trim();
+        buyer.Town = string.IsNullOrWhiteSpace(buyer.Town) ? null : buyer.Town.Trim();
+        buyer.TIC = string.IsNullOrWhiteSpace(buyer.TIC) ? null : buyer.TIC.Trim();
+
+        if (string.IsNullOrEmpty(buyer.Pib))
+            throw new Exception(
+                "Niste uneli PIB za Kupca, da bi faktura bila fiskalizovana PIB mora biti unet i ispravan");
+
+        // The country decides how the PIB is cleaned; the result must be 8 to 14 characters
+        // long, so 7 or 15 characters are refused.
+        var pibIzDrzave = buyer.CountryCode.JeDomaci();
+        buyer.Pib = buyer.Pib.Ocisti(pibIzDrzave);
+        if (buyer.Pib.Length < 8 || buyer.Pib.Length > 14)
+            throw new Exception("PIB za Kupca nije ispravan, da bi faktura bila fiskalizovana PIB mora biti ispravan");
+
+        // A domestic PIB must pass JeIspravanDomaci or JePasos, and the country is then fixed
+        // to MNE. A foreign code must parse as a CountryCodeSType name; Enum.Parse is
+        // case-sensitive here, so a lowercase code fails and throws the country error.
+        if (pibIzDrzave)
+        {
+            if (!buyer.Pib.JeIspravanDomaci() && !buyer.Pib.JePasos())
+                throw new Exception($"PIB za Kupca nije ispravan („{buyer.Pib}”): domaći kupac ima 8 cifara (firma) ili 13 (JMBG); za stranog kupca upišite zemlju, a za lice sa pasošem PAS pa broj pasoša.");
+            buyer.Country = CountryCodeSType.MNE; //Crna Gora
+        }
+        else
+        {
+            try
+            {
+                var kodZemlje = (CountryCodeSType)Enum.Parse(typeof(CountryCodeSType), buyer.CountryCode);
+                buyer.Country = kodZemlje;
+            }
+            catch (Exception e)
+            {
+                throw new Exception("Neispravan Kod Zemlje kupca");
+            }
+
+            buyer.Pib = buyer.Pib.Replace(" ", "");
+        }
+
+        return buyer;
     }
 
     /// <summary>

@@ -33,7 +33,6 @@ namespace Norvovik
         private TipFakture _tip = TipFakture.FakturaUsluge;
         private string _konekcija = "";
         private string _reportNaziv;
-        private bool _bezPodloge;
 
         public FormFiskalizacija()
         {
@@ -100,7 +99,6 @@ namespace Norvovik
         /// </summary>
         public void BezPodloge()
         {
-            _bezPodloge = true;
             btnLista.Visible = false;
         }
 

@@ -54,12 +54,10 @@ namespace Norvovik
                 return;
             }
 
-            var ikof = new OffLineIkofInput { Pib = txtPib.Text.Trim(), IssueDateTime = dtpVrijeme.Value };
             try
             {
                 var servis = Servisi.ServiceProvider.GetRequiredService<IFiskalizacijaService>();
-                ikof.Ikof = await servis.GenerateIkof(ikof.Pib, cboKasa.Text, ikof.IssueDateTime, txtBroj.Text.Trim(), decimal.Round(iznos, 2));
-                txtIkof.Text = ikof.Ikof;
+                txtIkof.Text = await servis.GenerateIkof(txtPib.Text.Trim(), cboKasa.Text, dtpVrijeme.Value, txtBroj.Text.Trim(), decimal.Round(iznos, 2));
             }
             catch (Exception ex)
             {

@@ -174,11 +174,6 @@ namespace Norvovik.Izvestaji.Forme
             {
             }
 
-            public string Partner
-            {
-                get { return (string)this["Partner"]; }
-            }
-
             public string eMail
             {
                 get

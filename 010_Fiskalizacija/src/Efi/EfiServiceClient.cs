@@ -267,9 +267,6 @@ namespace Fiskalizacija.Efi
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [ServiceContractAttribute(Namespace="https://efi.tax.gov.me/fs", ConfigurationName="FiscalizationServicePortType")]
-    // On the contract as well, so the task-based operations (which may carry no attributes of
-    // their own) are also sent with XmlSerializer.
-    [System.ServiceModel.XmlSerializerFormatAttribute()]
     public interface FiscalizationServicePortType
     {
         [System.ServiceModel.OperationContractAttribute(Action="https://efi.tax.gov.me/fs/RegisterInvoice", ReplyAction="*")]

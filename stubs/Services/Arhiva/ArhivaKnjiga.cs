@@ -4,11 +4,9 @@
 // month's Ura, Ira and return) by firm code, year and month, in memory, as the JSON it receives.
 //   POST /api/nalog/arhiva   a list of journals: each replaces the one it holds under the same key
 //   POST /api/nalog          one journal: a new one is kept, one it holds already is refused (409, "DuplicateKey")
-//   GET  /api/nalog?godina=&firmaId=[&mesec=]   the journals of a firm (NorvovikFirmaId) and year
-//   POST /api/pdv/arhiva, POST /api/pdv, GET /api/pdv?godina=&firmaId=&mesec=, GET /api/pdv/godina?godina=&firmaId=
-//                            the same for the VAT books
+//   GET  /api/nalog?godina=&firmaId=   the journals of a firm (NorvovikFirmaId) and year
+//   POST /api/pdv/arhiva, POST /api/pdv, GET /api/pdv?godina=&firmaId=&mesec=   the same for the VAT books
 using System.Collections.Concurrent;
-using System.Globalization;
 using System.Text.Json.Nodes;
 
 namespace Services.Arhiva;
@@ -25,10 +23,9 @@ public static class ArhivaKnjiga
     {
         app.MapPost("/api/nalog/arhiva", (JsonArray lista) => Arhiviraj(Nalozi, lista, KljucNaloga));
         app.MapPost("/api/nalog", (JsonObject nalog) => Kreiraj(Nalozi, nalog, KljucNaloga));
-        app.MapGet("/api/nalog", (int godina, long firmaId, int? mesec) =>
+        app.MapGet("/api/nalog", (int godina, long firmaId) =>
             Results.Text(new JsonArray(Nalozi.Values
                 .Where(n => (int?)n["godina"] == godina && (long?)n["norvovikFirmaId"] == firmaId)
-                .Where(n => mesec == null || DateTimeOffset.Parse((string)n["datum"], CultureInfo.InvariantCulture).Month == mesec)
                 .OrderBy(n => (string)n["datum"]).ThenBy(n => (string)n["nalog"])
                 .Select(n => n.DeepClone()).ToArray()).ToJsonString(), "application/json"));
 
@@ -39,11 +36,6 @@ public static class ArhivaKnjiga
             var knjiga = Pdv.Values.FirstOrDefault(p => (int?)p["godina"] == godina && (long?)p["norvovikFirmaId"] == firmaId && (int?)p["mesec"] == mesec);
             return knjiga == null ? Results.NotFound() : Results.Text(knjiga.ToJsonString(), "application/json");
         });
-        app.MapGet("/api/pdv/godina", (int godina, long firmaId) =>
-            Results.Text(new JsonArray(Pdv.Values
-                .Where(p => (int?)p["godina"] == godina && (long?)p["norvovikFirmaId"] == firmaId)
-                .OrderBy(p => (int?)p["mesec"])
-                .Select(p => p.DeepClone()).ToArray()).ToJsonString(), "application/json"));
     }
 
     private static IResult Arhiviraj(ConcurrentDictionary<string, JsonObject> skladiste, JsonArray lista, Func<JsonObject, string> kljuc)

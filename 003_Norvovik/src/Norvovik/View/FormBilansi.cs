@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using Norvovik.Bilans;
@@ -27,17 +26,6 @@ namespace Norvovik.View
 {
     public partial class FormBilansi : Form
     {
-        private const int WM_COPYDATA = 0x004A;
-
-        [StructLayout(LayoutKind.Sequential)]
-        private struct COPYDATASTRUCT
-        {
-            public IntPtr dwData;
-            public int cbData;
-            [MarshalAs(UnmanagedType.LPStr)]
-            public string lpData;
-        }
-
         private readonly Obrazac _obrazac = new Obrazac();
         private readonly DataSetBilans _arhiva = new DataSetBilans();
         private readonly List<int> _arhivaId = new List<int>();
@@ -365,9 +353,9 @@ namespace Norvovik.View
 
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == WM_COPYDATA)
+            if (m.Msg == MessageHelper.WM_COPYDATA)
             {
-                COPYDATASTRUCT cds = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
+                MessageHelper.COPYDATASTRUCT cds = (MessageHelper.COPYDATASTRUCT)m.GetLParam(typeof(MessageHelper.COPYDATASTRUCT));
                 ObradiPoruku(cds.lpData);
             }
             base.WndProc(ref m);

@@ -25,7 +25,7 @@ namespace ZaltaRio.Client.Services
 
         private readonly HttpClient _httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(60) };
 
-        protected virtual string Token()
+        private static string Token()
         {
             return TokenHelpers.GetToken();
         }
@@ -140,17 +140,6 @@ namespace ZaltaRio.Client.Services
             }
 
             throw new HttpRequestException($"{(int)odgovor.StatusCode} {odgovor.ReasonPhrase}: {sadrzaj}");
-        }
-    }
-
-    /// <summary>
-    /// Isti HTTP sloj sa tokenom korisnika VelriTec servera.
-    /// </summary>
-    public class RequestServiceVelriTec : RequestService, IRequestServiceVelriTec
-    {
-        protected override string Token()
-        {
-            return TokenHelpers.GetTokenVelriTec();
         }
     }
 }
