@@ -21,11 +21,14 @@ namespace Norvovik.Tests
         public StartTests(Okruzenje okruzenje) { this.okruzenje = okruzenje; }
 
         [Theory]
-        [InlineData("99-1999", "VelriTec - Knjigovodstvo")]   // another book and year: the program's own warning
-        [InlineData("001-2025", "Slanje podataka")]           // the open book and year: FormTkClient, shown as a dialog
-        public void Tkclient_switch_is_routed_by_the_book_and_year_it_names(string knjGodina, string prozor)
+        [InlineData("/TKCLIENT 99-1999", "VelriTec - Knjigovodstvo")]   // another book and year: the program's own warning
+        [InlineData("/TKCLIENT 001-2025", "Slanje podataka")]           // the open book and year: FormTkClient, shown as a dialog
+        // IOPPD keeps the menu and opens its form inside it, which FormMenadzer.Prikaz does only once the menu is the main window.
+        [InlineData("/IOPPD 1 \"PROVIDER=SQLOLEDB.1;Data Source=127.0.0.1,{0};User ID=sa;Password=sa;Initial Catalog=Plate\"", "IOPPD obrazac")]
+        public void Switch_opens_the_window_it_leads_to(string argumenti, string prozor)
         {
-            var psi = new ProcessStartInfo("mono", $"\"{typeof(Meni).Assembly.Location}\" /TKCLIENT {knjGodina}")
+            argumenti = string.Format(argumenti, okruzenje.SqlPort);
+            var psi = new ProcessStartInfo("mono", $"\"{typeof(Meni).Assembly.Location}\" {argumenti}")
             {
                 UseShellExecute = false,
                 WorkingDirectory = okruzenje.Radni,
@@ -47,7 +50,7 @@ namespace Norvovik.Tests
                         vidljiv = Prozori.Vidljivi().Contains(prozor);
                     }
                     Assert.True(vidljiv, $"no window \"{prozor}\" (visible: {string.Join(", ", Prozori.Vidljivi())})");
-                    Assert.Contains("/TKCLIENT" + knjGodina, File.ReadAllText(Path.Combine(okruzenje.Radni, "komande.log")));
+                    Assert.Contains(argumenti.Split(' ')[0] + argumenti.Split(' ')[1], File.ReadAllText(Path.Combine(okruzenje.Radni, "komande.log")));
                 }
                 finally
                 {

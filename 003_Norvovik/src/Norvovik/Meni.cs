@@ -33,12 +33,13 @@ namespace Norvovik
         /// <summary>
         /// Forms open inside the menu only while it is shown. A switch that hides the menu (and
         /// closes it when its job is done) gets no parent window, so the commands show their forms
-        /// as dialogs, as they do when there is no menu.
+        /// as dialogs, as they do when there is no menu. It is set before the window is shown,
+        /// because the switch runs from the Shown event, which may fire inside the base call.
         /// </summary>
         protected override void SetVisibleCore(bool value)
         {
-            base.SetVisibleCore(value);
             FormMenadzer.GlavniMeni = value ? this : null;
+            base.SetVisibleCore(value);
         }
 
         /// <summary>
