@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Norvovik.Izvestaji;
+using Norvovik.Izvestaji.Forme;
 using Norvovik.Util;
 using Norvovik.Util.mail;
 using Xunit;
@@ -13,6 +15,7 @@ namespace Norvovik.Tests
 {
     // Issue 7: the reports library (invoice report of the book's invoice 12 as FormFakture saves it to PDF)
     // and e-mail through the program's own settings and sender (SMTP to the services stand-in's receiver).
+    // Issue 24: the invoice form's mail goes through the sender the settings choose (SendGrid to its stand-in).
     [Collection("Program")]
     public class IzvestajiTests
     {
@@ -80,6 +83,62 @@ namespace Norvovik.Tests
             Assert.Contains("To: primalac@example.me", poruka);
             Assert.Contains("filename=izvod.txt", poruka);
             Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Sadržaj izvoda")), poruka);
+        }
+
+        [Fact]
+        public void The_invoice_form_mails_the_invoice_pdf_through_sendgrid_when_the_settings_choose_it()
+        {
+            var posta = Path.Combine(_okruzenje.Radni, "mail");
+            var pre = Directory.GetFiles(posta, "*.eml");
+            var fajl = @"c:\velritec\emailSettings.config";
+            var sacuvano = File.ReadAllText(fajl);
+            try
+            {
+                // SendGrid chosen and its key saved as the mail form saves them; run.sh gives the program the
+                // stand-in's address.
+                Environment.SetEnvironmentVariable("NORVOVIK_SENDGRID_URL", _okruzenje.ServisUrl);
+                var podesavanja = new EmailSettings();
+                podesavanja.LoadSettings();
+                podesavanja.SendGrid = true;
+                podesavanja.ApiKey = "SG.demo";
+                podesavanja.SaveSettings();
+
+                // /EMAILMP 7: the invoice form saves the PDF and, the buyer having an address, opens the mail form,
+                // where Pošalji is pressed; once the mail form has closed the invoice form's dialog is ended (Mono
+                // leaves it disabled, and a disabled form ignores Close). Whatever else is open after 30 s is closed.
+                var pritisnuto = false;
+                var rok = DateTime.Now.AddSeconds(30);
+                using (var tajmer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    tajmer.Tick += (s, e) =>
+                    {
+                        foreach (var forma in Application.OpenForms.Cast<Form>().ToList())
+                        {
+                            if (forma is FormMail && !pritisnuto)
+                            {
+                                pritisnuto = true;
+                                ((Button)forma.Controls.Find("btnSend", true).Single()).PerformClick();
+                            }
+                            else if (forma is FormFakture && forma.Modal)
+                                forma.DialogResult = DialogResult.Cancel;
+                            else if (!(forma is FormFakture) && DateTime.Now > rok)
+                                forma.Close();
+                        }
+                    };
+                    tajmer.Start();
+                    Norvovik.Interfejs.RacunMpNaMail("7", true);
+                }
+            }
+            finally
+            {
+                File.WriteAllText(fajl, sacuvano);
+                File.Delete(Report.GetPDFFileName("Faktura_K001_7"));
+            }
+
+            // The stand-in's store: the buyer's address and the PDF attached ("%PDF" is "JVBER" in base64).
+            var poruka = File.ReadAllText(Assert.Single(Directory.GetFiles(posta, "*.eml").Except(pre)));
+            Assert.Contains("To: \"kupac@example.me\" <kupac@example.me>", poruka);
+            Assert.Contains("filename=\"Faktura_K001_7.pdf\"\r\n\r\nJVBER", poruka);
         }
     }
 }

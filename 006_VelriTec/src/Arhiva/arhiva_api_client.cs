@@ -655,12 +655,6 @@ namespace VelriTec.Arhiva
 
         [System.Runtime.Serialization.EnumMember(Value = "Outlook")]
         Outlook = 3,
-
-        [System.Runtime.Serialization.EnumMember(Value = "Aws")]
-        AWS = Aws,
-
-        [System.Runtime.Serialization.EnumMember(Value = "SendGrid")]
-        SENDGRID = SendGrid,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.0.0 (NJsonSchema v11.5.0.0 (Newtonsoft.Json v13.0.0.0))")]

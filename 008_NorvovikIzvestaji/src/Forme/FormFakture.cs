@@ -16,6 +16,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
+using Microsoft.Extensions.DependencyInjection;
 
 using Norvovik.Util;
 using Norvovik.Util.Forme;
@@ -536,6 +537,12 @@ namespace Norvovik.Izvestaji.Forme
             mail.Attachment = _imePDFa;
             try
             {
+                EmailSettings settings = new EmailSettings();
+                settings.LoadSettings();
+                if (settings.Aws)
+                    mail.Sender = Servisi.ServiceProvider.GetRequiredService<IAwsEmailSender>();
+                else if (settings.SendGrid)
+                    mail.Sender = Servisi.ServiceProvider.GetRequiredService<ISendGridEmailSender>();
                 FormMail frmMail = new FormMail();
                 // The flag is set only for the duration of the Slanje call.
                 _posaljiOtvoren = true;

@@ -192,7 +192,7 @@ namespace Norvovik.Services
                         Attachment = email.Attachment,
                         AttachmentSizeKb = (int)email.AttachmentSizeKb,
                         MessageId = response.MessageId,
-                        SenderService = SenderServiceType.AWS,
+                        SenderService = SenderServiceType.Aws,
                         DeliveryStatus = DeliveryStatusType.Unknown,
                         Subject = email.Subject,
                         Datum = DateTime.Now

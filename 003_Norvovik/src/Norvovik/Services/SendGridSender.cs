@@ -78,7 +78,7 @@ namespace Norvovik.Services
                     ToAddress = email.To,
                     Attachment = email.Attachment,
                     AttachmentSizeKb = (int)email.AttachmentSizeKb,
-                    SenderService = SenderServiceType.SENDGRID,
+                    SenderService = SenderServiceType.SendGrid,
                     DeliveryStatus = DeliveryStatusType.Accepted,
                     Subject = email.Subject,
                     Datum = DateTime.Now
