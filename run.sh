@@ -198,4 +198,6 @@ done
 [ -n "${NORVOVIK_PREPARE_ONLY:-}" ] && exit 0
 # Mono maps the program's backslash paths (<exe dir>\Formulari\..., Izvestaji\...) to folders.
 export MONO_IOMAP=all
-exec mono "$exe" "$@"
+# The program runs under its users' culture (Montenegrin, Latin: dates day.month.year, decimal comma); Mono takes
+# it from LANG (sr_ME maps to Serbian Latin), and LC_ALL, even empty, would override it.
+exec env -u LC_ALL LANG=sr_ME.UTF-8 mono "$exe" "$@"

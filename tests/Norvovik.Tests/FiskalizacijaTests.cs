@@ -128,6 +128,7 @@ namespace Norvovik.Tests
                 Assert.Matches("^[0-9A-F]{32}$", (string)r.Ikof);
                 Assert.Contains("iic=" + odgovor.Ikof + "&tin=02000001", (string)r.QrCode);
                 Assert.Contains("&prc=181.50", (string)r.QrCode);
+                Assert.Matches(@"&crtd=\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d[+-]\d\d:\d\d&", (string)r.QrCode);   // ISO 8601 under any culture
                 Assert.Equal("tc001ks001", (string)r.TcrCode);
             }
 

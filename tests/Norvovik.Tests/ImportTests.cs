@@ -106,7 +106,7 @@ namespace Norvovik.Tests
         [Fact]
         public void Epitome_line_with_a_date_that_is_no_date_stops_the_import()
         {
-            var fajl = Fajl("epitome-los.txt", "240000\t2025-01-15\tA\tR-1\t0\t1\t101\n240000\t15-januar\tB\tR-2\t0\t1\t101\n");
+            var fajl = Fajl("epitome-los.txt", "240000\t2025-01-15\tA\tR-1\t0\t1\t101\n240000\t32.13.2025\tB\tR-2\t0\t1\t101\n");
 
             Assert.Throws<FormatException>(() => new ImportEpitome().ImportFajla(fajl));
         }
@@ -226,8 +226,8 @@ namespace Norvovik.Tests
             var sb = new StringBuilder();
             int rb = 0;
             foreach (var s in stavke)
-                sb.Append($"<stavka><RBr>{++rb}</RBr><SifArtDob>A{rb}</SifArtDob><NazArt>Artikal</NazArt><Kol>1</Kol><VpIznos>{s.osnovica:0.00}</VpIznos>" +
-                          $"<rabatIznos>0.00</rabatIznos><PDVProcenat>{s.stopa}</PDVProcenat><PDVIznos>{s.pdv:0.00}</PDVIznos><IznosSaPDV>{s.osnovica + s.pdv:0.00}</IznosSaPDV></stavka>");
+                sb.Append(FormattableString.Invariant($"<stavka><RBr>{++rb}</RBr><SifArtDob>A{rb}</SifArtDob><NazArt>Artikal</NazArt><Kol>1</Kol><VpIznos>{s.osnovica:0.00}</VpIznos>") +
+                          FormattableString.Invariant($"<rabatIznos>0.00</rabatIznos><PDVProcenat>{s.stopa}</PDVProcenat><PDVIznos>{s.pdv:0.00}</PDVIznos><IznosSaPDV>{s.osnovica + s.pdv:0.00}</IznosSaPDV></stavka>"));
             var osn = stavke.Sum(s => s.osnovica);
             var pdv = stavke.Sum(s => s.pdv);
             return string.Format(CultureInfo.InvariantCulture,

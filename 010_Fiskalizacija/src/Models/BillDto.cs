@@ -150,7 +150,7 @@ namespace Fiskalizacija.Models
                     return "Error";
                 // ISO 8601 with offset, e.g. 2024-01-05T14:30:00+01:00; zzz uses the machine's
                 // offset when OrderDate has Kind Unspecified.
-                var date = OrderDate.ToString("yyyy-MM-ddTHH:mm:sszzz");
+                var date = OrderDate.ToString("yyyy-MM-ddTHH:mm:sszzz", CultureInfo.InvariantCulture);
 
                 var qrString = "https://mapr.tax.gov.me/ic/#/verify";
                 // SetDemo(true) switches the link to the test verification host.
@@ -175,7 +175,7 @@ namespace Fiskalizacija.Models
             // Builds the same link as QrCode; both must be changed together to stay identical.
             if (string.IsNullOrWhiteSpace(Ikof))
                 return "Error";
-            var date = OrderDate.ToString("yyyy-MM-ddTHH:mm:sszzz");
+            var date = OrderDate.ToString("yyyy-MM-ddTHH:mm:sszzz", CultureInfo.InvariantCulture);
 
             var qrString = "https://mapr.tax.gov.me/ic/#/verify";
             if (_demo) qrString = "https://efitest.tax.gov.me/ic/#/verify";

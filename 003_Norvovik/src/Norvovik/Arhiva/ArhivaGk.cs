@@ -140,7 +140,7 @@ namespace Norvovik.Arhiva
                     }
                     else
                         conn.Execute("update PrometBr set Arhiviran = @datum where Nalog = @nalog",
-                           new { nalog = nalog.Nalog, datum = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                           new { nalog = nalog.Nalog, datum = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) });
                 }
             }
         }
