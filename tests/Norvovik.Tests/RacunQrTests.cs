@@ -28,15 +28,15 @@ namespace Norvovik.Tests
 
         /// <summary>
         /// A copy of demo invoice 12 under number broj with a number of toners of its own (so no two test
-        /// invoices share an IKOF), fiscalised; its QR text as Racun0 keeps it.
+        /// invoices share an IKOF) at a VAT rate of their own, fiscalised; its QR text as Racun0 keeps it.
         /// </summary>
-        static async Task<string> FiskalizovanRacun(int broj, int toneri)
+        static async Task<string> FiskalizovanRacun(int broj, int toneri, string tarifa = "P1", int stopa = 21)
         {
             using (var con = NorvovikKonekcija.GetOpenConnection())
             {
                 con.Execute("insert into Racun0 (Broj, Dokument, Datum, Valuta, Partner, Objekat, Iznos, Placanje, Promena, CeneSaPdv) select @broj, @dokument, Datum, Valuta, Partner, Objekat, Iznos, Placanje, Promena, CeneSaPdv from Racun0 where Broj = 12", new { broj, dokument = broj.ToString() });
                 con.Execute("insert into Racun (Broj, RedBroj, Sifra, Kolicina, Cena, CenaSaPdv, Tarifa, Stopa, Rabat, Iznos) select @broj, RedBroj, Sifra, Kolicina, Cena, CenaSaPdv, Tarifa, Stopa, Rabat, Iznos from Racun where Broj = 12", new { broj });
-                con.Execute("update Racun set Kolicina = @toneri, Iznos = @toneri * Cena where Broj = @broj and RedBroj = 2", new { broj, toneri });
+                con.Execute("update Racun set Kolicina = @toneri, Iznos = @toneri * Cena, Tarifa = @tarifa, Stopa = @stopa, CenaSaPdv = Cena * (100 + @stopa) / 100 where Broj = @broj and RedBroj = 2", new { broj, toneri, tarifa, stopa });
                 var odgovor = await new FiskalizacijaRacunVp().FiskalizujAsync(broj, null);
                 Assert.Equal(0, odgovor.ErrorCode);
                 return con.ExecuteScalar<string>("select QrCode from Racun0 where Broj = @broj", new { broj });
@@ -112,7 +112,8 @@ namespace Norvovik.Tests
         [Fact]
         public async Task Outgoing_invoice_from_its_qr_code_is_booked_into_Ira()
         {
-            var qrText = await FiskalizovanRacun(15, 3);
+            // Paper at 21 %, toners at 7 %: each rate goes to its own columns.
+            var qrText = await FiskalizovanRacun(15, 3, "P2", 7);
             var racun = new IzlazniRacunViewModel { QrCode = qrText };
 
             Assert.True(await racun.ParsirajParametre(qrText, TipImportaIzlazniRacunQr.IzlazniRacun));
@@ -122,11 +123,13 @@ namespace Norvovik.Tests
             Assert.Equal("Završen Import dokumenta", await racun.KreirajIra());
             using (var con = NorvovikKonekcija.GetOpenConnection())
             {
-                var ira = con.QueryFirst("select Partner, IznosRn, OsnObvez, PorObvez, Konto from Ira where Ikof = @ikof", new { ikof = racun.Ikof });
+                var ira = con.QueryFirst("select Partner, IznosRn, OsnObvez, PorObvez, OsnObvezNs, PorObvezNs, Konto from Ira where Ikof = @ikof", new { ikof = racun.Ikof });
                 Assert.Equal("K001", (string)ira.Partner);
-                Assert.Equal(326.70m, (decimal)ira.IznosRn);
-                Assert.Equal(270m, (decimal)ira.OsnObvez);
-                Assert.Equal(56.70m, (decimal)ira.PorObvez);
+                Assert.Equal(301.50m, (decimal)ira.IznosRn);
+                Assert.Equal(90m, (decimal)ira.OsnObvez);
+                Assert.Equal(18.90m, (decimal)ira.PorObvez);
+                Assert.Equal(180m, (decimal)ira.OsnObvezNS);
+                Assert.Equal(12.60m, (decimal)ira.PorObvezNS);
                 Assert.Equal("6120", (string)ira.Konto);
             }
         }

@@ -1490,12 +1490,12 @@ namespace Norvovik.ViewModel
                 Objekat = Objekat,
                 Napomena = v.BrojFiskalRacuna,
             };
+            ira.OsnObvezSs = 0;
+            ira.PorObvezSs = 0;
+            ira.OsnObvez = 0;
+            ira.PorObvez = 0;
             foreach (var item in v.Porezi)
             {
-                ira.OsnObvezSs = 0;
-                ira.PorObvezSs = 0;
-                ira.OsnObvez = 0;
-                ira.PorObvez = 0;
                 // Each breakdown row is sorted into a column by its rate: 0 is exempt, 15 is the
                 // middle rate, above 19 is the standard rate, and under 11 is the reduced rate.
                 // For the reduced rate, OsnovicaNs holds base plus tax.
