@@ -34,6 +34,14 @@ INSERT INTO VrstePromena ([Promena], [OpisPromene], [Ui], [Prefiks], [Duzina])
 VALUES (125, N'Kalkulacija veleprodaje', N'U', N'KV', 6)
 GO
 
+INSERT INTO VrstePromena ([Promena], [OpisPromene], [Ui], [Prefiks], [Duzina])
+VALUES (224, N'Profaktura usluga', N'I', N'', 4)
+GO
+
+INSERT INTO VrstePromena ([Promena], [OpisPromene], [Ui], [Prefiks], [Duzina])
+VALUES (229, N'Račun usluga', N'I', N'', 4)
+GO
+
 INSERT INTO Partneri ([Partner], [NazivFirme], [Mesto], [Ulica], [Pib], [Kupac], [CountryCode], [eMail])
 VALUES (N'K001', N'Kupac d.o.o.', N'Nikšić', N'Njegoševa 5', N'03000002', 1, N'MNE', N'kupac@example.me')
 GO

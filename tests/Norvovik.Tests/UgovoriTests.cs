@@ -34,9 +34,6 @@ namespace Norvovik.Tests
 
             using (var con = NorvovikKonekcija.GetOpenConnection())
             {
-                // Service invoices (229) are numbered without a prefix, as the contract invoicing expects.
-                if (con.ExecuteScalar<int>("select count(*) from VrstePromena where Promena = 229") == 0)
-                    con.Execute("insert into VrstePromena (Promena, OpisPromene, Ui, Prefiks, Duzina) values (229, N'Račun usluga', N'I', N'', 4)");
                 if (con.ExecuteScalar<int>("select count(*) from Partneri where Partner = N'UG01'") == 0)
                 {
                     con.Execute("insert into Partneri (Partner, NazivFirme, Mesto, Ulica, Pib, eMail, Kupac) values (N'UG01', N'Alfa d.o.o.', N'Podgorica', N'Njegoševa 1', N'02111111', N'alfa@example.me', 1)");
