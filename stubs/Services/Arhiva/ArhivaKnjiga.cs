@@ -6,6 +6,7 @@
 //   POST /api/nalog          one journal: a new one is kept, one it holds already is refused (409, "DuplicateKey")
 //   GET  /api/nalog?godina=&firmaId=   the journals of a firm (NorvovikFirmaId) and year
 //   POST /api/pdv/arhiva, POST /api/pdv, GET /api/pdv?godina=&firmaId=&mesec=   the same for the VAT books
+//   POST /api/email-log   the log of a mail sent through AWS SES or SendGrid (EmailLog), kept under a new id
 using System.Collections.Concurrent;
 using System.Text.Json.Nodes;
 
@@ -15,6 +16,7 @@ public static class ArhivaKnjiga
 {
     private static readonly ConcurrentDictionary<string, JsonObject> Nalozi = new();
     private static readonly ConcurrentDictionary<string, JsonObject> Pdv = new();
+    private static readonly ConcurrentDictionary<string, JsonObject> EmailLogovi = new();
 
     private static string KljucNaloga(JsonObject n) => $"{(string)n["firmaSifra"]}|{(int?)n["godina"]}|{(string)n["nalog"]}";
     private static string KljucPdv(JsonObject p) => $"{(string)p["firmaSifra"]}|{(int?)p["godina"]}|{(int?)p["mesec"]}";
@@ -28,6 +30,13 @@ public static class ArhivaKnjiga
                 .Where(n => (int?)n["godina"] == godina && (long?)n["norvovikFirmaId"] == firmaId)
                 .OrderBy(n => (string)n["datum"]).ThenBy(n => (string)n["nalog"])
                 .Select(n => n.DeepClone()).ToArray()).ToJsonString(), "application/json"));
+
+        app.MapPost("/api/email-log", (JsonObject log) =>
+        {
+            log["id"] = Guid.NewGuid().ToString("N");
+            EmailLogovi[(string)log["id"]] = log;
+            return Results.Ok();
+        });
 
         app.MapPost("/api/pdv/arhiva", (JsonArray lista) => Arhiviraj(Pdv, lista, KljucPdv));
         app.MapPost("/api/pdv", (JsonObject knjiga) => Kreiraj(Pdv, knjiga, KljucPdv));
