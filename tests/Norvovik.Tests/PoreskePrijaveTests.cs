@@ -160,5 +160,52 @@ namespace Norvovik.Tests
             var bilansUspjeha = Assert.Single(xml.Root.Element("BilanUspjeha").Elements("Stavka"));
             Assert.Equal("Prihodi od prodaje", bilansUspjeha.Element("Pozicija").Value);
         }
+
+        /// <summary>
+        /// Opens the financial statements form as the menu does (its licence warning is closed when it shows) on
+        /// the statement at the given place in its list.
+        /// </summary>
+        static FinansijskiIskazForm OtvoriIskaz(int iskaz)
+        {
+            FinansijskiIskazForm forma;
+            using (var tajmer = new Timer { Interval = 100 })
+            {
+                tajmer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => !(f is FinansijskiIskazForm)).ToList().ForEach(f => f.Close());
+                tajmer.Start();
+                forma = new FinansijskiIskazForm();
+            }
+            forma.Show();
+            ((ComboBox)forma.Controls.Find("cmbIskaz", true).Single()).SelectedIndex = iskaz;
+            return forma;
+        }
+
+        [Fact]
+        public void Financial_statement_lines_added_in_the_form_are_saved_edited_and_shown_when_it_is_reopened()
+        {
+            // "Dodaj stavku" adds a line to the cash-flow statement, its cells are typed in and "Snimi" saves the
+            // lines through TaxisContext; the grid's own new row is off (Mono's DataGridView fails on it).
+            var forma = OtvoriIskaz(3);
+            var grid = (DataGridView)forma.Controls.Find("gridStavke", true).Single();
+            foreach (var (redniBroj, iznos1, iznos2) in new[] { ("301", 1500m, 1200m), ("302", 2500m, 2000m) })
+            {
+                ((Button)forma.Controls.Find("btnDodaj", true).Single()).PerformClick();
+                Assert.Equal("RedniBroj", grid.CurrentCell.OwningColumn.Name);
+                grid.CurrentCell.Value = redniBroj;
+                grid.CurrentRow.Cells["Iznos1"].Value = iznos1;
+                grid.CurrentRow.Cells["Iznos2"].Value = iznos2;
+            }
+            ((Button)forma.Controls.Find("btnSnimi", true).Single()).PerformClick();
+            forma.Close();
+
+            forma = OtvoriIskaz(3);
+            grid = (DataGridView)forma.Controls.Find("gridStavke", true).Single();
+            Assert.Equal(new[] { "301:1500:1200", "302:2500:2000" }, grid.Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells["RedniBroj"].Value}:{r.Cells["Iznos1"].Value:0}:{r.Cells["Iznos2"].Value:0}"));
+            grid.Rows[1].Cells["Iznos1"].Value = 2600m;
+            ((Button)forma.Controls.Find("btnSnimi", true).Single()).PerformClick();
+            forma.Close();
+
+            var zaglavlje = TaxisContext.BilansZaglavljes.First(z => z.Godina == NorvovikSys.GodinaInt);
+            Assert.Equal(2600m, TaxisContext.PdList(zaglavlje, BilansTipEnum.TokoviGotovineDir).Single(s => s.RedniBroj == "302").Iznos1);
+        }
     }
 }

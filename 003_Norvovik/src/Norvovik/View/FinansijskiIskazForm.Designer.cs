@@ -17,6 +17,7 @@ namespace Norvovik.View
         {
             this.panel1 = new System.Windows.Forms.Panel();
             this.btnXml = new System.Windows.Forms.Button();
+            this.btnDodaj = new System.Windows.Forms.Button();
             this.btnSnimi = new System.Windows.Forms.Button();
             this.btnZaglavlje = new System.Windows.Forms.Button();
             this.cmbIskaz = new System.Windows.Forms.ComboBox();
@@ -27,6 +28,7 @@ namespace Norvovik.View
             // 
             // panel1
             // 
+            this.panel1.Controls.Add(this.btnDodaj);
             this.panel1.Controls.Add(this.btnXml);
             this.panel1.Controls.Add(this.btnSnimi);
             this.panel1.Controls.Add(this.btnZaglavlje);
@@ -77,8 +79,19 @@ namespace Norvovik.View
             this.btnXml.UseVisualStyleBackColor = true;
             this.btnXml.Click += new System.EventHandler(this.btnXml_Click);
             // 
+            // btnDodaj
+            // 
+            this.btnDodaj.Location = new System.Drawing.Point(738, 8);
+            this.btnDodaj.Name = "btnDodaj";
+            this.btnDodaj.Size = new System.Drawing.Size(90, 23);
+            this.btnDodaj.TabIndex = 4;
+            this.btnDodaj.Text = "Dodaj stavku";
+            this.btnDodaj.UseVisualStyleBackColor = true;
+            this.btnDodaj.Click += new System.EventHandler(this.btnDodaj_Click);
+            // 
             // gridStavke
             // 
+            this.gridStavke.AllowUserToAddRows = false;
             this.gridStavke.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.gridStavke.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridStavke.Location = new System.Drawing.Point(0, 40);
@@ -104,6 +117,7 @@ namespace Norvovik.View
 
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button btnXml;
+        private System.Windows.Forms.Button btnDodaj;
         private System.Windows.Forms.Button btnSnimi;
         private System.Windows.Forms.Button btnZaglavlje;
         private System.Windows.Forms.ComboBox cmbIskaz;

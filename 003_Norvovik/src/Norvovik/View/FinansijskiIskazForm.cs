@@ -111,6 +111,18 @@ namespace Norvovik.View
             }
         }
 
+        /// <summary>
+        /// Nova stavka iskaza (redni broj, pozicija, iznosi se upisuju u tabeli); novi red same tabele je
+        /// iskljucen, jer ga DataGridView pod Mono-om ne podnosi.
+        /// </summary>
+        private void btnDodaj_Click(object sender, EventArgs e)
+        {
+            if (_stavke == null) return;
+            _stavke.Add(new BilansStavka());
+            gridStavke.CurrentCell = gridStavke.Rows[gridStavke.Rows.Count - 1].Cells["RedniBroj"];
+            gridStavke.Focus();
+        }
+
         private void btnZaglavlje_Click(object sender, EventArgs e)
         {
             if (_zaglavlje == null) return;
