@@ -1,10 +1,12 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using Dapper;
 using Norvovik.Bilans;
 using Norvovik.Util;
+using Norvovik.View;
 using Xunit;
 using BilansDal = Norvovik.Bilans.Data.DAL;
 
@@ -160,6 +162,60 @@ namespace Norvovik.Tests
                 Assert.Equal(1000m, V(ucitan.BilansDS.bilans, "1002"));
                 Assert.Equal(700m, V(ucitan.BilansDS.bilans, "1020"));
                 Assert.Equal(new DateTime(2019, 12, 31), ucitan.BilansDS.bilans.Rows[0]["d2"]);
+            });
+        }
+
+        [Fact]
+        public void Another_statement_computed_or_loaded_after_the_current_row_moved_is_shown_and_archived_under_its_own_number()
+        {
+            // Issue 31: the shorter income statement replaces the balance sheet's rows while the grid's current row is
+            // the last one, once computed and once loaded from the archive: no error box, each keeps its archive.
+            SaNalozima(() =>
+            {
+                var poruke = new System.Collections.Generic.List<string>();
+                using (var tajmer = new Timer { Interval = 100 })
+                {
+                    tajmer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => !(f is FormBilansi)).ToList()
+                        .ForEach(f => { poruke.Add(f.Text); f.Close(); });
+                    tajmer.Start();
+                    var forma = new FormBilansi();
+                    forma.Show();
+                    T Kontrola<T>(string ime) where T : Control => (T)forma.Controls.Find(ime, true).Single();
+                    var grid = Kontrola<DataGridView>("grdBilans");
+                    var bilans = Kontrola<ComboBox>("cboBilans");
+                    var arhiva = Kontrola<ComboBox>("cboArhiva");
+                    var status = Kontrola<StatusStrip>("statusStrip1").Items["lblStatus"];
+                    DataTable Redovi() => ((DataView)((BindingSource)grid.DataSource).List).Table;
+                    void NaKraj() => grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[0];
+                    void Ucitaj(int broj)
+                    {
+                        NaKraj();
+                        arhiva.SelectedIndex = arhiva.Items.Cast<string>().ToList().FindIndex(a => a.StartsWith(broj + " - "));
+                        Kontrola<Button>("btnUcitaj").PerformClick();
+                    }
+                    Kontrola<DateTimePicker>("dtpOd").Value = new DateTime(2019, 1, 1);
+                    Kontrola<DateTimePicker>("dtpDo").Value = new DateTime(2019, 12, 31);
+                    Kontrola<Button>("btnObracunaj").PerformClick();
+                    Kontrola<Button>("btnSnimi").PerformClick();
+                    int stanje = int.Parse(status.Text.Split(' ').Last());
+                    poruke.Clear();
+
+                    NaKraj();
+                    bilans.SelectedIndex = 1;
+                    Kontrola<Button>("btnObracunaj").PerformClick();
+                    Assert.StartsWith("BILANS USPJEHA:", status.Text);
+                    Kontrola<Button>("btnSnimi").PerformClick();
+                    Assert.Equal("BILANS USPJEHA arhiviran pod brojem " + (stanje + 1), status.Text);
+
+                    Ucitaj(stanje);
+                    Assert.Equal(0, bilans.SelectedIndex);
+                    Assert.Equal(15910m, V(Redovi(), "0013"));
+                    Ucitaj(stanje + 1);
+                    Assert.Equal(1, bilans.SelectedIndex);
+                    Assert.Equal(1000m, V(Redovi(), "1002"));
+                    Assert.Empty(poruke);
+                    forma.Close();
+                }
             });
         }
     }

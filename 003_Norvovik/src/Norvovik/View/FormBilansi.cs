@@ -168,6 +168,8 @@ namespace Norvovik.View
             {
                 Cursor = Cursors.WaitCursor;
                 _obrazac.Zaokruzi = chkZaokruzi.Checked;
+                // Mono's DataGridView moves its current cell to the old position on rebinding, past the end of fewer rows.
+                bilansBindingSource.Position = 0;
                 _obrazac.Kreiraj(cboBilans.SelectedIndex, dtpOd.Value.Date, dtpDo.Value.Date);
                 bilansBindingSource.DataSource = _obrazac.BilansDS.bilans;
                 _bilansArhId = 0;
@@ -319,6 +321,7 @@ namespace Norvovik.View
             try
             {
                 int id = _arhivaId[cboArhiva.SelectedIndex];
+                bilansBindingSource.Position = 0;
                 DAL.GetBilans(id, _obrazac.BilansDS);
                 DataRow h = _obrazac.BilansDS.bilans_arh.Rows[0];
                 int indeks = _imena.IndexOf(Convert.ToString(h["name"]));
