@@ -781,10 +781,10 @@ namespace VelriTec.Arhiva
         [System.Runtime.Serialization.EnumMemberAttribute(Value="not_delivered")]
         Not_delivered = 2,
         
-        [System.Runtime.Serialization.EnumMemberAttribute(Value="processing")]
-        Accepted = Processing,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="accepted")]
+        Accepted = 3,
         
-        [System.Runtime.Serialization.EnumMemberAttribute(Value="processing")]
-        Unknown = Processing,
+        [System.Runtime.Serialization.EnumMemberAttribute(Value="unknown")]
+        Unknown = 4,
     }
 }

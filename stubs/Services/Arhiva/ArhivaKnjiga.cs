@@ -6,7 +6,8 @@
 //   POST /api/nalog          one journal: a new one is kept, one it holds already is refused (409, "DuplicateKey")
 //   GET  /api/nalog?godina=&firmaId=   the journals of a firm (NorvovikFirmaId) and year
 //   POST /api/pdv/arhiva, POST /api/pdv, GET /api/pdv?godina=&firmaId=&mesec=   the same for the VAT books
-//   POST /api/email-log   the log of a mail sent through AWS SES or SendGrid (EmailLog), kept under a new id
+//   POST /api/email-log   the log of a mail sent through AWS SES or SendGrid (EmailLog), kept under a new id and
+//                         written to the log (from, to, attachment, sender)
 using System.Collections.Concurrent;
 using System.Text.Json.Nodes;
 
@@ -35,6 +36,8 @@ public static class ArhivaKnjiga
         {
             log["id"] = Guid.NewGuid().ToString("N");
             EmailLogovi[(string)log["id"]] = log;
+            app.Logger.LogInformation("Email log: from {From} to {To}, attachment {Attachment}, sender {Sender}",
+                (string)log["fromAddress"], (string)log["toAddress"], (string)log["attachment"], (string)log["senderService"]);
             return Results.Ok();
         });
 
