@@ -37,11 +37,11 @@ namespace VelriTec.Client
             
             if (!string.IsNullOrEmpty(sifra))
             {
-                url = url + "&sifra=" + sifra;
+                url = url + "&sifra=" + Uri.EscapeDataString(sifra);
             }
             else if (!string.IsNullOrEmpty(barkod))
             {
-                url = url + "&barkod=" + barkod;
+                url = url + "&barkod=" + Uri.EscapeDataString(barkod);
             }
             else
             {
@@ -61,7 +61,7 @@ namespace VelriTec.Client
 
             var baseUrl = new Uri(GlobalSettings.VelriTecApiEndpoint);
 
-            string url = new UriBuilder($"{baseUrl}api/FinIzvestaji/KarticaUpit?Konto={konto}&Partner={partner}&Godina={godina}&SaSaldom=false").ToString();
+            string url = new UriBuilder($"{baseUrl}api/FinIzvestaji/KarticaUpit?Konto={Uri.EscapeDataString(konto ?? string.Empty)}&Partner={Uri.EscapeDataString(partner)}&Godina={godina}&SaSaldom=false").ToString();
             return await _requestService.GetAsync<IEnumerable<Kartica>>(url);
         }
     }
