@@ -77,7 +77,7 @@ namespace ZaltaRio.Client.Helpers
                 var serializerSettings = GetSerializerSettings();
                 if (string.IsNullOrEmpty(json))
                 {
-                    return default(T);
+                    return @default;
                 }
 
                 newObj = JsonSerializer.Deserialize<T>(json, serializerSettings);
