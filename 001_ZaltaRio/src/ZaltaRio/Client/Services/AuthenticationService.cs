@@ -68,7 +68,7 @@ namespace ZaltaRio.Client.Services
                 var refresh = GlobalSettings.User;
 
                 var body =
-                    $"client_id=Pos_Mobile&grant_type=refresh_token&refresh_token={refresh.RefreshToken}&__tenant={GlobalSettings.Sesija?.Tenant?.Id}";
+                    $"client_id=VelriTec&grant_type=refresh_token&refresh_token={Uri.EscapeDataString(refresh.RefreshToken ?? "")}&__tenant={GlobalSettings.Sesija?.Tenant?.Id}";
 
                 var uri = new UriBuilder(GlobalSettings.SignInEndpoint).ToString();
                 var result = await _requestService.AuthPostAsync<string, TokenModel>(uri, body);
