@@ -47,7 +47,7 @@ namespace FinansijskiIzvestajiMontenegro
                         (string.Format("<LoginCertificate><LogedIn>0</LogedIn><CertificateHex>{0}</CertificateHex><JMBG>{1}</JMBG><PIB>{2}</PIB></LoginCertificate>"
                          , certificateHex, jmbg, pib));
 
-                    var rsaKey = x509Certificate2.PrivateKey as RSACryptoServiceProvider;
+                    var rsaKey = x509Certificate2.GetRSAPrivateKey();
                     var signedXML = new SignedXml(doc) { SigningKey = rsaKey };
 
 
@@ -159,6 +159,8 @@ namespace FinansijskiIzvestajiMontenegro
             foreach (X509Certificate2 certificate2 in store.Certificates.Find(X509FindType.FindByIssuerName, "PostaCG", false))
                 filteredCertificateCollection.Add(certificate2);
 
+            store.Close();
+
             x509Certificate2 = X509Certificate2UI.SelectFromCollection(filteredCertificateCollection,
                                                                        "IZABERITE SERTIFIKAT",
                                                                        "Izaberite odgovarajući sertifikat za rad sa Poreskom upravom Crne Gore.",
@@ -166,8 +168,8 @@ namespace FinansijskiIzvestajiMontenegro
 
             certificateHex = x509Certificate2 != null ? x509Certificate2.GetRawCertDataString() : string.Empty;
             serialNumer = x509Certificate2 != null ? x509Certificate2.SerialNumber : string.Empty;
-            jmbg = string.Empty;
-            pib = string.Empty;
+            jmbg = jmbg ?? string.Empty;
+            pib = pib ?? string.Empty;
         }
 
         #endregion
@@ -183,7 +185,7 @@ namespace FinansijskiIzvestajiMontenegro
                     var doc = new XmlDocument();
                     doc.Load(document);
 
-                    var rsaKey = x509Certificate2.PrivateKey as RSACryptoServiceProvider;
+                    var rsaKey = x509Certificate2.GetRSAPrivateKey();
                     var signedXML = new SignedXml(doc) { SigningKey = rsaKey };
 
                     Signature xmlSignature = signedXML.Signature;
