@@ -219,7 +219,7 @@ namespace Norvovik.Taxis.DataAccess
           
           var insert = con.Execute(insSql, pars);
           
-          var id = con.Query<int>("Select Max(Id) as Id From BilansZaglavlje").ToList();
+          var id = con.Query<int>("Select Max(Id) as Id From BilansZaglavlje").First();
           if (insert > 0)
             return con.Get<BilansZaglavlje>(id);
           else
