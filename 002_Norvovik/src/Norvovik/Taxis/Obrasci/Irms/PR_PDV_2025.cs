@@ -85,7 +85,7 @@ namespace Norvovik.Taxis.Obrasci.Irms
             set
             {
                 pIBField = value;
-                RaisePropertyChanged("Pib");
+                RaisePropertyChanged("PIB");
             }
         }
 
