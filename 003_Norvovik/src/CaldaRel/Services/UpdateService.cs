@@ -221,8 +221,7 @@ namespace CaldaRel.Services
         // ==============================
         public Task CheckForUpdatesAsync()
         {
-            GetLatestVersionFromServer();
-            return Task.CompletedTask;
+            return GetLatestVersionFromServer();
         }
 
         protected virtual void OnPoruka(string e)
@@ -481,34 +480,11 @@ namespace CaldaRel.Services
             return _latestVersion;
         }
 
-        public void DownloadAndInstallUpdate()
+        public async void DownloadAndInstallUpdate()
         {
             try
             {
-                if (!File.Exists(Get7ZipPath()))
-                {
-                    DirectoryInfo di7zip = new DirectoryInfo(Path.Combine(_updateFolder, "7-Zip"));
-                    if (!di7zip.Exists)
-                    {
-                        di7zip.Create();
-                    }
-
-                    string url7zr = Verzija.Url7zr;
-                    string fajl7zr = Path.Combine(_updateFolder, "7-Zip", "7zr.exe");
-                    FileInfo fi7zr = new FileInfo(fajl7zr);
-                    if (!fi7zr.Exists)
-                    {
-                        DownloadUpdate(url7zr, fajl7zr);
-                    }
-
-                    string url7za = Verzija.Url7za;
-                    string fajl7za = Path.Combine(_updateFolder, "7-Zip", "7z2600-extra.7z");
-                    FileInfo fi7za = new FileInfo(fajl7za);
-                    if (!fi7za.Exists)
-                    {
-                        DownloadUpdate(url7za, fajl7za);
-                    }
-                }
+                await PripremiSedamZipAsync();
 
                 // Preuzmi update fajl
                 var datumFajla = Verzija.DatumFajla.ToString("yyyyMMdd_HHmm");
@@ -572,6 +548,7 @@ namespace CaldaRel.Services
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.CreateNoWindow = true;
             process.Start();
+            process.Dispose();
         }
 
         public void OpenDownloadLink(string url)
@@ -655,8 +632,24 @@ namespace CaldaRel.Services
                 process.StartInfo.CreateNoWindow = true;
                 process.Exited += (s, e) =>
                 {
+                    int kod = process.ExitCode;
+                    process.Dispose();
+                    if (kod != 0)
+                    {
+                        var greska = new Exception("Greška prilikom izdvajanja ažuriranja: 7-Zip kod " + kod);
+                        OnPoruka(greska.Message);
+                        OnUpdateComplete("Greška: Ažuriranje nije primijenjeno", greska);
+                        return;
+                    }
                     OnPoruka("Ažuriranje je uspješno izdvojeno iz preuzete arhive.");
-                    ReplaceFiles();
+                    try
+                    {
+                        ReplaceFiles();
+                    }
+                    catch (WarningException exW)
+                    {
+                        OnPoruka(exW.Message);
+                    }
                 };
                 process.EnableRaisingEvents = true;
                 process.Start();
@@ -1311,7 +1304,7 @@ namespace CaldaRel.Services
             bool isRunning = false;
             foreach (Process process in Processes)
             {
-                isRunning = !process.HasExited;
+                isRunning |= !process.HasExited;
             }
 
             return isRunning;
@@ -1403,7 +1396,7 @@ namespace CaldaRel.Services
                 string[] files = Directory.GetFiles(sourceFolder);
                 foreach (string file in files)
                 {
-                    if (!(sourceFolder.ToLower().EndsWith("logs") || sourceFolder.ToLower().EndsWith("data") || sourceFolder.ToLower().EndsWith("caldareldownload") || sourceFolder.ToLower().EndsWith("arhiva") || sourceFolder.ToLower().EndsWith("backup") || sourceFolder.ToLower().EndsWith("app_data")))
+                    if (Array.IndexOf(PRESKOCI_FOLDERE, Path.GetFileName(sourceFolder).ToLowerInvariant()) < 0)
                     {
                         string fileName = Path.GetFileName(file);
                         string tempPath = Path.Combine(destinationFolder, fileName);
