@@ -45,13 +45,16 @@ namespace Norvovik.Arhiva
 
             if (!nalozi.Any()) return;
 
+            if (firma == null)
+                throw new InvalidOperationException("Firma sa sifrom '" + sifraFirme + "' ne postoji u pretplati.");
+
             // Batches under 200 entries are sent in one ArhivaAsync call; larger sets, or a failed
             // batch call, go through the per-entry loop below.
             if (nalozi.Count() < 200)
             {
                 // Each entry gets its company code as "pretplata.Sifra-firma.Sifra", plus year,
                 // tenant and line items, before sending. If no company in the subscription matches
-                // NorvovikSys.KnjStr, firma is null and this throws.
+                // NorvovikSys.KnjStr, an exception naming that code is thrown before this point.
                 foreach (var prometBr in nalozi)
                 {
                     prometBr.FirmaSifra = pretplata.Sifra + "-" + firma.Sifra;

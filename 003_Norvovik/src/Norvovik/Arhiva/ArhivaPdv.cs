@@ -35,7 +35,7 @@ namespace Norvovik.Arhiva
 
             string sifraFirme = NorvovikSys.KnjStr;
             // Looks up the current company by code; if the subscription has no matching company,
-            // firma is null and the first entry throws on firma.Sifra.
+            // an exception naming that code is thrown before anything is sent.
             var firma = pretplata.Firme.FirstOrDefault(x => x.Sifra == sifraFirme);
             var godina = NorvovikSys.GodinaInt;
 
@@ -44,6 +44,9 @@ namespace Norvovik.Arhiva
             {
                 return ;
             }
+
+            if (firma == null)
+                throw new InvalidOperationException("Firma sa sifrom '" + sifraFirme + "' ne postoji u pretplati.");
 
             // Fewer than three months go in a single batch call. If that call fails the error is
             // swallowed and the code falls through to sending each month on its own.
