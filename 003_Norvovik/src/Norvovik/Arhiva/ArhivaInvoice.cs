@@ -55,6 +55,10 @@ namespace Norvovik.Arhiva
                 {
                     throw ex;
                 }
+                else
+                {
+                    throw;
+                }
             }
 
             if (invoice == null) return null;
