@@ -432,6 +432,7 @@ namespace Norvovik.Commands
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                _arhiviranje = false;
                 return;
             }
 
@@ -478,6 +479,7 @@ namespace Norvovik.Commands
             {
                 Console.WriteLine(e.Message);
                 Telemetry.TrackException(e);
+                _slanjeKor = false;
                 return;
             }
 
@@ -507,6 +509,7 @@ namespace Norvovik.Commands
                             if (rez.StartsWith("DUPLIKAT"))
                             {
                                 NorvovikSys.AzurirajFirmedDuplikat(dldkor.Id);
+                                _slanjeKor = false;
                                 return;
                             }
                             NorvovikSys.AzurirajFirme(api.ApiGetFirmeKontrolByKorisnikIdGet(dldkor.Id));
@@ -571,36 +574,44 @@ namespace Norvovik.Commands
                         }
                     }
                     
-                    // azuriraj samo prethodne firme
-                    IEnumerable<FirmaDto> lnew = api.ApiGetFirmeKontrolByKorisnikIdGet(dldkor.Id);
-                    if (lnew != null)
+                    try
                     {
-                        // Only companies whose Sifra matches one just sent are updated. For
-                        // example, if A and B were unsent and the service returns A, B and C, only
-                        // A and B are updated locally.
-                        NorvovikSys.AzurirajFirme(lnew.ToList().Where(p => neposlateFirme.Any(x => p.Sifra == x.Sifra)));
-                    }
-
-                    // god baze
-                    List<NorvovikFirmaGodinaDto> lgodbaze = new List<NorvovikFirmaGodinaDto>();
-                    // Year rows are built for every company of the subscriber, not only the ones
-                    // just sent. Each row uses the company's NorvovikFirmaId as it stands after
-                    // the loop above.
-                    foreach (FirmaDto firma in dldkor.Firme)
-                    {
-                        foreach (GodinaDto godina in firma.Godine)
+                        // azuriraj samo prethodne firme
+                        IEnumerable<FirmaDto> lnew = api.ApiGetFirmeKontrolByKorisnikIdGet(dldkor.Id);
+                        if (lnew != null)
                         {
-                            lgodbaze.Add(new NorvovikFirmaGodinaDto { NorvovikFirmaId = firma.NorvovikFirmaId, Godina = godina.Godina, Baza = godina.Baza });
+                            // Only companies whose Sifra matches one just sent are updated. For
+                            // example, if A and B were unsent and the service returns A, B and C, only
+                            // A and B are updated locally.
+                            NorvovikSys.AzurirajFirme(lnew.ToList().Where(p => neposlateFirme.Any(x => p.Sifra == x.Sifra)));
                         }
-                    }
 
-                    // The full year list is posted in one call, and only when at least one company
-                    // was unsent.
-                    api.ApiNorvovikFirmaGodinePost(lgodbaze);
+                        // god baze
+                        List<NorvovikFirmaGodinaDto> lgodbaze = new List<NorvovikFirmaGodinaDto>();
+                        // Year rows are built for every company of the subscriber, not only the ones
+                        // just sent. Each row uses the company's NorvovikFirmaId as it stands after
+                        // the loop above.
+                        foreach (FirmaDto firma in dldkor.Firme)
+                        {
+                            foreach (GodinaDto godina in firma.Godine)
+                            {
+                                lgodbaze.Add(new NorvovikFirmaGodinaDto { NorvovikFirmaId = firma.NorvovikFirmaId, Godina = godina.Godina, Baza = godina.Baza });
+                            }
+                        }
+
+                        // The full year list is posted in one call, and only when at least one company
+                        // was unsent.
+                        api.ApiNorvovikFirmaGodinePost(lgodbaze);
+                    }
+                    catch (Exception)
+                    {
+                        _slanjeKor = false;
+                        throw;
+                    }
 
                 }
-                _slanjeKor = false;
             }
+            _slanjeKor = false;
         }
 
         public static void EmailFakture()
