@@ -472,10 +472,11 @@ namespace Plate.Obrasci.SnimiXml
                     string imefajla = string.Format("{0}_{1}_{2}_IOPPDirms.xml", firma, godina, mjesec);
                     Norvovik.View.FormSnimiIrmsPrijavu forma = new Norvovik.View.FormSnimiIrmsPrijavu();
                     forma.Prikaz(dirname, imefajla, Norvovik.Util.TipPoreskePrijave.IOPPD, kopirajUClipboard, mjesec, godina, pib, firma);
-                    if (forma.DialogResult != DialogResult.OK)
+                    if (forma.DialogResult != DialogResult.OK || string.IsNullOrEmpty(forma.FileName))
+                    {
+                        forma.Dispose();
                         return;
-                    if (string.IsNullOrEmpty(forma.FileName))
-                        return;
+                    }
                     imeXmlFajla = forma.FileName;
                     kopirajUClipboard = forma.KopirajUClipboard;
                     snimiuxml = forma.SnimanjeuXml;

@@ -319,6 +319,7 @@ namespace Norvovik.Commands
                 formIrms.Prikaz(folderName, fileName, TipPoreskePrijave.PdvObrazac,kopir, Mesec.ToString(), Godina.ToString(), _pib, _nazivFirme);
                 if (formIrms.DialogResult != System.Windows.Forms.DialogResult.OK)
                 {
+                    formIrms.Dispose();
                     return false;
                 }
                 // The file name, the clipboard choice and the save choice all come from the
@@ -329,9 +330,9 @@ namespace Norvovik.Commands
                 bool snimaj = formIrms.SnimanjeuXml;
                 formIrms.Dispose();
 
-                // The StreamWriter creates or empties the file even when snimaj is false, so
-                // choosing clipboard-only still leaves an empty file at the chosen path.
-                using (var writer = new StreamWriter(fileName))
+                // The StreamWriter is opened only when snimaj is true, so choosing clipboard-only
+                // leaves the file at the chosen path untouched.
+                using (var writer = snimaj ? new StreamWriter(fileName) : null)
                 {
                     // The XML is serialized without a declaration; the same string is written to
                     // the file and copied to the clipboard.
@@ -345,8 +346,8 @@ namespace Norvovik.Commands
                         System.Windows.Forms.Clipboard.SetText(xmlIrms);
                     }
 
-                    writer.Close();
-                    writer.Dispose();
+                    writer?.Close();
+                    writer?.Dispose();
                 }
                 return true;
             }
@@ -388,8 +389,13 @@ namespace Norvovik.Commands
 
                 // Both Cancel and an empty file name end the save without writing anything.
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.Cancel ||
-                    string.IsNullOrEmpty(dlg.FileName)) return false;
+                    string.IsNullOrEmpty(dlg.FileName))
+                {
+                    dlg.Dispose();
+                    return false;
+                }
                 fileName = dlg.FileName;
+                dlg.Dispose();
                 
                 
                 // The serializer is built from the runtime type, so a subclass assigned to
