@@ -28,16 +28,21 @@ namespace Norvovik.DataAccess
             object[] oPargs;
             oPargs = new Object[] { source, dest };
 
-            jroObj.GetType().InvokeMember("CompactDatabase",
-                BindingFlags.InvokeMethod, null, jroObj, oPargs);
+            try
+            {
+                jroObj.GetType().InvokeMember("CompactDatabase",
+                    BindingFlags.InvokeMethod, null, jroObj, oPargs);
 
-            // mdwfilename is the file that gets replaced, so it should be the Data Source named in
-            // connectionString.
-            File.Delete(mdwfilename);
-            File.Move("C:\\Arhiva\\tempdb.mdb", mdwfilename);
-
-            Marshal.ReleaseComObject(jroObj);
-            jroObj = null;
+                // mdwfilename is the file that gets replaced, so it should be the Data Source named in
+                // connectionString.
+                File.Delete(mdwfilename);
+                File.Move("C:\\Arhiva\\tempdb.mdb", mdwfilename);
+            }
+            finally
+            {
+                Marshal.ReleaseComObject(jroObj);
+                jroObj = null;
+            }
         }
     }
 }
