@@ -31,6 +31,8 @@ namespace Norvovik.DataAccess.Braverio
     public bool ProveriStrukturu(IDbConnection conn = null)
     {
       var konekcija = conn ?? _connectionFactory.GetOpenConnection(null);
+      try
+      {
 
       // A caller-supplied connection may arrive closed, so it is opened here before the existence
       // check.
@@ -65,6 +67,12 @@ namespace Norvovik.DataAccess.Braverio
       }
 
       return true;
+      }
+      finally
+      {
+        if (conn == null)
+          konekcija.Dispose();
+      }
     }
 
   }
