@@ -31,34 +31,42 @@ namespace Norvovik.DataAccess.Braverio
     {
       var konekcija = conn ?? _connectionFactory.GetOpenConnection(null);
 
-      if (konekcija.State != ConnectionState.Open)
-        konekcija.Open();
-
-      if (Util.NorvovikKonekcija.TabelaPostoji("AgFaktureImportBraverio", konekcija, Util.TipKonekcije.Glavna) == false)
+      try
       {
-        // Kreiraj tabelu
-        try
-        {
-          // Unlike the other tables, this one has no primary key or index, so duplicate imported
-          // invoices are not rejected by the database. Columns without NULL or NOT NULL take the
-          // server's default nullability.
-          String sql =
-            "CREATE TABLE AgFaktureImportBraverio (Id int IDENTITY(1,1), Autonumli int, Tourop nvarchar(10), InvDate datetime, " +
-            "InvType nvarchar(10), InvNumb int, TotalAmount decimal (12,2), " +
-            "Prefix nvarchar(10) NULL, BrojFaktureNorvovik int NULL, BrojNorvovik int NULL, Dokument nvarchar(25), DatumFakture datetime NULL, DatumImporta datetime NULL)";
+        if (konekcija.State != ConnectionState.Open)
+          konekcija.Open();
 
-          konekcija.Execute(sql);
-
-        }
-        catch (Exception ex)
+        if (Util.NorvovikKonekcija.TabelaPostoji("AgFaktureImportBraverio", konekcija, Util.TipKonekcije.Glavna) == false)
         {
-          // The failure is logged and reported as false.
-          _logger.LogError(ex, "Greska prilikom kreiranja tabele AgFaktureImportBraverio");
-          return false;
+          // Kreiraj tabelu
+          try
+          {
+            // Unlike the other tables, this one has no primary key or index, so duplicate imported
+            // invoices are not rejected by the database. Columns without NULL or NOT NULL take the
+            // server's default nullability.
+            String sql =
+              "CREATE TABLE AgFaktureImportBraverio (Id int IDENTITY(1,1), Autonumli int, Tourop nvarchar(10), InvDate datetime, " +
+              "InvType nvarchar(10), InvNumb int, TotalAmount decimal (12,2), " +
+              "Prefix nvarchar(10) NULL, BrojFaktureNorvovik int NULL, BrojNorvovik int NULL, Dokument nvarchar(25), DatumFakture datetime NULL, DatumImporta datetime NULL)";
+
+            konekcija.Execute(sql);
+
+          }
+          catch (Exception ex)
+          {
+            // The failure is logged and reported as false.
+            _logger.LogError(ex, "Greska prilikom kreiranja tabele AgFaktureImportBraverio");
+            return false;
+          }
         }
+
+        return true;
       }
-
-      return true;
+      finally
+      {
+        if (conn == null)
+          konekcija.Dispose();
+      }
     }
 
   }
