@@ -33,9 +33,10 @@ public class ServiceArtikalRepository : RepositoryEx<ServiceArtikal>
     {            
         // Without a passed connection, one is taken from the factory. A passed connection that is
         // not open is opened before the check.
+        using IDbConnection ownConn = conn==null ? _connectionFactory.GetOpenConnection() : null;
         if (conn==null)
         {
-            conn = _connectionFactory.GetOpenConnection();
+            conn = ownConn;
         }
         
         if (conn.State!=ConnectionState.Open)
