@@ -33,9 +33,10 @@ public class ServiceTypesRepository : RepositoryEx<ServiceType>
     {            
         // Without a passed connection, one is taken from the factory. A passed connection that is
         // not open is opened before the check.
+        using var ownedConn = conn == null ? _connectionFactory.GetOpenConnection() : null;
         if (conn==null)
         {
-            conn = _connectionFactory.GetOpenConnection();
+            conn = ownedConn;
         }
         
         if (conn.State!=ConnectionState.Open)
