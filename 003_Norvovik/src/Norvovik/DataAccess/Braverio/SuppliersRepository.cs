@@ -31,9 +31,10 @@ public class SuppliersRepository : RepositoryEx<Supplier>
     {            
         // A caller may pass its own connection. Without one, a connection is taken from the
         // factory, and a closed connection is opened before the table check.
+        using IDbConnection vlastitaKonekcija = conn==null ? _connectionFactory.GetOpenConnection() : null;
         if (conn==null)
         {
-            conn = _connectionFactory.GetOpenConnection();
+            conn = vlastitaKonekcija;
         }
         
         if (conn.State!=ConnectionState.Open)
