@@ -32,9 +32,10 @@ public class TourOperatorsRepository : RepositoryEx<TourOperator>
     {            
         // Without a passed connection, one is taken from the factory. A passed connection that is
         // not open is opened first.
+        using IDbConnection vlastitaKonekcija = conn == null ? _connectionFactory.GetOpenConnection() : null;
         if (conn==null)
         {
-            conn = _connectionFactory.GetOpenConnection();
+            conn = vlastitaKonekcija;
         }
         
         if (conn.State!=ConnectionState.Open)
