@@ -31,6 +31,8 @@ namespace Norvovik.DataAccess.Braverio
     public bool ProveriStrukturu(IDbConnection conn = null)
     {
       var konekcija = conn ?? _connectionFactory.GetOpenConnection(null);
+      try
+      {
 
       if (konekcija.State != ConnectionState.Open)
         konekcija.Open();
@@ -63,6 +65,12 @@ namespace Norvovik.DataAccess.Braverio
       }
 
       return true;
+      }
+      finally
+      {
+        if (conn == null)
+          konekcija.Dispose();
+      }
     }
   }
 }
