@@ -294,10 +294,10 @@ namespace Norvovik.DataAccess.NorvovikSys
             settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.TipKnjigeUra", ProviderName = "G", Value = opcijeUlazniRacun.TipKnjigeUra.ToString() });
             settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.CodeSaUlaznogRacuna", ProviderName = "G", Value = opcijeUlazniRacun.CodeSaUlaznogRacuna.ToString() });
             settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.ArtikalSaUlaznogRacuna", ProviderName = "G", Value = opcijeUlazniRacun.ArtikalSaUlaznogRacuna.ToString() });
-            // A ToString call on a null string throws here, unlike the plain Value assignments
+            // A null string gives a null Value here, like the plain Value assignments
             // above it.
-            settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.KontoPrihoda", ProviderName = "G", Value = opcijeUlazniRacun.KontoPrihoda.ToString() });
-            settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.ObjekatKif", ProviderName = "G", Value = opcijeUlazniRacun.ObjekatKif.ToString() });
+            settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.KontoPrihoda", ProviderName = "G", Value = opcijeUlazniRacun.KontoPrihoda?.ToString() });
+            settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.ObjekatKif", ProviderName = "G", Value = opcijeUlazniRacun.ObjekatKif?.ToString() });
             // This is the same list, not a copy, so changes made through save also change
             // settings.
             var save = settings;
