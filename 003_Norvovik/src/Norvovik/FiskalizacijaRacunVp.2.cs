@@ -279,7 +279,7 @@ namespace Norvovik
             {
                 return new CancelBillOutput()
                 {
-                    Fiskalized = true,
+                    Fiskalized = false,
                     Jikr = bill.Jikr,
                     Ikof = bill.Ikof,
                     Date = bill.OrderDate,
@@ -403,15 +403,17 @@ namespace Norvovik
 
             IEnumerable<Artikli> artikli = (await _lookupsRepository.GetArtikliAsync(true));
             Faktura faktura = bill.ToFaktura(partner, promena, konto, naslov, placanje, tipKPdv, tipUPdv, artikli.ToList());
-            // These lines use fakturaOrig without a null check, so the original invoice must exist
-            // at this point.
-            faktura.Opis = "Storno računa: " + fakturaOrig.Dokument;
-            faktura.TekstPre = "Ikof Orig: " + fakturaOrig.Ikof;
+            faktura.Opis = "Storno računa: " + (fakturaOrig?.Dokument ?? bill.Dokument);
             // The new document number is the original with "Stor" added, e.g. "R-15" becomes
             // "R-15Stor".
-            faktura.Dokument = fakturaOrig.Dokument + "Stor";
-            faktura.Putnik = fakturaOrig.Putnik;
-            faktura.SaPorezom = fakturaOrig.SaPorezom;
+            faktura.Dokument = (fakturaOrig?.Dokument ?? bill.Dokument) + "Stor";
+            // These lines copy details of the original invoice when it was found.
+            if (fakturaOrig != null)
+            {
+                faktura.TekstPre = "Ikof Orig: " + fakturaOrig.Ikof;
+                faktura.Putnik = fakturaOrig.Putnik;
+                faktura.SaPorezom = fakturaOrig.SaPorezom;
+            }
            
 
             FormResult result = await _fakturaRepository.InsertDokument(faktura);
@@ -463,7 +465,7 @@ namespace Norvovik
 
                 FirmaPodaci firma = NorvovikSys.FirmaP;
                 IEnumerable<RacunDto> ress = con.Query<RacunDto>(
-                    @"Select r.Broj, r.Dokument, r.Datum, r.Partner, r.Objekat, r.Placanje, r.Promena, r.DatumFiskal, r.Ikof, r.Jikr, r.CeneSaPdv, r.Valuta as Dospece, r.Opis, 0 as Iznos, 0 as IznosRabat, 0 as IznosPdv, 0 as IznosSaPdv, r.Opis, r.IkofRef from Racun0 as r Where r.Broj = @broj and Promena = 225",
+                    @"Select r.Broj, r.Dokument, r.Datum, r.Partner, r.Objekat, r.Placanje, r.Promena, r.DatumFiskal, r.Ikof, r.Jikr, r.CeneSaPdv, r.Valuta as Dospece, r.Opis, 0 as Iznos, 0 as IznosRabat, 0 as IznosPdv, 0 as IznosSaPdv, r.Opis, r.IkofRef, r.BrojNoCash from Racun0 as r Where r.Broj = @broj and Promena = 225",
                     new { broj = broj });
                 RacunDto racun = ress.FirstOrDefault();
                 if (racun == null)
@@ -647,7 +649,7 @@ namespace Norvovik
                 if (string.IsNullOrEmpty(buyer.CountryCode) || buyer.CountryCode == "MNE")
                 {
                     // mora biti pib crnogorski
-                    var regexPIB = new System.Text.RegularExpressions.Regex("[0-9]{13}|[0-9]{8}");
+                    var regexPIB = new System.Text.RegularExpressions.Regex("^([0-9]{13}|[0-9]{8})$");
                     if (!regexPIB.IsMatch(buyer.Pib))
                     {
                         throw new Exception("Neispravan Pib, fakturu nije moguće fiskalizovati sa neispravnim Pib-om");
