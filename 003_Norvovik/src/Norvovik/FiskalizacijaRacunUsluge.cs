@@ -105,6 +105,7 @@ public class FiskalizacijaRacunUsluge
     public async Task<FiscalBillOutput> FiskalizujAsync(int broj, SubseqDelivTypeSType? subseqDelivTypeSType,
         string period = null)
     {
+        _storno = false;
         var bill = await GetRacun(broj, period);
         if (bill == null)
             return new FiscalBillOutput()

@@ -5,8 +5,8 @@
  * add missing columns and views. It then reads the header, resolves the fiscal settings, adjusts
  * dates and the tax period, and checks the buyer and seller. It also assigns the next sequence
  * number and links the original bill for corrective invoices. GetRacun and GetSettings share the
- * instance fields _tcrCode and _storno, so one instance carries state from call to call; once
- * _storno is true it stays true. After a successful cancellation, KreirajFakturuIzBill turns the
+ * instance fields _tcrCode and _storno, so one instance carries state from call to call; _storno
+ * is cleared at the start of FiskalizujAsync. After a successful cancellation, KreirajFakturuIzBill turns the
  * returned bill into a new local invoice.
  */
 using Norvovik.Model;
@@ -205,6 +205,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
     public async Task<FiscalBillOutput> FiskalizujAsync(int broj, SubseqDelivTypeSType? subseqDelivTypeSType,
         string period = null)
     {
+        _storno = false;
         var bill = await GetRacun(broj, period);
         if (bill == null)
             return new FiscalBillOutput()
@@ -340,7 +341,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
         {
             return new CancelBillOutput()
             {
-                Fiskalized = true,
+                Fiskalized = false,
                 Jikr = bill.Jikr,
                 Ikof = bill.Ikof,
                 Date = bill.OrderDate,
@@ -480,12 +481,15 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
         var faktura = bill.ToFaktura(partner, promena, konto, naslov, placanje, tipKPdv, tipUPdv, artikli.ToList());
         // Description and TekstPre record the original document and its IKOF, so the reversal can
         // be traced back to the original from either field.
-        faktura.Opis = "Storno računa: " + fakturaOrig.Dokument;
-        faktura.TekstPre = "Ikof Orig: " + fakturaOrig.Ikof;
+        faktura.Opis = "Storno računa: " + (fakturaOrig?.Dokument ?? bill.Dokument);
+        faktura.TekstPre = "Ikof Orig: " + fakturaOrig?.Ikof;
         // The document name gets the suffix Stor; for example, F-15 becomes F-15Stor.
-        faktura.Dokument = fakturaOrig.Dokument + "Stor";
-        faktura.Putnik = fakturaOrig.Putnik;
-        faktura.SaPorezom = fakturaOrig.SaPorezom;
+        faktura.Dokument = (fakturaOrig?.Dokument ?? bill.Dokument) + "Stor";
+        if (fakturaOrig != null)
+        {
+            faktura.Putnik = fakturaOrig.Putnik;
+            faktura.SaPorezom = fakturaOrig.SaPorezom;
+        }
         var fakturaResult = await _fakturaRepository.InsertDokument(faktura);
 
         return fakturaResult.Id;
