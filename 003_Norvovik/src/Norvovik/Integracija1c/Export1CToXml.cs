@@ -43,6 +43,8 @@ namespace Norvovik.Integracija1c
             public void Export(string path)
             {
                 XmlTextWriter xml = new XmlTextWriter(path, Encoding.UTF8);
+                try
+                {
                 xml.Formatting = Formatting.Indented;
                 xml.WriteStartDocument();
                 xml.WriteStartElement("database");
@@ -141,11 +143,15 @@ namespace Norvovik.Integracija1c
                         xml.WriteEndElement();
                     }
                 }
-                // The writer is closed only after a successful run; an exception from any query
-                // leaves the file unclosed and incomplete.
+                // The writer is always closed; an exception from any query
+                // leaves the file incomplete.
                 xml.WriteEndElement();
                 xml.WriteEndDocument();
-                xml.Close();
+                }
+                finally
+                {
+                    xml.Close();
+                }
             }
         }
     }
