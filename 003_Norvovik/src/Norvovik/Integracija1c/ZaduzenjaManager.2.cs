@@ -195,6 +195,11 @@ namespace Norvovik.Integracija1c
             // run are appended, so a later calculation for the same partner does not create it
             // again.
             Partneri partneriServer = await GetPartneriAsync();
+            if (partneriServer == null || partneriServer.value == null)
+            {
+                OnPoruka("Nema podataka o partnerima sa servera" + Environment.NewLine);
+                return;
+            }
 
             var kalkulacije = await _kalkulacijaRepository.GetAsync(new DokumentFilter() { OdDatuma = odDatuma });
             if (kalkulacije == null || kalkulacije.Count() == 0)
@@ -218,8 +223,7 @@ namespace Norvovik.Integracija1c
                     continue;
                 }
 
-                // If the partner list could not be loaded, partneriServer is null and this line
-                // throws.
+                // The partner list was checked for null before the loop.
                 PartnerValue partnerServer = partneriServer.value.FirstOrDefault(x => x.Code == kalkulacija.Partner);
 
                 string partnerKey;
@@ -249,9 +253,14 @@ namespace Norvovik.Integracija1c
                         PredefinedDataName = ""
                     };
                     var partnerNewServerResponse = await KreirajPartneraAsync(partnerNew.Code, partnerNew.Description, partnerNew.Mesto, partnerNew.Adresa, partnerNew.Pib, partnerNew.PdvBroj);
-                    // If creating the partner fails, the locally generated key is still used. The
-                    // document then refers to a partner key the server may not have.
+                    // If creating the partner fails, the calculation is skipped and tried again on
+                    // the next run.
                     partnerKey = partnerNew.Ref_Key;
+                    if (partnerNewServerResponse == null)
+                    {
+                        OnPoruka("Partner " + partnerNew.Code + " nije kreiran na serveru" + Environment.NewLine);
+                        continue;
+                    }
                     if (partnerNewServerResponse != null)
                     {
                         partnerKey = partnerNewServerResponse.Ref_Key;
@@ -383,11 +392,16 @@ namespace Norvovik.Integracija1c
                     OnPoruka($"Nema stavki za nalog {nalog.Nalog}" + Environment.NewLine);
                     continue;
                 }
+                if (partneri?.value == null || konta?.value == null)
+                {
+                    OnPoruka($"Nalog {nalog.Nalog} nije poslat: nema partnera ili konta sa servera" + Environment.NewLine);
+                    continue;
+                }
                 var lineNumber = 1;
                 var listStavkaNaloga = new List<StavkaNaloga>();
-                // A line whose partner or account is missing is skipped. The order is still sent
-                // with fewer lines, so on the next run its line count differs from the local
-                // Stavki and it is resent.
+                // If a line's partner or account is missing, the whole order is skipped and tried
+                // again on the next run.
+                var stavkaNedostaje = false;
                 foreach (var promet in prometBrNalog.Stavke)
                 {
                     var partner = partneri.value.FirstOrDefault(x => x.Code == promet.Partner);
@@ -398,7 +412,8 @@ namespace Norvovik.Integracija1c
                         if (partnerPodata == null)
                         {
                             OnPoruka($"Nema podataka za partnera {promet.Partner}" + Environment.NewLine);
-                            continue;
+                            stavkaNedostaje = true;
+                            break;
                         }
 
                         var partnerNew = new PartnerValue
@@ -417,6 +432,12 @@ namespace Norvovik.Integracija1c
                         };
                         var partnerNewServerResponse = await KreirajPartneraAsync(partnerNew.Code, partnerNew.Description, partnerNew.Mesto, partnerNew.Adresa, partnerNew.Pib, partnerNew.PdvBroj);
                         partnerKey = partnerNew.Ref_Key;
+                        if (partnerNewServerResponse == null)
+                        {
+                            OnPoruka("Partner " + partnerNew.Code + " nije kreiran na serveru" + Environment.NewLine);
+                            stavkaNedostaje = true;
+                            break;
+                        }
                         if (partnerNewServerResponse != null)
                         {
                             partnerKey = partnerNewServerResponse.Ref_Key;
@@ -431,7 +452,8 @@ namespace Norvovik.Integracija1c
                     if (konto == null)
                     {
                         OnPoruka($"Nema podataka za konto {promet.Konto}" + Environment.NewLine);
-                        continue;
+                        stavkaNedostaje = true;
+                        break;
                     }
 
                     var stavka = new StavkaNaloga
@@ -449,6 +471,11 @@ namespace Norvovik.Integracija1c
 
                     listStavkaNaloga.Add(stavka);
                     lineNumber++;
+                }
+                if (stavkaNedostaje)
+                {
+                    OnPoruka($"Nalog {nalog.Nalog} nije poslat, nedostaju podaci za stavke" + Environment.NewLine);
+                    continue;
                 }
                 nalogNew.StavkeNaloga = listStavkaNaloga.ToArray();
                 var naloqPoslatServer = await KreirajNalogAsync(nalogNew, izmena);
@@ -692,7 +719,7 @@ namespace Norvovik.Integracija1c
                     return partneri;
                 }
                 // Returns null both on a failed request and when the payload has no value list.
-                // Callers then dereference .value without checking.
+                // Callers check for null before using .value.
                 return null;
             }
             return null;
