@@ -72,14 +72,14 @@ namespace Norvovik
                 }
 
                 // The /EMAILVP check accepts index 0, while most later switches require an index
-                // above 0. The invoice number is read from fixed position 2, not from the slot
-                // after the switch.
+                // above 0. The invoice number is read from the slot after the switch.
                 if (Array.IndexOf(arguments, "/EMAILVP") >= 0)
                 {
                     SklonifMeni();
-                    // Index 2 must exist. "/EMAILVP" on its own throws IndexOutOfRangeException,
-                    // and nothing in this method catches it.
-                    String brojFakture = arguments[2].TrimEnd(null).TrimStart(null);
+                    // The slot after the switch must exist. "/EMAILVP" on its own throws
+                    // IndexOutOfRangeException, and nothing in this method catches it.
+                    int indVp = Array.IndexOf(arguments, "/EMAILVP");
+                    String brojFakture = arguments[indVp + 1].TrimEnd(null).TrimStart(null);
                     // A leading "/" and then a leading "-" are each stripped once, so "/-123"
                     // becomes "123". Text that is only "/" ends up empty.
                     if (brojFakture.StartsWith("/"))
@@ -87,11 +87,10 @@ namespace Norvovik
                     if (brojFakture.StartsWith("-"))
                         brojFakture= brojFakture.Substring(1);
                     string brojReporta = null;
-                    // This reads the report name but never passes it on, because RacunVpNaMail is
-                    // called with null.
-                    if (arguments.Length>3)
-                        brojReporta = arguments[3].Replace('/', ' ').TrimEnd(null).TrimStart(null);
-                    RacunVpNaMail(brojFakture, novaForma,null);
+                    // The report name, when given, is passed on to RacunVpNaMail.
+                    if (arguments.Length > indVp + 2)
+                        brojReporta = arguments[indVp + 2].Replace('/', ' ').TrimEnd(null).TrimStart(null);
+                    RacunVpNaMail(brojFakture, novaForma,brojReporta);
                     ZatvorifMeni();
                     return true;
                 }
@@ -108,14 +107,15 @@ namespace Norvovik
                 }
                 else if (Array.IndexOf(arguments, "/EMAILUSL") >= 0)
                 {
-                    String brojFakture = arguments[2].TrimEnd(null).TrimStart(null);
+                    int indSw = Array.IndexOf(arguments, "/EMAILUSL");
+                    String brojFakture = arguments[indSw + 1].TrimEnd(null).TrimStart(null);
                     if (brojFakture.StartsWith("/"))
                         brojFakture = brojFakture.Substring(1);
                     if (brojFakture.StartsWith("-"))
                         brojFakture = brojFakture.Substring(1);
                     string brojReporta = null;
-                    if (arguments.Length > 3)
-                        brojReporta = arguments[3].Replace('/', ' ').TrimEnd(null).TrimStart(null);
+                    if (arguments.Length > indSw + 2)
+                        brojReporta = arguments[indSw + 2].Replace('/', ' ').TrimEnd(null).TrimStart(null);
                     RacunUslugeNaMail(brojFakture, novaForma, brojReporta);
                     ZatvorifMeni();
                     return true;
@@ -123,14 +123,15 @@ namespace Norvovik
                 else if (Array.IndexOf(arguments, "/FISKALUSL") >= 0)
                 {
                     SklonifMeni();
-                    String brojFakture = arguments[2].TrimEnd(null).TrimStart(null);
+                    int indSw = Array.IndexOf(arguments, "/FISKALUSL");
+                    String brojFakture = arguments[indSw + 1].TrimEnd(null).TrimStart(null);
                     if (brojFakture.StartsWith("/"))
                         brojFakture = brojFakture.Substring(1);
                     if (brojFakture.StartsWith("-"))
                         brojFakture = brojFakture.Substring(1);
                     string brojReporta = null;
-                    if (arguments.Length > 3)
-                        brojReporta = arguments[3].Replace('/', ' ').TrimEnd(null).TrimStart(null);
+                    if (arguments.Length > indSw + 2)
+                        brojReporta = arguments[indSw + 2].Replace('/', ' ').TrimEnd(null).TrimStart(null);
                     RacunUslugeNaMail(brojFakture, novaForma, brojReporta);
                     ZatvorifMeni();
                     return true;
@@ -138,14 +139,15 @@ namespace Norvovik
                 else if (Array.IndexOf(arguments, "/EMAILKNJ") > 0)
                 {
                     SklonifMeni();
-                    String brojFakture = arguments[2].TrimEnd(null).TrimStart(null);
+                    int indSw = Array.IndexOf(arguments, "/EMAILKNJ");
+                    String brojFakture = arguments[indSw + 1].TrimEnd(null).TrimStart(null);
                     if (brojFakture.StartsWith("/"))
                         brojFakture = brojFakture.Substring(1);
                     if (brojFakture.StartsWith("-"))
                         brojFakture = brojFakture.Substring(1);
                     string brojReporta = null;
-                    if (arguments.Length > 3)
-                        brojReporta = arguments[3].Replace('/', ' ').TrimEnd(null).TrimStart(null);
+                    if (arguments.Length > indSw + 2)
+                        brojReporta = arguments[indSw + 2].Replace('/', ' ').TrimEnd(null).TrimStart(null);
                     RacunKnjiznaNaMail(brojFakture, novaForma);
                     ZatvorifMeni();
                     return true;
@@ -157,7 +159,7 @@ namespace Norvovik
                     // Because the check is ">= ind + 2", a missing value is not caught. When the
                     // switch is the last argument, the length equals ind + 1 and the value read
                     // next is out of range. A value with no "-" leaves knjiga with one element, so
-                    // knjiga[1] throws.
+                    // the year is taken as empty.
                     if (arguments.Length >= ind + 2)
                     {
                         // The value is expected in the form "book-year". For "01-2021", the book
@@ -165,7 +167,7 @@ namespace Norvovik
                         // year exactly.
                         string[] knjiga = arguments[ind + 1].TrimEnd(null).TrimStart(null).Split('-');
                         string strKnj = knjiga[0];
-                        string strGodina = knjiga[1];
+                        string strGodina = knjiga.Length > 1 ? knjiga[1] : "";
                         // A mismatch only warns the user and closes the menu. It still returns
                         // true, so the caller treats the switch as handled.
                         if (NorvovikSys.GodinaStr != strGodina || NorvovikSys.KnjStr != strKnj)
@@ -192,9 +194,9 @@ namespace Norvovik
                     SklonifMeni();
                     int ind = Array.IndexOf(arguments, "/CKBDEVIZVOD");
                     string strFajl = "";
-                    // The guard checks the total length, not ind + 1. With /CKBDEVIZVOD as the
-                    // last of three or more arguments, arguments[ind + 1] still goes out of range.
-                    if (arguments.Length > 2)
+                    // The guard checks that a value follows the switch; otherwise the file name
+                    // stays empty.
+                    if (arguments.Length > ind + 1)
                         strFajl = arguments[ind + 1].Replace('/', ' ').TrimEnd(null).TrimStart(null);
                     CkbDevIzvod(strFajl);
                     ZatvorifMeni();
@@ -205,7 +207,7 @@ namespace Norvovik
                     SklonifMeni();
                     int ind = Array.IndexOf(arguments, "/EBANKIZVOD");
                     string strFajl = "";
-                    if (arguments.Length > 2)
+                    if (arguments.Length > ind + 1)
                         strFajl = arguments[ind + 1].Replace('/', ' ').TrimEnd(null).TrimStart(null);
                     EbankIzvod(strFajl);
                     ZatvorifMeni();
@@ -275,11 +277,11 @@ namespace Norvovik
                     String radnik = null;
                     try
                     {
-                        // If /RADNIK is absent, ind is -1, so arguments[0], the executable path,
-                        // is read as the worker. Note that "+1 + ind" is simply ind + 1.
+                        // If /RADNIK is absent, ind is -1 and no worker is read. Note that
+                        // "+1 + ind" is simply ind + 1.
                         int ind = Array.IndexOf(arguments, "/RADNIK");
-                        String r = arguments[+1 + ind].Replace('/', ' ').TrimEnd(null).TrimStart(null);
-                        // r can never be null at this point. A missing /RADNIK value throws inside
+                        String r = ind >= 0 ? arguments[+1 + ind].Replace('/', ' ').TrimEnd(null).TrimStart(null) : null;
+                        // r is null when /RADNIK is absent. A missing /RADNIK value throws inside
                         // the try block, and that also skips the connection-string parsing below.
                         if (r != null)
                             radnik = r;
