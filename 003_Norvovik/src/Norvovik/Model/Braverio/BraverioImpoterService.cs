@@ -1210,11 +1210,11 @@ namespace Norvovik.Model.Braverio
             int ukupno = book.Sheets[0].Rows.Count;
 
             // Rows are read from the top; any row whose first cell is not an integer, the header
-            // included, is skipped, and an empty first cell throws.
+            // included, is skipped, and so is an empty first cell.
             for (int red = 0; red < ukupno; red++)
             {
                 object id = (book.Sheets[0].Rows[red].GetCell(0)?.Value);
-                if (!Int32.TryParse(id.ToString(), out int redniBros))
+                if (!Int32.TryParse(id?.ToString(), out int redniBros))
                 {
                     continue;
                 }
@@ -1297,7 +1297,7 @@ namespace Norvovik.Model.Braverio
             for (int red = 0; red < ukupno; red++)
             {
                 object id = (book.Sheets[0].Rows[red].GetCell(0)?.Value);
-                if (!Int32.TryParse(id.ToString(), out int redniBros))
+                if (!Int32.TryParse(id?.ToString(), out int redniBros))
                 {
                     continue;
                 }
@@ -1380,7 +1380,7 @@ namespace Norvovik.Model.Braverio
             {
                 object service0 = (book.Sheets[0].Rows[red].GetCell(0)?.Value);
                 // The header row is recognised by the text SERVICE in the first column.
-                if (service0.ToString().ToUpper() == "SERVICE")
+                if (service0?.ToString().ToUpper() == "SERVICE")
                 {
                     continue;
                 }
@@ -1396,7 +1396,7 @@ namespace Norvovik.Model.Braverio
 
                 // A leading apostrophe in the description is dropped so it matches import
                 // descriptions.
-                if (description.StartsWith("'")) description = description.Substring(1);
+                if (description?.StartsWith("'") == true) description = description.Substring(1);
 
                 data1.Add(new TransferKalkulacija
                 {
@@ -1555,7 +1555,7 @@ namespace Norvovik.Model.Braverio
                     // id, series and number.
                     var svi = data.Where(x => x.Invoice == "INVOICE").ToList();
 
-                    var excele = svi.GroupBy(stavka => new { FileId = stavka.FileId, Prefix = stavka.InvSeries, InvNumb = stavka.InvNumber });
+                    var excele = svi.GroupBy(stavka => new { FileId = stavka.FileId, Prefix = stavka.InvSeries?.Trim(), InvNumb = stavka.InvNumber });
 
                     var fakture = excele.Select(k => new RacunImport
                     {
@@ -1570,9 +1570,8 @@ namespace Norvovik.Model.Braverio
 
                     foreach (var red in fakture)
                     {
-                        // Items are collected by series and number only, so invoices in different
-                        // files with the same series and number share items.
-                        var http = svi.Where(a => a.InvSeries == red.Prefix && a.InvNumber == red.InvNumb).ToList();
+                        // Items are collected by file id, trimmed series and number.
+                        var http = svi.Where(a => (a.FileId ?? 0) == red.FileId && a.InvSeries?.Trim() == red.Prefix && a.InvNumber == red.InvNumb).ToList();
 
                         var stavke = http.Select(x => new RacunImportStavka
                         {
