@@ -39,8 +39,8 @@ namespace Norvovik.Model.PrimaTech
                 DatumNaloga = this.Datum,
                 Vrsta = (short)this.Promena,
                 Knjizeno = true,
-                UkupnoDuguje = decimal.Round((StavkeNaloga?.Sum(s => s.Duguje)).Value, 2),
-                UkupnoPotrazuje = decimal.Round((StavkeNaloga?.Sum(s => s.Potrazuje)).Value, 2),
+                UkupnoDuguje = decimal.Round((StavkeNaloga?.Sum(s => s.Duguje)) ?? 0, 2),
+                UkupnoPotrazuje = decimal.Round((StavkeNaloga?.Sum(s => s.Potrazuje)) ?? 0, 2),
                 Saldo = decimal.Round(StavkeNaloga == null ? 0 : StavkeNaloga.Sum(s => s.Duguje) - StavkeNaloga.Sum(s => s.Potrazuje), 2),
                 Stavki = this.StavkeNaloga?.Count,
                 Stavke = this.StavkeNaloga?.Select(s => new PrometDataModel()
@@ -63,7 +63,7 @@ namespace Norvovik.Model.PrimaTech
             // Overwrites Rbr and DatumDnevnika from the mapping above: postings are renumbered
             // 1..n in list order and all take the order date.
             var i = 1;
-            foreach (var stavka in prom.Stavke)
+            foreach (var stavka in prom.Stavke ?? Enumerable.Empty<PrometDataModel>())
             {
                 stavka.DatumDnevnika = prom.DatumNaloga;
                 stavka.RedBroj = i++;
