@@ -24,13 +24,17 @@ namespace Norvovik.Model.Sep
             var xlsh = xlb.Sheets[0];
 
             List<string> zaglavija = new List<string>();
-            // Stops at CellCount - 1, so the last header cell is never read; a blank header cell
-            // is skipped, so later names shift left and no longer line up with their column index.
-            for (int i = 0; i < xlsh.Rows[0].CellCount - 1; i++)
+            // Every header cell is read; a blank header cell is kept as an empty name so later
+            // names stay lined up with their column index.
+            for (int i = 0; i < xlsh.Rows[0].CellCount; i++)
             {
                 if (xlsh.Rows[0].GetCell(i).Value != null)
                 {
                     zaglavija.Add(xlsh.Rows[0].GetCell(i).Value.ToString());
+                }
+                else
+                {
+                    zaglavija.Add(string.Empty);
                 }
             }
             // Must run before the row loop, because every GetKolonaIndex call below looks names up
@@ -94,14 +98,13 @@ namespace Norvovik.Model.Sep
                 fakturaExcel.IKOFRacuna = xlsh[i, KolonaIndex].Value.ToString();
 
                 KolonaIndex = FakturaExcel.GetKolonaIndex(FakturaExcel.TipRacunaName);
-                // This test is > 0, not > -1, so the column is skipped when it is the first one.
-                if (KolonaIndex > 0)
+                if (KolonaIndex > -1)
                 {
                     fakturaExcel.TipRacuna = xlsh[i, KolonaIndex].Value.ToString();
                 }
 
                 KolonaIndex = FakturaExcel.GetKolonaIndex(FakturaExcel.UkupnaCijenaName);
-                if (KolonaIndex > 0)
+                if (KolonaIndex > -1)
                 {
                     // decimal.Parse also uses the current culture, so "1.5" and "1,5" are read
                     // differently depending on the machine.
@@ -145,13 +148,13 @@ namespace Norvovik.Model.Sep
                 KolonaIndex = FakturaExcel.GetKolonaIndex(FakturaExcel.ImeKupcaName);
                 if (KolonaIndex > -1)
                 {
-                    fakturaExcel.ImeKupca = xlsh[i, KolonaIndex].Value.ToString();
+                    fakturaExcel.ImeKupca = xlsh[i, KolonaIndex].Value?.ToString();
                 }
 
                 KolonaIndex = FakturaExcel.GetKolonaIndex(FakturaExcel.PIBKupcaName);
                 if (KolonaIndex > -1)
                 {
-                    fakturaExcel.PIBKupca = xlsh[i, KolonaIndex].Value.ToString();
+                    fakturaExcel.PIBKupca = xlsh[i, KolonaIndex].Value?.ToString();
                 }
 
                 KolonaIndex = FakturaExcel.GetKolonaIndex(FakturaExcel.StatusName);
