@@ -103,8 +103,9 @@ namespace Norvovik.Os
                     lblSekundi.Text = ss;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }
 
