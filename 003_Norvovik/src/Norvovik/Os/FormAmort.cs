@@ -117,9 +117,15 @@ namespace Norvovik.Os
         private void btnOk_Click(object sender, System.EventArgs e)
         {
 
-            // This parse sits before the try block, so a month that is not an integer throws out
-            // of the handler instead of reaching the catch.
-            AmortPeriod.Mesec = int .Parse (textBox1.Text);
+            // The month is checked before the try block; text that is not an integer shows a
+            // message and stops the calculation.
+            int mesec;
+            if (!int.TryParse(textBox1.Text, out mesec))
+            {
+                MessageBox.Show("Mesec nije ispravan.");
+                return;
+            }
+            AmortPeriod.Mesec = mesec;
             try
             {
                 // Only empty text selects the all-assets path; any other text, even spaces, is
@@ -184,7 +190,10 @@ namespace Norvovik.Os
             }
             catch (Exception ex)
             {
-
+                osLista = null;
+                this.osnBindingSource.DataSource = typeof(Norvovik.Os.OsnAmort);
+                progressBar1.Visible = false;
+                MessageBox.Show(ex.Message);
             }
 
         }
@@ -240,14 +249,22 @@ namespace Norvovik.Os
             progressBar1.Visible = true;
             Application.DoEvents();
 
-            osLista.SnimiObracun();
-
-
-            // Restores the continuous style so that the next calculation's progress events show
-            // real values.
-            progressBar1.Style = ProgressBarStyle.Continuous;
-            progressBar1.Visible = false;
-            Application.DoEvents();
+            try
+            {
+                osLista.SnimiObracun();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                // Restores the continuous style so that the next calculation's progress events show
+                // real values.
+                progressBar1.Style = ProgressBarStyle.Continuous;
+                progressBar1.Visible = false;
+                Application.DoEvents();
+            }
         }
 
        
