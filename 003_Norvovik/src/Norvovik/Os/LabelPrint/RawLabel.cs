@@ -91,14 +91,19 @@ namespace Norvovik.Os.LabelPrint
             sb.AppendLine("O");
             sb.AppendLine(string.Format("R{0},0", p.referenca));
             sb.AppendLine("N");
-            sb.AppendLine(string.Format("A{0},{1},{2},{3},{4},{5},N,\"{6}\"", e.Firma_x, e.Firma_y, e.Firma_r, e.Firma_f, e.Firma_hm, e.Firma_vm, firma));
+            sb.AppendLine(string.Format("A{0},{1},{2},{3},{4},{5},N,\"{6}\"", e.Firma_x, e.Firma_y, e.Firma_r, e.Firma_f, e.Firma_hm, e.Firma_vm, EscapeEpl(firma)));
             sb.AppendLine(string.Format("B{0},{1},{2},3,{3},{4},{5},B,\"{6}\"", e.BarKod_x, e.BarKod_y, e.BarKod_r, e.BarKod_nw, e.BarKod_w, e.BarKod_h, barKod));
-            sb.AppendLine(string.Format("A{0},{1},{2},{3},{4},{5},N,\"{6}\"", e.Naziv_x, e.Naziv_y, e.Naziv_r, e.Naziv_f, e.Naziv_hm, e.Naziv_vm, naziv));
+            sb.AppendLine(string.Format("A{0},{1},{2},{3},{4},{5},N,\"{6}\"", e.Naziv_x, e.Naziv_y, e.Naziv_r, e.Naziv_f, e.Naziv_hm, e.Naziv_vm, EscapeEpl(naziv)));
             sb.AppendLine("P1");
 
 
 
             return sb.ToString();
+        }
+
+        private static string EscapeEpl(string s)
+        {
+            return s == null ? s : s.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }
