@@ -45,6 +45,11 @@ namespace Norvovik.Services
             return true;
         }
 
+        private static string SkratiJm(string jm)
+        {
+            return (jm ?? "").Length > 3 ? jm.Substring(0, 3).ToLowerInvariant() : jm;
+        }
+
         public ArtikliImportService(IArtikliRepository artikliRepository, INorvovikSettingRepository settingRepository,
             ILookupsRepository lookupsRepository)
         {
@@ -432,7 +437,7 @@ namespace Norvovik.Services
                     if (string.IsNullOrWhiteSpace(rac.Code))
                     {
                         var item = sviArtikli.FirstOrDefault(x =>
-                            x.NazivArtikla == rac.Name && x.Jm == rac.Unit && x.Tarifa == rac.Tarifa);
+                            x.NazivArtikla == rac.Name && x.Jm == SkratiJm(rac.Unit) && x.Tarifa == rac.Tarifa);
 
                         if (item != null)
                         {
@@ -490,7 +495,7 @@ namespace Norvovik.Services
                     if (string.IsNullOrWhiteSpace(rac.Code))
                     {
                         var item = sviArtikli.FirstOrDefault(x =>
-                            x.NazivArtikla == rac.Name && x.Jm == rac.Unit && x.Tarifa == rac.Tarifa);
+                            x.NazivArtikla == rac.Name && x.Jm == SkratiJm(rac.Unit) && x.Tarifa == rac.Tarifa);
 
                         if (item != null)
                         {
