@@ -185,7 +185,7 @@ namespace Amazon.SimpleEmail
     }
 
     /// <summary>Delivers through a plain SMTP dialogue instead of the SES HTTP API.</summary>
-    public class AmazonSimpleEmailServiceClient
+    public class AmazonSimpleEmailServiceClient : IDisposable
     {
         private readonly Amazon.Runtime.AWSCredentials _credentials;
 
@@ -193,6 +193,8 @@ namespace Amazon.SimpleEmail
         {
             _credentials = credentials;
         }
+
+        public void Dispose() { }
 
         public Task<SendRawEmailResponse> SendRawEmailAsync(SendRawEmailRequest request)
         {

@@ -100,9 +100,9 @@ namespace Norvovik.Services
         {
             // Both views come from the same body. The HTML view only replaces CRLF with <br>, so
             // "a\r\nb" becomes "a<br>b"; no other character is HTML-escaped.
-            AlternateView textView = AlternateView.CreateAlternateViewFromString(email.Body, Encoding.UTF8, MediaTypeNames.Text.Plain);
-            AlternateView htmlView = AlternateView.CreateAlternateViewFromString(email.Body.Replace("\r\n", "<br>"), Encoding.UTF8, MediaTypeNames.Text.Html);
-            MailMessage m1 = new MailMessage
+            AlternateView textView = email.Body == null ? null : AlternateView.CreateAlternateViewFromString(email.Body, Encoding.UTF8, MediaTypeNames.Text.Plain);
+            AlternateView htmlView = email.Body == null ? null : AlternateView.CreateAlternateViewFromString(email.Body.Replace("\r\n", "<br>"), Encoding.UTF8, MediaTypeNames.Text.Html);
+            using MailMessage m1 = new MailMessage
             {
                 From = new MailAddress(email.From, email.FromName),
                 Subject = email.Subject,
@@ -157,18 +157,18 @@ namespace Norvovik.Services
                 }
             }
 
-            // Only the To list is given as Destinations; CC addresses appear only in the MIME
+            // The To and CC lists are both given as Destinations, and they also appear in the MIME
             // headers of the raw message.
             var sendRequest = new SendRawEmailRequest
             {
                 RawMessage = new RawMessage(),
-                Destinations = destinationEmails,
+                Destinations = destinationEmails.Concat(ccEmails).ToList(),
                 Source = email.From
             };
 
             // A new client is created for each send, with the stored credentials and the fixed EU
             // Central 1 region.
-            var client = new AmazonSimpleEmailServiceClient(cred, RegionEndpoint.EUCentral1);
+            using var client = new AmazonSimpleEmailServiceClient(cred, RegionEndpoint.EUCentral1);
             try
             {
                 // The stream holds the whole MIME message and is disposed once the response and
@@ -315,7 +315,7 @@ namespace Norvovik.Services
         /// </summary>
         public async Task<bool> RegisterSender(MailAddress mailAddress)
         {
-            var client = new AmazonSimpleEmailServiceClient(_awsCredentials, RegionEndpoint.EUCentral1);
+            using var client = new AmazonSimpleEmailServiceClient(_awsCredentials, RegionEndpoint.EUCentral1);
             var response = await client.SendCustomVerificationEmailAsync(new SendCustomVerificationEmailRequest()
             {
                 EmailAddress = mailAddress.Address,
