@@ -102,7 +102,7 @@ namespace Norvovik.Services.Piramida
             foreach (var partner in partneriDist)
             {
                 // Codes shorter than four characters are zero-padded, "12" becoming "0012", before
-                // the existence check. The ledger rows below still use the unpadded sifraKupca.
+                // the existence check. The ledger rows below use the same padded code.
                 if (partner.Partner.Length < 4)
                 {
                     partner.Partner = partner.Partner.PadLeft(4, '0');
@@ -128,7 +128,8 @@ namespace Norvovik.Services.Piramida
                     var ira = EdiDokumentZaglavljeToIra(edi);
                     // An invoice counts as already posted when the same document number and
                     // partner exist, whatever the date.
-                    if (racuni.FirstOrDefault(x => x.Dokument == ira.Dokument && x.Partner == ira.Partner) == null)
+                    if (racuni.FirstOrDefault(x => x.Dokument == ira.Dokument && x.Partner == ira.Partner) == null
+                        && irList.FirstOrDefault(x => x.Dokument == ira.Dokument && x.Partner == ira.Partner) == null)
                     {
                         ira.Tip = 1;
                         ira.RedBroj = rbr;
@@ -172,7 +173,7 @@ namespace Norvovik.Services.Piramida
                 OsnovicaNs = 0,
                 OsnObvezNs = 0,
                 PorObvezNs = 0,
-                Partner = zaglavlje.sifraKupca,
+                Partner = zaglavlje.sifraKupca.PadLeft(4, '0'),
                 Naziv = zaglavlje.nazivKupca,
                 Pib = zaglavlje.PIBKupca,
                 Placen = false,
