@@ -1,7 +1,7 @@
 /*
  * Opens a serial port at 9600 baud, 8 data bits, no parity and one stop bit (COM3 unless another
- * name is given) in the constructor, and raises DataReceived with the text read when a chunk
- * longer than 50 characters arrives. OpenPort moves the same SerialPort to another port name, and
+ * name is given) in the constructor, and raises DataReceived with the text read once the chunks
+ * joined so far exceed 50 characters. OpenPort moves the same SerialPort to another port name, and
  * Close and Dispose shut it. SerialPort raises its DataReceived event on a secondary thread, so
  * subscribers are called off the UI thread.
  */
@@ -21,6 +21,7 @@ namespace Norvovik.Services
         private SerialPort serialPort;
         private Queue<byte> recievedData = new Queue<byte>();
         private string _port;
+        private string pendingText = string.Empty;
 
         /// <summary>
         /// Definisanje delegata za primanje podatka
@@ -101,12 +102,16 @@ namespace Norvovik.Services
 
         private void serialPort_DataReceived(object s, SerialDataReceivedEventArgs e)
         {
-            // Each read is judged alone: text of 50 characters or fewer is dropped, not joined
-            // with the next read.
-            string str = serialPort.ReadExisting();
-            if (str.Length > 50 && DataReceived != null)
+            // Reads are joined until the text gathered is longer than 50 characters.
+            pendingText += serialPort.ReadExisting();
+            if (pendingText.Length > 50)
             {
-                DataReceived(this, new QrCodeReceivedEventArgs(str));
+                string str = pendingText;
+                pendingText = string.Empty;
+                if (DataReceived != null)
+                {
+                    DataReceived(this, new QrCodeReceivedEventArgs(str));
+                }
             }
         }
 
