@@ -88,6 +88,7 @@ namespace Norvovik.Services
                     }
                     else
                     {
+                        fLogin.Dispose();
                         _poruka = "Morate se prijaviti na server, kliknite na Prijava";
                         return _poruka;
                     }
@@ -135,6 +136,7 @@ namespace Norvovik.Services
                     }
                     else
                     {
+                        fLogin.Dispose();
                         _poruka = "Morate se prijaviti na server, kliknite na Prijava";
                         return _poruka;
                     }
@@ -298,6 +300,7 @@ namespace Norvovik.Services
                     }
                     else
                     {
+                        fLogin.Dispose();
                         Poruka = "Morate se prijaviti na server, kliknite na Prijava";
                         return false;
                     }
@@ -333,7 +336,7 @@ namespace Norvovik.Services
                     if (certExisting != null)
                     {
                         if (certExisting.Pib.Equals(resultCert.Pib)
-                            && certExisting.ValidTo?.Year < resultCert.ValidTo?.Year
+                            && (certExisting.ValidTo == null || certExisting.ValidTo < resultCert.ValidTo)
                             )
                         {
                             return true;
