@@ -264,7 +264,7 @@ namespace Norvovik.Services
                     {
                         throw new Exception("Greška kod kreiranja dokumenta " + ex.Message, ex);
                     }
-                    else if (ex.Message.StartsWith("Cannot insert duplicate key row in object 'dbo.KalkMp' with unique index 'KALKMPSIFRA'. The duplicate key value is"))
+                    else if (ex.Message.StartsWith("Cannot insert duplicate key row in object 'dbo.Kalk' with unique index 'KALKSIFRA'. The duplicate key value is"))
                     {
                         flagProlaz = true;
                         var service = Servisi.ServiceProvider.GetRequiredService<IUlazniRacuniService>();
