@@ -162,6 +162,14 @@ namespace Norvovik.View
             _debounceTimer.Start();
         }
 
+        private void txtBarkod_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape)
+            {
+                IzlazIzForme();
+            }
+        }
+
         private void txtNaziv_TextChanged(object sender, EventArgs e)
         {
             _debounceTimer.Stop();
@@ -282,6 +290,11 @@ namespace Norvovik.View
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                _debounceTimer.Stop();
+                _debounceTimer.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -359,6 +372,7 @@ namespace Norvovik.View
             this.txtBarkod.Size = new System.Drawing.Size(120, 20);
             this.txtBarkod.TabIndex = 3;
             this.txtBarkod.TextChanged += new EventHandler(this.txtBarkod_TextChanged);
+            this.txtBarkod.KeyDown += new KeyEventHandler(this.txtBarkod_KeyDown);
             // 
             // txtArtikal
             // 
