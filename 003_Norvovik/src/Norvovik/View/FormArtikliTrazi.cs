@@ -116,6 +116,7 @@ namespace Norvovik.View
             InitializeDebounceTimer();
 
             ShowDialog();
+            _debounceTimer.Dispose();
 
             if (flexArtikli.Row > 0)
             {
@@ -192,6 +193,7 @@ namespace Norvovik.View
         /// </summary>
         private void DebounceTimer_Tick(object sender, EventArgs e)
         {
+            _debounceTimer.Stop();
             if (txtBarkod.Focused)
             {
                 flexArtikli.ApplySearch(txtBarkod.Text, SearchHighlightMode.All);
@@ -216,10 +218,10 @@ namespace Norvovik.View
                 // Non-numeric text does nothing, leaving the selection where it was.
                 if (int.TryParse(txtSifra.Text, out int sifra))
                 {
-                    // Takes the first item in _lista's order whose Id is at least the typed
-                    // number; e.g. typing 12 picks Id 12 only if it comes before every other Id of
-                    // 12 or more. FindRow then looks for that Id in column 1, starting at row 1.
-                    var foundArtikl = _lista.FirstOrDefault(x => x.Id >= sifra);
+                    // Takes the item with the smallest Id that is at least the typed number;
+                    // e.g. typing 12 picks Id 12 if it exists, else the next higher Id. FindRow
+                    // then looks for that Id in column 1, starting at row 1.
+                    var foundArtikl = _lista.Where(x => x.Id >= sifra).OrderBy(x => x.Id).FirstOrDefault();
                     if (foundArtikl != null)
                     {
                         int row = flexArtikli.FindRow(foundArtikl.Id, 1, 1);
