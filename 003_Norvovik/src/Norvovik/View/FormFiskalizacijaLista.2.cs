@@ -25,7 +25,7 @@ namespace Norvovik.View
         private string konekcija;
         private bool _modFiskal = false;
         private bool _profakture = false;
-        private List<FakturaZaFiskalizaciju> _faktureZaFiskalizaciju;
+        private List<FakturaZaFiskalizaciju> _faktureZaFiskalizaciju = new List<FakturaZaFiskalizaciju>();
         /// <summary>
         /// A row goes to fiscalization only when it is ticked and the partner has a PIB. Printing
         /// needs only the tick, and email also needs a non-blank address. The caller reads these
@@ -285,14 +285,15 @@ namespace Norvovik.View
 
 
         /// <summary>
-        /// Refreshing reuses _modFiskal, so the print modes keep showing fiscalized invoices and
-        /// the plain list modes keep showing unfiscalized ones.
+        /// Refreshing reuses _modFiskal and _profakture, so the print modes keep showing fiscalized
+        /// invoices (pro-forma print keeps unfiscalized ones) and the plain list modes keep showing
+        /// unfiscalized ones.
         /// </summary>
         private async void btnPrikaz_Click(object sender, EventArgs e)
         {
             if (_usluge)
             {
-                await OtvoriFaktureUslugeZaDan(_modFiskal);
+                await OtvoriFaktureUslugeZaDan(_modFiskal && !_profakture);
             } else
             {
                 await OtvoriFaktureVp(_modFiskal);
