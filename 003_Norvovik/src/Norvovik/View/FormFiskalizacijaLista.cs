@@ -63,6 +63,8 @@ namespace Norvovik.View
         /// current filter against it.
         /// </summary>
         private string _ucitaniFilter = "";
+        private int _aktivnaUcitavanja = 0;
+        private bool[] _bilaUkljucena;
 
         /// <summary>
         /// Returns ticked rows whose customer has a non-blank Pib. Print and e-mail ignore the Pib.
@@ -126,7 +128,7 @@ namespace Norvovik.View
             // Each button's Enabled state is remembered and restored in finally, so a button that
             // was disabled before stays disabled even if the load throws.
             var dugmad = new Control[] { btnFiskalizuj, btnStampa, btnEmail, btnPrikaz };
-            bool[] bilaUkljucena = dugmad.Select(d => d.Enabled).ToArray();
+            if (_aktivnaUcitavanja++ == 0) _bilaUkljucena = dugmad.Select(d => d.Enabled).ToArray();
             foreach (var d in dugmad) d.Enabled = false;
             try
             {
@@ -140,7 +142,8 @@ namespace Norvovik.View
             }
             finally
             {
-                for (int i = 0; i < dugmad.Length; i++) dugmad[i].Enabled = bilaUkljucena[i];
+                if (--_aktivnaUcitavanja == 0)
+                    for (int i = 0; i < dugmad.Length; i++) dugmad[i].Enabled = _bilaUkljucena[i];
             }
         }
 
@@ -482,8 +485,9 @@ namespace Norvovik.View
                 {
                     var rezultat = con.Execute("Update Partneri set eMail = @email where Partner = @partner", new { email = emailaddress, partner = partner });
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -499,8 +503,9 @@ namespace Norvovik.View
                 {
                     var rezultat = con.Execute("Update Partneri set KontaktOsoba = @kontakt where Partner = @partner", new { kontakt = kontaktOsoba, partner = partner });
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
