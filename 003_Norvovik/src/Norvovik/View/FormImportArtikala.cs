@@ -78,7 +78,14 @@ public class FormImportArtikala : Form
 
     private async void btnDodeliSifre_Click(object sender, EventArgs e)
     {
-       await DodajSifre();
+        try
+        {
+            await DodajSifre();
+        }
+        catch (Exception ex)
+        {
+            MsgBox.Greska("Greška kod dodele šifara", ex);
+        }
     }
 
     private async Task DodajSifre()
@@ -202,6 +209,7 @@ public class FormImportArtikala : Form
                 row.Id = art.Id;
                 row.Artikal = art.Artikal;
                 row.KategorijaId = art.KategorijaId;
+                row.GrupaId = art.GrupaId;
             }
         }
     }
