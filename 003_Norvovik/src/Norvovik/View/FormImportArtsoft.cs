@@ -48,9 +48,10 @@ namespace Norvovik.View
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 btnImportSve.Enabled = false;
+                MessageBox.Show(ex.Message, "Greška");
             }
 
         }
@@ -197,9 +198,8 @@ namespace Norvovik.View
 
         private void UkljuciIskljuciDugmad(bool enable)
         {
-            // The create-databases button is always disabled here, even when enable is true;
-            // callers that want it back must set it themselves, as btnGk_Click does.
-            btnImportSve.Enabled = false;
+            // The create-databases button follows enable, the same as the per-table buttons.
+            btnImportSve.Enabled = enable;
             btnPartneri.Enabled = enable;
             btnKonta.Enabled = enable;
             btnRadnici.Enabled = enable;
@@ -224,9 +224,6 @@ namespace Norvovik.View
             try
             {
                 UkljuciIskljuciDugmad(false);
-                // This re-enable is undone right after by the UkljuciIskljuciDugmad(true) that
-                // follows the import.
-                btnImportSve.Enabled = (_firme.Count > 0);
                 // The company list is bound again before the import, so progress events can select
                 // the company row by index while it runs.
                 bindingSource1.DataSource = _firme;
@@ -235,6 +232,8 @@ namespace Norvovik.View
                 List<NalogArt> p = await _importer.KopirajGlavnuKnjigu(txtGodina.Text, txtArtsoftBaza.Text);
                 flexResult.SetDataBinding(p, "");
                 UkljuciIskljuciDugmad(true);
+                // The create-databases button is re-enabled only after the import, when companies exist.
+                btnImportSve.Enabled = (_firme.Count > 0);
                 MessageBox.Show($"Importovano {p.Count} naloga", "Import podataka Glavna Knjiga");
             }
             catch (Exception ex)
@@ -283,13 +282,12 @@ namespace Norvovik.View
             // thread; it also lets other click handlers run in between, which is why the buttons
             // are disabled first.
             Application.DoEvents();
-            // The Start action hides the progress UI and re-enables the buttons, so this event
-            // works as the end signal and not as a start.
+            // The Start action hides the progress UI; the buttons are re-enabled by the click
+            // handler when the import ends, since the ledger copy reports Start on every step.
             if (e.Akcija == ProgresAkcija.Start)
             {
                 progressBar1.Visible = false;
                 lblProgres.Visible = false;
-                UkljuciIskljuciDugmad(true);
             }
 
         }
