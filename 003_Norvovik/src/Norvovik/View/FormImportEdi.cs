@@ -69,6 +69,7 @@ namespace Norvovik.View
                 // path.
                 ImportXml();
             }
+            dlg.Dispose();
 
         }
 
