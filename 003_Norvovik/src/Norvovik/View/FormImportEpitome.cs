@@ -95,7 +95,15 @@ namespace Norvovik.View
             try
             {
                 // _nalog is null until the journal tab has been opened, so posting straight after
-                // an import passes null.
+                // an import builds it here first.
+                if (_nalog == null)
+                {
+                    var brojNaloga = _importer.DajBrojNaloga(_tipNalogaHotelReal);
+                    txtNal.Text = brojNaloga;
+                    _nalog = _importer.NapraviNalog(brojNaloga, dtDatum.Value.Date, _tipNalogaHotelReal, _casinoReport);
+                    if (_nalog != null)
+                        flexNalog.SetDataBinding(_nalog.TPromet, "");
+                }
                 _importer.Knjizi(_nalog);
                 MsgBox.Show("Završeno knjiženje naloga");
             }
