@@ -101,11 +101,22 @@ namespace Norvovik.View
                     
 
                     var jsonString =File.ReadAllText(textBox1.Text);
-                    var temp= JsonSerializer.Deserialize<List<VrstaPromeneImport>>(jsonString);
+                    List<VrstaPromeneImport> temp;
+                    try
+                    {
+                        temp = JsonSerializer.Deserialize<List<VrstaPromeneImport>>(jsonString);
+                    }
+                    catch (JsonException jsonException)
+                    {
+                        MsgBox.Show(jsonException.Message);
+                        return;
+                    }
 
                     if (temp != null)
                     {
                         _vp = temp;
+                        _doprinosi = new List<DoprinosiKontaZaImport>();
+                        _konta = new List<KontaZaImport>();
                         flexCasino.SetDataBinding(_vp, "");
                         btnImportSve.Enabled = true;
                     }
@@ -114,6 +125,8 @@ namespace Norvovik.View
                 else
                 {
                     _konta = _importer.ReadFajlToList(ofd.FileName);
+                    _doprinosi = new List<DoprinosiKontaZaImport>();
+                    _vp = new List<VrstaPromeneImport>();
                     if (_konta != null)
                     {
                         flexCasino.SetDataBinding(_konta, "");
@@ -149,9 +162,9 @@ namespace Norvovik.View
             }
             catch (Exception exception)
             {
-                // Exceptions are only written to the console, so the user sees no message when an
-                // import fails.
+                // Exceptions are written to the console and shown to the user.
                 Console.WriteLine(exception);
+                MsgBox.Show(exception.Message);
             }
         }
 
@@ -184,6 +197,7 @@ namespace Norvovik.View
                 catch (Exception exception)
                 {
                     Console.WriteLine(exception);
+                    MsgBox.Show(exception.Message);
                 }
             }
         }
