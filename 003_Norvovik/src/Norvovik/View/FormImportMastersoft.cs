@@ -248,7 +248,7 @@ public partial class FormImportMastersoft : Form
 
     private void btnOtvoriFajl_Click(object sender, EventArgs e)
     {
-        var diologOtvori = new OpenFileDialog()
+        using var diologOtvori = new OpenFileDialog()
         {
             DefaultExt = "Access Fajl|*.mdb"
         };
@@ -308,9 +308,8 @@ public partial class FormImportMastersoft : Form
         try
         {
             UkljuciIskljuciDugmad(false);
-            // Import-all stays available only if companies were loaded. The grid is rebound to the
+            // Once the copy ends, import-all is available again only if companies were loaded. The grid is rebound to the
             // company list so progress reports can select rows in it while the ledger is copied.
-            btnImportSve.Enabled = _firme.Count > 0;
             bindingSource1.DataSource = _firme;
             flexResult.DataSource = bindingSource1;
             // The handler is async void, so any exception thrown after the await must be caught
@@ -318,11 +317,13 @@ public partial class FormImportMastersoft : Form
             var nalozi = await _importer.KopirajGlavnuKnjigu(txtGodina.Text, txtMastersoftBaza.Text, txtPassword.Text);
             flexResult.SetDataBinding(nalozi, "");
             UkljuciIskljuciDugmad(true);
+            btnImportSve.Enabled = _firme.Count > 0;
             MessageBox.Show($"Importovano {nalozi.Count} naloga", "Import podataka Glavna Knjiga");
         }
         catch (Exception ex)
         {
             UkljuciIskljuciDugmad(true);
+            btnImportSve.Enabled = _firme.Count > 0;
             MessageBox.Show(ex.Message, "Greška");
         }
     }
