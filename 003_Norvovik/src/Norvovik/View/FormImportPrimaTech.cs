@@ -286,14 +286,16 @@ namespace Norvovik.View
 		private void btnExcel_Click(object sender, EventArgs e)
 		{
 			var d = NorvovikStr.FileNameReplace("Rezultat.xlsx");
-			var sfd = new SaveFileDialog {Filter = @"*.xlsx|*.xlsx", FileName = d};
-			if (sfd.ShowDialog() == DialogResult.Cancel) return;
-			// An empty file name exits without saving.
-			if (sfd.FileName == "") return;
-			// IncludeFixedCells writes the header row. AsDisplayed writes values as formatted in
-			// the grid.
-			flexResult.SaveExcel(sfd.FileName, "Strana1", FileFlags.IncludeFixedCells | FileFlags.AsDisplayed);
-			Process.Start(sfd.FileName);
+			using (var sfd = new SaveFileDialog {Filter = @"*.xlsx|*.xlsx", FileName = d})
+			{
+				if (sfd.ShowDialog() == DialogResult.Cancel) return;
+				// An empty file name exits without saving.
+				if (sfd.FileName == "") return;
+				// IncludeFixedCells writes the header row. AsDisplayed writes values as formatted in
+				// the grid.
+				flexResult.SaveExcel(sfd.FileName, "Strana1", FileFlags.IncludeFixedCells | FileFlags.AsDisplayed);
+				Process.Start(sfd.FileName);
+			}
 		}
 
 		private void btnPoveziPlate_Click(object sender, EventArgs e)
@@ -312,8 +314,11 @@ namespace Norvovik.View
 
 			// Uses the payroll connection. The year and month choose which payroll period to link.
 			_importer.SetKonekcijaPrimaTechPlate(txtPrimaTechPlate.Text);
-			var tekucaGodina = int.Parse(txtGodina.Text);
-			var tekuciMjesec = int.Parse(txtMesec.Text);
+			if (!int.TryParse(txtGodina.Text, out var tekucaGodina) || !int.TryParse(txtMesec.Text, out var tekuciMjesec))
+			{
+				MessageBox.Show("Neispravna godina ili mesec", "Greška");
+				return;
+			}
 			var rezultat = _importer.PoveziSvePlate(txtPutanja.Text, tekucaGodina, tekuciMjesec);
 			flexResult.SetDataBinding(rezultat, "");
 		}
