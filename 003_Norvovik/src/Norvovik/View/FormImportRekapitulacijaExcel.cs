@@ -53,7 +53,7 @@ namespace Norvovik.View
                     btnKnjizi.Enabled = true;
                     if (_spisakZaImport.Count > 0)
                     {
-                        var dt = DateTime.Today;
+                        var dt = dtDatumNalogaPicker.Value.Date;
                         dtDatum.Value = dt;
                     }
                 }
@@ -75,7 +75,7 @@ namespace Norvovik.View
                     btnKnjizi.Enabled = true;
                     if (_spisakZaImport.Count > 0)
                     {
-                        var dt = DateTime.Today;
+                        var dt = dtDatumNalogaPicker.Value.Date;
                         dtDatum.Value = dt;
                     }
                 }
@@ -92,6 +92,15 @@ namespace Norvovik.View
             {
                 // Posts whatever entry the Nalog tab built; the displayed number and date are not
                 // read back here.
+                if (_nalog == null)
+                {
+                    var broj = _importer.DajBrojNaloga(_tipNalogaPlate);
+                    txtNal.Text = broj;
+                    _nalog = _importer.NapraviNalog(broj, dtDatumNalogaPicker.Value.Date, _tipNalogaPlate, _spisakZaImport);
+                    if (_nalog == null)
+                        return;
+                    flexNalog.SetDataBinding(_nalog.TPromet, "");
+                }
                 _importer.Knjizi(_nalog);
                 MsgBox.Show("Završeno knjiženje naloga");
             }
@@ -104,6 +113,8 @@ namespace Norvovik.View
 
         private void ExportExcel()
         {
+            if (_nalog == null)
+                return;
             var ime = "Nalog" + txtNal.Text + ".xlsx";
             // The entry number is part of the file name, so it goes through
             // NorvovikStr.FileNameReplace.
