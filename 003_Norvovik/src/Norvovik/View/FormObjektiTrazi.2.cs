@@ -76,6 +76,7 @@ namespace Norvovik.View
         /// </summary>
         private void DebounceTimer_Tick(object sender, EventArgs e)
         {
+            _debounceTimer.Stop();
             if (txtSifra.Focused)
             {
                 var objekti = _lista.Where(x => x.Sifra.StartsWith(txtSifra.Text)).ToList();
@@ -216,6 +217,10 @@ namespace Norvovik.View
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _debounceTimer.Dispose();
             }
             base.Dispose(disposing);
         }
