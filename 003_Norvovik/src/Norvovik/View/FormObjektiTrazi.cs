@@ -46,6 +46,8 @@ namespace Norvovik.View
 
             // miš ekvivalent Enter-u: dvoklik na red bira ga
             PretragaPomoc.DvoklikBira(flexObjekti, this);
+
+            Disposed += (s, e) => _debounceTimer.Dispose();
         }
 
         /// <summary>
@@ -59,6 +61,7 @@ namespace Norvovik.View
             InitializeDebounceTimer();
             
             ShowDialog();
+            _debounceTimer.Stop();
 
             if (flexObjekti.Row > 0)
             {
@@ -81,6 +84,7 @@ namespace Norvovik.View
         /// </summary>
         private void DebounceTimer_Tick(object sender, EventArgs e)
         {
+            _debounceTimer.Stop();
             if(txtSifra.Focused)
             {
                 var filter = _lista.Where(x => x.Sifra.StartsWith(txtSifra.Text)).ToList();
