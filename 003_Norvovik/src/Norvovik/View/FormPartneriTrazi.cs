@@ -21,6 +21,7 @@
 		    readonly IPartnerRepository _partnerRepository;		
             private string _pib;
             private string _naziv;
+            private bool _kupci;
             private readonly System.Windows.Forms.Timer _debounceTimer = new System.Windows.Forms.Timer();
 
             public FormPartneriTrazi()
@@ -37,6 +38,7 @@
 
             private void DebounceTimer_Tick(object sender, EventArgs e)
             {
+                _debounceTimer.Stop();
                 // Perform the filtering operation here
 
                 if (txtPartner.Focused)
@@ -110,7 +112,8 @@
 		    {                
                 // Data has to be bound before the dialog is shown. ShowDialog blocks, so nothing
                 // after it runs until the form closes.
-                await OtvoriDb(dobavljaciLista);
+                _kupci = kupci;
+                await OtvoriDb(dobavljaciLista, kupci);
 
                 // The timer handler is attached here, not in the constructor, so each call to
                 // Prikaz adds one more Tick handler.
@@ -187,7 +190,7 @@
 
             if (e.KeyCode == Keys.Escape)
             {
-                DialogResult = DialogResult.OK;
+                DialogResult = DialogResult.Cancel;
             }
 		}
 
@@ -297,7 +300,7 @@
 			// key does nothing here.
 			if (txtPartner.Text.Length <= 0 && txtNaziv.Text.Length <= 0 && textBoxPib.Text.Length <= 0)
 			{
-				DialogResult = DialogResult.OK;
+				DialogResult = DialogResult.Cancel;
 			}
 		}
 
@@ -405,9 +408,8 @@
                 }
 
                 // After saving, the whole list is reloaded and sorted by code, which drops any
-                // active filter. The reload always passes false for the second argument, whatever
-                // was passed when the list was first opened.
-                var dobavljaci = await _partnerRepository.GetDobavljaciAsync(false, false);
+                // active filter. The reload passes the same customers flag as the first load.
+                var dobavljaci = await _partnerRepository.GetDobavljaciAsync(false, _kupci);
 
                 _lista = new SortableBindingList<DobavljacDto>(dobavljaci.OrderBy(x => x.Partner).ToList());
                 flex.SetDataBinding(_lista, "", true);
@@ -436,8 +438,8 @@
 
         private void btnSelektuj_Click(object sender, EventArgs e)
         {
-            // If flex.Row is -1, indexing Rows with it is not guarded here.
-            DobavljacDto selectedItem = flex.Rows[flex.Row].DataSource as DobavljacDto;
+            // With no current data row, nothing is selected.
+            DobavljacDto selectedItem = flex.Row > 0 ? flex.Rows[flex.Row].DataSource as DobavljacDto : null;
 
             if (selectedItem != null)
             {
