@@ -200,6 +200,8 @@ namespace Norvovik.View
             // The warning appears only when a last accepted receipt exists and its status differs
             // from the requested one; any answer but Yes, including closing the message, returns
             // before anything is written.
+            try
+            {
             var potvrda = _servis.ZadnjaPotvrda(_pib);
             if (potvrda != null && potvrda.Obveznik != obveznik &&
                 MsgBox.Poruka(PdvStatus.PromjenaProtivPotvrde(
@@ -211,6 +213,12 @@ namespace Norvovik.View
                         new DugmePoruke("Odustani", DialogResult.Cancel)
                     }) != DialogResult.Yes)
                 return;
+            }
+            catch (Exception ex)
+            {
+                MsgBox.Greska("Zadnju potvrdu Poreske nije moguće pročitati", ex);
+                return;
+            }
 
             UkljuciDugmad(false);
             try
