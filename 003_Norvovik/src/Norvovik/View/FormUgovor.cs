@@ -339,6 +339,7 @@ namespace Norvovik.View
         /// and skips loading attached customers.
         /// </summary>
         private readonly bool _nova;
+        private bool _kreirana;
         /// <summary>
         /// Frequency at the moment the form opened; compared on save to decide whether every
         /// customer's own frequency is overwritten by the template's.
@@ -1335,13 +1336,14 @@ namespace Norvovik.View
                 // Example: a line with CenaSaPdv 121 and quantity 2 contributes 242.
                 _podloga.Iznos = _stavke.Sum(x => x.CenaSaPdv * x.Kolicina);   // iznos podloge = iznos svih stavki (kao na računu)
 
-                if (_nova)
+                if (_nova && !_kreirana)
                 {
                     // A new template takes the highest existing Id plus one, or 1 when none exist,
                     // then is created and immediately updated with the same object.
                     var postojece = _podloge.GetPodlogeList();
                     _podloga.Id = postojece.Any() ? postojece.Max(x => x.Id) + 1 : 1;
                     await _podloge.CreateAsync(_podloga);
+                    _kreirana = true;
                     await _podloge.UpdateAsync(_podloga.Id, _podloga);
                 }
                 else
