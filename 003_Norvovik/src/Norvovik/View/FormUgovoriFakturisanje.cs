@@ -328,6 +328,7 @@ namespace Norvovik.View
             // Closing is refused while _radim is set, so the window cannot be closed in the middle
             // of creating or fiscalizing invoices.
             FormClosing += (s, e) => { if (_radim) e.Cancel = true; };
+            Disposed += (s, e) => _savjet.Dispose();
             // Pregled se puni tek kad se prozor pojavi, da se greška prikaže porukom nad prozorom.
             Shown += async (s, e) => await Sigurno(PregledAsync);
         }
