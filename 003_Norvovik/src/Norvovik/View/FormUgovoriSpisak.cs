@@ -339,7 +339,11 @@ namespace Norvovik.View
             var izabran = Izabran();
             using (var forma = new FormUgovoriFakturisanje(izabran?.Podloga.Tip, izabran?.Podloga.Id))
                 forma.ShowDialog(this);
-            _ = OsvjeziAsync(izabran?.Podloga.Id);
+            _ = OsvjeziAsync(izabran?.Podloga.Id).ContinueWith(
+                t => Norvovik.Util.Forme.MsgBox.Greska("Greška u radu sa ugovorima", t.Exception.GetBaseException()),
+                System.Threading.CancellationToken.None,
+                System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted,
+                System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>
