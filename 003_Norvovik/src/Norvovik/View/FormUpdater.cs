@@ -375,6 +375,7 @@ namespace Norvovik.View
                 {
                     service.Poruka -= updateService_Poruka;
                     service.NewVersionAvailable -= updateService_NewVersionAvailable;
+                    service.NewVersionAvailable -= updateService_NewVersionAvailableUpdater;
                     service.DownloadCompleted -= updateServiceUpdater_DownloadCompleted;
                     service.UpdateCompleted -= updateServiceUpdater_UpdateCompleted;
                     if (service.AplikacijaKonfiguracija.Naziv.Equals("Norvovik"))
