@@ -52,7 +52,7 @@ namespace C1.Win.C1FlexGrid
             BackgroundColor = SystemColors.Window;
             CellValueNeeded += (s, e) => e.Value = VrednostZaPrikaz(e.RowIndex + 1, e.ColumnIndex + Cols.Fixed);
             CellValuePushed += OnCellValuePushed;
-            CellBeginEdit += (s, e) => AfterBeforeEdit(BeforeEdit, e.RowIndex + 1, e.ColumnIndex + Cols.Fixed);
+            CellBeginEdit += (s, e) => e.Cancel = AfterBeforeEdit(BeforeEdit, e.RowIndex + 1, e.ColumnIndex + Cols.Fixed);
             CellEndEdit += (s, e) =>
             {
                 if (!(base.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn))
@@ -403,7 +403,12 @@ namespace C1.Win.C1FlexGrid
             if (base.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) AfterBeforeEdit(AfterEdit, row, col);
         }
 
-        private void AfterBeforeEdit(RowColEventHandler h, int row, int col) => h?.Invoke(this, new RowColEventArgs(row, col));
+        private bool AfterBeforeEdit(RowColEventHandler h, int row, int col)
+        {
+            var args = new RowColEventArgs(row, col);
+            h?.Invoke(this, args);
+            return args.Cancel;
+        }
 
         public int FindRow(object value, int rowStart, int col, bool caseSensitive)
         {

@@ -56,6 +56,7 @@ namespace C1.Win.C1FlexGrid
 
         public int Row { get; }
         public int Col { get; }
+        public bool Cancel { get; set; }
     }
 
     public class OwnerDrawCellEventArgs : EventArgs

@@ -171,10 +171,10 @@ namespace Norvovik.View
                 // rows, row 2 would read item 1 and the styling would shift by one.
                 StavkaIzvestaja strv = (StavkaIzvestaja)stavka[e.Row - 1];
 
-                // The column back colour is reset to white first. The later checks then override
+                // The cell back colour is reset to white first. The later checks then override
                 // it, so the last matching rule wins: a formula row in an amount column ends up
                 // gray even when its italic flag asked for wheat.
-                objekat.Cols[e.Col].StyleNew.BackColor = System.Drawing.Color.White;
+                objekat.GetCellRange(e.Row, e.Col).StyleNew.BackColor = System.Drawing.Color.White;
 
                 if (strv != null)
                 {
@@ -187,7 +187,7 @@ namespace Norvovik.View
 
                     if (strv.ItalicProperties.Equals("1"))
                     {
-                        objekat.Cols[e.Col].StyleNew.BackColor = System.Drawing.Color.Wheat;
+                        objekat.GetCellRange(e.Row, e.Col).StyleNew.BackColor = System.Drawing.Color.Wheat;
                     }
 
                     if (!string.IsNullOrEmpty(strv.Formula))
@@ -196,7 +196,7 @@ namespace Norvovik.View
                         // previous year columns.
                         if (e.Col == COL_PRETHODNA || e.Col == COL_TEKUCA)
                         {
-                            objekat.Cols[e.Col].StyleNew.BackColor = System.Drawing.Color.LightGray;
+                            objekat.GetCellRange(e.Row, e.Col).StyleNew.BackColor = System.Drawing.Color.LightGray;
                         }
                     }
 
@@ -320,6 +320,7 @@ namespace Norvovik.View
                 {
                     return;
                 }
+                e.Cancel = true;
             }
 
         }
