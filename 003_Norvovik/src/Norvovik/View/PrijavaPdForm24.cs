@@ -421,9 +421,9 @@ public partial class PrijavaPdForm24 : Form
             // Data rows start after the single header row, so grid row 1 maps to list index 0. If
             // the grid had more than one fixed row, this would read the wrong item.
             var stavka = lista[e.Row - 1];
-            // The column background is reset to white on every cell draw. Without this, a colour
-            // set for a previous row would carry over to the whole column.
-            grid.Cols[e.Col].StyleNew.BackColor = System.Drawing.Color.White;
+            // The cell background defaults to white on every cell draw and is set on the cell
+            // itself, so a colour chosen for one row does not carry over to other rows.
+            var boja = System.Drawing.Color.White;
             if (stavka != null)
             {
                 // A value of "1" marks a heading row, which is drawn with the bold grey style
@@ -435,7 +435,7 @@ public partial class PrijavaPdForm24 : Form
 
                 if (stavka.ItalicProperties.Equals("1"))
                 {
-                    grid.Cols[e.Col].StyleNew.BackColor = System.Drawing.Color.Wheat;
+                    boja = System.Drawing.Color.Wheat;
                 }
 
                 // Formula rows get a grey background in the two amount columns to show that their
@@ -444,7 +444,7 @@ public partial class PrijavaPdForm24 : Form
                 {
                     if (e.Col == COL_PRETHODNA || e.Col == COL_TEKUCA)
                     {
-                        grid.Cols[e.Col].StyleNew.BackColor = System.Drawing.Color.LightGray;
+                        boja = System.Drawing.Color.LightGray;
                     }
                 }
 
@@ -458,6 +458,8 @@ public partial class PrijavaPdForm24 : Form
                     }
                 }
             }
+
+            grid.GetCellRange(e.Row, e.Col).StyleNew.BackColor = boja;
         }
         catch (Exception exception)
         {
@@ -576,6 +578,7 @@ public partial class PrijavaPdForm24 : Form
         // While this flag is set, the owner-draw and before-edit handlers return early, so the
         // grid is not restyled or edited while values are being written row by row.
         _radimFormule = true;
+        try
         {
             for (var rowIndex = 1; rowIndex < currentGrid.Rows.Count; rowIndex++)
             {
@@ -625,9 +628,12 @@ public partial class PrijavaPdForm24 : Form
                 }
             }
         }
-        // The flag is cleared without a finally block, so an exception from a formula leaves it
-        // set. Drawing and editing then stay suppressed until a later pass completes.
-        _radimFormule = false;
+        // The flag is cleared in a finally block, so an exception from a formula does not leave
+        // drawing and editing suppressed.
+        finally
+        {
+            _radimFormule = false;
+        }
         currentGrid.Refresh();
     }
 
@@ -707,7 +713,7 @@ public partial class PrijavaPdForm24 : Form
         var fileName =
             $"{prefix}_{Norvovik.Util.NorvovikSys.FirmaP.Sifra}_{Norvovik.Util.NorvovikSys.FirmaP.Godina}_{Norvovik.Util.NorvovikSys.FirmaP.Pib}_PDPrijava2025.xml";
 
-        var saveFileDialog = new SaveFileDialog
+        using var saveFileDialog = new SaveFileDialog
         {
             Filter = "XML fajl (*.xml)|*.xml|Svi Fajlovi (*.*)|*.* ",
             FileName = fileName,
