@@ -1686,7 +1686,7 @@ namespace Norvovik.View
             // 
             // numIznos57
             // 
-            this.numIznos57.DataBindings.Add(new System.Windows.Forms.Binding("BoundValue", this.PdBindingSource, "Iznos56", true));
+            this.numIznos57.DataBindings.Add(new System.Windows.Forms.Binding("BoundValue", this.PdBindingSource, "Iznos57", true));
             this.numIznos57.Format = "N2";
             this.numIznos57.Maximum = new decimal(new int[] {
             1000000000,
