@@ -252,6 +252,7 @@ namespace Norvovik.View
                 {
                     // Any failure, including a duplicate line number in the dictionary build, ends
                     // the passes and is reported with the full exception text.
+                    _radimFormule = false;
                     Util.Forme.MsgBox.Show(string.Format("Došlo je do greške prilikom preračuna iznosa. Opis : {0}",
                         exception));
                 }
@@ -603,7 +604,7 @@ namespace Norvovik.View
                 // PonistiPdStavke runs before the save, in the same try, so an error from either
                 // call is shown instead of being thrown.
                 _vm.PonistiPdStavke();
-                _vm.Snimi();
+                Snimi();
             }
             catch (Exception exception)
             {
