@@ -130,7 +130,7 @@ namespace Norvovik.View
             Cursor.Current = Cursors.Default;
             if (pibResponse != null)
             {
-                string naziv = pibResponse.FullName;
+                string naziv = pibResponse.FullName ?? string.Empty;
                 bool change = false;
                 // Equals is an ordinal, case-sensitive comparison, so a case-only difference still
                 // counts as a change.
@@ -146,10 +146,11 @@ namespace Norvovik.View
                     txtSjedisteObveznika.Text = pibResponse.City;
                     change = true;
                 }
-                if (!txtAdresaObveznika.Text.Equals(pibResponse.Address))
+                string adresa = pibResponse.Address ?? string.Empty;
+                if (!txtAdresaObveznika.Text.Equals(adresa))
                 {
                     // Addresses are cut the same way at 100 characters.
-                    txtAdresaObveznika.Text = pibResponse.Address.Length < 100 ? pibResponse.Address : pibResponse.Address.Substring(0, 100);
+                    txtAdresaObveznika.Text = adresa.Length < 100 ? adresa : adresa.Substring(0, 100);
                     change = true;
                 }
                 if (!txtKontaktEmailObveznika.Text.Equals(pibResponse.Email))
