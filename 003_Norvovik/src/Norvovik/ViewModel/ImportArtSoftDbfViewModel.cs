@@ -681,7 +681,7 @@ namespace Norvovik.ViewModel
                 using (System.Data.IDbConnection c = NorvovikKonekcija.GetOpenConnection(constring))
                 {
                     listaPartnera = SqlMapper.Query<VelriTec.Models.Partneri>(c, "select Partner, NazivFirme as Naziv, Mesto, Ulica as Adresa, Pib, RegBroj as Pdv, ZiroRacun, Tip, PartnerId from Partneri order by Partner").ToList();
-                    e.Max = listaPartnera.Count;
+                    e.Max = listaOld.Count;
                     e.Value = 0;
                     OnProgress(e);
                     foreach (var partner in listaOld)
@@ -690,10 +690,9 @@ namespace Norvovik.ViewModel
                         if (string.IsNullOrEmpty(partner.Partner)) continue;
                         // Code "000001" is never copied.
                         if (partner.Partner == "000001") continue;
-                        // String formatting does not pad a string argument. The code must
-                        // therefore already be at least six characters long; "001234" gives
-                        // "1234", and a shorter code throws.
-                        var sifra = string.Format("{0:000000}", partner.Partner).Substring(2, 4);
+                        // The code is left-padded with zeros to six characters and its last
+                        // four are kept; "001234" and "1234" both give "1234".
+                        var sifra = partner.Partner.PadLeft(6, '0').Substring(2, 4);
                         var sifraPostoji = listaPartnera.FirstOrDefault(x => x.Partner == sifra);
                         // A partner whose four-character code already exists in the target is
                         // skipped rather than updated.
@@ -722,6 +721,7 @@ namespace Norvovik.ViewModel
                                 p.Tip
                             });
                             t.Add(p);
+                            listaPartnera.Add(new VelriTec.Models.Partneri { Partner = sifra });
                         }
                     }
                 }
@@ -1009,7 +1009,7 @@ StatusText nvarchar(3) NULL";
                             string q = "INSERT INTO Radnik (Radnik, Ime, Prezime, Status, ImeRoditelja, Kvalifikacija, RadnoMesto, Koeficijent, Plata, NetoPlata, Jmbg, DatumRodjenja, DatumZaposlenja, DatumDo, Adresa, Mesto, Aktivan, Pol, NedeljnoRadnoVreme, Partija, staz_god, staz_mes, staz_dan, Opstina, DevojackoPrezime, OpstinaRodjenja, DrzavaRodjenja, Drzavljanstvo, VrstaIdDokumenta, BrojIdDokumenta, IzdatOd, Zanimanje, RbOj, OsnovOsiguranja, JprDatum, Kod42, Kod51, Sati, BrojKnjizice, StrucnaSprema, MestoRada, ExternalId,StatusText)values (@Radnik, @Ime, @Prezime, @Status, @ImeRoditelja, @Kvalifikacija, @RadnoMesto, " + ko + ", " + pl + ", " + ne + ", @Jmbg, " + r.DatumRodjenja.ToSqlParam() + " , " + r.DatumZaposlenja.ToSqlParam() + ", " + r.DatumDo.ToSqlParam() + ", @Adresa, @Mesto, @Aktivan, @Pol, @NedeljnoRadnoVreme, @Partija, @staz_god, @staz_mes, @staz_dan, @Opstina,@DevojackoPrezime, @OpstinaRodjenja, @DrzavaRodjenja, @Drzavljanstvo, @VrstaIdDokumenta, @BrojIdDokumenta, @IzdatOd, @Zanimanje, @RbOj, @OsnovOsiguranja, " + r.JprDatum.ToSqlParam() + ", @Kod42, @Kod51, @Sati, @BrojKnjizice, @StrucnaSprema, @MestoRada, @ExternalId, @StatusText)";
                             SqlMapper.Execute(c, q, new
                             {
-                                r.Sifra,
+                                Radnik = r.Sifra,
                                 r.Ime,
                                 r.Prezime,
                                 r.Status,
@@ -1159,6 +1159,8 @@ StatusText nvarchar(3) NULL";
 
                                 if (stavka.Podbr == "000")
                                     vrstaPlacanja = 0;
+                                else if (stavka.Podbr == "200" || stavka.Podbr == "600")
+                                    vrstaPlacanja = int.Parse(stavka.Podbr);
                                 else if (int.TryParse(stavka.Podbr.Replace("0", ""), out int temp))
                                     vrstaPlacanja = temp;
 
@@ -1268,7 +1270,7 @@ StatusText nvarchar(3) NULL";
                                nal.UkupnoDuguje,
                                nal.UkupnoPotrazuje,
                                (nal.UkupnoDuguje - nal.UkupnoPotrazuje),
-                               0
+                               nal.Stavki
                                );
 
                             var art = await prometRepo.GetPrometNalog(nal.Nalog);
@@ -1285,9 +1287,12 @@ StatusText nvarchar(3) NULL";
 
                                     int vrstaPlacanja = 5;
 
-                                    // Unlike the empty-database path, "000" has no special case
-                                    // here: it strips to an empty string and stays 5.
-                                    if (int.TryParse(stavka.Podbr.Replace("0", ""), out int temp))
+                                    // As in the empty-database path, "000" gives 0.
+                                    if (stavka.Podbr == "000")
+                                        vrstaPlacanja = 0;
+                                    else if (stavka.Podbr == "200" || stavka.Podbr == "600")
+                                        vrstaPlacanja = int.Parse(stavka.Podbr);
+                                    else if (int.TryParse(stavka.Podbr.Replace("0", ""), out int temp))
                                         vrstaPlacanja = temp;
 
                                     if (vrstaPlacanja > 89)
