@@ -360,17 +360,19 @@ namespace Norvovik.ViewModel
         {
             if (nalog == null) return;
             using (var trans = NorvovikKonekcija.GetOpenConnection())
+            using (var tx = trans.BeginTransaction())
             {
                 // Lines are deleted before the header so no lines are left pointing at a removed
                 // journal number.
-                trans.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog });
-                trans.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog });
-                trans.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta });
+                trans.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                trans.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                trans.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta }, tx);
                 foreach (var nalogStavka in nalog.TPromet)
                 {
                     string sql = "INSERT INTO TPromet (Nalog, RedBroj, Datum, Konto, Rj, Promena, Dokument, Opis, Duguje, Potrazuje) values (@Nalog, @RedBroj, @Datum, @Konto, @Rj, @Promena, @Dokument, @Opis, @Duguje, @Potrazuje)";
-                    trans.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje });
+                    trans.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje }, tx);
                 }
+                tx.Commit();
             }
         }
     }
