@@ -39,7 +39,7 @@ namespace Norvovik.ViewModel
             string naloga = "";
             using (var cnn = NorvovikKonekcija.GetOpenConnection())
             {
-                string lastNalog = cnn.Query<string>("select MAX(Nalog) MAXNALOG from PrometBr where Vrsta = @Vrsta", new { Vrsta = iVrsta }).FirstOrDefault();
+                string lastNalog = cnn.Query<string>("select Nalog from PrometBr where Vrsta = @Vrsta", new { Vrsta = iVrsta }).Where(n => n != null).Select(n => n.Trim()).OrderByDescending(n => n.Length).ThenByDescending(n => n, StringComparer.Ordinal).FirstOrDefault();
                 if (string.IsNullOrEmpty(lastNalog))
                 {
                     naloga = iVrsta.ToString() + "0001";
@@ -53,11 +53,10 @@ namespace Norvovik.ViewModel
                     }
                     else
                     {
-                        // Prefixed form: one prefix character followed by exactly four digits. A
-                        // value shorter than five characters throws ArgumentOutOfRangeException.
+                        // Prefixed form: one prefix character followed by at least four digits.
                         // Non-digits after the prefix leave the result empty.
                         string prefiks = lastNalog.Substring(0, 1);
-                        lastNalog = lastNalog.Substring(1, 4);
+                        lastNalog = lastNalog.Substring(1);
                         if (int.TryParse(lastNalog, out iNalog))
                         {
                             // Padded to four digits, so "A9999" becomes "A10000" and the number
@@ -149,15 +148,17 @@ namespace Norvovik.ViewModel
         {
             if (nalog == null) return;
             using (var trans = NorvovikKonekcija.GetOpenConnection())
+            using (var tx = trans.BeginTransaction())
             {
-                trans.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog });
-                trans.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog });
-                trans.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta });
+                trans.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                trans.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                trans.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta }, tx);
                 foreach (var nalogStavka in nalog.TPromet)
                 {
                     string sql = "INSERT INTO TPromet (Nalog, RedBroj, Datum, Konto, Rj, Promena, Dokument, Opis, Duguje, Potrazuje) values (@Nalog, @RedBroj, @Datum, @Konto, @Rj, @Promena, @Dokument, @Opis, @Duguje, @Potrazuje)";
-                    trans.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje });
+                    trans.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje }, tx);
                 }
+                tx.Commit();
             }
         }
     }
