@@ -156,10 +156,9 @@ namespace Norvovik.ViewModel
             var fileinfo = di.GetFiles("*.mdb");
             List<FirmaPlate> firmaLst = new List<FirmaPlate>();
             var lstdldSys = NorvovikSys.GetFirmaDtoLista();
-            // New company codes go on from the highest existing central Sifra. Max compares
-            // strings, so "99" ranks above "100". If the value does not parse as a number,
-            // numbering starts from 0.
-            var maxFirmaSifra = lstdldSys.Max(x => x.Sifra);
+            // New company codes go on from the highest existing central Sifra. Codes are compared
+            // as numbers, so "100" ranks above "99". A code that does not parse counts as 0.
+            var maxFirmaSifra = lstdldSys.Select(x => int.TryParse(x.Sifra, out var n) ? n : 0).DefaultIfEmpty(0).Max().ToString();
             var tm = 0;
             if (int.TryParse(maxFirmaSifra, out var sifra))
                 tm = sifra;
@@ -281,9 +280,10 @@ namespace Norvovik.ViewModel
                                 $"insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1], [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) " +
                                 $"values ({f(firmaPlate.Sifra)}, {f(firmaPlate.Naziv)}, {f(firmaPlate.Ime)}, {f(firmaPlate.Mesto)}, {f(firmaPlate.Adresa)}, {f(firmaPlate.Telefon)}, {f(firmaPlate.Fax)}, {f(firmaPlate.Pib)}, {f(firmaPlate.RegBroj)}, {f(firmaPlate.ZiroRacun)}, {f(firmaPlate.Banka)}, {f(firmaPlate.ZiroRacun1)}, {f(firmaPlate.Banka1)}, {f(firmaPlate.ZiroRacun2)}, {f(firmaPlate.Banka2)}, {f(firmaPlate.SifraDelatnosti, 4)}, {f(firmaPlate.Direktor)}, {f(firmaPlate.PibRadnika)}, {f(firmaPlate.Email)}, {f(firmaPlate.Baza)}, {f(firmaPlate.BazaPlate)}, 'norvovik')";
                                 db1Connection.Execute(strins);
-                                // Copying with overwrite false throws if the year database already
-                                // exists, and that exception propagates out of the whole method.
-                                File.Copy(bazablanko, firmaPlate.Baza, false);
+                                // An existing year database is kept as it is and is not
+                                // overwritten; it is still registered in GODINE.
+                                if (!File.Exists(firmaPlate.Baza))
+                                    File.Copy(bazablanko, firmaPlate.Baza, false);
                                 strins = "INSERT INTO GODINE (Sifra, Godina, Baza) values (@Sifra, @Godina, @Baza)";
                                 db1Connection.Execute(strins, new { Sifra = firmaPlate.Sifra, Godina = g, Baza = firmaPlate.Baza });
 
