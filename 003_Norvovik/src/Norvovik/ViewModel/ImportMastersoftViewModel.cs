@@ -314,7 +314,7 @@ namespace Norvovik.ViewModel
             listaGlavna = conGlavna.Query<Partneri>("select Partner, NazivFirme as Naziv, Mesto, Ulica as Adresa, Pib, RegBroj as Pdv, ZiroRacun, Tip, PartnerId " +
                "from Partneri order by Partner").ToList();
 
-            prengosEventArgs.Max = listaGlavna.Count;
+            prengosEventArgs.Max = listaMaster.Count;
             prengosEventArgs.Value = 0;
             OnProgress(prengosEventArgs);
 
@@ -342,7 +342,7 @@ namespace Norvovik.ViewModel
                         {
                            foreach (var bank in brojevi)
                            {
-                              if (int.TryParse(bank.Substring(0, 3), out int ib))
+                              if (bank.Length >= 3 && int.TryParse(bank.Substring(0, 3), out int ib))
                               {
                                  ziroR.Add(new ZiroRacuni() { ZiroRacun = bank, Partner = sifra, IdBanke = ib });
                               }
@@ -486,7 +486,7 @@ namespace Norvovik.ViewModel
                               string sql = "INSERT INTO Artikli (Sifra, Artikal, NazivArtikla, Jm, Tarifa, Cena, VpCena, Grupa, Kategorija) values (@Sifra, @Artikal, @NazivArtikla, @Jm, @Tarifa, @Cena, @VpCena, @Grupa, @Kategorija)";
                               try
                               {
-                                 conFirma.Execute(sql, new { artikal.Id, artikal.Artikal, artikal.NazivArtikla, artikal.Jm, artikal.Tarifa, artikal.Cena, artikal.VpCena, Grupa = 1, Kategorija = 1 });                              
+                                 conFirma.Execute(sql, new { Sifra = artikal.Id, artikal.Artikal, artikal.NazivArtikla, artikal.Jm, artikal.Tarifa, artikal.Cena, artikal.VpCena, Grupa = 1, Kategorija = 1 });                              
                               }
                               catch(Exception ex)
                               {
@@ -633,7 +633,7 @@ namespace Norvovik.ViewModel
                               + "@ImeRoditelja,@DevojackoPrezime, @OpstinaRodjenja, @DrzavaRodjenja, @Drzavljanstvo, @VrstaIdDokumenta, @BrojIdDokumenta, @IzdatOd, @Zanimanje, @RbOj, @OsnovOsiguranja, " + kp.JprDatum.ToSqlParam(true, false) + ", @Kod42, @Kod51, @Sati, @BrojKnjizice, @StrucnaSprema, @MestoRada, @ExternalId," +
                               " @StatusText)";
                            con.Execute(sql, new 
-                           { kp.Sifra, kp.Ime, kp.Prezime, kp.Status, kp.Koeficijent, kp.NetoPlata, kp.Jmbg, kp.Adresa, kp.Mesto, kp.Aktivan, kp.Pol, kp.NedeljnoRadnoVreme, kp.Partija, kp.staz_god, 
+                           { Radnik = kp.Sifra, kp.Ime, kp.Prezime, kp.Status, kp.Koeficijent, kp.NetoPlata, kp.Jmbg, kp.Adresa, kp.Mesto, kp.Aktivan, kp.Pol, kp.NedeljnoRadnoVreme, kp.Partija, kp.staz_god, 
                               kp.Opstina, kp.ImeRoditelja, kp.DevojackoPrezime, kp.OpstinaRodjenja, kp.DrzavaRodjenja, kp.Drzavljanstvo, kp.VrstaIdDokumenta, kp.BrojIdDokumenta, kp.IzdatOd,
                               kp.Zanimanje, kp.RbOj, kp.OsnovOsiguranja, kp.Kod42, kp.Kod51, kp.Sati, kp.BrojKnjizice, kp.StrucnaSprema, kp.MestoRada, kp.ExternalId, kp.StatusText});
                            outLista.Add(kp);
@@ -673,7 +673,7 @@ namespace Norvovik.ViewModel
                   string conStringNova = GetMastersoftConnString(masterSoftBaza, pass);
                   using (var conMaster = NorvovikKonekcija.GetOpenConnection(conStringNova))
                   {
-                     var sql = $"SELECT firma_id as FirmaId, broj_naloga as BrojNaloga, vrsta_dok as Vrsta, max(datum_dok) as DatumNaloga, Round(SUM(duguje),2) as UkupnoDuguje, Round(sum(potrazuje),2) as UkupnoPotrazuje, Round(SUM(duguje),2) - Round(sum(potrazuje),2) as Saldo, Count(*) as Stavki FROM dnevnik where firma_id = {firma.NorvovikId} and year(datum_dok) = {godinaInt} group by firma_id, broj_naloga, vrsta_dok";
+                     var sql = $"SELECT firma_id as FirmaId, broj_naloga as BrojNaloga, vrsta_dok as Vrsta, max(datum_dok) as DatumNaloga, Round(SUM(duguje),2) as UkupnoDuguje, Round(sum(potrazuje),2) as UkupnoPotrazuje, Round(SUM(duguje),2) - Round(sum(potrazuje),2) as Saldo, Count(*) as Stavki FROM dnevnik where firma_id = {firmaId} and year(datum_dok) = {godinaInt} group by firma_id, broj_naloga, vrsta_dok";
 
                      var res = conMaster.Query< NalogMaster>(sql);
                      listaNalogaMaster = res.ToList();
@@ -712,7 +712,7 @@ namespace Norvovik.ViewModel
                            if (!nalozi.Any(x => x.Nalog == nal.Nalog))
                            {
                               await prometRepo.CreatePrometBr(nal.Nalog, true, nal.Vrsta, nal.DatumNaloga, nal.UkupnoDuguje, nal.UkupnoPotrazuje,
-                                 nal.UkupnoDuguje - nal.UkupnoPotrazuje, stavke.Count);
+                                 nal.UkupnoDuguje - nal.UkupnoPotrazuje, nal.Stavki);
 
                               var postojeci = await prometRepos.GetPrometNalog(nal.Nalog);
                               if (postojeci == null || postojeci.Count() == 0)
@@ -927,7 +927,7 @@ namespace Norvovik.ViewModel
                         }
 
                         strSqlInsertPlate = "UPDATE FIRMA SET Baza = @Baza, BazaPlate = @BazaPlate where ID = @FirmaId";
-                        condldsys.Execute(strSqlInsertPlate, new { firma.Baza, firma.BazaPlate, firma.NorvovikId });
+                        condldsys.Execute(strSqlInsertPlate, new { firma.Baza, firma.BazaPlate, FirmaId = firma.NorvovikId });
                      }
                      catch (Exception ex)
                      {
