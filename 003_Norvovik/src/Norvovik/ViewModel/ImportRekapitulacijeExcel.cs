@@ -110,9 +110,10 @@ namespace Norvovik.ViewModel
                 return;
 
             using (var db1Connection = NorvovikKonekcija.GetOpenConnection())
+            using (var tx = db1Connection.BeginTransaction())
             {
-                db1Connection.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { Nalog = nalog.Nalog });
-                db1Connection.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { Nalog = nalog.Nalog });
+                db1Connection.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { Nalog = nalog.Nalog }, tx);
+                db1Connection.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { Nalog = nalog.Nalog }, tx);
 
                 db1Connection.Execute(
                     $"INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)",
@@ -121,7 +122,7 @@ namespace Norvovik.ViewModel
                         Nalog = nalog.Nalog,
                         DatumNaloga = nalog.DatumNaloga,
                         Vrsta = nalog.Vrsta
-                    });
+                    }, tx);
 
                 foreach (var tprom in nalog.TPromet)
                 {
@@ -143,8 +144,10 @@ namespace Norvovik.ViewModel
                             Duguje = tprom.Duguje,
                             Potrazuje = tprom.Potrazuje
 
-                        });
+                        }, tx);
                 }
+
+                tx.Commit();
 
             }
         }
