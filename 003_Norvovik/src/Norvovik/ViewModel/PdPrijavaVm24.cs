@@ -342,6 +342,10 @@ namespace Norvovik.ViewModel
         {
             var fajl = "PdDefinicija2024.xml";
             var prijava = this.OtvoriXMLDefiniciju(fajl);
+            if (prijava == null)
+            {
+                return this.PdObrazac;
+            }
 
             foreach (var st in prijava.Stavke)
             {
