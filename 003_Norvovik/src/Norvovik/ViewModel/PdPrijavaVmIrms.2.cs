@@ -296,6 +296,7 @@ namespace Norvovik.ViewModel
             string fajl = "PdDefinicija2025.xml";
 
             var pdPrijava = OtvoriXMLDefiniciju(fajl);
+            if (pdPrijava == null) return PdObrazac;
 
             foreach (var item in pdPrijava.Stavke)
             {
@@ -918,8 +919,9 @@ namespace Norvovik.ViewModel
                  // the file and, when requested, to the clipboard.
                  str =Prijava.SerializeWithDeclaration();
 
-                // The file at imeFajla is opened, and so created or overwritten, even when
-                // snimanjeuXml is false; the text is written only when it is true.
+                // The file at imeFajla is opened, and so created or overwritten, only when
+                // snimanjeuXml is true; the text is written only then.
+                if (snimanjeuXml)
                 using (StreamWriter writer = new StreamWriter(imeFajla))
                 {
                     if (snimanjeuXml)
