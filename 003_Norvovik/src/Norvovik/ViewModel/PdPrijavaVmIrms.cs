@@ -215,6 +215,9 @@ public class PdPrijavaVmIrms {
 	{
 		var imeFajla = "PdDefinicija2025.xml";
 		var prijava  = OtvoriXMLDefiniciju(imeFajla);
+		if (prijava == null) {
+			return PdObrazac;
+		}
 		
 		foreach (var stavkaDef in prijava.Stavke) {
 			var novaStavka = new StavkaIzvestaja();
@@ -721,16 +724,16 @@ public class PdPrijavaVmIrms {
 
 	/// <summary>
 	/// Serializes Prijava with its XML declaration, writes it to imeFajla, and optionally copies it
-	/// to the clipboard. The file is opened, and so created or emptied, even when snimanjeuXml is
-	/// false; only the write is skipped. If anything throws, it shows the error and returns false.
+	/// to the clipboard. The file is opened only when snimanjeuXml is true. If anything throws, it
+	/// shows the error and returns false.
 	/// </summary>
 	public bool SnimiXml(string imeFajla, bool kopirajUClipboard = false, bool snimanjeuXml = true)
 	{
 		try {
 
 			var xmlString = Prijava.SerializeWithDeclaration();
-			using (StreamWriter sw = new StreamWriter(imeFajla)) {
-				if (snimanjeuXml) {
+			if (snimanjeuXml) {
+				using (StreamWriter sw = new StreamWriter(imeFajla)) {
 					sw.Write(xmlString);
 					sw.Close();
 					sw.Dispose();
