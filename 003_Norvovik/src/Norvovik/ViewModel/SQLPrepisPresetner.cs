@@ -218,6 +218,7 @@ namespace Norvovik.ViewModel
         /// </summary>
         public void Kopiraj()
         {
+            stopiran = false;
             GenerateSQL gen = new GenerateSQL();
             gen.ProgresKopiranja += new ProgresEventHandler(gen_ProgresKopiranja);
             foreach (var item in this.zaObradu)
