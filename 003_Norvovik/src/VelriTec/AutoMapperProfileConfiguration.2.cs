@@ -20,8 +20,9 @@ namespace VelriTec
 
             // Lets the verification response dates convert to and from the archive's
             // DateTimeOffset fields, in either direction.
-            CreateMap<DateTime, DateTimeOffset?>().ReverseMap();
-            CreateMap<DateTimeOffset, DateTime>();
+            CreateMap<DateTime, DateTimeOffset?>().ConvertUsing(d => new DateTimeOffset(d));
+            CreateMap<DateTimeOffset?, DateTime>().ConvertUsing(d => d.HasValue ? d.Value.LocalDateTime : default(DateTime));
+            CreateMap<DateTimeOffset, DateTime>().ConvertUsing(d => d.LocalDateTime);
 
             //Verify Invoice
             CreateMap<Fiskalizacija.VerifyInvoice.Seller, VelriTec.Arhiva.Seller>().ReverseMap();
