@@ -43,8 +43,9 @@ namespace VelriTec
             // These conversions apply to every map in this profile, so a DateTime member can fill
             // a DateTimeOffset? member and the reverse. The next line covers a non-nullable
             // DateTimeOffset source.
-            CreateMap<DateTime, DateTimeOffset?>().ReverseMap();
-            CreateMap<DateTimeOffset, DateTime>();
+            CreateMap<DateTime, DateTimeOffset?>().ConvertUsing(d => new DateTimeOffset(d));
+            CreateMap<DateTimeOffset?, DateTime>().ConvertUsing(d => d.HasValue ? d.Value.LocalDateTime : default(DateTime));
+            CreateMap<DateTimeOffset, DateTime>().ConvertUsing(d => d.LocalDateTime);
 
 
             // NOTE: entiteti iz Arhive su generisani prema xsd programu od Microsofta, koji spreda svim metodima pravi i property set,
