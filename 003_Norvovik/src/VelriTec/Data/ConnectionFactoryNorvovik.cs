@@ -16,6 +16,7 @@ namespace VelriTec.Data
         public static string DefaultNorvovikSysConnectionString;
         public static int BrojInstanci { get; private set; }
         public static bool SqLite;
+        private static readonly object _brojInstanciLock = new object();
 
         public ConnectionFactoryNorvovik()
         {
@@ -26,7 +27,10 @@ namespace VelriTec.Data
             SetFirmaGodina(NorvovikSys.GetKnjGodina());
 
             _sesija = Guid.NewGuid().ToString();
-            BrojInstanci++;
+            lock (_brojInstanciLock)
+            {
+                BrojInstanci++;
+            }
         }
 
         public void SetConnectionString(string conString)
