@@ -90,7 +90,7 @@ namespace VelriTec.Data
                             kreirajTabele = true;
                             continue;
                         }
-                        break;
+                        throw;
                     }
                     catch (SqlException ex)
                     {
@@ -103,15 +103,14 @@ namespace VelriTec.Data
                             kreirajTabele = true;
                             continue;
                         }
-                        break;
+                        throw;
                     }
                     catch (Exception)
                     {
-                        // Any other exception stops the loop, including one thrown by
-                        // DodajKolonuRokPlacanja after the rows were read. _podloge keeps whatever
-                        // was assigned before the throw.
+                        // Any other exception is passed to the caller, including one thrown by
+                        // DodajKolonuRokPlacanja after the rows were read.
                         kreirajTabele = true;
-                        break;
+                        throw;
                     }
                 }
 
@@ -132,7 +131,7 @@ namespace VelriTec.Data
 
         /// <summary>
         /// Loads one template by id, then its items ordered by RedBroj rather than Id. If the
-        /// lookup throws, podloga keeps the empty instance created above, and the tables may have
+        /// table is missing, podloga keeps the empty instance created above, and the tables may have
         /// been created without the lookup being repeated.
         /// </summary>
         public FakturaPodloga GetPodloga(int id)
@@ -152,6 +151,8 @@ namespace VelriTec.Data
                     {
                         KreirajTabele(conn);
                     }
+                    else
+                        throw;
                 }
                 catch (SqlException ex)
                 {
@@ -161,11 +162,14 @@ namespace VelriTec.Data
                         KreirajTabele(conn);
                         kreirajTabele = true;
                     }
+                    else
+                        throw;
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
-                // The items query always runs, even after an exception above, and it is not
+                // The items query runs even after a missing-table exception above, and it is not
                 // guarded.
                 var stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke where FakturaPodlogaId = @id order by RedBroj", new { id }).ToList();
                 podloga.Stavke = stavke;
@@ -345,7 +349,7 @@ ON DELETE CASCADE
                 if(racun != null)
                 {
                     podloga.Objekat = racun.Objekat;
-                    podloga.Promena = racun.Promena.Value;
+                    podloga.Promena = racun.Promena ?? podloga.Promena;
                     podloga.Iznos = racun.Iznos ?? 0;
                 }
                 // Makes sure RokPlacanja exists before InsertPodlogaSql names it.
@@ -400,7 +404,7 @@ ON DELETE CASCADE
             {
                 await conn.ExecuteAsync("UPDATE FakturaPodloga SET Naziv = @param1Naziv, Promena = @param2Promena, Tip = @param3Tip, Objekat = @param4Objekat, Iznos = @param5Iznos, NeAktivna = @param6NeAktivna, RokPlacanja = @param7RokPlacanja Where Id = @param9Id",
                     new { param0Id = podloga.Id, param1Naziv = podloga.Naziv, param2Promena = podloga.Promena, param3Tip = (int)podloga.Tip, param4Objekat = podloga.Objekat, param5Iznos = AccessBroj.Za(conn, podloga.Iznos), param6NeAktivna = podloga.NeAktivna, param7RokPlacanja = podloga.RokPlacanja ?? 10, param9Id = id });
-                return await conn.QueryFirstAsync<FakturaPodloga>("Select * from FakturaPodloga where Id = @id", new { id = podloga.Id });
+                return await conn.QueryFirstAsync<FakturaPodloga>("Select * from FakturaPodloga where Id = @id", new { id = id });
             }
         }
 
@@ -412,6 +416,8 @@ ON DELETE CASCADE
         public async Task<FakturaPodlogaStavka> CreateStavkaAsync(FakturaPodlogaStavka stavka, IDbConnection con = null)
         {
             IDbConnection conn = con ?? _connectionFactory.GetOpenConnection();
+            using (con == null ? conn : null)
+            {
             try
             {
                 var id = conn.QueryFirstOrDefault<int>("select max(Id) as Id from FakturaPodlogaStavke");
@@ -441,6 +447,7 @@ ON DELETE CASCADE
                     param13Konto = stavka.Konto,
                 });
             return await conn.QueryFirstAsync<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke where FakturaPodlogaId = @id order by Id desc", new { id = stavka.FakturaPodlogaId });
+            }
         }
 
         /// <summary>

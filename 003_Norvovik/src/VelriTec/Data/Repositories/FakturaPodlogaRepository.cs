@@ -51,6 +51,8 @@ namespace VelriTec.Data.Repositories
                             KreirajTabele();
                             kreirano = true;
                         }
+                        else if (oe.Errors.Cast<OleDbError>().FirstOrDefault()?.SQLState != "3078")
+                            throw;
                         else
                             break;
                     }
@@ -61,6 +63,8 @@ namespace VelriTec.Data.Repositories
                             KreirajTabele();
                             kreirano = true;
                         }
+                        else if (f.Errors.Cast<SqlError>().FirstOrDefault().Number != 208)
+                            throw;
                         else
                             break;
                     }
@@ -99,6 +103,8 @@ namespace VelriTec.Data.Repositories
                 {
                     KreirajTabele();
                 }
+                else
+                    throw;
             }
             catch (SqlException f)
             {
@@ -107,6 +113,8 @@ namespace VelriTec.Data.Repositories
                     KreirajTabele();
                     kreirano = true;
                 }
+                else
+                    throw;
             }
             catch (Exception)
             {
