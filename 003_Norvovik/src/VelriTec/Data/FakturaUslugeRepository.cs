@@ -369,7 +369,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
             if (stavka.Id <= 0 || novi)
             {
                 var art = await con.QueryFirstOrDefaultAsync<ArtikalKonto>("select top 1 sifra as id, artikal, konto from artikli where sifra = @sifra",
-                    new {sifra = stavka.Sifra });
+                    new {sifra = stavka.Sifra }, trans);
                 // New lines get consecutive numbers after the current maximum, for example
                 // existing max 3 gives 4, then 5, and the number is written back to stavka.Id.
                 rbr = (rbr ?? 0) + 1;
@@ -409,8 +409,8 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
                     var komanda = $"insert into racunu (broj, redbroj, sifra, kolicina, cena, tarifa, stopa, rabat, opis, porez, iznos, artikal, konto, objekat, cenaSaPdv) " +
                                   $"values (@broj, @redbroj, @sifra, {kolicina}, {cena}, @tarifa, @stopa, {rabat}, @opis, 1, {iznos}, @artikal, @konto, @objekat, {cenaSaPdv})";
 
-                    // This insert is not passed the transaction, unlike the NPG branch, so it runs
-                    // outside any transaction the caller opened.
+                    // This insert is passed the transaction, like the NPG branch, so it runs
+                    // inside any transaction the caller opened.
                     await con.ExecuteAsync(komanda, new { broj = faktura.Id, redbroj = stavka.Id, 
                         stavka.Sifra, 
                         tarifa = stavka.Tarifa,                            
@@ -419,7 +419,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
                         artikal = art == null ? stavka.Sifra.ToString() : art.Artikal,                        
                         konto = (art != null && !string.IsNullOrEmpty(art.Konto)) ? art.Konto : "6122",
                         objekat = faktura.Objekat
-                    });
+                    }, trans);
                 }
                 
                 
