@@ -103,7 +103,7 @@ namespace VelriTec.Data
             // When all rows fit on one page, the page is reset to 1 so the request cannot point
             // past the only page. For example, with Count 30, page size 50 and page 3, page 1 is
             // used. With no page size the comparison is false and the default of 500 applies.
-            if (Count < size)
+            if (Count <= size)
                filter.Page = 1;
             // Rows are ordered by Record.
             return (await conn.GetListPagedAsync<Ira>(filter.Page ?? 1, size ?? 500, where, "Record", parametri, null, null, true)).ToList();
@@ -199,6 +199,7 @@ namespace VelriTec.Data
          // Access is detected here from ".MDB" in the connection string, separately from the
          // connection type checked in the constructor.
          if (conn.ConnectionString.ToUpper().Contains(".MDB")) jeAcc = true;
+         bool skalirano = false;
 
          try
          {
@@ -231,6 +232,7 @@ namespace VelriTec.Data
                ira.PorObvezSs = ira.PorObvezSs * val;
                ira.OsnPotrSs = ira.OsnPotrSs * val;
                ira.PorPotrSs = ira.PorPotrSs * val;
+               skalirano = true;
 
                sql = "insert into ira (Datum, Dokument, Dospece, Ikof, IznosRn, Konto, KontoKd, KontoPr7, KontoPr15, Nalog, Napomena, Naziv, NePodl, Nulta, Objekat, Operater, Oslob, OsnObvez, OsnObvezNS, OsnovicaNS, OsnPotr, OsnPotrNS, Partner, Pib, Placen, PorObvez, PorObvezNS, PorPotr, PorPotrNS, OsnObvezSs, OsnovicaSs, OsnPotrSs, PorObvezSs, PorPotrSs, Protokol, RedBroj, Tip)" +
                     "values (@Datum, @Dokument, @Dospece, @Ikof, @IznosRn, @Konto, @KontoKd, @KontoPr7, @KontoPr15, @Nalog,@Napomena,@Naziv,@NePodl,@Nulta,@Objekat,@Operater,@Oslob, @OsnObvez, @OsnObvezNs, @OsnovicaNs, @OsnPotr, @OsnPotrNs, @Partner, @Pib, @Placen, @PorObvez, @PorObvezNs," +
@@ -285,7 +287,7 @@ namespace VelriTec.Data
                string sysDatum = System.DateTime.Now.ToSqlParam(true, false);
                // The creator, workstation and creation time are written in this later update. The
                // time is inlined as a literal, while the user and machine go in as parameters.
-               await conn.ExecuteAsync(@"Update Ira set Kreirao = @p001, Ws = @p002, SysDatum = " + sysDatum + @" , IznosRn = Round(IznosRn / 10000,2), NePodl = Round(NePodl / 10000,2), Oslob = Round(Oslob / 10000,2), Nulta = Round(Nulta / 10000,2), OsnObvez = Round(OsnObvez / 10000,2), PorObvez = Round(PorObvez / 10000,2), OsnPotr = Round(OsnPotr / 10000,2), PorPotr = Round(PorPotr / 10000,2), OsnovicaNS = Round(OsnovicaNS / 10000,2), OsnObvezNS = Round(OsnObvezNS / 10000,2), PorObvezNs = Round(PorObvezNs / 10000,2), OsnPotrNS = Round(OsnPotrNS / 10000,2), PorPotrNS = Round(PorPotrNS / 10000,2), PorObvezSs = Round(PorObvezSs / 10000,2), OsnPotrSS = Round(OsnPotrSS / 10000,2), PorPotrSS = Round(PorPotrSS / 10000,2) where Record = @p003", new { p001 = System.Environment.UserName, p002 = System.Environment.MachineName, p003 = id1 });
+               await conn.ExecuteAsync(@"Update Ira set Kreirao = @p001, Ws = @p002, SysDatum = " + sysDatum + @" , IznosRn = Round(IznosRn / 10000,2), NePodl = Round(NePodl / 10000,2), Oslob = Round(Oslob / 10000,2), Nulta = Round(Nulta / 10000,2), OsnObvez = Round(OsnObvez / 10000,2), PorObvez = Round(PorObvez / 10000,2), OsnPotr = Round(OsnPotr / 10000,2), PorPotr = Round(PorPotr / 10000,2), OsnovicaNS = Round(OsnovicaNS / 10000,2), OsnObvezNS = Round(OsnObvezNS / 10000,2), PorObvezNs = Round(PorObvezNs / 10000,2), OsnPotrNS = Round(OsnPotrNS / 10000,2), PorPotrNS = Round(PorPotrNS / 10000,2), OsnovicaSs = Round(OsnovicaSs / 10000,2), OsnObvezSs = Round(OsnObvezSs / 10000,2), PorObvezSs = Round(PorObvezSs / 10000,2), OsnPotrSS = Round(OsnPotrSS / 10000,2), PorPotrSS = Round(PorPotrSS / 10000,2) where Record = @p003", new { p001 = System.Environment.UserName, p002 = System.Environment.MachineName, p003 = id1 });
 
                return id1;
             }
@@ -319,6 +321,27 @@ namespace VelriTec.Data
             // the caller stays open for the caller to manage.
             if (con == null)
                conn.Dispose();
+            if (skalirano)
+            {
+               ira.IznosRn = ira.IznosRn / val;
+               ira.NePodl = ira.NePodl / val;
+               ira.Oslob = ira.Oslob / val;
+               ira.Nulta = ira.Nulta / val;
+               ira.OsnObvez = ira.OsnObvez / val;
+               ira.PorObvez = ira.PorObvez / val;
+               ira.OsnPotr = ira.OsnPotr / val;
+               ira.PorPotr = ira.PorPotr / val;
+               ira.OsnovicaNs = ira.OsnovicaNs / val;
+               ira.OsnObvezNs = ira.OsnObvezNs / val;
+               ira.PorObvezNs = ira.PorObvezNs / val;
+               ira.OsnPotrNs = ira.OsnPotrNs / val;
+               ira.PorPotrNs = ira.PorPotrNs / val;
+               ira.OsnovicaSs = ira.OsnovicaSs / val;
+               ira.OsnObvezSs = ira.OsnObvezSs / val;
+               ira.PorObvezSs = ira.PorObvezSs / val;
+               ira.OsnPotrSs = ira.OsnPotrSs / val;
+               ira.PorPotrSs = ira.PorPotrSs / val;
+            }
          }
       }
 
