@@ -24,6 +24,7 @@ namespace VelriTec.Data
     /// was last loaded, not of today.
     /// </summary>
     private List<Tarife> _tarifeKes;
+    private DateTime? _tarifeKesDatum;
     /// <summary>
     /// Filled by GetObjektiAsync or lazily by GetObjekat; it is never refreshed after that.
     /// </summary>
@@ -49,15 +50,14 @@ namespace VelriTec.Data
 
     public async Task<Tarife> GetTarifaAsync(string tarifa, DateTime? datum = null)
     {
-      // A non-empty cache wins over the datum argument, so after any load the date passed here is
-      // ignored.
-      if (_tarifeKes != null && _tarifeKes.Count > 0)
+      // A non-empty cache is used only when it was loaded for the requested date.
+      if (_tarifeKes != null && _tarifeKes.Count > 0 && _tarifeKesDatum == (datum ?? DateTime.Today))
       {
         return _tarifeKes.FirstOrDefault(t => t.Tarifa == tarifa);
       }
 
-      // A null date means today's rates; the cache is empty at this point, so the list is read
-      // fresh.
+      // A null date means today's rates; the cache does not hold this date at this point, so the
+      // list is read fresh.
       if (!datum.HasValue)
       {
         datum = DateTime.Today;
@@ -192,6 +192,7 @@ namespace VelriTec.Data
         if (datum == DateTime.Today)
         {
           _tarifeKes = tarife;
+          _tarifeKesDatum = datum;
           return tarife;
         }
 
@@ -217,9 +218,9 @@ namespace VelriTec.Data
             tar.Stopa = tarStope.Stopa;
           }
         }
-        // The cache now holds rates for this date, and GetTarifaAsync returns them for any later
-        // date.
+        // The cache now holds rates for this date, and GetTarifaAsync returns them for this date.
         _tarifeKes = tarife;
+        _tarifeKesDatum = datum;
         return tarife;
       }
     }
@@ -272,6 +273,8 @@ namespace VelriTec.Data
               KreirajTabeluArtikliDobavljac(con);
               continue;
             }
+            _logger.LogError(ex,
+              "Greška pri čitanju tabele ArtikliDobavljac");
             break;
           }
           catch (SqlException ex)
@@ -286,6 +289,8 @@ namespace VelriTec.Data
               KreirajTabeluArtikliDobavljac(con);
               continue;
             }
+            _logger.LogError(ex,
+              "Greška pri čitanju tabele ArtikliDobavljac");
             break;
           }
           catch (Exception ex)
