@@ -68,10 +68,10 @@ namespace VelriTec.Data.Repositories
                         else
                             break;
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
-                        kreirano = true;
-                        break;
+                        _logger.LogError(e, "Greška pri čitanju podloga");
+                        throw;
                     }
                 }
 
@@ -116,9 +116,14 @@ namespace VelriTec.Data.Repositories
                 else
                     throw;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                _logger.LogError(e, "Greška pri čitanju podloge {Id}", id);
+                throw;
             }
+
+            if (rez is null)
+                return null;
 
             // ako stavke ne postoje prazna stavka se kreira u klijentu
             var stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke where FakturaPodlogaId = @id order by RedBroj", new {id});
@@ -331,13 +336,14 @@ namespace VelriTec.Data.Repositories
                     ,
                     new { param0Id = podloga.Id, param1Naziv = podloga.Naziv, param2Promena = podloga.Promena, param3Tip = (int)podloga.Tip, param4Objekat = podloga.Objekat, param5Iznos = podloga.Iznos, param6NeAktivna = podloga.NeAktivna, param9Id = id });
 
-                return await conn.QueryFirstAsync<FakturaPodloga>("Select * from FakturaPodloga where Id = @id", new { id = podloga.Id });
+                return await conn.QueryFirstAsync<FakturaPodloga>("Select * from FakturaPodloga where Id = @id", new { id });
             }
         }
 
         public async Task<FakturaPodlogaStavka> CreateStavkaAsync(FakturaPodlogaStavka stavka, IDbConnection con = null)
         {
             var conn = con ?? _connectionFactory.GetOpenConnection();
+            using IDbConnection vlastita = con is null ? conn : null;
 
             try
             {
