@@ -183,7 +183,8 @@ public class SertifikatRepository : ICertificateRepository
             prosao = true;
             continue;
           }
-
+          if (dbError.SQLState != "3078")
+            throw;
           break;
         }
         catch (SqlException ex)
@@ -197,14 +198,15 @@ public class SertifikatRepository : ICertificateRepository
             prosao = true;
             continue;
           }
+          if (sqlError.Number != 208)
+            throw;
           break;
         }
         catch (Exception)
         {
-          // Any other error ends the loop and returns null, the same as when no certificate
-          // matches.
-          prosao = true;
-          break;
+          // Any other error is passed on to the caller, so it is not mistaken for a missing
+          // certificate.
+          throw;
         }
       }
 
