@@ -29,8 +29,7 @@ namespace VelriTec.Data
         {
             using var conn = _connectionFactory.GetOpenConnection();
 
-            // If reading the maximum fails, maxId stays 0 and the lookup after the insert returns
-            // the lowest-Id row.
+            // If reading the maximum fails, maxId stays 0.
             var maxId = 0;
             try
             {
@@ -59,9 +58,9 @@ namespace VelriTec.Data
                     param10Kolicina = podloga.Kolicina
                 });
 
-            // This relies on the identity Id growing, so the first row above the earlier maximum
-            // is taken to be the new one.
-            return await conn.QueryFirstOrDefaultAsync<Ugovor>($"select * from Ugovori where Id > @id", new { id = maxId });
+            // The new row is read back by the identity value this connection last generated.
+            var newId = await conn.ExecuteScalarAsync<int>("select @@IDENTITY");
+            return await conn.QueryFirstOrDefaultAsync<Ugovor>($"select * from Ugovori where Id > @id and Id = @newId", new { id = maxId, newId = newId });
         }
 
         public async Task DeleteAsync(Ugovor podloga)
@@ -76,8 +75,8 @@ namespace VelriTec.Data
 
             var first = false;
             using var conn = _connectionFactory.GetOpenConnection();
-            // At most one attempt to create the table is made per call. If the query fails again,
-            // or fails for any other reason, the loop ends and an empty list is returned.
+            // At most one attempt to create the table is made per call. If the query fails again
+            // as missing, the loop ends and an empty list is returned; other errors are rethrown.
             // Exceptions other than these two provider types propagate.
             while (true)
             {
@@ -100,6 +99,8 @@ REFERENCES FakturaPodloga (Id))";
                         conn.Execute(sql);
                         continue;
                     }
+                    if (o.SQLState != "3078")
+                        throw;
                     break;
                 }
                 catch (System.Data.SqlClient.SqlException ex)
@@ -128,6 +129,8 @@ REFERENCES [dbo].[FakturaPodloga] ([Id])";
                         continue;
 
                     }
+                    if (o.Number != 208)
+                        throw;
                     break;
 
                 }
