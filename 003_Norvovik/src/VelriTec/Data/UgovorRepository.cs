@@ -44,9 +44,8 @@ namespace VelriTec.Data
 
 
         /// <summary>
-        /// Finds the new row by reading the highest Id before the insert and then fetching the
-        /// first row with a larger Id. The returned object therefore carries the database-assigned
-        /// Id.
+        /// Finds the new row by the identity value that the insert produced on this connection.
+        /// The returned object therefore carries the database-assigned Id.
         /// </summary>
         public async Task<Ugovor> Create(Ugovor podloga)
         {
@@ -56,7 +55,7 @@ namespace VelriTec.Data
                 try
                 {
                     // If this query fails, for example on an empty table or a missing one, the
-                    // catch sets maxId to 0, so any row in the table qualifies as the new one.
+                    // catch sets maxId to 0; the new row is found by its identity value instead.
                     maxId = conn.QueryFirstOrDefault<int>("select max(Id) as Id from Ugovori");
                 }
                 catch (Exception)
@@ -79,7 +78,8 @@ namespace VelriTec.Data
                         param09PraviFakture = podloga.PraviFakture,
                         param10Kolicina = podloga.Kolicina
                     });
-                return await conn.QueryFirstOrDefaultAsync<Ugovor>("select * from Ugovori where Id > @id", new { id = maxId });
+                int noviId = await conn.ExecuteScalarAsync<int>("SELECT @@IDENTITY");
+                return await conn.QueryFirstOrDefaultAsync<Ugovor>("select * from Ugovori where Id = @id", new { id = noviId });
             }
         }
 
@@ -117,8 +117,7 @@ namespace VelriTec.Data
                     {
                         var firstOledbErrorState = olex.Errors.Cast<OleDbError>().FirstOrDefault().SQLState;
                         // Only the first error in the collection is inspected. Any other state
-                        // leaves the loop through break, so the method returns an empty list
-                        // instead of throwing.
+                        // is rethrown.
                         if (firstOledbErrorState == "3078" && !obradjenGreskaTabelaNePostoji)
                         {
                             obradjenGreskaTabelaNePostoji = true;
@@ -133,6 +132,10 @@ REFERENCES FakturaPodloga (Id))";
                             // Restarts the loop so the select now runs against the freshly
                             // created, empty table.
                             continue;
+                        }
+                        if (firstOledbErrorState != "3078")
+                        {
+                            throw;
                         }
                         break;
                     }
@@ -159,11 +162,14 @@ REFERENCES [dbo].[FakturaPodloga] ([Id])";
                             conn.Execute(s);
                             continue;
                         }
+                        if (sex.Errors.Cast<System.Data.SqlClient.SqlError>().FirstOrDefault().Number != 208)
+                        {
+                            throw;
+                        }
                         break;
                     }                    
                 }
-                // Reached only after break, that is, after an unhandled error code or a second
-                // table-missing error.
+                // Reached only after break, that is, after a second table-missing error.
                 return new List<Ugovor>();
             }
         }
@@ -253,14 +259,12 @@ REFERENCES [dbo].[FakturaPodloga] ([Id])";
             string kljuc = conn.ConnectionString ?? string.Empty;
             lock (_provjerenaUgovorFakture)
             {
-                // The lock is released between this check and the Add below. Two threads can
-                // therefore both probe the table, but creation happens only in the catch, when the
-                // probe fails.
+                // The lock is held from this check through the Add below, so only one thread
+                // probes the table, and creation happens only in the catch, when the probe fails.
                 if (_provjerenaUgovorFakture.Contains(kljuc))
                 {
                     return;
                 }
-            }
             try
             {
                 // WHERE 1 = 0 reads no rows; the statement only fails or succeeds depending on
@@ -278,8 +282,6 @@ REFERENCES [dbo].[FakturaPodloga] ([Id])";
                 conn.Execute("CREATE INDEX ix_UgovorFakture_Broj ON UgovorFakture (Broj)");
                 _logger.LogInformation("Napravljena tabela UgovorFakture");
             }
-            lock (_provjerenaUgovorFakture)
-            {
                 _provjerenaUgovorFakture.Add(kljuc);
             }
         }
