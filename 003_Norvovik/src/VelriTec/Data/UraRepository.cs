@@ -163,7 +163,7 @@ namespace VelriTec.Data
                 // When every record fits on one page, the page is reset to 1 so a page number that
                 // is too high cannot return an empty list. A missing PageSize counts as 0 here but
                 // as 500 in the query below.
-                if (Count < (filter.PageSize ?? 0))
+                if (Count <= (filter.PageSize ?? 0))
                 {
                     filter.Page = 1;
                 }
@@ -277,6 +277,18 @@ namespace VelriTec.Data
                 bool isMDB = false;
                 if (conn.ConnectionString.ToUpper().Contains(".MDB"))
                     isMDB = true;
+                var staroIznosRn = ura.IznosRn;
+                var staroOsnovica = ura.Osnovica;
+                var staroOsnovica0 = ura.Osnovica0;
+                var staroOsnovicaNs = ura.OsnovicaNs;
+                var staroOsnovicaSs = ura.OsnovicaSs;
+                var staroOsnovicaOs = ura.OsnovicaOs;
+                var staroPorUku = ura.PorUku;
+                var staroPorOdbi = ura.PorOdbi;
+                var staroPorNeodbi = ura.PorNeodbi;
+                var staroPdvNs = ura.PdvNs;
+                var staroPdvSs = ura.PdvSs;
+                var staroPdvOs = ura.PdvOs;
                 try
                 {
                     // The supplier's partner record gets this invoice's account and is flagged as
@@ -377,6 +389,24 @@ namespace VelriTec.Data
                 {
                     _logger.LogError(ex,"Greška kod kreiranja ura");
                     throw;
+                }
+                finally
+                {
+                    if (isMDB)
+                    {
+                        ura.IznosRn = staroIznosRn;
+                        ura.Osnovica = staroOsnovica;
+                        ura.Osnovica0 = staroOsnovica0;
+                        ura.OsnovicaNs = staroOsnovicaNs;
+                        ura.OsnovicaSs = staroOsnovicaSs;
+                        ura.OsnovicaOs = staroOsnovicaOs;
+                        ura.PorUku = staroPorUku;
+                        ura.PorOdbi = staroPorOdbi;
+                        ura.PorNeodbi = staroPorNeodbi;
+                        ura.PdvNs = staroPdvNs;
+                        ura.PdvSs = staroPdvSs;
+                        ura.PdvOs = staroPdvOs;
+                    }
                 }
             }
         }
