@@ -9,7 +9,7 @@ namespace ZaltaRio.Model
     /// </summary>
     [Serializable]
     [DataObject]
-    public class Shop
+    public class Shop : INotifyPropertyChanged
     {
         private string _companyName;
         private string _companyAddress;
