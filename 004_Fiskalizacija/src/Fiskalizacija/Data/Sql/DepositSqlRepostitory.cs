@@ -24,9 +24,8 @@ namespace Fiskalizacija.Data.Sql
         }
 
         /// <summary>
-        /// The duplicate check matches only Tip and the exact timestamp, not tax ID or register. A
-        /// second entry with the same ChangeDateTime is silently skipped, even for another
-        /// register.
+        /// The duplicate check matches Tip, tax ID, register and the exact timestamp. A second
+        /// entry with the same ChangeDateTime for the same tax ID and register is silently skipped.
         /// </summary>
         public async Task Create(CashDepositDto cashDepositDto)
         {
@@ -34,8 +33,8 @@ namespace Fiskalizacija.Data.Sql
             {
                 //provera.
                 var log = await con.QueryFirstOrDefaultAsync<FiscalLog>
-                    ($"select * from FiscalLog where Tip = 3 and Datum = @datum",
-                    new { datum = cashDepositDto.ChangeDateTime });
+                    ($"select * from FiscalLog where Tip = 3 and Datum = @datum and Pib = @pib and Tcr = @tcr",
+                    new { datum = cashDepositDto.ChangeDateTime, pib = cashDepositDto.Pib, tcr = cashDepositDto.TCRCode });
 
                 if (log != null)
                 {
@@ -71,21 +70,20 @@ namespace Fiskalizacija.Data.Sql
                 return null;
             }
 
-            // The day window runs from 00:00:01 to 23:59:59 with strict comparisons. Entries at
-            // exactly midnight, at 00:00:01, or in the final second of the day fall outside it.
-            DateTime pocetakDana = new DateTime(intId.Year, intId.Month, intId.Day, 0, 0, 1);
-            DateTime krajDana = new DateTime(intId.Year, intId.Month, intId.Day, 23, 59, 59);
+            // The day window runs from midnight up to, but not including, the next midnight.
+            DateTime pocetakDana = new DateTime(intId.Year, intId.Month, intId.Day, 0, 0, 0);
+            DateTime krajDana = pocetakDana.AddDays(1);
 
             using (var con = _connectionFactory.GetOpenConnection())
             {
                 var sql =
-                    "select _id as Id, * from FiscalLog where Tip = 3 and (Datum > @odd and Datum < @dod) order by _id desc;";
+                    "select _id as Id, * from FiscalLog where Tip = 3 and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 // The SQLite branch assigns the same query text, so both databases run identical
                 // SQL.
                 if (ConnectionFactory.SqLite)
                 {
                     sql =
-                        "select _id as Id, * from FiscalLog where Tip = 3 and (Datum > @odd and Datum < @dod) order by _id desc;";
+                        "select _id as Id, * from FiscalLog where Tip = 3 and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 }
                 var log = con.QueryFirstOrDefault<FiscalLog>
                     (sql,
@@ -107,17 +105,17 @@ namespace Fiskalizacija.Data.Sql
         /// </summary>
         public CashDepositDto GetDeposit(string pib, string tcrCode, DateTime datum)
         {
-            DateTime pocetakDana = new DateTime(datum.Year, datum.Month,datum.Day, 0, 0, 1);
-            DateTime krajDana = new DateTime(datum.Year, datum.Month, datum.Day, 23, 59, 59);
+            DateTime pocetakDana = new DateTime(datum.Year, datum.Month,datum.Day, 0, 0, 0);
+            DateTime krajDana = pocetakDana.AddDays(1);
 
             using (var con = _connectionFactory.GetOpenConnection())
             {
                 var sql =
-                  "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                  "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 if (ConnectionFactory.SqLite)
                 {
                     sql =
-                      "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                      "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 }
 
                 var log = con.QueryFirstOrDefault<FiscalLog>
@@ -138,17 +136,17 @@ namespace Fiskalizacija.Data.Sql
         /// </summary>
         public async Task<CashDepositDto> GetDepositAsync(string pib, string tcrCode, DateTime datum)
         {
-            DateTime pocetakDana = new DateTime(datum.Year, datum.Month, datum.Day, 0, 0, 1);
-            DateTime krajDana = new DateTime(datum.Year, datum.Month ,datum.Day, 23, 59, 59);
+            DateTime pocetakDana = new DateTime(datum.Year, datum.Month, datum.Day, 0, 0, 0);
+            DateTime krajDana = pocetakDana.AddDays(1);
 
             using (var con = _connectionFactory.GetOpenConnection())
             {
                 var sql =
-                 "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                 "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 if (ConnectionFactory.SqLite)
                 {
                     sql =
-                        "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                        "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 }
 
                 var log = await con.QueryFirstOrDefaultAsync<FiscalLog>
@@ -169,17 +167,17 @@ namespace Fiskalizacija.Data.Sql
         /// </summary>
         public async Task<IEnumerable<CashDepositDto>> GetWithdraws(string pib, string tcrCode, DateTime datum)
         {
-            DateTime pocetakDana = new DateTime(datum.Year, datum.Month, datum.Day, 0, 0, 1);
-            DateTime krajDana = new DateTime(datum.Year, datum.Month, datum.Day, 23, 59, 59);
+            DateTime pocetakDana = new DateTime(datum.Year, datum.Month, datum.Day, 0, 0, 0);
+            DateTime krajDana = pocetakDana.AddDays(1);
 
             using (var con = _connectionFactory.GetOpenConnection())
             {
                 var sql =
-                   "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                   "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 if (ConnectionFactory.SqLite)
                 {
                     sql =
-                        "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum > @odd and Datum < @dod) order by _id desc;";
+                        "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 }
 
                 var logs = await con.QueryAsync<FiscalLog>
