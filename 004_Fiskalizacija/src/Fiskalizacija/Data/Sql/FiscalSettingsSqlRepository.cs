@@ -37,10 +37,10 @@ namespace Fiskalizacija.Data.Sql
                     new { tip = _tip, pib = setting.Pib });
                 if (setting_ != null)
                 {
-                    var llSetting = JsonSerializer.Deserialize<List<FiscalSettings>>(setting_.Data, Konstante.JsonOptions);
-                    // When the stored list is empty or null, no update happens and the new setting
-                    // is not saved.
-                    if (llSetting != null && llSetting.Any())
+                    var llSetting = JsonSerializer.Deserialize<List<FiscalSettings>>(setting_.Data, Konstante.JsonOptions)
+                        ?? new List<FiscalSettings>();
+                    // When the stored list is empty or null, the new setting starts a fresh list.
+                    if (llSetting != null)
                     {
                         // An existing entry is updated field by field, so fields not copied here
                         // keep their stored values. Pib and TcrCode stay as stored.
