@@ -49,19 +49,25 @@ namespace VelriTec.Data
             string[] commandsOracleCompatible = Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
             SqlConnection cnl = (SqlConnection)con;
             cnl.Open();
-            foreach (string command in commandsOracleCompatible)
+            try
             {
-                // Empty or blank pieces, such as text after a trailing GO, are skipped because an
-                // empty command text cannot be executed.
-                if (command.Trim() != "")
-                    using (SqlCommand cmd = new SqlCommand(command, cnl))
-                    {
-                        cmd.ExecuteNonQuery();
-                    }
+                foreach (string command in commandsOracleCompatible)
+                {
+                    // Empty or blank pieces, such as text after a trailing GO, are skipped because an
+                    // empty command text cannot be executed.
+                    if (command.Trim() != "")
+                        using (SqlCommand cmd = new SqlCommand(command, cnl))
+                        {
+                            cmd.ExecuteNonQuery();
+                        }
+                }
             }
-            // This is not in a finally block, so if a batch throws, the connection stays open and
-            // later batches do not run.
-            cnl.Close();
+            finally
+            {
+                // This is in a finally block, so if a batch throws, the connection is still closed,
+                // though later batches do not run.
+                cnl.Close();
+            }
 
         }
 
@@ -207,9 +213,10 @@ namespace VelriTec.Data
                     var dt = new DataTable();
                     dt.Load(myReader);
 
-                    // Unlike the two checks above, this closes the connection even if the caller
-                    // passed it in already open.
-                    cnl.Close();
+                    // Like the two checks above, this closes the connection only if the caller
+                    // passed it in closed.
+                    if (enkon == ConnectionState.Closed)
+                        cnl.Close();
                     var vrednost = dt.Rows[0][0];
                     if (vrednost == null)
                     {
