@@ -411,6 +411,7 @@ namespace Norvovik.Util.Data
         da.Fill(ds);
       } catch (Exception ex) {
         MessageBox.Show("Unos podataka nije uspeo\nSQL Error: " + ex.Message);
+        throw;
       } finally {
         if (conn != null) {
           conn.Dispose();
@@ -560,6 +561,7 @@ namespace Norvovik.Util.Data
           }
           catch (SqlException a) {
             DisplaySqlErrors(a);
+            throw;
           }
           catch (Exception ax) {
             MessageBox.Show("Unos podataka nije uspeo\nError: " + ax.Message);
@@ -601,6 +603,7 @@ namespace Norvovik.Util.Data
             }
             catch (SqlException a) {
               DisplaySqlErrors(a);
+              throw;
             }
             catch (Exception ax) {
               MessageBox.Show("Unos podataka nije uspeo\nError: " + ax.Message);
