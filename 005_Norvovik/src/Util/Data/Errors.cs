@@ -53,10 +53,11 @@ namespace Norvovik.Util.Data {
         sFullMessage += "\r\n";
       }
       catch {}
-      var eInfo = new Norvovik.Util.Forme.ErrHandler();
-      eInfo.ErrText = sFullMessage;
-      Thread.Sleep(100);
-      eInfo.ShowDialog();
+      using (var eInfo = new Norvovik.Util.Forme.ErrHandler()) {
+        eInfo.ErrText = sFullMessage;
+        Thread.Sleep(100);
+        eInfo.ShowDialog();
+      }
     }
 
     public static void EvidentirajGresku(Exception e, string opis) {
