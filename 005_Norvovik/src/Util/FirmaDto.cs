@@ -471,6 +471,10 @@ namespace Norvovik.Util
         {
             try
             {
+                if (string.IsNullOrEmpty(ConString))
+                {
+                    throw new System.InvalidOperationException("Konekcija nije formirana za bazu: " + _baza);
+                }
                 string ini = NorvovikSys.NorvovikLokIni;
                 string builderKeyContext = NorvovikSys.GetAppTitle() + "Baza";
                 Ini.WriteINIValue(ini, builderKeyContext, "Godina", Godina);
