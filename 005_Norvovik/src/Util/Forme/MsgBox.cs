@@ -201,14 +201,13 @@ namespace Norvovik.Util.Forme
         {
             try
             {
-                // A new form is created for each call and kept in the static field only until it
+                // A new form is created for each call and kept in a local variable only until it
                 // is closed and disposed.
-                _forma = new MsgBoxNorvovik();
-                _forma.Naslov(naslov);
-                DialogResult povratni = _forma.Prikaz(poruka, naslov,
+                MsgBoxNorvovik forma = new MsgBoxNorvovik();
+                forma.Naslov(naslov);
+                DialogResult povratni = forma.Prikaz(poruka, naslov,
                     dugmad, ikona, defaulDugme, tekstDugmadi);
-                _forma.Dispose();
-                _forma = null;
+                forma.Dispose();
                 return povratni;
             }
             catch (Exception)
