@@ -138,9 +138,13 @@ namespace Norvovik.Util
         /// Value Name
         public static bool WriteINIValue(string filename, string section, string key, string sValue)
         {
-            // The cache is updated before the file write and is not rolled back, so if the write
-            // fails, GetINIValue still returns the new value.
+            // The cache is updated only after the file write succeeds.
             string sKey = GetKljuc(section, key, filename);
+
+            if (!WritePrivateProfileString(section, key, sValue, filename))
+            {
+                return false;
+            }
 
             if (IniDictionary.ContainsKey(sKey))
             {
@@ -151,7 +155,7 @@ namespace Norvovik.Util
                 IniDictionary.Add(sKey, sValue);
             }
 
-            return WritePrivateProfileString(section, key, sValue, filename);
+            return true;
         }
 
         /// <summary>
@@ -225,7 +229,7 @@ namespace Norvovik.Util
         /// <returns>True if the section was written.</returns>
         public static bool WriteINISection(string filename, string section, StringCollection items)
         {
-            // Items are packed as ASCII strings, each ending in a null byte, with an extra null at
+            // Items are packed as ANSI strings, each ending in a null byte, with an extra null at
             // the end; the total size, terminators included, must fit in 32769 bytes or the index
             // runs past the end.
             byte[] blocks = new byte[32769];
@@ -234,19 +238,29 @@ namespace Norvovik.Util
 
             foreach (string item in items)
             {
-                // Non-ASCII characters become '?'; the offset moves by item.Length, which matches
-                // the byte count only because ASCII is one byte per char.
-                Encoding.ASCII.GetBytes(item, 0, item.Length, blocks, max);
-                max += item.Length;
+                // Items are encoded with the system ANSI code page; the offset moves by the
+                // number of bytes written.
+                max += Encoding.Default.GetBytes(item, 0, item.Length, blocks, max);
                 blocks[max] = 0;
                 max++;
             }
 
             blocks[max] = 0;
 
-            // WritePrivateProfileSection replaces the whole section with these items; the cache is
-            // not updated, so cached values for that section can be out of date.
-            return WritePrivateProfileSection(section, blocks, filename);
+            // WritePrivateProfileSection replaces the whole section with these items; cached
+            // values for that section are dropped so they are read again.
+            bool written = WritePrivateProfileSection(section, blocks, filename);
+
+            List<string> stale = new List<string>();
+            foreach (string k in IniDictionary.Keys)
+            {
+                if (k.StartsWith(section + ":") && k.EndsWith(":" + filename))
+                    stale.Add(k);
+            }
+            foreach (string k in stale)
+                IniDictionary.Remove(k);
+
+            return written;
         }
 
         /// <summary>
