@@ -26,9 +26,11 @@ namespace Norvovik.Util
                     server = u.GetComponents(UriComponents.Host, UriFormat.SafeUnescaped);
                 }
 
-                Ping ping = new Ping();
-
-                PingReply r = ping.Send(server);
+                PingReply r;
+                using (Ping ping = new Ping())
+                {
+                    r = ping.Send(server);
+                }
 
                 if (r != null)
                 {
