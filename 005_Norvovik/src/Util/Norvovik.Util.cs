@@ -338,7 +338,7 @@ namespace Norvovik.Util
 			string strMreza = Ini.GetINIValue(strPutBaze, sAppTitle, "Mreza");
 			string strImeServera = Ini.GetINIValue(strPutBaze, sAppTitle, "ImeServera");
 			string imeSqlServera = Ini.GetINIValue(strPutBaze, sAppTitle, "ImeSQLServera");
-			Mreza = Convert.ToBoolean(strMreza);
+			Mreza = !String.IsNullOrWhiteSpace(strMreza) && Convert.ToBoolean(strMreza);
 			if (String.IsNullOrEmpty(SlovoServera))
 			{
 				SlovoServera = "c";
