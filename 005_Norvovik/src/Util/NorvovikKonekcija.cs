@@ -148,7 +148,7 @@ namespace Norvovik.Util
             FileInfo f = new FileInfo(sFajl);
             if (!f.Exists) return;
 
-            string sqlFileFull = f.OpenText().ReadToEnd();
+            string sqlFileFull = File.ReadAllText(f.FullName);
 
             SqlConnection con = new SqlConnection(connectionString);
             // The script is cut into batches only where "GO" stands alone between two CRLF line
@@ -207,7 +207,7 @@ namespace Norvovik.Util
             FileInfo f = new FileInfo(sFajl);
             if (!f.Exists) return;
 
-            string sqlFileFull = f.OpenText().ReadToEnd();
+            string sqlFileFull = File.ReadAllText(f.FullName);
 
             SqlConnection con = new SqlConnection(connectionString);
        
@@ -254,7 +254,7 @@ namespace Norvovik.Util
             FileInfo f = new FileInfo(sFajl);
             if (!f.Exists) return;
 
-            string sqlFileFull = f.OpenText().ReadToEnd();
+            string sqlFileFull = File.ReadAllText(f.FullName);
 
             OleDbConnection con = new OleDbConnection(connectionString);
 
@@ -541,6 +541,10 @@ namespace Norvovik.Util
                     throw ex;
 
                 }
+                finally
+                {
+                    if (close) con.Close();
+                }
 
             }
             
@@ -640,6 +644,10 @@ namespace Norvovik.Util
                 {
                     throw ex;
 
+                }
+                finally
+                {
+                    if (close) con.Close();
                 }
 
             }
@@ -828,7 +836,7 @@ namespace Norvovik.Util
                         cmd.CommandText = strTekstKomande;
                         foreach (SqlParameter pr in sqlParameri)
                         {
-                            cmd.Parameters.Add(pr);
+                            cmd.Parameters.Add((SqlParameter)((ICloneable)pr).Clone());
                         }
                         using (SqlDataReader reader = cmd.ExecuteReader())
                         {
@@ -893,21 +901,22 @@ namespace Norvovik.Util
             string conStr = connection.ConnectionString;
             if (conStr.ToUpper().Contains(".MDB")) return PoljePostojiAccess(polje, tabela, connection);
             if (conStr.ToUpper().Contains("SQLOLEDB")) conStr = NorvovikSys.ParsirajKonString(conStr).ToString();
-            // The caller's connection is closed after the check, even if it arrived open.
+            // The caller's connection is closed after the check only if it arrived closed.
             SqlConnection con = connection as SqlConnection;
+            if (con == null) return PoljePostoji(polje, tabela, conStr);
                 using (SqlCommand cmd = new SqlCommand("select count(dbo.syscolumns.[Name]) as Br from dbo.sysobjects inner join dbo.syscolumns on dbo.sysobjects.[id] = dbo.syscolumns.[id] where (dbo.sysobjects.[type] = 'U' or dbo.sysobjects.[type] = 'V') and dbo.sysobjects.[Name] = @tabela and dbo.syscolumns.[Name] = @polje", con))
                 {
                 cmd.Parameters.AddWithValue("@tabela", (object)tabela ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@polje", (object)polje ?? DBNull.Value);
-                if (con.State == ConnectionState.Closed) con.Open();
+                bool zatvorena = con.State == ConnectionState.Closed;
+                if (zatvorena) con.Open();
                     cmd.CommandType = CommandType.Text;
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         DataTable dt = new DataTable();
                         dt.Load(reader);
-                        // This closes the caller's connection regardless of the state it was in
-                        // before.
-                        con.Close();
+                        // This closes the caller's connection only if it was closed before.
+                        if (zatvorena) con.Close();
                         object o = dt.Rows[0][0];
                         if (o == null) retval = false;
                         else if (int.Parse(o.ToString()) > 0) retval = true;
@@ -989,6 +998,7 @@ namespace Norvovik.Util
         public static bool TabelaPostoji(string tabela, IDbConnection con,TipKonekcije tip)
         {
             if (tip == TipKonekcije.Access) return TabelaPostojiAccess(tabela, con.ConnectionString);
+            if (!(con is SqlConnection)) return TabelaPostoji(tabela, con.ConnectionString);
             bool retval = false;
             // The starting state is remembered so a connection the caller had closed is closed
             // again, while an open one stays open.
@@ -1103,10 +1113,10 @@ namespace Norvovik.Util
                 }
                 else if (konekcija.ToUpper().Contains("SQLOLEDB"))//msSql
                 {
-                   // A SQLOLEDB string is rewritten into an OLE DB connection string and the
-                   // lookup is retried with it.
-                   konekcija= GetOLEDbConString(konekcija);
-                    return TabelaBazeAccess(konekcija);
+                   // A SQLOLEDB string is rewritten into a SqlClient form and the SQL Server
+                   // lookup is used with it.
+                   konekcija= NorvovikSys.ParsirajKonString(konekcija).ToString();
+                    return TabeleBaze(konekcija);
                 }
                 List<string> Tabele = new List<string>();
                 if (dt != null && dt.Rows.Count > 0)
@@ -1393,7 +1403,7 @@ namespace Norvovik.Util
              // The file name carries the weekday, such as Baza_Monday.bak, so there are at most
              // seven rotating files. WITH INIT overwrites last week's copy, and STATS = 10 reports
              // progress every 10 percent.
-             string naredba = "BACKUP DATABASE [" + nazivBaze + "] To DISK = '" + arhiva + nazivBaze + "_" + DateTime.Now.DayOfWeek.ToString() + ".bak' WITH INIT, STATS = 10";
+             string naredba = "BACKUP DATABASE [" + nazivBaze + "] To DISK = '" + arhiva.Replace("'", "''") + nazivBaze + "_" + DateTime.Now.DayOfWeek.ToString() + ".bak' WITH INIT, STATS = 10";
 
              StreamWriter f4 = File.CreateText("BackUP.sql");
             f4.WriteLine("");
@@ -1472,12 +1482,15 @@ namespace Norvovik.Util
         {
             if (conStr.ToUpper().Contains(".MDB"))
             {
-                OleDbConnection con = new OleDbConnection(conStr);
+                DataTable dt;
+                using (OleDbConnection con = new OleDbConnection(conStr))
+                {
                 con.Open();
                 // Index 2 of the restriction array holds the view or saved query name.
                 string[] restrict = new string[3];
                 restrict[2] = proc; //ime pogleda ili query-ja
-                DataTable dt = con.GetSchema("Views", restrict);
+                dt = con.GetSchema("Views", restrict);
+                }
                 if (dt.Rows.Count == 0) return false;
                 return true;
 
