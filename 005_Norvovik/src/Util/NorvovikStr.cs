@@ -42,7 +42,7 @@ namespace Norvovik.Util
 
             //Regular expression pattern to indicate numeric:
             String strValidRealPattern = @"^([-]|[.]|[-.]|[0-9])[0-9]*[.]*[0-9]+$";
-            String strValidIntegerPattern = @"^([-]|[0-9])[0-9]*$";
+            String strValidIntegerPattern = @"^[-]?[0-9]+$";
             Regex objNumberPattern =
             new Regex("(" + strValidRealPattern + ")|(" + strValidIntegerPattern + ")");
 
