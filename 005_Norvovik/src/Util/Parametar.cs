@@ -207,11 +207,10 @@ namespace Norvovik.Util
                     else
                     {
                         // The SQL type is inferred from the value's runtime type. Because the
-                        // setter stores "" for null, a cleared value of a numeric Tip is sent as
-                        // an empty string, not NULL.
+                        // setter stores "" for null, an empty string here is sent as NULL.
                         object vrednost = p.Vrednost;
                         SqlParameter pas;
-                        if (vrednost == null || vrednost == DBNull.Value)
+                        if (vrednost == null || vrednost == DBNull.Value || "".Equals(vrednost))
                         {
                             pas = new SqlParameter(p.Naziv, DBNull.Value);
                         }
