@@ -21,10 +21,10 @@ namespace Norvovik.Util.Provera
             try
             {
                 //Win32_DiskDrive - CIM_DiskDrive - CIM_MediaAccessDevice - CIM_LogicalDevice - CIM_LogicalElement - CIM_ManagedSystemElement
-                var searcher = new ManagementObjectSearcher(
-                    "SELECT InterfaceType, Model, DeviceID FROM Win32_DiskDrive");
-
-                foreach (ManagementObject queryObj in searcher.Get())
+                using (var searcher = new ManagementObjectSearcher(
+                    "SELECT InterfaceType, Model, DeviceID FROM Win32_DiskDrive"))
+                using (ManagementObjectCollection diskovi = searcher.Get())
+                foreach (ManagementObject queryObj in diskovi)
                 {
                     var hddInfo = new HardDrive
                     {
@@ -37,9 +37,9 @@ namespace Norvovik.Util.Provera
                 }
 
                 //Win32_PhysicalMedia
-                var searcher1 = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMedia");
                 ManagementObjectCollection collection;
-                collection = searcher1.Get();
+                using (var searcher1 = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMedia"))
+                using (collection = searcher1.Get())
 
 
                 foreach (HardDrive diskinfo in arrHDDriveInformation)
@@ -75,10 +75,9 @@ namespace Norvovik.Util.Provera
                             }
                             else
                             {
-                                // A media entry that does not match also clears the returned
-                                // value.
+                                // A media entry that does not match clears only this drive's
+                                // serial.
                                 diskinfo.SerialNo = string.Empty;
-                                vrati = diskinfo.SerialNo;
                             }
                         }
                     }
