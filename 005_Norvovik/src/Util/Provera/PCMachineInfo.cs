@@ -144,10 +144,11 @@ namespace Norvovik.Util.Provera
         /// </summary>
         private static string RunQuery(string tableName, string methodName)
         {
-            var mc = new ManagementObjectSearcher("Select * from Win32_" + tableName);
-            ManagementObjectCollection moc = mc.Get();
+            using (var mc = new ManagementObjectSearcher("Select * from Win32_" + tableName))
+            using (ManagementObjectCollection moc = mc.Get())
             foreach (ManagementObject mo in moc)
             {
+                using (mo)
                 try
                 {
                     var part = mo[methodName];
