@@ -99,7 +99,7 @@ namespace Norvovik.Util.Utils
 
 			// Deleted and Detached rows are skipped. Values are made distinct through object
 			// equality and sorted ascending, and DBNull is kept as one of them.
-			foreach (object o in (from x in redovi.AsEnumerable() where x.RowState != DataRowState.Deleted && x.RowState != DataRowState.Detached select x[columnName]).Distinct().OrderBy(x => x))
+			foreach (object o in (from x in redovi.AsEnumerable() where x.RowState != DataRowState.Deleted && x.RowState != DataRowState.Detached select x[columnName]).Distinct().OrderBy(x => x == DBNull.Value ? null : x))
 			{
 				tabRez.Rows.Add(o);
 			}
