@@ -33,8 +33,9 @@ namespace Norvovik.Util.Utils
 
             while (culture.Count < len)
             {
-                byte b = (byte)s.ReadByte();
-                culture.Enqueue(b);
+                int b = s.ReadByte();
+                if (b == -1) break;
+                culture.Enqueue((byte)b);
             }
             while (true)
             {
@@ -49,6 +50,7 @@ namespace Norvovik.Util.Utils
                 if (IsCulture(Test))
                 {
                     culture.Clear();
+                    Array.Resize(ref Output, Output.Length + System.Text.Encoding.Unicode.GetBytes("sr-cyrl-cs").Length - len);
                     foreach (byte b in System.Text.Encoding.Unicode.GetBytes("sr-cyrl-cs"))
                     {
                         culture.Enqueue(b);
@@ -63,7 +65,8 @@ namespace Norvovik.Util.Utils
                     break;
                 }
                 culture.Enqueue((byte)tmp);
-                Output[i++] = (byte)culture.Dequeue();
+                while (culture.Count > len)
+                    Output[i++] = (byte)culture.Dequeue();
             }
 
             s.Close();
@@ -76,7 +79,7 @@ namespace Norvovik.Util.Utils
             int len = System.Text.Encoding.Unicode.GetBytes("0x0C1A").Length;
             // The window is decoded as UTF-16 text and lowercased before it is compared.
             string culture = System.Text.Encoding.Unicode.GetString(ulaz).ToLower();
-            return culture == "0x0C1A";
+            return culture == "0x0c1a";
         }
 
 		/// <summary>
