@@ -52,7 +52,7 @@ namespace Norvovik.Util
                 throw new ArgumentException("File path cannot be null or empty.", nameof(filePath));
 
             var serializer = new XmlSerializer(typeof(T));
-            using (var fileStream = new FileStream(filePath, FileMode.Open))
+            using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 // A root element that does not match T makes Deserialize throw
                 // InvalidOperationException; a missing file already fails when the stream is
@@ -76,7 +76,7 @@ namespace Norvovik.Util
             };
 
 
-            using (var stringWriter = new StringWriter())
+            using (var stringWriter = new Utf8StringWriter())
             using (var xmlWriter = XmlWriter.Create(stringWriter, settings))
             {
                 serializer.Serialize(xmlWriter, obj);
@@ -84,7 +84,13 @@ namespace Norvovik.Util
             }
         }
 
-
+        private sealed class Utf8StringWriter : StringWriter
+        {
+            public override Encoding Encoding
+            {
+                get { return new UTF8Encoding(false); }
+            }
+        }
 
     }
 }
