@@ -158,7 +158,6 @@ namespace Norvovik.Util
 			try
 			{
 				ZipFile(_sourceFile, _destFile);
-                OnFinish();
 				
 			}
 			catch (Exception ex)
@@ -187,7 +186,6 @@ namespace Norvovik.Util
 			try
 			{
 				ZipFile(_sourceFile, _destFile);
-                OnFinish();
 			}
 			catch (Exception ex)
 			{
@@ -209,12 +207,12 @@ namespace Norvovik.Util
                 if (source.Contains("*"))
                 {
                     // A wildcard path is given a placeholder name just so FileInfo can work out
-                    // the directory; the search pattern is the last five characters of the source,
+                    // the directory; the search pattern is the file name part of the source,
                     // e.g. "*.txt" from "C:\d\*.txt".
                     System.IO.FileInfo fi = new System.IO.FileInfo(source.Replace("*", "XXX"));
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(fi.DirectoryName);
 
-                    string str = source.Substring(source.Length - 5, 5);
+                    string str = Path.GetFileName(source);
                     foreach (System.IO.FileInfo f in di.GetFiles(str))
                         c1zip.Entries.Add(f.FullName);
                 }
@@ -237,7 +235,7 @@ namespace Norvovik.Util
 			c1zip.Progress -= new C1.C1Zip.ZipProgressEventHandler(ZProgress);
 
 			// Max is set to the last position so the final report reads as complete; OnFinish then
-			// also runs, and both public ZipFile overloads call it again after this.
+			// also runs.
 			ee.Max = ee.Value;
 			OnProgress(ee);
 
@@ -327,7 +325,11 @@ namespace Norvovik.Util
             {
                 c1zip.CloseBatch();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                if (!ee.Cancel)
+                    OnPoruka("Greška kod zipovanja: " + ex.Message);
+            }
 			
 			OnFinish();
 
@@ -404,8 +406,7 @@ namespace Norvovik.Util
                 ee.BrojFajla++;
                 OnBrojFajla(ee);
 
-                // On cancel, an error from CloseBatch is reported and then rethrown; on a normal
-                // finish OnFinish is not called.
+                // On cancel, an error from CloseBatch is reported and then rethrown.
                 if(ee.Cancel)
 				{
 					try
@@ -428,6 +429,7 @@ namespace Norvovik.Util
 			c1zip.CloseBatch();
 			c1zip.Progress -= new C1.C1Zip.ZipProgressEventHandler(ZProgress);
 
+			OnFinish();
 		}
 
 		private static bool JeUFolderu(string folder, string fullPath)
