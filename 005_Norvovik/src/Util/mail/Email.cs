@@ -371,6 +371,7 @@ namespace Norvovik.Util.mail
                     message.Attachments.Add(new Attachment(this.Attachment));
                 }
 
+                client.SendCompleted += (s, args) => { message.Dispose(); client.Dispose(); };
                 this.bslanje = true;
                 this.mail1 = client;
                 client.SendAsync(message, this); // da se ueknuje u datoteku ili nesto drugo - asyncro operacija
@@ -472,7 +473,7 @@ namespace Norvovik.Util.mail
             }
             catch (Exception ex)
             {
-                throw ex;
+                this.SendCompleated?.Invoke(this.Sender, new AsyncCompletedEventArgs(ex, false, null));
             }
         }
 
@@ -502,7 +503,7 @@ namespace Norvovik.Util.mail
             }
             catch (Exception e)
             {
-                throw e;
+                this.SendCompleated?.Invoke(this.Sender, new AsyncCompletedEventArgs(e, false, null));
             }
         }
 
@@ -510,7 +511,7 @@ namespace Norvovik.Util.mail
         {
             try
             {
-                var info = new FileInfo(Assembly.GetExecutingAssembly().GetName().Name);
+                var info = new FileInfo(Assembly.GetExecutingAssembly().Location);
                 using (var sw = new StreamWriter(info.DirectoryName + "\\email.txt", true, Encoding.UTF8))
                 {
                     sw.Write(DateTime.Now + "\t" + this.ToString());
