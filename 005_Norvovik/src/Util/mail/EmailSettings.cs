@@ -250,10 +250,9 @@ namespace Norvovik.Util.mail
                 fajl = @"c:\velritec\emailSettings.config";
                 if (!File.Exists(fajl))
                 {
-                    // The assembly's simple name is not a path, so FileInfo treats it as a
-                    // relative file name. DirectoryName then comes out as the process's current
-                    // directory, which is not necessarily the assembly's folder.
-                    FileInfo fi = new FileInfo(Assembly.GetExecutingAssembly().GetName().Name);
+                    // The assembly's location is a full path, so DirectoryName comes out as the
+                    // assembly's folder whatever the process's current directory is.
+                    FileInfo fi = new FileInfo(Assembly.GetExecutingAssembly().Location);
                     fajl = fi.DirectoryName + "\\emailSettings.config";
                 }
             }
@@ -279,7 +278,7 @@ namespace Norvovik.Util.mail
                 fajl = @"c:\velritec\emailSettings.config";
                 if (!File.Exists(fajl))
                 {
-                    FileInfo fi = new FileInfo(Assembly.GetExecutingAssembly().GetName().Name);
+                    FileInfo fi = new FileInfo(Assembly.GetExecutingAssembly().Location);
                     fajl = fi.DirectoryName + "\\emailSettings.config";
                 }
             }
@@ -365,7 +364,7 @@ namespace Norvovik.Util.mail
                 fajl = @"c:\velritec\emailSettings.config";
                 if (!File.Exists(fajl))
                 {
-                    FileInfo fi = new FileInfo(Assembly.GetExecutingAssembly().GetName().Name);
+                    FileInfo fi = new FileInfo(Assembly.GetExecutingAssembly().Location);
                     fajl = fi.DirectoryName + "\\emailSettings.config";
                 }
             }
