@@ -202,6 +202,9 @@ namespace Norvovik.Util.mail
 			}
 			catch (Exception ex)
 			{
+				this.btnSend.Enabled = true;
+				this.progressBar1.Visible = false;
+				this.bslanje = false;
 				System.Windows.Forms.MessageBox.Show("Greška kod slanja poruke: " + ex.Message, "Greška", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			}
 		}
@@ -731,6 +734,7 @@ namespace Norvovik.Util.mail
 			// btnCancel
 			// 
 			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnCancel.CausesValidation = false;
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.Location = new System.Drawing.Point(502, 120);
 			this.btnCancel.Name = "btnCancel";
