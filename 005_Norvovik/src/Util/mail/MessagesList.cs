@@ -46,7 +46,7 @@ namespace Norvovik.Util.mail
             var query = "";
             if (!String.IsNullOrEmpty(From_email))
             {
-                query = $"from_email='{From_email}'";
+                query = $"from_email='{EscapeValue(From_email)}'";
             }
 
             if (!String.IsNullOrEmpty(To_email))
@@ -55,7 +55,7 @@ namespace Norvovik.Util.mail
                 {
                     query += "%20AND%20";
                 }
-                query += $"to_email='{To_email}'";
+                query += $"to_email='{EscapeValue(To_email)}'";
             }
 
             if (!String.IsNullOrEmpty(Status))
@@ -64,7 +64,7 @@ namespace Norvovik.Util.mail
                 {
                     query += "%20AND%20";
                 }
-                query += $"status='{Status}'";
+                query += $"status='{EscapeValue(Status)}'";
             }
             if (StartDate.HasValue)
             {
@@ -79,11 +79,11 @@ namespace Norvovik.Util.mail
                     {
                         query += "%20AND%20";
                     }
-                    string tmp = $@"{StartDate.Value:s}";
+                    string tmp = $@"{StartDate.Value.ToUniversalTime():s}";
                     tmp = tmp.Replace(":", "%3A");
                     tmp += ".000Z";
 
-                    string tmp1 = $@"{EndDate.Value:s}";
+                    string tmp1 = $@"{EndDate.Value.ToUniversalTime():s}";
                     tmp1 = tmp1.Replace(":", "%3A");
                     tmp1 += ".000Z";
 
@@ -92,6 +92,11 @@ namespace Norvovik.Util.mail
             }
 
             return query;
+        }
+
+        private static string EscapeValue(string value)
+        {
+            return Uri.EscapeDataString(value.Replace("'", "''"));
         }
     }
 
