@@ -39,11 +39,11 @@ namespace VelriTec.Application.Faktura.Dto
             {
                 // A price of 0 leaves Cena as it was. A price of 120 at a rate of 20 gives a Cena
                 // of 100.
-                if (value != 0)
+                if (value != 0 && Rabat.GetValueOrDefault() != 100)
                 {
                     var pdvCenovnik = 1;
                     var devizniKurs = 100;
-                    Cena = value / (pdvCenovnik + Stopa / devizniKurs);
+                    Cena = value / ((pdvCenovnik + Stopa / devizniKurs) * (1 - Rabat.GetValueOrDefault() / 100));
                 }
             }
         }
