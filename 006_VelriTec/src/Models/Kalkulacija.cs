@@ -145,7 +145,7 @@ namespace VelriTec.Models
         public decimal PreracunataStopa2 => Math.Round(Stopa.GetValueOrDefault() / (Stopa.GetValueOrDefault() / 100 + 1M) / 100, 6);
 
         [NotMapped]
-        public decimal StopaPr => Math.Round((1M + (Stopa.GetValueOrDefault() / 100 + 1M)) / 100, 6);
+        public decimal StopaPr => Math.Round(Stopa.GetValueOrDefault() / 100 + 1M, 6);
 
         /// <summary>
         /// Collects every error but throws one generic ValidationException; the per-field messages
