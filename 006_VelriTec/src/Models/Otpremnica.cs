@@ -110,7 +110,7 @@ namespace VelriTec.Models {
         #endregion
 
         public override bool IsTransient() {
-            return true;
+            return Id == default(int);
         }
     }
 }
