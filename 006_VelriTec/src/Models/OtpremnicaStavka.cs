@@ -48,7 +48,7 @@ namespace VelriTec.Models {
             Kolicina = 0;
             Rabat = 0;
             Stopa = 21;
-            Tarifa = "N'P1'";
+            Tarifa = "P1";
             SysDatum = DateTime.Now;
         }
 
@@ -70,7 +70,7 @@ namespace VelriTec.Models {
 
 
         public bool IsTransient() {
-            return true;
+            return Id == default(int);
         }
     }
 
