@@ -46,7 +46,7 @@ namespace VelriTec.Models {
         public string DajDokument(string br, string objekat = null)
         {
             var idDec = 1L;
-            var duzina = 6;
+            var duzina = this.Duzina ?? 6;
             var prfx = "";
             
             if (br != null)
@@ -59,12 +59,13 @@ namespace VelriTec.Models {
                 duzina = this.Duzina ?? 6;
                 // Strips Prefiks.Length - 1 characters. A one-character prefix strips nothing, and
                 // the regex below removes letters anyway.
-                if (this.Prefiks?.Length > 0) dok = dok.Substring(this.Prefiks.Length - 1);
+                if (this.Prefiks?.Length > 0) dok = dok.Substring(Math.Min(this.Prefiks.Length - 1, dok.Length));
 
                 dok = Regex.Replace(dok, "[^0-9]", "");
 
-                // If parsing fails, TryParse leaves idDec at 0, and no increment happens.
+                // If parsing fails, the sequence starts again from 1.
                 if (long.TryParse(dok, out idDec)) idDec++;
+                else idDec = 1;
             }
 
             // Side effect: a null Prefiks is saved back on the entity as empty.
