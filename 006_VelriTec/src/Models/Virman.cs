@@ -111,9 +111,9 @@ namespace VelriTec.Models
             set
             {
                 string value1 = value?.Trim()??"";
-                // Input is trimmed and null becomes empty; the split happens only while VFirma is
-                // blank, so once VFirma holds text an assignment leaves both fields unchanged.
-                if (string.IsNullOrWhiteSpace(VFirma))
+                // Input is trimmed and null becomes empty; the split happens only when the text
+                // differs from the current joined name, so assigning the same name keeps both fields.
+                if (value1 != NazivPlatioca)
                 {
                     VFirma=GetSubstringCelaRec(value1, VFirmaLength, out var remaining);
                     VFirma1 = remaining;
