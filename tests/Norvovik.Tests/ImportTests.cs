@@ -101,6 +101,11 @@ namespace Norvovik.Tests
             Assert.Equal(100.5m, stavke[0].Potrazuje);
             Assert.Equal(("zbirno", "226", "106", 100m), (stavke[1].Opis, stavke[1].Dokument, stavke[1].Rj, stavke[1].Duguje));
             Assert.Equal(7, Upit<int>("select Vrsta from TPrometBr where Nalog = 'E7001'").Single());
+
+            // Issue 35: once the prefixed numbers pass four digits, the next one follows the highest.
+            using (var con = NorvovikKonekcija.GetOpenConnection())
+                con.Execute("insert into PrometBr (Nalog, Vrsta) values ('H9999', 97), ('H10000', 97)");
+            Assert.Equal("H10001", vm.DajBrojNaloga(97));
         }
 
         [Fact]
@@ -243,7 +248,8 @@ namespace Norvovik.Tests
             var fajl = Fajl("Racun_Piramida.xml", "<?xml version=\"1.0\" encoding=\"windows-1250\"?><edi>" +
                 EdiDokument("E-901", "0901", "03900001", "Čajdžinica", ("21", 100m, 21m), ("21", 50m, 10.5m)) +
                 EdiDokument("E-902", "K001", "03000002", "Kupac d.o.o.", ("21", 200m, 42m)) +
-                EdiDokument("E-903", "0903", "03900003", "Sa 7%", ("21", 80m, 16.8m), ("7", 20m, 1.4m)) + "</edi>",
+                EdiDokument("E-903", "0903", "03900003", "Sa 7%", ("21", 80m, 16.8m), ("7", 20m, 1.4m)) +
+                EdiDokument("E-904", "904", "03900004", "Kratka šifra", ("21", 10m, 2.1m)) + "</edi>",
                 Encoding.GetEncoding(1250));
             var servis = new EdiService();
 
@@ -253,12 +259,14 @@ namespace Norvovik.Tests
             servis.UpisKnjigaIra(zaglavlja, "6020", "2020").GetAwaiter().GetResult();
 
             Assert.Equal("Čajdžinica", zaglavlja[0].nazivKupca);
-            Assert.Equal(new[] { true, true, false }, zaglavlja.Select(z => z.Import));
+            Assert.Equal(new[] { true, true, false, true }, zaglavlja.Select(z => z.Import));
             Assert.StartsWith("PDV nije 21%", zaglavlja[2].Greska);
             var ira = Upit<(string Dokument, string Partner, decimal IznosRn, decimal OsnObvez, decimal PorObvez, string Konto, string KontoKD)>(
                 "select Dokument, Partner, IznosRn, OsnObvez, PorObvez, Konto, KontoKD from Ira where Dokument like 'E-90%' order by Dokument");
-            Assert.Equal(new[] { ("E-901", "0901", 181.5m, 150m, 31.5m, "6020", "2020"), ("E-902", "K001", 242m, 200m, 42m, "6020", "2020") }, ira);
-            Assert.Equal(new[] { "0901", "0903" }, Upit<string>("select Partner from Partneri where Partner in ('0901', '0903') order by Partner"));
+            // Issue 35: a customer code under four characters is padded the same for the customer and its ledger row.
+            Assert.Equal(new[] { ("E-901", "0901", 181.5m, 150m, 31.5m, "6020", "2020"), ("E-902", "K001", 242m, 200m, 42m, "6020", "2020"),
+                ("E-904", "0904", 12.1m, 10m, 2.1m, "6020", "2020") }, ira);
+            Assert.Equal(new[] { "0901", "0903", "0904" }, Upit<string>("select Partner from Partneri where Partner in ('0901', '0903', '0904') order by Partner"));
         }
 
         [Fact]
