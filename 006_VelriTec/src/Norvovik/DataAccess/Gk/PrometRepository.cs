@@ -70,7 +70,7 @@ namespace Norvovik.DataAccess.Gk
                 // Duguje and Potrazuje are sent as strings of up to 50 characters in invariant
                 // format, for example 12.5 becomes "12.5000", leaving the database to convert
                 // them. A null amount is sent as "0.0000".
-                return await db.ExecuteScalarAsync<int>("INSERT INTO Promet (Nalog, RedBroj, RJ, Konto, Partner, Analitika, Dokument, Datum, Promena, Opis, Duguje, Potrazuje, Valuta, DatumDnevnika, Protokol) VALUES (@nalog, @redBroj, @rJ, @konto, @partner, @analitika, @dokument, @datum, @promena, @opis, @duguje, @potrazuje, @valuta, @datumDnevnika, @protokol)",
+                return await db.ExecuteAsync("INSERT INTO Promet (Nalog, RedBroj, RJ, Konto, Partner, Analitika, Dokument, Datum, Promena, Opis, Duguje, Potrazuje, Valuta, DatumDnevnika, Protokol) VALUES (@nalog, @redBroj, @rJ, @konto, @partner, @analitika, @dokument, @datum, @promena, @opis, @duguje, @potrazuje, @valuta, @datumDnevnika, @protokol)",
                         new
                         {
                             nalog,
@@ -133,7 +133,7 @@ namespace Norvovik.DataAccess.Gk
                     var upit = @"INSERT INTO Promet (Nalog, RedBroj, RJ, Konto, Partner, Dokument, Datum, Promena, Opis, Duguje, Potrazuje, Valuta, DatumDnevnika, Protokol) VALUES (@nalog, @redBroj, @rJ, @konto, @partner, @dokument, @datum, @promena, @opis, " +
                     dugujeDataT + ", " + potrazujeDataT + ", @valuta, @datumDnevnika, @protokol)";
 
-                    var brStavkiNaloga = await db.ExecuteScalarAsync<int>(upit,
+                    var brStavkiNaloga = await db.ExecuteAsync(upit,
                         new
                         {
                             nalog,
@@ -149,7 +149,6 @@ namespace Norvovik.DataAccess.Gk
                             datumDnevnika,
                             protokol
                         });
-                    // This sums the scalar results of plain INSERTs, not rows written.
                     brStavki = brStavki + brStavkiNaloga;
                 }
                 return brStavki;
@@ -163,7 +162,7 @@ namespace Norvovik.DataAccess.Gk
                 // The WHERE clause uses the same nalog and redBroj that SET writes, so these
                 // statements cannot move a line to another order or number. Parameters that the
                 // SQL does not name have no effect.
-                return await db.ExecuteScalarAsync<int>("UPDATE Promet SET Nalog = @nalog, RedBroj = @redBroj, RJ = @rJ, Konto = @konto, Partner = @partner, Dokument = @dokument, Datum = @datum, Promena = @promena, Opis = @opis, Duguje = @duguje, Potrazuje = @potrazuje, Valuta = @valuta, DatumDnevnika = @datumDnevnika, Protokol = @protokol WHERE Nalog = @nalog AND RedBroj = @redBroj",
+                return await db.ExecuteAsync("UPDATE Promet SET Nalog = @nalog, RedBroj = @redBroj, RJ = @rJ, Konto = @konto, Partner = @partner, Dokument = @dokument, Datum = @datum, Promena = @promena, Opis = @opis, Duguje = @duguje, Potrazuje = @potrazuje, Valuta = @valuta, DatumDnevnika = @datumDnevnika, Protokol = @protokol WHERE Nalog = @nalog AND RedBroj = @redBroj",
                    new { nalog, redBroj, dnevnik, rJ, konto, partner, dokument, datum, promena, opis, duguje, potrazuje, valuta, datumDnevnika, protokol});
             }
         }
@@ -174,7 +173,7 @@ namespace Norvovik.DataAccess.Gk
             {
                 // Removes exactly the line with this order number and line number; no match
                 // deletes nothing.
-                return await db.ExecuteScalarAsync<int>("DELETE Promet WHERE Nalog = @nalog AND RedBroj = @redBroj", new { nalog, redBroj });
+                return await db.ExecuteAsync("DELETE Promet WHERE Nalog = @nalog AND RedBroj = @redBroj", new { nalog, redBroj });
             }
         }
 
