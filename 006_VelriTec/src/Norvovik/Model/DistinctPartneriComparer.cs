@@ -15,8 +15,8 @@ namespace Norvovik.Model
 
         public int GetHashCode(Partneri obj)
         {
-            // The hash is built from all three compared fields; a null field makes it throw.
-            return obj.Partner.GetHashCode() ^ obj.Naziv.GetHashCode() ^ obj.Pib.GetHashCode();
+            // The hash is built from all three compared fields; a null name or PIB hashes as zero.
+            return obj.Partner.GetHashCode() ^ EqualityComparer<object>.Default.GetHashCode(obj.Naziv) ^ EqualityComparer<object>.Default.GetHashCode(obj.Pib);
         }
     }
 }
