@@ -127,13 +127,15 @@ namespace Norvovik.Izvestaji
 
                         if (c.DataType == typeof(int))
                         {
-                            sFilter = c.FilterText != null && c.FilterText.Length > 0 ? sFilterName + " = " + c.FilterText : string.Empty;
+                            int iFilter;
+                            sFilter = c.FilterText != null && c.FilterText.Length > 0 && int.TryParse(c.FilterText, out iFilter) ? sFilterName + " = " + c.FilterText : string.Empty;
 
                         }
                         else if (c.DataType == typeof(bool))
                         {
                             // Int and bool text is inserted unquoted and unchanged, so it must
-                            // already be a valid literal in the expression.
+                            // already be a valid literal in the expression. Int text that is not
+                            // a whole number adds no clause.
                             sFilter = c.FilterText != null && c.FilterText.Length > 0 ? sFilterName + " = " + (c.FilterText) : string.Empty;
                         }
                         else
@@ -209,9 +211,8 @@ namespace Norvovik.Izvestaji
                             {
                                 decimal dtemp = 0;
                                 // Text that decimal.TryParse cannot read under the current culture
-                                // is skipped. A null cell throws on ToString, and the empty catch
-                                // stops all further columns.
-                                if (decimal.TryParse(grid[row, c.Index].ToString(), out dtemp) == true)
+                                // is skipped. A null cell reads as empty text and is skipped too.
+                                if (decimal.TryParse(System.Convert.ToString(grid[row, c.Index]), out dtemp) == true)
                                 {
                                     dSum += dtemp;
                                 }
@@ -264,7 +265,7 @@ namespace Norvovik.Izvestaji
                         }
                         else if (c.DataType != typeof(bool))
                         {
-                            sFilter = c.Filter != null && c.Filter.ToString().Length > 0 ? sFilterName + " LIKE '" + c.Filter.ToString() + "%'" : string.Empty;
+                            sFilter = c.Filter != null && c.Filter.ToString().Length > 0 ? sFilterName + " LIKE '" + c.Filter.ToString().Replace("'", "''") + "%'" : string.Empty;
 
                         }
 
