@@ -66,7 +66,7 @@ namespace Norvovik.Izvestaji
                                 decimal parse = 0;
                                 // Parsing uses the current culture, and text that does not parse
                                 // is skipped.
-                                if (Decimal.TryParse(grid[a, col.Index].ToString(), out parse))
+                                if (Decimal.TryParse(Convert.ToString(grid[a, col.Index]), out parse))
                                 {
                                     suma += parse;
                                 }
