@@ -61,14 +61,14 @@ namespace Norvovik.Izvestaji
                         c.Format = "n2";
                         decimal dSum = 0;
                         // Each visible cell's text is parsed under the current culture, and text
-                        // that does not parse is skipped. A null cell throws on ToString, and the
-                        // empty catch then ends the pass, so later columns keep their old totals.
+                        // that does not parse is skipped. A null cell reads as empty text and is
+                        // skipped as well.
                         for (int row = 2; row < grid.Rows.Count; row++)
                         {
                             if (grid.Rows[row].IsVisible == true)
                             {
                                 decimal dtemp = 0;
-                                if (decimal.TryParse(grid[row, c.Index].ToString(), out dtemp) == true)
+                                if (decimal.TryParse(Convert.ToString(grid[row, c.Index]), out dtemp) == true)
                                 {
                                     dSum += dtemp;
                                 }
@@ -120,7 +120,7 @@ namespace Norvovik.Izvestaji
                         }
                         else if (c.DataType != typeof(bool))
                         {
-                            sFilter = c.Filter != null && c.Filter.ToString().Length > 0 ? sFilterName + " LIKE '" + c.Filter.ToString() + "%'" : string.Empty;
+                            sFilter = c.Filter != null && c.Filter.ToString().Length > 0 ? sFilterName + " LIKE '" + c.Filter.ToString().Replace("'", "''") + "%'" : string.Empty;
 
                         }
 
