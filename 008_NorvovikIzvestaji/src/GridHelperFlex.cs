@@ -64,7 +64,7 @@ namespace Norvovik.Izvestaji
                                 decimal parse = 0;
                                 // TryParse uses the current culture, and any cell text it cannot
                                 // parse adds nothing to the sum.
-                                if (Decimal.TryParse(grid[a, col.Index].ToString(), out parse))
+                                if (Decimal.TryParse(Convert.ToString(grid[a, col.Index]), out parse))
                                 {
                                     suma += parse;
                                 }
