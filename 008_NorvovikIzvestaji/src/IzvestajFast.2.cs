@@ -83,6 +83,7 @@ namespace Norvovik.Izvestaji {
                     }
                 }
                 report.Show();
+                report.Dispose();
         }
         /// <summary>
         /// Prikaz vise izvestaja spojenih u jedan pripremljeni izvestaj
@@ -118,6 +119,7 @@ namespace Norvovik.Izvestaji {
             }
             // Previews the accumulated pages without preparing the report again.
             report.ShowPrepared();
+            report.Dispose();
         }
 
         private void IzvestajFast_Load(object sender, EventArgs e) {

@@ -88,6 +88,7 @@ namespace Norvovik.Izvestaji
 
             // Show prepares the report and opens it in FastReport's own preview window.
             report.Show();
+            report.Dispose();
         }
 
         public void PrikazMultiReport(string[] reportsPath, string konekcija, IDictionary<string, string> param)
@@ -122,6 +123,7 @@ namespace Norvovik.Izvestaji
             // Shows the pages already accumulated without preparing again, so the appended pages
             // are kept.
             report.ShowPrepared();
+            report.Dispose();
         }
         /// <summary>
         /// Empty handler, wired to the form's Load event in InitializeComponent.

@@ -40,8 +40,8 @@ namespace FastReport
         public ConnectionCollection Connections { get; } = new ConnectionCollection();
     }
 
-    /// <summary>Gives every report object its Report (here: the report itself).</summary>
-    public abstract class Base
+    /// <summary>Gives every report object its Report (here: the report itself); a component, so it can be disposed.</summary>
+    public abstract class Base : System.ComponentModel.Component
     {
         public Report Report => this as Report;
     }
