@@ -43,8 +43,8 @@ namespace Norvovik.Izvestaji
         /// </summary>
         private C1.Win.FlexViewer.C1FlexViewer ppc;
         /// <summary>
-        /// Set only by SnimiUPdf and never cleared, so once a PDF has been saved, later Stampa
-        /// calls on the same form also export to _pdfFajl instead of printing.
+        /// Set by SnimiUPdf for its own Stampa call and cleared afterwards, so later Stampa calls
+        /// on the same form print again.
         /// </summary>
         private bool pdfDirekt = false;
         /// <summary>
@@ -52,8 +52,8 @@ namespace Norvovik.Izvestaji
         /// </summary>
         private bool _pdfOtvori = false;
         /// <summary>
-        /// Set once the variables contain a "ZiroRacun" key and never reset; while true, the
-        /// ZiroRacuni field shows that variable instead of the company's own accounts.
+        /// Set once the variables contain a "ZiroRacun" key and never reset; while true and the
+        /// variable is present, the ZiroRacuni field shows it instead of the company's own accounts.
         /// </summary>
         private bool imaZiroRacun = false;
 
@@ -171,6 +171,10 @@ namespace Norvovik.Izvestaji
         /// load on this form.
         /// </summary>
         private FirmaPodaci firma;
+        /// <summary>
+        /// Memorandum picture read once from the company's picture file and reused for later loads.
+        /// </summary>
+        private Image memorandumSlika;
         /// <summary>
         /// Starts at 1 and is overwritten by the constructor from the registry when a saved value
         /// exists.
@@ -306,8 +310,8 @@ namespace Norvovik.Izvestaji
         }
 
         /// <summary>
-        /// Marks every report error that carries an exception as handled, with no message to the
-        /// user.
+        /// Marks every report error that carries an exception as handled and appends its message
+        /// to GreskaIzvestaj.log.
         /// </summary>
         private void C1r_ReportError(object sender, C1.Win.FlexReport.ReportErrorEventArgs e)
         {
@@ -315,6 +319,9 @@ namespace Norvovik.Izvestaji
             {
                 var inex = e.Exception.InnerException;
                 e.Handled = true;
+                var norvovik = new NorvovikEventLog();
+                norvovik.Add(NorvovikEventType.Error, "greska izvestaj", (inex ?? e.Exception).Message);
+                norvovik.WriteToFile("GreskaIzvestaj.log");
             }
         }
 
@@ -689,7 +696,7 @@ namespace Norvovik.Izvestaji
                     {
                         imaZiroRacun = true;
                     }
-                    if (imaZiroRacun)
+                    if (imaZiroRacun && Varijable.Get("ZiroRacun") != null)
                     {
                         // The variable's text is trimmed at the end before display.
                         tx.Text = Varijable.Get("ZiroRacun").TrimEnd();
@@ -712,7 +719,7 @@ namespace Norvovik.Izvestaji
                             {
                                 imaZiroRacun = true;
                             }
-                            if (imaZiroRacun)
+                            if (imaZiroRacun && Varijable.Get("ZiroRacun") != null)
                             {
                                 tx.Text = Varijable.Get("ZiroRacun").TrimEnd();
                             }
@@ -743,8 +750,15 @@ namespace Norvovik.Izvestaji
                     var tx = (C1.Win.FlexReport.Field)sek.Fields["Memorandum"];
                     if (!BezMemorandumaISlike)
                     {
-                        // Image.FromFile loads the file on every report load.
-                        tx.Picture = Image.FromFile(firma.Slika);
+                        // The picture is read from the file once and reused on later loads.
+                        if (memorandumSlika == null)
+                        {
+                            using (Image img = Image.FromFile(firma.Slika))
+                            {
+                                memorandumSlika = new Bitmap(img);
+                            }
+                        }
+                        tx.Picture = memorandumSlika;
                         memo = true;
                     }
                     else
@@ -1527,6 +1541,7 @@ namespace Norvovik.Izvestaji
             _pdfOtvori = pdfOtvori;
             pdfDirekt = true;
             Stampa(izvestaj, xmlFajl, strFilter);
+            pdfDirekt = false;
         }
 
         private void Izvestaji_Activated(object sender, EventArgs e)
@@ -1555,6 +1570,10 @@ namespace Norvovik.Izvestaji
                 if (components != null)
                 {
                     components.Dispose();
+                }
+                if (memorandumSlika != null)
+                {
+                    memorandumSlika.Dispose();
                 }
             }
             base.Dispose(disposing);
