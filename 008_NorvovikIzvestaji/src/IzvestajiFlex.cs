@@ -31,15 +31,15 @@ namespace Norvovik.Izvestaji
         #region Domen
 
         /// <summary>
-        /// Set only by SnimiUPdf and never cleared, so once it is true every later Stampa on the
-        /// same form writes the PDF file instead of opening the print dialog.
+        /// Set only by SnimiUPdf and cleared again when its Stampa call returns, so only that call
+        /// writes the PDF file instead of opening the print dialog.
         /// </summary>
         private bool pdfDirekt = false;
         private bool _pdfOtvori = false;
         /// <summary>
-        /// Becomes true as soon as Varijable holds a ZiroRacun key (checked in PostaviPodatkeFirme
-        /// and PostaviVarijable) and is never reset, so from then on the bank-account field takes
-        /// its text from that variable.
+        /// True when Varijable holds a ZiroRacun key (PostaviPodatkeFirme sets it from the current
+        /// variables, PostaviVarijable sets it when the key is present), so the bank-account field
+        /// takes its text from that variable.
         /// </summary>
         private bool imaZiroRacun;
         private string _pdfFajl = "";
@@ -363,7 +363,8 @@ namespace Norvovik.Izvestaji
 
         /// <summary>
         /// Marks every report error that carries an exception as handled, so the engine keeps
-        /// rendering instead of passing the error to Prikaz or Stampa.
+        /// rendering instead of passing the error to Prikaz or Stampa, and appends its message to
+        /// GreskaIzvestaj.log.
         /// </summary>
         private void C1r_ReportError(object sender, ReportErrorEventArgs e)
         {
@@ -372,7 +373,9 @@ namespace Norvovik.Izvestaji
                 var err = e.Exception.InnerException;
                 //kucamo da je greska obradjena
                 e.Handled = true;
-
+                var norvovik = new NorvovikEventLog();
+                norvovik.Add(NorvovikEventType.Error, "greska izvestaj", (err ?? e.Exception).Message);
+                norvovik.WriteToFile("GreskaIzvestaj.log");
             }
         }
 
@@ -660,8 +663,7 @@ namespace Norvovik.Izvestaji
                 if (s != null && s.Fields.Contains("ZiroRacuni"))
                 {
                     Field f2 = (Field)s.Fields["ZiroRacuni"];
-                    if (Varijable.AllKeys.Any(x => x == "ZiroRacun"))
-                        imaZiroRacun = true;
+                    imaZiroRacun = Varijable.AllKeys.Any(x => x == "ZiroRacun");
                     if (imaZiroRacun)
                     {
                         f2.Text = Varijable.Get("ZiroRacun").TrimEnd();
@@ -682,8 +684,7 @@ namespace Norvovik.Izvestaji
                         if (s.Fields.Contains("ZiroRacuni"))
                         {
                             Field f2 = (Field)s.Fields["ZiroRacuni"];
-                            if (Varijable.AllKeys.Any(x => x == "ZiroRacun"))
-                                imaZiroRacun = true;
+                            imaZiroRacun = Varijable.AllKeys.Any(x => x == "ZiroRacun");
                             if (imaZiroRacun)
                             {
                                 f2.Text = Varijable.Get("ZiroRacun").TrimEnd();
@@ -713,7 +714,8 @@ namespace Norvovik.Izvestaji
                         postaviSliku = false;
                     else
                     {
-                        f2.Picture = Image.FromFile(firma.Slika);
+                        using (Image slika = Image.FromFile(firma.Slika))
+                            f2.Picture = new Bitmap(slika);
                         postaviSliku = true;
                     }
                 }
@@ -766,19 +768,17 @@ namespace Norvovik.Izvestaji
                     else
                         f2.Text = firma.PibIPdv;
                 }
-                // With a title set and a NaslovDokumenta field in the page header, the method
-                // returns right here, so the group header tax numbers, footer text, signatures and
-                // stamp are left as designed.
+                // With a title set and a NaslovDokumenta field in the page header, the title is
+                // written there.
                 if (!String.IsNullOrEmpty(_naslovdokumenta) && s.Fields.Contains("NaslovDokumenta"))
                 {
                     Field f2 = (Field)s.Fields["NaslovDokumenta"];
                     f2.Text = _naslovdokumenta;
-                    return;
                 }
                 //naziv PDV firme
                 s = c1r.Sections.FindSection(SectionTypeEnum.GroupHeader1);
                 // Tax ID and VAT number go into the first group header; the title is also written
-                // there when the page header had no NaslovDokumenta field.
+                // there when that header has a NaslovDokumenta field.
                 if (s != null)
                 {
                     if (s.Fields.Contains("PIB1"))
@@ -860,16 +860,18 @@ namespace Norvovik.Izvestaji
         /// </summary>
         private bool PrintReport()
         {
-            PrintDialog pd = new PrintDialog();
-            pd.PrinterSettings.Copies = _kopija;
-            if (pd.ShowDialog() == DialogResult.OK)
+            using (PrintDialog pd = new PrintDialog())
             {
-                if (pd.PrinterSettings.Copies != Kopija)
-                    Kopija = pd.PrinterSettings.Copies;
-                c1r.Print(pd.PrinterSettings);
-                return true;
+                pd.PrinterSettings.Copies = _kopija;
+                if (pd.ShowDialog() == DialogResult.OK)
+                {
+                    if (pd.PrinterSettings.Copies != Kopija)
+                        Kopija = pd.PrinterSettings.Copies;
+                    c1r.Print(pd.PrinterSettings);
+                    return true;
+                }
+                return false;
             }
-            return false;
         }
 
 
@@ -891,6 +893,7 @@ namespace Norvovik.Izvestaji
                     if (!LoadReport())
                         return false;
                     PrintPreviewDialog c = new PrintPreviewDialog();
+                    c.Document = c1r.Document;
                     c.ShowDialog();
                 }
                 catch (Exception ex)
@@ -1638,11 +1641,12 @@ namespace Norvovik.Izvestaji
         public void SnimiUPdf(string izvestaj, string xmlFajl, string strFilter, string imePDFa, bool pdfOtvori)
         {
             // Writes the report to imePDFa without the viewer and optionally opens it; pdfDirekt
-            // stays set afterwards.
+            // is cleared afterwards.
             _pdfFajl = imePDFa;
             _pdfOtvori = pdfOtvori;
             pdfDirekt = true;
             Stampa(izvestaj, xmlFajl, strFilter);
+            pdfDirekt = false;
         }
         #endregion
 
@@ -1674,6 +1678,8 @@ namespace Norvovik.Izvestaji
             {
                 components.Dispose();
             }
+            if (disposing)
+                c1r.Dispose();
             base.Dispose(disposing);
         }
 

@@ -271,7 +271,7 @@ namespace C1.Win.FlexReport
         internal IEnumerable<Section> Sve => _sekcije.Values;
     }
 
-    public class C1FlexReport
+    public class C1FlexReport : Component
     {
         private readonly Dictionary<SectionTypeEnum, List<FieldBase>> _polja = new Dictionary<SectionTypeEnum, List<FieldBase>>();
         private DataTable _podaci;
@@ -299,8 +299,8 @@ namespace C1.Win.FlexReport
         public bool IsBusy => false;
         public bool Cancel { get; set; }
 
-        /// <summary>The result of the last Render (a table), or null.</summary>
-        public object Document => _rezultat;
+        /// <summary>A print document of the report, rendered when it is printed or previewed (pages as Print draws them).</summary>
+        public PrintDocument Document => Raspored.Dokument(() => Rezultat, null, ReportName);
 
         internal List<FieldBase> PoljaSekcije(SectionTypeEnum tip)
         {

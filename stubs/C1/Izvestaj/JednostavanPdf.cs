@@ -165,13 +165,23 @@ namespace Stubs.Izvestaj
         }
 
         /// <summary>Prints the report on the printer of the given settings.</summary>
-        public static void Stampaj(Rezultat r, PrinterSettings podesavanja, string ime)
+        public static void Stampaj(Rezultat r, PrinterSettings podesavanja, string ime) => Dokument(() => r, podesavanja, ime).Print();
+
+        /// <summary>A print document that draws the report's pages; the report is taken when printing begins.</summary>
+        public static PrintDocument Dokument(Func<Rezultat> rezultat, PrinterSettings podesavanja, string ime)
         {
             var doc = new PrintDocument { DocumentName = ime ?? "" };
             if (podesavanja != null) doc.PrinterSettings = podesavanja;
-            doc.DefaultPageSettings.Landscape = r.Polozeno;
+            Rezultat r = null;
             List<List<Potez>> strane = null;
             int i = 0;
+            doc.BeginPrint += (s, e) =>
+            {
+                r = rezultat();
+                doc.DefaultPageSettings.Landscape = r.Polozeno;
+                strane = null;
+                i = 0;
+            };
             doc.PrintPage += (s, e) =>
             {
                 if (strane == null)
@@ -180,7 +190,7 @@ namespace Stubs.Izvestaj
                 i++;
                 e.HasMorePages = i < strane.Count;
             };
-            doc.Print();
+            return doc;
         }
     }
 
