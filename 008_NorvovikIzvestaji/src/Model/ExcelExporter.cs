@@ -119,7 +119,7 @@ namespace Norvovik.Izvestaji.Model
             }
 
             // Fill  wiht some values
-            sheet[0, 0].Value = "Ovo je test excel exportera";
+            sheet[0, 0].Value = _naslov;
             for (int j = 0; j < brojKolona; j++)
             {
                 sheet[pocetak -1, j].Value = kolonaInfos[j].Zaglavlje;
