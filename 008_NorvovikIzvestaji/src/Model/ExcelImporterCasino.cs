@@ -32,7 +32,8 @@ namespace Norvovik.Izvestaji.Model
 
                     for (int p2 = 0; p2 < kolCnt; p2++)
                     {
-                        string sadrzaj = sheet.GetCell(p1, p2).Value.ToString();
+                        XLCell celija = sheet.GetCell(p1, p2);
+                        string sadrzaj = (celija != null && celija.Value != null) ? celija.Value.ToString() : "";
                         redExcel.SetKolona(sadrzaj, p2 + 1);
                     }
 

@@ -45,7 +45,8 @@ namespace Norvovik.Model.Cylavia
                     RedExcel r = new RedExcel();
                     for (int kol = 0; kol < kolCount; kol++)
                     {
-                        string sr = sheet0.GetCell(red, kol).Value.ToString();
+                        XLCell celija = sheet0.GetCell(red, kol);
+                        string sr = (celija != null && celija.Value != null) ? celija.Value.ToString() : "";
                         r.SetKolona(sr, kol + 1);
                     }
                     var x = new RedCasino(r);
