@@ -70,14 +70,14 @@ namespace Norvovik.Izvestaji
         {
             get { return _definicijaIzvestaja; }
             // A value without a colon is treated as relative and gets a prefix: the directory of a
-            // FileInfo built from the assembly's simple name. That name has no folder part, so the
-            // prefix is the current working directory.
+            // FileInfo built from the assembly's file location, so the prefix is the folder that
+            // holds the assembly.
             set
             {
                 _definicijaIzvestaja = value;
                 if (!_definicijaIzvestaja.Contains(":"))
                 {
-                    var fi = new FileInfo(Assembly.GetExecutingAssembly().GetName().Name);
+                    var fi = new FileInfo(Assembly.GetExecutingAssembly().Location);
                     _definicijaIzvestaja =  fi.DirectoryName + "\\" + _definicijaIzvestaja;
                 }
             }
