@@ -174,7 +174,9 @@ namespace Norvovik.Bilans.Data
                 i = (int) r["bilans_arh_id"];
                 // Items are deleted before their header. The header is then inserted again with
                 // the same id, i, so the archive keeps its identifier.
-                ExecScalar("delete from bilans_arh_stavka where bilans_arh_id = ?", new object[] {i});
+                var stavke = ds.Tables["bilans_arh_stavka"].Select("bilans_arh_id = " + i);
+                if (stavke.Length > 0)
+                    ExecScalar("delete from bilans_arh_stavka where bilans_arh_id = ?", new object[] {i});
                 ExecScalar("delete from bilans_arh where bilans_arh_id = ?", new object[] {i});
                 var id = System.Convert.ToInt32(ExecScalar(strSql1, new object[]
                 {
@@ -186,9 +188,9 @@ namespace Norvovik.Bilans.Data
                 // A single open connection is shared by all the item inserts for this header.
                 using (var conn = GetOpenConnection())
                 {
-                    // Every row of bilans_arh_stavka is inserted under the current header, so with
-                    // several header rows each header receives the full set of items.
-                    foreach (DataRow r1 in ds.Tables["bilans_arh_stavka"].Rows)
+                    // Only the rows of bilans_arh_stavka that carry this header's id are inserted
+                    // under it.
+                    foreach (DataRow r1 in stavke)
                         Exec(strSql2, conn, new object[]
                         {
                             i, r1["opis"], r1["AOP"], r1["grupa_racuna"], r1["napomena"],
