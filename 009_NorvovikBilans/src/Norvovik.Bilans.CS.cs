@@ -264,7 +264,11 @@ namespace Norvovik.Bilans {
             // DAL.ConnStr is static and shared by all data access; its value is kept here so it
             // can be put back after reading another year's database.
             string conn = Norvovik.Util.Data.DAL.ConnStr;
+            DateTime VDatumOd = this.DatumOd;
+            DateTime VDatumDo = this.DatumDo;
             bool q = false;
+            try
+            {
 
             // The previous year's database is used only for this combination of start year and
             // balance name; every other case reads comparison data through the current connection.
@@ -288,7 +292,7 @@ namespace Norvovik.Bilans {
                         Norvovik.Util.Data.DAL.ConnStr = godineBe.ConString;
                     }
                     // DatumOd and DatumDo are overwritten with the prior year's full span and are
-                    // not set back before Kreiraj returns, so callers see the prior-year period
+                    // set back before Kreiraj returns, so callers keep their own period
                     // afterward.
                     this.DatumOd = new DateTime(2019, 1, 1);
                     this.DatumDo = new DateTime(2019, 12, 31);
@@ -355,11 +359,17 @@ namespace Norvovik.Bilans {
                 }
             }
 
-            // Restored only when the connection was switched; in the other branches ConnStr was
-            // never changed.
-            if (q)
+            }
+            finally
             {
-                Norvovik.Util.Data.DAL.ConnStr = conn;
+                // Restored only when the connection was switched; in the other branches ConnStr was
+                // never changed.
+                if (q)
+                {
+                    Norvovik.Util.Data.DAL.ConnStr = conn;
+                    this.DatumOd = VDatumOd;
+                    this.DatumDo = VDatumDo;
+                }
             }
 
         }
