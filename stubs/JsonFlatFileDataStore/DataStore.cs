@@ -30,7 +30,7 @@ namespace JsonFlatFileDataStore
         Task<bool> ReplaceOneAsync(Predicate<T> filter, T item, bool upsert = false);
     }
 
-    public class DataStore : IDataStore
+    public class DataStore : IDataStore, IDisposable
     {
         private static readonly object Brava = new object();
         private readonly string _putanja;
@@ -64,6 +64,11 @@ namespace JsonFlatFileDataStore
             var folder = Path.GetDirectoryName(Path.GetFullPath(_putanja));
             if (!Directory.Exists(folder)) Directory.CreateDirectory(folder);
             File.WriteAllText(_putanja, _sadrzaj.ToString(Formatting.Indented));
+        }
+
+        /// <summary>Every change is already in the file, so there is nothing left to write.</summary>
+        public void Dispose()
+        {
         }
 
         public IDocumentCollection<T> GetCollection<T>(string name)

@@ -88,18 +88,20 @@ namespace Fiskalizacija.Data
         /// </summary>
         public async Task CreateError(BillDto bill)
         {
-            var fs = new DataStore(_fileNameError, true);
-            var storeQuery = fs.GetCollection<BillDto>(_collection);
-            var invSerial = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
-
-            if (invSerial != null)
+            using (var fs = new DataStore(_fileNameError, true))
             {
+                var storeQuery = fs.GetCollection<BillDto>(_collection);
+                var invSerial = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
 
-                await storeQuery.ReplaceOneAsync(x => x.Ikof == bill.Ikof, bill, true);
-            }
-            else
-            {
-                await storeQuery.InsertOneAsync(bill);
+                if (invSerial != null)
+                {
+
+                    await storeQuery.ReplaceOneAsync(x => x.Ikof == bill.Ikof, bill, true);
+                }
+                else
+                {
+                    await storeQuery.InsertOneAsync(bill);
+                }
             }
 
         }
