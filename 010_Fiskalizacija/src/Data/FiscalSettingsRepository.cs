@@ -134,14 +134,14 @@ namespace Fiskalizacija.Data
         }
 
         /// <summary>
-        /// When the TCR code matches, only the PIB-filtered list is saved, so settings belonging to
-        /// other PIBs are dropped from the file. A blank PIB keeps them all.
+        /// When the TCR code matches, the entry is removed and the whole list is saved, so settings
+        /// belonging to other PIBs are kept. A blank PIB matches any PIB.
         /// </summary>
         public async Task RemoveTcr(string pib, string tcr)
         {
-            var settings = await GetSettings(pib);
+            var settings = await GetSettings();
             // Removes the first match only, and ignores the business unit.
-            var exist = settings.FirstOrDefault(x => x.TcrCode == tcr);
+            var exist = settings.FirstOrDefault(x => (string.IsNullOrWhiteSpace(pib) || x.Pib == pib) && x.TcrCode == tcr);
             if (exist != null)
             {
                 settings.Remove(exist);
