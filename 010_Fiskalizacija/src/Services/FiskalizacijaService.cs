@@ -271,7 +271,7 @@ namespace Fiskalizacija.Services
                     Ikof = ikof,
                     Jikr = null,
                     ErrorCode = 3001,
-                    ErrorMessage = "The bill with IKOF {} not found in local database"
+                    ErrorMessage = $"The bill with IKOF {ikof} not found in local database"
                 };
             }
 
@@ -413,7 +413,7 @@ namespace Fiskalizacija.Services
 
                 if (order.Buyer.Address != null && !string.IsNullOrWhiteSpace(order.Buyer.Address))
                 {
-                    if (order.Buyer.Address.Contains("\r\n"))
+                    if (order.Buyer.Address.Contains("\n"))
                     {
                         order.Buyer.Address = order.Buyer.Address.Replace("\r\n", "");
                         order.Buyer.Address = order.Buyer.Address.Replace("\n", "");
@@ -427,7 +427,7 @@ namespace Fiskalizacija.Services
 
                 if (order.Buyer.Town != null && !string.IsNullOrWhiteSpace(order.Buyer.Town))
                 {
-                    if (order.Buyer.Town.Contains("\r\n"))
+                    if (order.Buyer.Town.Contains("\n"))
                     {
                         order.Buyer.Town = order.Buyer.Town.Replace("\r\n", "");
                         order.Buyer.Town = order.Buyer.Town.Replace("\n", "");
@@ -610,7 +610,8 @@ namespace Fiskalizacija.Services
                         return new FiscalBillOutput()
                         {
                             Fiskalized = true,
-                            OffLine = true,
+                            OffLine = false,
+                            Jikr = racun.Jikr,
                             InvNum = order.InvNum,
                             InvOrdNum = order.InvOrdNum,
                             Date = DatumExtensions.FixDate(DateTime.Now),
@@ -1051,11 +1052,13 @@ namespace Fiskalizacija.Services
                 ErrorCode = delivType == null ? -25 : -(int)delivType,
                 QrCode = bill.QrCode
             };
-            // BillPayments must not be null here; every caller passes a bill whose payments were
-            // already enumerated or defaulted.
-            foreach (var payment in bill.BillPayments)
+            // BillPayments may be null here; a bill without payments adds none to the result.
+            if (bill.BillPayments != null)
             {
-                resp.BillPayments.Add(payment);
+                foreach (var payment in bill.BillPayments)
+                {
+                    resp.BillPayments.Add(payment);
+                }
             }
 
             return resp;
@@ -1700,7 +1703,7 @@ namespace Fiskalizacija.Services
                                 invoiceItem.VRSpecified = false;
                                 invoiceItem.VASpecified = false;
                             }
-                            else if (line.TaxId.StartsWith("0C3") || line.TaxId.StartsWith("CL3"))
+                            else if ((line.TaxId.StartsWith("0C3") && !line.TaxId.StartsWith("0C30")) || (line.TaxId.StartsWith("CL3") && !line.TaxId.StartsWith("CL30")))
                             {
                                 invoiceItem.EX = ExemptFromVATSType.VAT_CL3;
                                 invoiceItem.EXSpecified = true;
