@@ -111,9 +111,9 @@ namespace Plate.Obrasci.Models
                             diffYear -= 1;
                             diffMonth += 12;
                         }
-                        if (diffDay == 30)
+                        if (diffDay >= 30)
                         {
-                            diffDay = 0;
+                            diffDay -= 30;
                             diffMonth += 1;
                         }
                         if (diffMonth == 12)
