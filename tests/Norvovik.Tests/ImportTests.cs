@@ -122,10 +122,13 @@ namespace Norvovik.Tests
         [Fact]
         public void Casino_report_becomes_a_journal_with_incaso_obisk_and_243100_summary_lines()
         {
+            // Issue 37: a row with an empty cell is read like the others.
+            var bezStanice = Casino("5999", "D", 0);
+            bezStanice["Station"] = null;
             var fajl = Excel("casino.xlsx", new[]
             {
                 Casino("618101", "C", 1500.5), Casino("894000", "D", 300), Casino("204001", "D", -200),
-                Casino("243100", "D", 100), Casino("243100", "D", 250), Casino("892000", "C", 40), Casino("5999", "D", 0)
+                Casino("243100", "D", 100), Casino("243100", "D", 250), Casino("892000", "C", 40), bezStanice
             });
             var vm = new ImportCasino();
 
@@ -237,9 +240,9 @@ namespace Norvovik.Tests
             var pdv = stavke.Sum(s => s.pdv);
             return string.Format(CultureInfo.InvariantCulture,
                 "<dokument><zaglavlje><pibDobavljaca>02000001</pibDobavljaca><brDok>{0}</brDok><datDok>2025-02-10</datDok><datDos>2025-02-25</datDos>" +
-                "<sifraKupca>{1}</sifraKupca><PIBKupca>{2}</PIBKupca><nazivKupca>{3}</nazivKupca><mestoKupca>Žabljak</mestoKupca>" +
+                "<sifraKupca>{1}</sifraKupca>{2}<nazivKupca>{3}</nazivKupca><mestoKupca>Žabljak</mestoKupca>" +
                 "<ukVPIznos>{4:0.00}</ukVPIznos><ukRabat>0.00</ukRabat><ukPDV>{5:0.00}</ukPDV><ukIznosSaPDV>{6:0.00}</ukIznosSaPDV></zaglavlje><stavke>{7}</stavke></dokument>",
-                br, kupac, pib, naziv, osn, pdv, osn + pdv, sb);
+                br, kupac, pib == null ? "" : "<PIBKupca>" + pib + "</PIBKupca>", naziv, osn, pdv, osn + pdv, sb);
         }
 
         [Fact]
@@ -249,7 +252,8 @@ namespace Norvovik.Tests
                 EdiDokument("E-901", "0901", "03900001", "Čajdžinica", ("21", 100m, 21m), ("21", 50m, 10.5m)) +
                 EdiDokument("E-902", "K001", "03000002", "Kupac d.o.o.", ("21", 200m, 42m)) +
                 EdiDokument("E-903", "0903", "03900003", "Sa 7%", ("21", 80m, 16.8m), ("7", 20m, 1.4m)) +
-                EdiDokument("E-904", "904", "03900004", "Kratka šifra", ("21", 10m, 2.1m)) + "</edi>",
+                EdiDokument("E-904", "904", "03900004", "Kratka šifra", ("21", 10m, 2.1m)) +
+                EdiDokument("E-905", "0905", null, "Bez PIB-a", ("21", 10m, 2.1m)) + "</edi>",
                 Encoding.GetEncoding(1250));
             var servis = new EdiService();
 
@@ -259,14 +263,15 @@ namespace Norvovik.Tests
             servis.UpisKnjigaIra(zaglavlja, "6020", "2020").GetAwaiter().GetResult();
 
             Assert.Equal("Čajdžinica", zaglavlja[0].nazivKupca);
-            Assert.Equal(new[] { true, true, false, true }, zaglavlja.Select(z => z.Import));
+            Assert.Equal(new[] { true, true, false, true, true }, zaglavlja.Select(z => z.Import));
             Assert.StartsWith("PDV nije 21%", zaglavlja[2].Greska);
             var ira = Upit<(string Dokument, string Partner, decimal IznosRn, decimal OsnObvez, decimal PorObvez, string Konto, string KontoKD)>(
                 "select Dokument, Partner, IznosRn, OsnObvez, PorObvez, Konto, KontoKD from Ira where Dokument like 'E-90%' order by Dokument");
             // Issue 35: a customer code under four characters is padded the same for the customer and its ledger row.
             Assert.Equal(new[] { ("E-901", "0901", 181.5m, 150m, 31.5m, "6020", "2020"), ("E-902", "K001", 242m, 200m, 42m, "6020", "2020"),
-                ("E-904", "0904", 12.1m, 10m, 2.1m, "6020", "2020") }, ira);
-            Assert.Equal(new[] { "0901", "0903", "0904" }, Upit<string>("select Partner from Partneri where Partner in ('0901', '0903', '0904') order by Partner"));
+                ("E-904", "0904", 12.1m, 10m, 2.1m, "6020", "2020"), ("E-905", "0905", 12.1m, 10m, 2.1m, "6020", "2020") }, ira);
+            // Issue 37: a customer without a PIB is created too.
+            Assert.Equal(new[] { "0901", "0903", "0904", "0905" }, Upit<string>("select Partner from Partneri where Partner in ('0901', '0903', '0904', '0905') order by Partner"));
         }
 
         [Fact]

@@ -78,6 +78,9 @@ namespace Norvovik.Tests
             Assert.Equal((0, 0, 22), (drugi.Years, drugi.Month, drugi.Days));
             var cijeliMjesec = RadniStazHelper.GetRadniStaz(new DateTime(2021, 4, 1), new DateTime(2021, 4, 30));
             Assert.Equal((0, 1, 0), (cijeliMjesec.Years, cijeliMjesec.Month, cijeliMjesec.Days));
+            // Issue 37: 31 days carry 30 into a month, as RadniStazModel.Add does.
+            var januar = RadniStazHelper.GetRadniStaz(new DateTime(2021, 1, 1), new DateTime(2021, 1, 31));
+            Assert.Equal((0, 1, 1), (januar.Years, januar.Month, januar.Days));
 
             var ukupno = new RadniStazModel();
             ukupno.Add(prvi);
