@@ -189,8 +189,8 @@ JSON
 # Report layouts, opened relative to the working folder as Formulari\Izvestaji.flxr and Izvestaji\OsPS1.frx: File.Exists
 # (and Mono without MONO_IOMAP) sees that literal name, MONO_IOMAP opens it in the folder Formulari/ or Izvestaji/.
 for d in Formulari Izvestaji; do
-  [ -e "$d" ] || ln -s "$root/003_Norvovik/src/Norvovik/$d" "$d"
-  for f in "$root/003_Norvovik/src/Norvovik/$d"/*.flxr "$root/003_Norvovik/src/Norvovik/$d"/*.frx; do
+  [ -e "$d" ] || ln -s "$root/src/Norvovik/$d" "$d"
+  for f in "$root/src/Norvovik/$d"/*.flxr "$root/src/Norvovik/$d"/*.frx; do
     [ -e "$f" ] && ln -sfn "$f" "$d\\$(basename "$f")"
   done
 done

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Windows API calls the program P/Invokes, for running under Mono on Linux:
- *  - kernel32 INI functions (005_Norvovik/src/Util/Ini.cs): GetPrivateProfileStringA,
+ *  - kernel32 INI functions (src/Norvovik/Util/Ini.cs): GetPrivateProfileStringA,
  *    GetPrivateProfileIntA, WritePrivateProfileStringA, GetPrivateProfileSectionA,
  *    WritePrivateProfileSectionA, GetPrivateProfileSectionNamesA. They really read and write the
  *    named file (the name is used as given, relative to the current folder), with section and key
