@@ -879,7 +879,7 @@ CREATE TABLE [dbo].[Integracija](
 )
 GO
 
-/* Views read by the invoice print list (008 FormFakture) and delivery notes to costing
+/* Views read by the invoice print list (FormFakture) and delivery notes to costing
    (OtpremnicaDiskontViewModel): one row per invoice line. RabatIz is the line discount and
    IznosPoreza the tax on the discounted net amount, as in the code's own RacuniSviVp21. The delivery
    notes are the unpaid ones (Placeno = 0; Racun0.Placeno defaults to 0, as the program's own invoice
@@ -921,7 +921,7 @@ FROM dbo.Izlaz0 INNER JOIN dbo.Izlaz ON dbo.Izlaz0.Broj = dbo.Izlaz.Broj
 	LEFT OUTER JOIN dbo.Partneri ON dbo.Izlaz0.Partner = dbo.Partneri.Partner
 GO
 
-/* Views the invoice reports read (008 FormFakture, Formulari/Izvestaji.flxr): one row per invoice line with
+/* Views the invoice reports read (FormFakture, Formulari/Izvestaji.flxr): one row per invoice line with
    the buyer, article and fiscal columns. RacuniSviVp21 is the code's own definition (FiskalizacijaRacunVp
    creates it when missing); RacuniSviUsluge21 is its counterpart for service invoices and credit notes. */
 

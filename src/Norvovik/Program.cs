@@ -133,7 +133,7 @@ namespace Norvovik
             services.AddSingleton<VelriTec.ObjectMapping.IObjectMapper, AutoMapperObjectMapper>();
             services.AddSingleton<IDialogService, DialogService>();
 
-            // Fiscalisation (010): settings, deposits, bills and sellers in data\*.json;
+            // Fiscalisation: settings, deposits, bills and sellers in data\*.json;
             // certificates in the company database, where SertifikatManager moves them.
             services.AddSingleton<IFiscalSettingsRepository, FiscalSettingsRepository>();
             services.AddSingleton<ICertificateRepository, SertifikatRepository>();

@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne C1.Win.C1Document and C1.Win.C1Document.Export (not served here): the
-// export settings that 008 IzvestajiFlex hands to the report stand-in (C1FlexReport.cs).
+// export settings that IzvestajiFlex hands to the report stand-in (C1FlexReport.cs).
 using System;
 using System.Drawing.Printing;
 

@@ -1,4 +1,4 @@
-// Stand-in for ComponentOne C1.Win.FlexReport (not served here), as far as 008 IzvestajiFlex uses it.
+// Stand-in for ComponentOne C1.Win.FlexReport (not served here), as far as IzvestajiFlex uses it.
 // It is not a report renderer: Load reads the named <Report> of a report file (its data source and its
 // fields, each in a section), the data come from Recordset or from RecordSource run on ConnectionString
 // (OLE DB strings for SQL Server go through System.Data.SqlClient), and Render fills the header and

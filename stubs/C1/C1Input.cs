@@ -1,4 +1,4 @@
-// Stand-in for ComponentOne C1.Win.C1Input (not served here). 003 View/PrijavaPDForm.cs imports the
+// Stand-in for ComponentOne C1.Win.C1Input (not served here). View/PrijavaPdForm.cs imports the
 // namespace but uses none of its types, so it holds nothing public.
 namespace C1.Win.C1Input
 {

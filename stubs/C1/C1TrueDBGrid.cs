@@ -1,5 +1,5 @@
-// Stand-in for ComponentOne C1.Win.C1TrueDBGrid (not served here), as far as 008 FormFakture and
-// IzvestajiFlex and 003 FormAmort / FormStampaOsLabela use it: a bound DataGridView (the WinForms
+// Stand-in for ComponentOne C1.Win.C1TrueDBGrid (not served here), as far as FormFakture and
+// IzvestajiFlex and FormAmort / FormStampaOsLabela use it: a bound DataGridView (the WinForms
 // binding does the work) with the grid's row-index selection, the column model that the report
 // builder reads, and the print/preview settings kept as plain values.
 using System;

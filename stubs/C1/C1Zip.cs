@@ -1,4 +1,4 @@
-// Stand-in for ComponentOne C1.C1Zip (not served here), as far as 005 Util/Zip.cs uses it, built on
+// Stand-in for ComponentOne C1.C1Zip (not served here), as far as Util/Zip.cs uses it, built on
 // System.IO.Compression: zip archives through ZipArchive, the string streams through DeflateStream.
 using System;
 using System.Collections;

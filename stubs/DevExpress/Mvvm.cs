@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress MVVM framework (DevExpress.Mvvm, .Mvvm.DataAnnotations, .Mvvm.POCO; not
-// served here), as far as 003 ViewModel/VirmanViewModel and VirmanListViewModel and View/VirmanView use
+// served here), as far as ViewModel/VirmanViewModel and VirmanListViewModel and View/VirmanView use
 // it. ViewModelSource.Create builds, with Reflection.Emit, a subclass of a [POCOViewModel] class whose
 // virtual property setters report a change of value (and call On<Name>Changed), and whose service properties
 // return the services of the view's MVVMContext (see MvvmContext.cs) or plain WinForms defaults.

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress XtraBars and its Ribbon (not served here), as far as 003 View/VirmanView uses
+// Stand-in for DevExpress XtraBars and its Ribbon (not served here), as far as View/VirmanView uses
 // them: the ribbon is a WinForms MenuStrip showing the item links of its pages' groups as menu items,
 // with their shortcuts; a click runs the bar item (MVVMContext.BindCommand hooks it).
 using System;

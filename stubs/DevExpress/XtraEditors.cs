@@ -42,7 +42,7 @@ namespace DevExpress.Utils.Behaviors
 
 namespace DevExpress.Utils.Extensions
 {
-    // 003 View/FormArtikliTrazi imports the namespace but uses none of its types.
+    // View/FormArtikliTrazi imports the namespace but uses none of its types.
     internal static class Prazno
     {
     }

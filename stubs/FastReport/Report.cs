@@ -1,4 +1,4 @@
-// Stand-in for FastReport (not served here), as far as 008 IzvestajFast uses it. It is not a report
+// Stand-in for FastReport (not served here), as far as IzvestajFast uses it. It is not a report
 // engine: Load reads the .frx file's data connections (elements named *DataConnection with a
 // ConnectionString) and the SelectCommand of their table data sources, Prepare runs those queries
 // (OLE DB strings for SQL Server through System.Data.SqlClient; parameters set with
@@ -166,7 +166,7 @@ namespace FastReport.Utils
 
 namespace FastReport.Preview
 {
-    // 008 IzvestajFast imports the namespace but uses none of its types.
+    // IzvestajFast imports the namespace but uses none of its types.
     internal static class Prazno
     {
     }

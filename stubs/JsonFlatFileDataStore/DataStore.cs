@@ -1,4 +1,4 @@
-// Stand-in for the JsonFlatFileDataStore package (not served here), as far as 010 Data/BillRepostitory
+// Stand-in for the JsonFlatFileDataStore package (not served here), as far as Data/BillRepostitory
 // and DepositRepostitory call it. A DataStore is one JSON file holding an object whose properties are
 // the collections: {"bills":[...]}. Every insert or replace writes the whole file back at once.
 using System;

@@ -12,7 +12,7 @@ using BilansDal = Norvovik.Bilans.Data.DAL;
 
 namespace Norvovik.Tests
 {
-    // Issue 9: the balance formula engine (009 Norvovik.Bilans.Bilans) and a balance computed from the ledger.
+    // The balance formula engine (Norvovik.Bilans.Bilans) and a balance computed from the ledger.
     public class BilansFormulaTests
     {
         static Bilans.Bilans Definicija(string redovi)
@@ -168,7 +168,7 @@ namespace Norvovik.Tests
         [Fact]
         public void Another_statement_computed_or_loaded_after_the_current_row_moved_is_shown_and_archived_under_its_own_number()
         {
-            // Issue 31: the shorter income statement replaces the balance sheet's rows while the grid's current row is
+            // The shorter income statement replaces the balance sheet's rows while the grid's current row is
             // the last one, once computed and once loaded from the archive: no error box, each keeps its archive.
             SaNalozima(() =>
             {

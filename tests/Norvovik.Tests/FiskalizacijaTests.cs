@@ -24,7 +24,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 6: fiscalisation of wholesale invoices (FiskalizacijaRacunVp → FiskalizacijaService → Fiscalization)
+    // Fiscalisation of wholesale invoices (FiskalizacijaRacunVp → FiskalizacijaService → Fiscalization)
     // against the EFI stand-in, the IKOF and the request signature, and registering a cash register.
     [Collection("Program")]
     public class FiskalizacijaTests

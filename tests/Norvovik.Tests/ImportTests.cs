@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 13: the imports (Epitome, casino, payroll recap, accounts, transaction types, Piramida EDI, Braverio,
+    // The imports (Epitome, casino, payroll recap, accounts, transaction types, Piramida EDI, Braverio,
     // PrimaTech, ArtSoft dBASE) through their view models and services, on the book DB of the SQL stand-in.
     [Collection("Program")]
     public class ImportTests : IDisposable
@@ -102,7 +102,7 @@ namespace Norvovik.Tests
             Assert.Equal(("zbirno", "226", "106", 100m), (stavke[1].Opis, stavke[1].Dokument, stavke[1].Rj, stavke[1].Duguje));
             Assert.Equal(7, Upit<int>("select Vrsta from TPrometBr where Nalog = 'E7001'").Single());
 
-            // Issue 35: once the prefixed numbers pass four digits, the next one follows the highest.
+            // Once the prefixed numbers pass four digits, the next one follows the highest.
             using (var con = NorvovikKonekcija.GetOpenConnection())
                 con.Execute("insert into PrometBr (Nalog, Vrsta) values ('H9999', 97), ('H10000', 97)");
             Assert.Equal("H10001", vm.DajBrojNaloga(97));
@@ -122,7 +122,7 @@ namespace Norvovik.Tests
         [Fact]
         public void Casino_report_becomes_a_journal_with_incaso_obisk_and_243100_summary_lines()
         {
-            // Issue 37: a row with an empty cell is read like the others.
+            // A row with an empty cell is read like the others.
             var bezStanice = Casino("5999", "D", 0);
             bezStanice["Station"] = null;
             var fajl = Excel("casino.xlsx", new[]
@@ -267,10 +267,10 @@ namespace Norvovik.Tests
             Assert.StartsWith("PDV nije 21%", zaglavlja[2].Greska);
             var ira = Upit<(string Dokument, string Partner, decimal IznosRn, decimal OsnObvez, decimal PorObvez, string Konto, string KontoKD)>(
                 "select Dokument, Partner, IznosRn, OsnObvez, PorObvez, Konto, KontoKD from Ira where Dokument like 'E-90%' order by Dokument");
-            // Issue 35: a customer code under four characters is padded the same for the customer and its ledger row.
+            // A customer code under four characters is padded the same for the customer and its ledger row.
             Assert.Equal(new[] { ("E-901", "0901", 181.5m, 150m, 31.5m, "6020", "2020"), ("E-902", "K001", 242m, 200m, 42m, "6020", "2020"),
                 ("E-904", "0904", 12.1m, 10m, 2.1m, "6020", "2020"), ("E-905", "0905", 12.1m, 10m, 2.1m, "6020", "2020") }, ira);
-            // Issue 37: a customer without a PIB is created too.
+            // A customer without a PIB is created too.
             Assert.Equal(new[] { "0901", "0903", "0904", "0905" }, Upit<string>("select Partner from Partneri where Partner in ('0901', '0903', '0904', '0905') order by Partner"));
         }
 

@@ -13,10 +13,10 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 7: the reports library (invoice report of the book's invoice 12 as FormFakture saves it to PDF)
+    // The reports library (invoice report of the book's invoice 12 as FormFakture saves it to PDF)
     // and e-mail through the program's own settings and sender (SMTP to the services stand-in's receiver).
-    // Issue 24: the invoice form's mail goes through the sender the settings choose (SendGrid to its stand-in).
-    // Issue 32: that sender's mail log is posted to the archive.
+    // The invoice form's mail goes through the sender the settings choose (SendGrid to its stand-in).
+    // That sender's mail log is posted to the archive.
     [Collection("Program")]
     public class IzvestajiTests
     {
@@ -140,7 +140,7 @@ namespace Norvovik.Tests
             var poruka = File.ReadAllText(Assert.Single(Directory.GetFiles(posta, "*.eml").Except(pre)));
             Assert.Contains("To: \"kupac@example.me\" <kupac@example.me>", poruka);
             Assert.Contains("filename=\"Faktura_K001_7.pdf\"\r\n\r\nJVBER", poruka);
-            // Issue 32: the sender's mail log reaches the archive stand-in, which writes a line for it to its log.
+            // The sender's mail log reaches the archive stand-in, which writes a line for it to its log.
             var log = Path.Combine(_okruzenje.Radni, "services.log");
             Assert.True(SpinWait.SpinUntil(() => System.Text.RegularExpressions.Regex.IsMatch(File.ReadAllText(log),
                 @"Email log: from demo@norvovik\.example to kupac@example\.me, attachment \S*Faktura_K001_7\.pdf, sender SendGrid"), 10000),

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 12: the bank statement files the switches /HBIZVOD, /CKBDEVIZVOD and /EBANKIZVOD read.
+    // The bank statement files the switches /HBIZVOD, /CKBDEVIZVOD and /EBANKIZVOD read.
     public class IzvodiTests
     {
         static string Fajl(string ime) => Path.Combine(Okruzenje.Koren, "tests", "Norvovik.Tests", "Izvodi", ime);

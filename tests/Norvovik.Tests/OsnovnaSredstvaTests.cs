@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 17: depreciation of the fixed assets in Osn (db/seed-demo-knjiga.sql: OS001 bought in March and
+    // Depreciation of the fixed assets in Osn (db/seed-demo-knjiga.sql: OS001 bought in March and
     // OS002 in July 2025 with their rates, OS003 from 2022 with only its useful life) as FormAmort runs and
     // saves it, and the rules of the monthly calculation.
     [Collection("Program")]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 16: delivery notes (RacuniSviVpDiskont) turned into a discount store's retail costing
+    // Delivery notes (RacuniSviVpDiskont) turned into a discount store's retail costing
     // (KalkMP0/KalkMp) through OtpremnicaDiskontViewModel, as FormOtpremnice (/OTPREMNICAD) drives it.
     [Collection("Program")]
     public class OtpremniceTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 10: payroll forms. The IOPPD return (Obrazac, as FormIOPPD runs it) is read from the payroll database
+    // Payroll forms. The IOPPD return (Obrazac, as FormIOPPD runs it) is read from the payroll database
     // named in [PlateBaza] of dldlokal.ini; writing it to a file stays behind the licence check in Obrazac.Snimi,
     // so the test calls the XML it builds after that check. Length of service as FormRadniStaz computes it.
     [Collection("Program")]
@@ -78,7 +78,7 @@ namespace Norvovik.Tests
             Assert.Equal((0, 0, 22), (drugi.Years, drugi.Month, drugi.Days));
             var cijeliMjesec = RadniStazHelper.GetRadniStaz(new DateTime(2021, 4, 1), new DateTime(2021, 4, 30));
             Assert.Equal((0, 1, 0), (cijeliMjesec.Years, cijeliMjesec.Month, cijeliMjesec.Days));
-            // Issue 37: 31 days carry 30 into a month, as RadniStazModel.Add does.
+            // 31 days carry 30 into a month, as RadniStazModel.Add does.
             var januar = RadniStazHelper.GetRadniStaz(new DateTime(2021, 1, 1), new DateTime(2021, 1, 31));
             Assert.Equal((0, 1, 1), (januar.Years, januar.Month, januar.Days));
 

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 8: VAT return (PdvPrijavaTaxis), corporate income-tax return (PdPrijavaVmIrms over TaxisContext) and
+    // VAT return (PdvPrijavaTaxis), corporate income-tax return (PdPrijavaVmIrms over TaxisContext) and
     // financial statements (FinansijskiIskazForm.Iskazi). The licence check stays in force (the licence server's
     // stand-in always refuses), so the tests begin behind it: they call what the program runs after the check.
     [Collection("Program")]

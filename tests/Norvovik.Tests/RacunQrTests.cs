@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 11: incoming and outgoing invoices read from the QR code of a fiscal invoice registered with the
+    // Incoming and outgoing invoices read from the QR code of a fiscal invoice registered with the
     // EFI stand-in, booked into Ura (and a wholesale calculation) and into Ira.
     [Collection("Program")]
     public class RacunQrTests

@@ -27,7 +27,7 @@ using ZaltaRio.Client.Services;
 
 namespace Norvovik.Tests
 {
-    // Issue 18: sending the books' data to the vendor's and the tax portal's services (the 1C store server, the
+    // Sending the books' data to the vendor's and the tax portal's services (the 1C store server, the
     // account-owner service, the subscriber log, the archive, the taxpayer register, the POS cloud) through the
     // program's clients, against the services stand-in.
     [Collection("Program")]

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Norvovik.Tests
 {
-    // Issue 14: contracts and recurring invoicing (FakturisanjePoUgovorima over UgovorRepository,
+    // Contracts and recurring invoicing (FakturisanjePoUgovorima over UgovorRepository,
     // FakturaPodlogaRepository and FakturaUslugeRepository), with fiscalisation through the fiscal code.
     [Collection("Program")]
     public class UgovoriTests

@@ -175,7 +175,7 @@ namespace C1.Win.C1FlexGrid
 
 namespace C1.Win.C1FlexGrid
 {
-    /// <summary>Arguments of a request for a translated UI text (008 Izvestaji.cs handles it).</summary>
+    /// <summary>Arguments of a request for a translated UI text (Izvestaji.cs handles it).</summary>
     public class GetLocalizedStringEventArgs : EventArgs
     {
         public GetLocalizedStringEventArgs(string componentName, string value)

@@ -1,5 +1,5 @@
 // Stand-in for the tax authority's public register of taxpayers (IRMS), which the taxpayer lookup asks
-// (001 IrmsApiClient through IrmsPortalService; its base address is the user setting "IrmsPortalServer",
+// (IrmsApiClient through IrmsPortalService; its base address is the user setting "IrmsPortalServer",
 // <server>/irms/public/). It answers from the taxpayers it knows: the firms of the demo books.
 //   GET api/business-entities?page=&perPage=&identificationNumber=   {"results":[{taxpayerId, identificationNumber, fullName}]}
 //   GET api/business-entity/{taxpayerId}                               {fullName, city, address, email, phoneNumber}, or 404

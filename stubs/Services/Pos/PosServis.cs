@@ -1,4 +1,4 @@
-// Stand-in for the vendor's POS cloud service and its sign-in (001 PosApiClient, AuthenticationService; the program
+// Stand-in for the vendor's POS cloud service and its sign-in (PosApiClient, AuthenticationService; the program
 // points GlobalSettings at it with the user settings "PosServer" = <server>/pos and "PosIdentityServer" = <server>/pos-id).
 //   POST /pos-id/connect/token   password grant (Pos:Korisnik / Pos:Lozinka, default demo@norvovik.example / demo) or
 //                                refresh_token grant → {access_token (a JWT with sub, email, name, tenantid, exp), refresh_token};
