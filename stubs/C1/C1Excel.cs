@@ -106,7 +106,7 @@ namespace C1.C1Excel
                     for (int c = 0; c < kolona; c++)
                     {
                         var cell = sheet.Rows[r].GetCell(c);
-                        red[SlovoKolone(c)] = cell?.Value ?? (object)cell?.Formula;
+                        red[SlovoKolone(c)] = cell?.Value ?? cell?.Formula;
                     }
                     redovi.Add(red);
                 }

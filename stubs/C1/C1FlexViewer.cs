@@ -202,7 +202,7 @@ namespace C1.Win.FlexViewer
             using (var sfd = new SaveFileDialog { Filter = "PDF|*.pdf|Excel|*.xlsx", FileName = _izvestaj.ReportName ?? "" })
             {
                 if (sfd.ShowDialog(FindForm()) != DialogResult.OK) return;
-                ExportFilter f = sfd.FilterIndex == 2 ? (ExportFilter)new XlsFilter() : new PdfFilter();
+                ExportFilter f = sfd.FilterIndex == 2 ? new XlsFilter() : new PdfFilter();
                 f.FileName = sfd.FileName;
                 _izvestaj.RenderToFilter(f);
             }

@@ -402,7 +402,7 @@ namespace Norvovik.Tests
             Assert.Equal(new[] { "PT9001" }, nalozi.Select(n => n.Nalog));
             Assert.Empty(ponovo);
             Assert.Equal(("F-17", 20, 121m, 2), Upit<(string, int, decimal, int)>("select Referenca, Vrsta, UkupnoDuguje, Stavki from PrometBr where Nalog = 'PT9001'").Single());
-            Assert.Equal(new[] { ("2020", "9501", "F-17"), ("4700", (string)null, "R-1") },
+            Assert.Equal(new[] { ("2020", "9501", "F-17"), ("4700", null, "R-1") },
                 Upit<(string, string, string)>("select Konto, Partner, Dokument from Promet where Nalog = 'PT9001' order by RedBroj"));
             Assert.Equal(new[] { "9007", "9009" }, radnici.Select(r => r.Sifra));
             new Plate.Obrasci.SnimiXml.Obrazac();

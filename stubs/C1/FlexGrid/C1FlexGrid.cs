@@ -512,7 +512,7 @@ namespace C1.Win.C1FlexGrid
 
         internal bool Zaustavljeno => _zaustavljeno > 0;
 
-        internal DataGridViewRowCollection Rows0 => base.Rows;
+        internal DataGridViewRowCollection DgvRows => base.Rows;
 
         #endregion
 

@@ -181,8 +181,8 @@ namespace C1.Win.C1FlexGrid
             {
                 try
                 {
-                    g.Rows0.Clear();
-                    if (broj > 0) g.Rows0.Add(broj);
+                    g.DgvRows.Clear();
+                    if (broj > 0) g.DgvRows.Add(broj);
                 }
                 catch (InvalidOperationException) { }
                 _skriveni = new HashSet<int>();
@@ -198,11 +198,11 @@ namespace C1.Win.C1FlexGrid
             foreach (var i in _skriveni.Union(skriveni))
             {
                 bool sakrij = skriveni.Contains(i);
-                if (_skriveni.Contains(i) == sakrij && g.Rows0[i].Visible == !sakrij) continue;
+                if (_skriveni.Contains(i) == sakrij && g.DgvRows[i].Visible == !sakrij) continue;
                 try
                 {
                     if (sakrij && i == red) g.CurrentCell = null;
-                    g.Rows0[i].Visible = !sakrij;
+                    g.DgvRows[i].Visible = !sakrij;
                 }
                 catch (InvalidOperationException) { }
             }
@@ -211,8 +211,8 @@ namespace C1.Win.C1FlexGrid
                 bool z = zamrznuti.Contains(i);
                 try
                 {
-                    g.Rows0[i].ReadOnly = z;
-                    if (i < _fixed - 1) g.Rows0[i].Frozen = z;
+                    g.DgvRows[i].ReadOnly = z;
+                    if (i < _fixed - 1) g.DgvRows[i].Frozen = z;
                 }
                 catch (InvalidOperationException) { }
             }
@@ -222,7 +222,7 @@ namespace C1.Win.C1FlexGrid
             if (g.CurrentCell != null && g.CurrentCell.RowIndex < _fixed - 1)
             {
                 int prvi = GetNext(_fixed - 1);
-                try { g.CurrentCell = prvi > 0 ? g.Rows0[prvi - 1].Cells[g.CurrentCell.ColumnIndex] : null; }
+                try { g.CurrentCell = prvi > 0 ? g.DgvRows[prvi - 1].Cells[g.CurrentCell.ColumnIndex] : null; }
                 catch (InvalidOperationException) { }
             }
         }
@@ -457,7 +457,7 @@ namespace C1.Win.C1FlexGrid
                 bool cek = c.DataType == typeof(bool);
                 if (c.Dgv == null || (c.Dgv is DataGridViewCheckBoxColumn) != cek)
                 {
-                    c.Dgv = cek ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    c.Dgv = cek ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     c.Dgv.SortMode = DataGridViewColumnSortMode.NotSortable;
                 }
             }

@@ -175,7 +175,7 @@ public static class Functions
         if (N(pat) == null || N(val) == null) return null;
         var rx = LikeRegex(Str(pat), null, anchored: false);
         var m = rx.Match(Str(val));
-        return m.Success ? (long)(m.Index + 1) : 0L;
+        return m.Success ? m.Index + 1 : 0L;
     }
 
     static object Replace(object x, object a, object b)
@@ -449,8 +449,7 @@ public static class Functions
     {
         if (st == 0 || st == 100 || st < 0)
         {
-            var s = d.ToString("MMM", Inv) + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " + (d.Hour % 12 == 0 ? 12 : d.Hour % 12).ToString(Inv).PadLeft(2) + ":" + d.Minute.ToString("00") + (d.Hour < 12 ? "AM" : "PM");
-            return s;
+            return d.ToString("MMM", Inv) + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " + (d.Hour % 12 == 0 ? 12 : d.Hour % 12).ToString(Inv).PadLeft(2) + ":" + d.Minute.ToString("00") + (d.Hour < 12 ? "AM" : "PM");
         }
         return StyleFormats.TryGetValue(st, out var f) ? d.ToString(f, Inv) : Values.FormatDate(d);
     }
