@@ -58,7 +58,7 @@ namespace FinansijskiIzvestajiMontenegro
 
                     // Add an RSAKeyValue KeyInfo (optional; helps recipient find key to validate). 
                     var keyInfo = new KeyInfo();
-                    keyInfo.AddClause(new RSAKeyValue((RSA)rsaKey));
+                    keyInfo.AddClause(new RSAKeyValue(rsaKey));
                     keyInfo.AddClause(new KeyInfoX509Data((System.Security.Cryptography.X509Certificates.X509Certificate)x509Certificate2));
                     XMLSignature.KeyInfo = keyInfo;
 
@@ -135,12 +135,11 @@ namespace FinansijskiIzvestajiMontenegro
         {
             string convertedValue = string.Empty;
 
-            string input = asciiString;
-            foreach (var t in input)
+            foreach (var t in asciiString)
             {
-                int tmp = t;
+                int kod = t;
                 convertedValue += string.Format("{0:x2}",
-                                                System.Convert.ToUInt32(tmp.ToString(CultureInfo.InvariantCulture)));
+                                                System.Convert.ToUInt32(kod.ToString(CultureInfo.InvariantCulture)));
             }
 
             return convertedValue;
@@ -195,7 +194,7 @@ namespace FinansijskiIzvestajiMontenegro
 
                     // Add an RSAKeyValue KeyInfo (optional; helps recipient find key to validate). 
                     var keyInfo = new KeyInfo();
-                    keyInfo.AddClause(new RSAKeyValue((RSA)rsaKey));
+                    keyInfo.AddClause(new RSAKeyValue(rsaKey));
                     keyInfo.AddClause(new KeyInfoX509Data((System.Security.Cryptography.X509Certificates.X509Certificate)x509Certificate2));
                     xmlSignature.KeyInfo = keyInfo;
 

@@ -17,8 +17,7 @@ namespace Fiskalizacija.Data
 
         public BillRepostitory(IDataStore dataStore)
         {
-            var folderName = ".";
-            _fileName = Path.Combine(folderName, "data", "bill.json");
+            _fileName = Path.Combine(".", "data", "bill.json");
             // The error file path has no "." prefix, so both paths resolve against the current
             // working directory in the same way.
             _fileNameError = Path.Combine("data", "billError.json");
@@ -51,9 +50,9 @@ namespace Fiskalizacija.Data
         public async Task Create(BillDto bill)
         {
             var storeQuery = _dataStore.GetCollection<BillDto>(_collection);
-            var invSerial = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
+            var postojeci = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
 
-            if (invSerial != null)
+            if (postojeci != null)
             {
                 await storeQuery.ReplaceOneAsync(x => x.Ikof == bill.Ikof, bill, true);
             }
@@ -69,9 +68,9 @@ namespace Fiskalizacija.Data
         public async Task UpdateOffLine(BillDto bill)
         {
             var storeQuery = _dataStore.GetCollection<BillDto>(_collection);
-            var invSerial = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
+            var postojeci = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
 
-            if (invSerial != null)
+            if (postojeci != null)
             {
                 bill.IsOffLine = false;
                 await storeQuery.ReplaceOneAsync(x => x.Ikof == bill.Ikof, bill, true);
@@ -91,9 +90,9 @@ namespace Fiskalizacija.Data
             using (var fs = new DataStore(_fileNameError, true))
             {
                 var storeQuery = fs.GetCollection<BillDto>(_collection);
-                var invSerial = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
+                var postojeci = storeQuery.AsQueryable().FirstOrDefault(p => p.Ikof == bill.Ikof);
 
-                if (invSerial != null)
+                if (postojeci != null)
                 {
 
                     await storeQuery.ReplaceOneAsync(x => x.Ikof == bill.Ikof, bill, true);
@@ -115,8 +114,7 @@ namespace Fiskalizacija.Data
                 throw new FileNotFoundException("Ne postoji fajl", _fileName);
             }
             var store = _dataStore.GetCollection<BillDto>(_collection).AsQueryable();
-            var bill = store.FirstOrDefault(p => p.Ikof == id);
-            return bill;
+            return store.FirstOrDefault(p => p.Ikof == id);
         }
 
         public Task<BillDto> GetBillAsync(string id)

@@ -42,8 +42,7 @@ namespace Fiskalizacija.Data
         {
             var fs = new DataStore(_fileName, true);
             var storeQuery = fs.GetCollection<CashDepositDto>(_collection);
-            var depo = storeQuery.AsQueryable().FirstOrDefault(p => p.CashDepositId == id);
-            return depo;
+            return storeQuery.AsQueryable().FirstOrDefault(p => p.CashDepositId == id);
         }
         public CashDepositDto GetDeposit(string pib, string tcrCode, DateTime datum)
         {
@@ -56,9 +55,8 @@ namespace Fiskalizacija.Data
 
             // Ordering descending before FirstOrDefault picks the latest INITIAL entry of that day
             // for the taxpayer and register. Null is returned when there is none.
-            var depozit = storeQuery.AsQueryable().OrderByDescending(x => x.ChangeDateTime)
+            return storeQuery.AsQueryable().OrderByDescending(x => x.ChangeDateTime)
                 .FirstOrDefault(p => p.Operation == Models.CashDepositFiskOperationType.INITIAL && p.Pib == pib && p.TCRCode == tcrCode && p.ChangeDateTime > odd && p.ChangeDateTime < dod);
-            return depozit;
         }
 
         /// <summary>

@@ -39,8 +39,8 @@ namespace Fiskalizacija.Data
             {
                 using (StreamReader file = File.OpenText(_fileName))
                 {
-                    var operater = await file.ReadToEndAsync();
-                    var deseriziled = JsonSerializer.Deserialize<List<OperaterDto>>(operater, options);
+                    var json = await file.ReadToEndAsync();
+                    var deseriziled = JsonSerializer.Deserialize<List<OperaterDto>>(json, options);
                     if (string.IsNullOrEmpty(pib))
                     {
                         return deseriziled;

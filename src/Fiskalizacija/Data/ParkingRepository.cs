@@ -43,8 +43,8 @@ namespace Fiskalizacija.Data
                 {
                     using (StreamReader file = File.OpenText(_fileName))
                     {
-                        var seller = await file.ReadToEndAsync();
-                        var deseriziled = JsonSerializer.Deserialize<List<ParkingCreateUpdateDto>>(seller, options);
+                        var json = await file.ReadToEndAsync();
+                        var deseriziled = JsonSerializer.Deserialize<List<ParkingCreateUpdateDto>>(json, options);
                         if (string.IsNullOrEmpty(id))
                         {
                             return deseriziled;

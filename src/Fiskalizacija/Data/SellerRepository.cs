@@ -42,8 +42,8 @@ namespace Fiskalizacija.Data
                 {
                     using (StreamReader file = File.OpenText(_fileName))
                     {
-                        var seller = await file.ReadToEndAsync();
-                        var deseriziled = JsonSerializer.Deserialize<List<SellerDto>>(seller, options);
+                        var json = await file.ReadToEndAsync();
+                        var deseriziled = JsonSerializer.Deserialize<List<SellerDto>>(json, options);
                         if (string.IsNullOrEmpty(pib))
                         {
                             return deseriziled;
@@ -75,27 +75,27 @@ namespace Fiskalizacija.Data
         /// Upserts by PIB, so writing to the PIB field of an existing entry leaves it unchanged.
         /// Returns the argument.
         /// </summary>
-        public async Task<SellerDto> Add(SellerDto operater)
+        public async Task<SellerDto> Add(SellerDto seller)
         {
             List<SellerDto> sellers = new List<SellerDto>();
             sellers = (await GetAll()).ToList();
-            var exist = sellers.FirstOrDefault(x => x.Pib == operater.Pib);
+            var exist = sellers.FirstOrDefault(x => x.Pib == seller.Pib);
             if (exist == null)
             {
-                sellers.Add(operater);
+                sellers.Add(seller);
             }
             else
             {
-                exist.Name = operater.Name;
-                exist.Town = operater.Town;
-                exist.Pib = operater.Pib;
-                exist.Address = operater.Address;
+                exist.Name = seller.Name;
+                exist.Town = seller.Town;
+                exist.Pib = seller.Pib;
+                exist.Address = seller.Address;
 
             }
 
             var json = JsonSerializer.Serialize(sellers, options);
             File.WriteAllText(_fileName, json);
-            return operater;
+            return seller;
         }
     }
 }

@@ -322,13 +322,13 @@ namespace Fiskalizacija.Models
                     }
 
                     // Always finds a bucket because buckets were built from these same lines.
-                    var biltotaxpot = bilTotal.BillTotalTaxes.FirstOrDefault(x => x.TaxRate == item.TaxRate);
-                    if (biltotaxpot != null)
+                    var stopaTotal = bilTotal.BillTotalTaxes.FirstOrDefault(x => x.TaxRate == item.TaxRate);
+                    if (stopaTotal != null)
                     {
-                        biltotaxpot.Total += ItemTotalVat;
-                        biltotaxpot.TotalBeforeVat += ItemVPriceT;
-                        biltotaxpot.Tax += ItemTPrice;
-                        biltotaxpot.Discount += ItemDPrice;
+                        stopaTotal.Total += ItemTotalVat;
+                        stopaTotal.TotalBeforeVat += ItemVPriceT;
+                        stopaTotal.Tax += ItemTPrice;
+                        stopaTotal.Discount += ItemDPrice;
                     }
 
                     bilTotal.Total += ItemTotalVat;

@@ -54,8 +54,7 @@ namespace Fiskalizacija.Models
         {
             decimal itemTotalVat = Math.Round(Price * Quantity * (1 - (Discount / 100)), 4) + 0.0000M;
             // Tax extracted from a VAT-inclusive amount, e.g. 121 at 21% gives 21.0000.
-            decimal itemtPrice = Math.Round(itemTotalVat * (1 - 1 / (1 + TaxRate / 100M)), 4) + 0.0000M;
-            return itemtPrice;
+            return Math.Round(itemTotalVat * (1 - 1 / (1 + TaxRate / 100M)), 4) + 0.0000M;
         }
     }
 }

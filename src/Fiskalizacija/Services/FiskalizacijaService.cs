@@ -783,16 +783,16 @@ namespace Fiskalizacija.Services
                 if (noInternet)
                 {
                     delivType = SubseqDelivTypeSType.NOINTERNET;
-                    if ((int?)order.DelivType != null)
+                    if (order.DelivType != null)
                     {
-                        delivType = (SubseqDelivTypeSType)((int?)order.DelivType);
+                        delivType = (SubseqDelivTypeSType)order.DelivType;
                     }
                 }
                 else
                 {
-                    if ((int?)order.DelivType != null)
+                    if (order.DelivType != null)
                     {
-                        delivType = (SubseqDelivTypeSType)((int?)order.DelivType);
+                        delivType = (SubseqDelivTypeSType)order.DelivType;
                     }
                 }
 
@@ -827,17 +827,17 @@ namespace Fiskalizacija.Services
 
                 // A stored copy of this IIC that was saved offline without a JIKR is reset and
                 // updated only after a successful send (see UpdateOffLine below).
-                BillDto r = null;
+                BillDto sacuvaniRacun = null;
                 if (await _billRepostitory.IkofExists(invoice.IIC))
                 {
-                    r = await _billRepostitory.GetBillAsync(invoice.IIC);
-                    if (r != null)
+                    sacuvaniRacun = await _billRepostitory.GetBillAsync(invoice.IIC);
+                    if (sacuvaniRacun != null)
                     {
-                        if (!string.IsNullOrEmpty(r.Jikr))
+                        if (!string.IsNullOrEmpty(sacuvaniRacun.Jikr))
                         {
                             var bill = await GetOfflineResponse(invoice, order, order.DelivType == null ? (SubseqDelivTypeSType?)null : (SubseqDelivTypeSType)order.DelivType.GetValueOrDefault());
                             bill.OffLine = false;
-                            bill.Jikr = r.Jikr;
+                            bill.Jikr = sacuvaniRacun.Jikr;
                             bill.ErrorMessage = "The invoice was previously fiscalized";
                             bill.ErrorCode = 0;
                             bill.Fiskalized = true;
@@ -846,10 +846,10 @@ namespace Fiskalizacija.Services
                         }
                         else
                         {
-                            if (r.IsOffLine)
+                            if (sacuvaniRacun.IsOffLine)
                             {
-                                r.IsOffLine = false;
-                                r.Jikr = null;
+                                sacuvaniRacun.IsOffLine = false;
+                                sacuvaniRacun.Jikr = null;
                             }
                         }
                     }
@@ -889,9 +889,9 @@ namespace Fiskalizacija.Services
                     ErrorCode = 0,
                     QrCode = order.GetQrCode()
                 };
-                if (r != null)
+                if (sacuvaniRacun != null)
                 {
-                    await _billRepostitory.UpdateOffLine(r);
+                    await _billRepostitory.UpdateOffLine(sacuvaniRacun);
                 }
 
                 await SaveBill(order);
@@ -966,9 +966,9 @@ namespace Fiskalizacija.Services
             catch (CommunicationException x)
             {
                 _logger.LogError(x, "Greška kod fiskalizacije Communication");
-                // On transport failures the caller's own delivery type is kept; otherwise the cast
-                // value 2 is used. The result is saved offline.
-                delivType = (SubseqDelivTypeSType)((int?)order.DelivType ?? 2);
+                // On transport failures the caller's own delivery type is kept; otherwise the
+                // value SERVICE is used. The result is saved offline.
+                delivType = (SubseqDelivTypeSType?)order.DelivType ?? SubseqDelivTypeSType.SERVICE;
                 resp = await GetOfflineResponse(invoice, order, delivType);
                 resp.ErrorCode = -13;
                 return resp;
@@ -976,7 +976,7 @@ namespace Fiskalizacija.Services
             catch (TimeoutException x)
             {
                 _logger.LogError(x, "Greška kod fiskalizacije TimeoutException");
-                delivType = (SubseqDelivTypeSType)((int?)order.DelivType ?? 2);
+                delivType = (SubseqDelivTypeSType?)order.DelivType ?? SubseqDelivTypeSType.SERVICE;
                 resp = await GetOfflineResponse(invoice, order, delivType);
                 resp.ErrorCode = -14;
                 return resp;
@@ -984,7 +984,7 @@ namespace Fiskalizacija.Services
             catch (HttpRequestException x)
             {
                 _logger.LogError(x, "Greška kod fiskalizacije HttpRequestException");
-                delivType = (SubseqDelivTypeSType)((int?)order.DelivType ?? 2);
+                delivType = (SubseqDelivTypeSType?)order.DelivType ?? SubseqDelivTypeSType.SERVICE;
                 resp = await GetOfflineResponse(invoice, order, delivType);
                 resp.ErrorCode = -14;
                 return resp;
@@ -1066,7 +1066,7 @@ namespace Fiskalizacija.Services
 
         public async Task<bool> PingNetwork(string hostNameOrAddress, int timeout = 300)
         {
-            bool valret = false;
+            bool uspjesno = false;
             using (Ping pingSender = new Ping())
             {
                 string data = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
@@ -1074,8 +1074,8 @@ namespace Fiskalizacija.Services
                 try
                 {
                     PingReply reply = await pingSender.SendPingAsync(hostNameOrAddress, timeout, buffer);
-                    valret = (reply.Status == IPStatus.Success);
-                    if (!valret)
+                    uspjesno = (reply.Status == IPStatus.Success);
+                    if (!uspjesno)
                     {
                         _logger.LogWarning($"Ping to {hostNameOrAddress} failed with status {reply.Status}");
                     }
@@ -1083,10 +1083,10 @@ namespace Fiskalizacija.Services
                 catch (Exception x)
                 {
                     _logger.LogError(x, "Ping failed");
-                    valret = false;
+                    uspjesno = false;
                 }
             }
-            return valret;
+            return uspjesno;
         }
 
         private async Task<bool> PingGoogle()
@@ -1618,10 +1618,10 @@ namespace Fiskalizacija.Services
                 {
                     var supiznos = decimal.Round(line.Price * line.Quantity * (1 - line.Discount / 100), 4) + 0.0000M;
 
-                    string spr = line.ProductName ?? "Artikal";
-                    if (spr.Length > 50)
+                    string naziv = line.ProductName ?? "Artikal";
+                    if (naziv.Length > 50)
                     {
-                        spr = spr.Substring(0, 50);
+                        naziv = naziv.Substring(0, 50);
                     }
                     if (line.TaxId == "N")
                     {
@@ -1666,7 +1666,7 @@ namespace Fiskalizacija.Services
 
                         var invoiceItem = new InvoiceItemType
                         {
-                            N = spr,
+                            N = naziv,
                             C = line.ProductCode ?? "0001",
                             U = line.UnitName ?? "kom",
                             Q = Math.Round((double)line.Quantity, 3, MidpointRounding.AwayFromZero),
@@ -1868,11 +1868,11 @@ namespace Fiskalizacija.Services
 
                 sames.Add(same);
             }
-            decimal popo = sames.Sum(s => s.PriceBefVAT);
-            decimal pdvv = sames.Sum(s => s.VATAmt);
-            popo = decimal.Round(popo + 0.00M, 2, MidpointRounding.AwayFromZero);
-            pdvv = decimal.Round(pdvv + 0.00M, 2, MidpointRounding.AwayFromZero);
-            var ukupno = popo + pdvv;
+            decimal osnovicaUkupno = sames.Sum(s => s.PriceBefVAT);
+            decimal pdvUkupno = sames.Sum(s => s.VATAmt);
+            osnovicaUkupno = decimal.Round(osnovicaUkupno + 0.00M, 2, MidpointRounding.AwayFromZero);
+            pdvUkupno = decimal.Round(pdvUkupno + 0.00M, 2, MidpointRounding.AwayFromZero);
+            var ukupno = osnovicaUkupno + pdvUkupno;
             // With VAT-inclusive prices the total comes from the item gross amounts, and the base
             // is recomputed as total minus VAT.
             if (blok.PriceWithVAT)
@@ -1881,13 +1881,13 @@ namespace Fiskalizacija.Services
                 {
                     ukupno = invoiceItems.Sum(s => s.PA);
                     ukupno = decimal.Round(ukupno, 2);
-                    popo = ukupno - pdvv;
+                    osnovicaUkupno = ukupno - pdvUkupno;
                 }
                 else
                 {
                     ukupno = approvals.Sum(s => s.TotalAmt);
                     ukupno = decimal.Round(ukupno, 2);
-                    popo = ukupno - pdvv;
+                    osnovicaUkupno = ukupno - pdvUkupno;
                 }
             }
 
@@ -1900,20 +1900,20 @@ namespace Fiskalizacija.Services
                     if (Math.Abs(ukupno - blok.TotalPrice) <= 0.02M)
                     {
                         ukupno = blok.TotalPrice;
-                        popo = ukupno - pdvv;
+                        osnovicaUkupno = ukupno - pdvUkupno;
                     }
                 }
                 _logger.LogInformation($"Greška u iznosu racun: {blok.TotalPrice} stavke: {ukupno}");
             }
 
-            if (popo + pdvv != ukupno)
+            if (osnovicaUkupno + pdvUkupno != ukupno)
             {
-                ukupno = popo + pdvv;
+                ukupno = osnovicaUkupno + pdvUkupno;
             }
 
-            if (blok.TaxAmount != pdvv)
+            if (blok.TaxAmount != pdvUkupno)
             {
-                blok.TaxAmount = pdvv;
+                blok.TaxAmount = pdvUkupno;
             }
 
             // The bill's total is overwritten only when it differs by more than 0.01, so a
@@ -1947,8 +1947,8 @@ namespace Fiskalizacija.Services
                 IsIssuerInVAT = true,
                 IsReverseCharge = false,
                 SoftCode = blok.SoftwareCode,
-                TotPriceWoVAT = popo,
-                TotVATAmt = pdvv,
+                TotPriceWoVAT = osnovicaUkupno,
+                TotVATAmt = pdvUkupno,
                 TotVATAmtSpecified = true,
             };
 
@@ -2256,10 +2256,9 @@ namespace Fiskalizacija.Services
             double i = ((double)cena * 10000d);
             double k = (double)stopa / 100d;
             var a = Math.Truncate(i / (1 + k));
-            var vrednost = (double)Math.Round(i / (1 + k), 0);
+            var vrednost = Math.Round(i / (1 + k), 0);
             var preostalo = (i - vrednost) / 10000.0d;
-            var rezultat = decimal.Round((cena - (decimal)preostalo + 0.0000M), 4);
-            return rezultat;
+            return decimal.Round((cena - (decimal)preostalo + 0.0000M), 4);
         }
 
         public static decimal IznosPdv(decimal cena, decimal stopa)
@@ -2274,9 +2273,8 @@ namespace Fiskalizacija.Services
             double i = ((double)cena * 10000d);
             k = (double)stopa / 100d;
             var a = Math.Truncate(i / (1 + k));
-            vrednost = (double)Math.Round(i / (1 + k), 0);
-            var iznos = (decimal)((i - vrednost) / 10000.0d) + 0.0000M;
-            return iznos;
+            vrednost = Math.Round(i / (1 + k), 0);
+            return (decimal)((i - vrednost) / 10000.0d) + 0.0000M;
         }
 
         public async Task<BillDto> GetBill(string ikof)
@@ -2439,8 +2437,7 @@ namespace Fiskalizacija.Services
 
             if (bill.BillPayments.Any(y => y.PaymentType == PaymentFiskMethodType.ACCOUNT))
             {
-                var dokument = $"{bill.Objekat}-R{result.InvOrdNum:0000}/{bill.OrderDate:yy}";
-                bill.Dokument = dokument;
+                bill.Dokument = $"{bill.Objekat}-R{result.InvOrdNum:0000}/{bill.OrderDate:yy}";
             }
 
             return new CancelBillOutput()

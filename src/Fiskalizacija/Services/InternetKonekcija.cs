@@ -39,14 +39,14 @@ namespace Fiskalizacija.Services
                 if (interfeaces.Length != 0)
                 {
                     // List of allowed interfaces types 
-                    var networkTines = new System.Collections.Generic.List<NetworkInterface>(interfeaces);
-                    foreach (NetworkInterface xn in networkTines)
+                    var interfejsi = new System.Collections.Generic.List<NetworkInterface>(interfeaces);
+                    foreach (NetworkInterface ni in interfejsi)
                     {
                         // Only wireless and wired interfaces are looked at; the read status is not
                         // stored or returned.
-                        if (xn.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 || xn.NetworkInterfaceType == NetworkInterfaceType.Ethernet)
+                        if (ni.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 || ni.NetworkInterfaceType == NetworkInterfaceType.Ethernet)
                         {
-                            OperationalStatus operationStatus = xn.OperationalStatus;
+                            OperationalStatus operationStatus = ni.OperationalStatus;
                         }
                     }
                 }

@@ -32,8 +32,7 @@ namespace VelriTec.Client
         public async Task<BusinessEntityDetailsResponse> GetBusinessEntity(int id)
         {
             var url = $"api/business-entity/{id}";
-            var result = await _requestService.GetNoAuthAsync<BusinessEntityDetailsResponse>(url);
-            return result;
+            return await _requestService.GetNoAuthAsync<BusinessEntityDetailsResponse>(url);
         }
     }
 }

@@ -46,17 +46,17 @@ namespace VelriTec.Data
             string script = File.ReadAllText(fileName);
             // GO is a batch separator rather than T-SQL, so each batch between lines holding only
             // GO runs as its own command.
-            string[] commandsOracleCompatible = Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
-            SqlConnection cnl = (SqlConnection)con;
-            cnl.Open();
+            string[] batches = Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+            SqlConnection sqlCon = (SqlConnection)con;
+            sqlCon.Open();
             try
             {
-                foreach (string command in commandsOracleCompatible)
+                foreach (string command in batches)
                 {
                     // Empty or blank pieces, such as text after a trailing GO, are skipped because an
                     // empty command text cannot be executed.
                     if (command.Trim() != "")
-                        using (SqlCommand cmd = new SqlCommand(command, cnl))
+                        using (SqlCommand cmd = new SqlCommand(command, sqlCon))
                         {
                             cmd.ExecuteNonQuery();
                         }
@@ -66,7 +66,7 @@ namespace VelriTec.Data
             {
                 // This is in a finally block, so if a batch throws, the connection is still closed,
                 // though later batches do not run.
-                cnl.Close();
+                sqlCon.Close();
             }
 
         }
@@ -137,76 +137,76 @@ namespace VelriTec.Data
         /// </summary>
         public static bool TabelaPostoji(this IDbConnection con, string tabela)
         {
-            var pom = false;
+            var postoji = false;
 
-            var enkon = con.State;
-            var cnl = (SqlConnection)con;
+            var pocetnoStanje = con.State;
+            var sqlCon = (SqlConnection)con;
             // A sysstat low nibble of 3 marks a user table; the name is passed as a parameter, not
             // built into the SQL text.
-            using (var cmd = new SqlCommand("Select * from dbo.sysobjects where id = object_id(@naziv) and sysstat & 0xf = 3", cnl))
+            using (var cmd = new SqlCommand("Select * from dbo.sysobjects where id = object_id(@naziv) and sysstat & 0xf = 3", sqlCon))
             {
                 cmd.Parameters.AddWithValue("@naziv", "dbo." + tabela);
-                if (cnl.State != ConnectionState.Open)
-                    cnl.Open();
+                if (sqlCon.State != ConnectionState.Open)
+                    sqlCon.Open();
                 cmd.CommandType = CommandType.Text;
                 using (SqlDataReader myReader = cmd.ExecuteReader())
                 {
                     var dt = new DataTable();
                     dt.Load(myReader);
 
-                    if (enkon == ConnectionState.Closed)
-                        cnl.Close();
-                    pom = (dt.Rows.Count > 0);
+                    if (pocetnoStanje == ConnectionState.Closed)
+                        sqlCon.Close();
+                    postoji = (dt.Rows.Count > 0);
                     ;
                 }
             }
-            return pom;
+            return postoji;
         }
 
         public static bool ProceduraPostoji(this IDbConnection con, string procedura)
         {
-            var pom = false;
+            var postoji = false;
 
-            var enkon = con.State;
-            var cnl = (SqlConnection)con;
+            var pocetnoStanje = con.State;
+            var sqlCon = (SqlConnection)con;
             // A low nibble of 4 marks a stored procedure; apart from that, this follows the same
             // pattern as TabelaPostoji.
-            using (var cmd = new SqlCommand("Select * from dbo.sysobjects where id = object_id(@naziv) and sysstat & 0xf = 4", cnl))
+            using (var cmd = new SqlCommand("Select * from dbo.sysobjects where id = object_id(@naziv) and sysstat & 0xf = 4", sqlCon))
             {
                 cmd.Parameters.AddWithValue("@naziv", "dbo." + procedura);
-                if (cnl.State != ConnectionState.Open)
-                    cnl.Open();
+                if (sqlCon.State != ConnectionState.Open)
+                    sqlCon.Open();
                 cmd.CommandType = CommandType.Text;
                 using (SqlDataReader myReader = cmd.ExecuteReader())
                 {
                     var dt = new DataTable();
                     dt.Load(myReader);
 
-                    if (enkon == ConnectionState.Closed)
-                        cnl.Close();
-                    pom = (dt.Rows.Count > 0);
+                    if (pocetnoStanje == ConnectionState.Closed)
+                        sqlCon.Close();
+                    postoji = (dt.Rows.Count > 0);
                     ;
                 }
             }
-            return pom;
+            return postoji;
         }
 
         public static bool PoljePostoji(this IDbConnection con, string tabela, string polje)
         {
-            var pom = false;
+            var postoji = false;
 
-            var enkon = con.State;
-            var cnl = (SqlConnection)con;
+            var pocetnoStanje = con.State;
+            var sqlCon = (SqlConnection)con;
             // COUNT always returns one row, so Rows[0] exists even when no table or column
             // matches.
-            using (var cmd = new SqlCommand("select count(dbo.syscolumns.[Name]) as Br from dbo.sysobjects inner join dbo.syscolumns on dbo.sysobjects.[id] = dbo.syscolumns.[id] where dbo.sysobjects.[type] = 'U' and dbo.sysobjects.[Name] = @tabela and dbo.syscolumns.[Name] = @polje", cnl))
+            using (var cmd = new SqlCommand("select count(dbo.syscolumns.[Name]) as Br from dbo.sysobjects inner join dbo.syscolumns on dbo.sysobjects.[id] = dbo.syscolumns.[id] where dbo.sysobjects.[type] = 'U' and dbo.sysobjects.[Name] = @tabela and dbo.syscolumns.[Name] = @polje", sqlCon))
             {
                 // Null names are sent as empty strings, so a null name counts as not found instead
                 // of failing.
                 cmd.Parameters.AddWithValue("@tabela", tabela ?? string.Empty);
                 cmd.Parameters.AddWithValue("@polje", polje ?? string.Empty);
-                if (cnl.State != ConnectionState.Open)
-                    cnl.Open();
+                if (sqlCon.State != ConnectionState.Open)
+                    sqlCon.Open();
                 cmd.CommandType = CommandType.Text;
                 using (SqlDataReader myReader = cmd.ExecuteReader())
                 {
@@ -215,19 +215,19 @@ namespace VelriTec.Data
 
                     // Like the two checks above, this closes the connection only if the caller
                     // passed it in closed.
-                    if (enkon == ConnectionState.Closed)
-                        cnl.Close();
+                    if (pocetnoStanje == ConnectionState.Closed)
+                        sqlCon.Close();
                     var vrednost = dt.Rows[0][0];
                     if (vrednost == null)
                     {
-                        pom = false;
+                        postoji = false;
                     }
                     else
-                        pom = int.Parse(vrednost.ToString()) > 0;
+                        postoji = int.Parse(vrednost.ToString()) > 0;
                     ;
                 }
             }
-            return pom;
+            return postoji;
         }
     }
 }

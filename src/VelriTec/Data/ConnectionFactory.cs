@@ -56,8 +56,7 @@ namespace VelriTec.Data
                     c0.Open();
                     return c0;
                 }
-                var s = conString ?? _connString;
-                var c = new SqlConnection(s);
+                var c = new SqlConnection(conString ?? _connString);
                 c.Open();
                 return c;
             }
@@ -72,8 +71,7 @@ namespace VelriTec.Data
         {
             try
             {
-                var s = conString ?? _connNorvovikSysString;
-                var c = new SqlConnection(s);
+                var c = new SqlConnection(conString ?? _connNorvovikSysString);
                 c.Open();
                 return c;
             }
@@ -126,18 +124,18 @@ namespace VelriTec.Data
         {
             if (!string.IsNullOrEmpty(firmaSifra))
             {
-                var g = firmaSifra;
-                if (g.Contains("-"))
+                var sifra = firmaSifra;
+                if (sifra.Contains("-"))
                 {
-                    var a = g.Split('-');
-                    g = a[0];
-                    godina = a[1];
+                    var delovi = sifra.Split('-');
+                    sifra = delovi[0];
+                    godina = delovi[1];
                 }
 
                 if (short.TryParse(godina, out var godinaParsed))
-                    if (string.IsNullOrEmpty(FirmaSifra) || !FirmaSifra.Equals(g) || !Godina.Equals(godinaParsed))
+                    if (string.IsNullOrEmpty(FirmaSifra) || !FirmaSifra.Equals(sifra) || !Godina.Equals(godinaParsed))
                     {
-                        FirmaSifra = g;
+                        FirmaSifra = sifra;
                         Godina = godinaParsed;
                     }
 

@@ -64,14 +64,14 @@ namespace Fiskalizacija.Data.Sql
         /// </summary>
         public CashDepositDto GetDeposit(string id)
         {
-            var intId = DateTime.Today;
-            if (!DateTime.TryParse(id, out intId))
+            var dan = DateTime.Today;
+            if (!DateTime.TryParse(id, out dan))
             {
                 return null;
             }
 
             // The day window runs from midnight up to, but not including, the next midnight.
-            DateTime pocetakDana = new DateTime(intId.Year, intId.Month, intId.Day, 0, 0, 0);
+            DateTime pocetakDana = new DateTime(dan.Year, dan.Month, dan.Day, 0, 0, 0);
             DateTime krajDana = pocetakDana.AddDays(1);
 
             using (var con = _connectionFactory.GetOpenConnection())

@@ -32,12 +32,12 @@ namespace Fiskalizacija.Data.Sql
             var lista = new List<FiscalSettings>();
             using (var con = _connectionFactory.GetOpenConnection())
             {
-                var setting_ = await con.QueryFirstOrDefaultAsync<Setting>
+                var red = await con.QueryFirstOrDefaultAsync<Setting>
                     ($"select * from Setting where SettingType = @tip and Pib = @pib ;", 
                     new { tip = _tip, pib = setting.Pib });
-                if (setting_ != null)
+                if (red != null)
                 {
-                    var llSetting = JsonSerializer.Deserialize<List<FiscalSettings>>(setting_.Data, Konstante.JsonOptions)
+                    var llSetting = JsonSerializer.Deserialize<List<FiscalSettings>>(red.Data, Konstante.JsonOptions)
                         ?? new List<FiscalSettings>();
                     // When the stored list is empty or null, the new setting starts a fresh list.
                     if (llSetting != null)
@@ -74,7 +74,7 @@ namespace Fiskalizacija.Data.Sql
                                     data = ser,
                                     danas = DateTime.Now,
                                     korisnik = GlobalSettings.UserName,
-                                    id = setting_.Id
+                                    id = red.Id
                                 });
                         }
 

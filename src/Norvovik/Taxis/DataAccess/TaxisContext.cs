@@ -354,7 +354,7 @@ namespace Norvovik.Taxis.DataAccess
       {
         var first = bilanStavkas.FirstOrDefault();
         if (first == null) return -1;
-        var list = con.Query<BilansStavka>("Select * From BilansStavka Where BilansZaglavljeId = @id and Tip < @tipPD", new { id = first.BilansZaglavljeId, tipPD = 101 });
+        var list = con.Query<BilansStavka>("Select * From BilansStavka Where BilansZaglavljeId = @id and Tip < @tipPD", new { id = first.BilansZaglavljeId, tipPD = (int)BilansTipEnum.Pd });
         var bilansStavkas = list as BilansStavka[] ?? list.ToArray();
         var arhStavkas = con.Query<BilansArhStavka>("Select bilans_arh_stavka_id as Id, v1 as Iznos1, v2 as Iznos2, AOP as RedniBroj, bilans_arh_id as BilansArhId From bilans_arh_stavka");
         var arhStvaskaList = arhStavkas as IList<BilansArhStavka> ?? arhStavkas.ToList();

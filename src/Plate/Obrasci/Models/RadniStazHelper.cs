@@ -27,22 +27,22 @@ namespace Plate.Obrasci.Models
 
         public static RadniStazModel GetRadniStaz(DateTime odDatuma,DateTime doDatuma)
         {
-            int ttl = 30;
+            int danaUMjesecu = 30;
             DateTime EndDate = doDatuma;
             DateTime StartDate = odDatuma;
             int staz_godina = 0;
             int staz_mjeseci = 0;
             int staz_dana = 0;
-            int FormInt,FormMonth,FormDay,ToInt,ToMonth,ToDay;
-            FormInt = EndDate.Year; 
-            FormMonth = EndDate.Month;
-            FormDay = EndDate.Day;
-            ToInt = StartDate.Year;
-            ToMonth = StartDate.Month;
-            ToDay = StartDate.Day;
-            int diffYear = FormInt - ToInt;
-            int diffMonth = FormMonth-ToMonth;
-            int diffDay = FormDay - ToDay + 1;
+            int krajGodina,krajMjesec,krajDan,pocetakGodina,pocetakMjesec,pocetakDan;
+            krajGodina = EndDate.Year; 
+            krajMjesec = EndDate.Month;
+            krajDan = EndDate.Day;
+            pocetakGodina = StartDate.Year;
+            pocetakMjesec = StartDate.Month;
+            pocetakDan = StartDate.Day;
+            int diffYear = krajGodina - pocetakGodina;
+            int diffMonth = krajMjesec-pocetakMjesec;
+            int diffDay = krajDan - pocetakDan + 1;
 
             if (diffYear < 0)
             {
@@ -64,47 +64,47 @@ namespace Plate.Obrasci.Models
                     {
                         if (diffDay < 0)
                         {
-                            switch (ToMonth)
+                            switch (pocetakMjesec)
                             {
                                 case 1:
-                                    ttl = 31;
+                                    danaUMjesecu = 31;
                                     break;
                                 case 3:
-                                    ttl = 31;
+                                    danaUMjesecu = 31;
                                     break;
                                 case 5:
-                                    ttl = 31;
+                                    danaUMjesecu = 31;
                                     break;
                                 case 7:
-                                    ttl = 31;
+                                    danaUMjesecu = 31;
                                     break;
                                 case 8:
-                                    ttl = 31;
+                                    danaUMjesecu = 31;
                                     break;
                                 case 10:
-                                    ttl = 31;
+                                    danaUMjesecu = 31;
                                     break;
                                 case 12:
-                                    ttl = 31;
+                                    danaUMjesecu = 31;
                                     break;
                                 case 4:
-                                    ttl = 30;
+                                    danaUMjesecu = 30;
                                     break;
                                 case 6:
-                                    ttl = 30;
+                                    danaUMjesecu = 30;
                                     break;
                                 case 9:
-                                    ttl = 30;
+                                    danaUMjesecu = 30;
                                     break;
                                 case 11:
-                                    ttl = 30;
+                                    danaUMjesecu = 30;
                                     break;
                                 default:
-                                    ttl = ((ToInt % 4) != 0)?28:29;
+                                    danaUMjesecu = ((pocetakGodina % 4) != 0)?28:29;
                                     break;
                             }
                             diffMonth -= 1;
-                            diffDay += ttl;
+                            diffDay += danaUMjesecu;
                         }
                         if (diffMonth < 0)
                         {

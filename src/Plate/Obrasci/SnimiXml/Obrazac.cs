@@ -98,8 +98,7 @@ namespace Plate.Obrasci.SnimiXml
                 // OLE DB Provider se skida opstim DbConnectionStringBuilder-om (OleDbConnectionStringBuilder ne postoji van Windows-a).
                 System.Data.Common.DbConnectionStringBuilder k = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = string.IsNullOrEmpty(Opcije.KonekcijaParametar) ? _konekcijaPlate + _imeBazePlata : Opcije.KonekcijaParametar };
                 k.Remove("Provider");
-                System.Data.SqlClient.SqlConnectionStringBuilder c = new System.Data.SqlClient.SqlConnectionStringBuilder(k.ConnectionString);
-                Opcije.Konekcija = c.ConnectionString;
+                Opcije.Konekcija = new System.Data.SqlClient.SqlConnectionStringBuilder(k.ConnectionString).ConnectionString;
                 Opcije.Access = false;
             }
             if (Opcije.BrojObracunaparametar > 0)
@@ -226,7 +225,7 @@ namespace Plate.Obrasci.SnimiXml
             _firma = _firma.Replace("'", " ");
             _firma = _firma.Replace('"', ' ');
             DataRow dr = zaglavlje.Rows[0];
-            Izvjestaj.PoslodavacRow ostRow = _izvjestaj1.Poslodavac.NewPoslodavacRow();
+            Izvjestaj.PoslodavacRow poslodavacRow = _izvjestaj1.Poslodavac.NewPoslodavacRow();
             string pib = zaglavlje.Rows[0]["PIB"].ToString();
             pib = pib.Replace(".", "");
             pib = pib.Replace(" ", "");
@@ -234,11 +233,11 @@ namespace Plate.Obrasci.SnimiXml
             {
                 pib = "0" + pib;
             }
-            ostRow._Poslodavac_PIB = pib;
-            ostRow._Poslodavac_Naziv = _firma;
-            ostRow._Poslodavac_Email = dr.IsNull("email") ? "" : dr["email"].ToString();
-            ostRow._Poslodavac_Telefon = dr.IsNull("Telefon") ? "" : dr["Telefon"].ToString();
-            _izvjestaj1.Poslodavac.AddPoslodavacRow(ostRow);
+            poslodavacRow._Poslodavac_PIB = pib;
+            poslodavacRow._Poslodavac_Naziv = _firma;
+            poslodavacRow._Poslodavac_Email = dr.IsNull("email") ? "" : dr["email"].ToString();
+            poslodavacRow._Poslodavac_Telefon = dr.IsNull("Telefon") ? "" : dr["Telefon"].ToString();
+            _izvjestaj1.Poslodavac.AddPoslodavacRow(poslodavacRow);
             _izvjestaj1.Poslodavac.AcceptChanges();
             //POJEDINACNI OBRACUN
             Izvjestaj.PojedinacniObracunRow porow = _izvjestaj1.PojedinacniObracun.NewPojedinacniObracunRow();

@@ -107,12 +107,11 @@ namespace ZaltaRio.Client.Helpers
 
         private static JsonSerializerOptions GetSerializerSettings()
         {
-            var serializerSettings = new JsonSerializerOptions
+            return new JsonSerializerOptions
             {
                 PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
                 IgnoreReadOnlyFields = true
             };
-            return serializerSettings;
         }
     }
 }

@@ -65,10 +65,10 @@ namespace ZaltaRio.Client.Services
         {
             try
             {
-                var refresh = GlobalSettings.User;
+                var user = GlobalSettings.User;
 
                 var body =
-                    $"client_id=VelriTec&grant_type=refresh_token&refresh_token={Uri.EscapeDataString(refresh.RefreshToken ?? "")}&__tenant={GlobalSettings.Sesija?.Tenant?.Id}";
+                    $"client_id=VelriTec&grant_type=refresh_token&refresh_token={Uri.EscapeDataString(user.RefreshToken ?? "")}&__tenant={GlobalSettings.Sesija?.Tenant?.Id}";
 
                 var uri = new UriBuilder(GlobalSettings.SignInEndpoint).ToString();
                 var result = await _requestService.AuthPostAsync<string, TokenModel>(uri, body);

@@ -66,10 +66,10 @@ namespace ZaltaRio.Client.Services
         {
             try
             {
-                var refresh = GlobalSettings.UserVelriTec;
+                var user = GlobalSettings.UserVelriTec;
 
                 var body =
-                    $"client_id=Pos_App&grant_type=refresh_token&refresh_token={Uri.EscapeDataString(refresh.RefreshToken ?? "")}&__tenant={GlobalSettings.SesijaVelriTec?.Tenant?.Id}";
+                    $"client_id=Pos_App&grant_type=refresh_token&refresh_token={Uri.EscapeDataString(user.RefreshToken ?? "")}&__tenant={GlobalSettings.SesijaVelriTec?.Tenant?.Id}";
 
                 var uri = new UriBuilder(GlobalSettings.SignInEndpointVelriTec).ToString();
                 var result = await _requestService.AuthPostAsync<string, TokenModel>(uri, body);
