@@ -1223,10 +1223,9 @@ namespace CaldaRel.Services
                         continue;
                     }
 
-                    string folderDestinacija = destinationFolder;
-                    if (!Directory.Exists(folderDestinacija))
+                    if (!Directory.Exists(destinationFolder))
                     {
-                        Directory.CreateDirectory(folderDestinacija);
+                        Directory.CreateDirectory(destinationFolder);
                     }
 
                     FileInfo fi = new FileInfo(sourceFile);
@@ -1249,7 +1248,7 @@ namespace CaldaRel.Services
             }
 
             FileInfo fiSource = new FileInfo(_putanjaServer);
-            string logAdresaTmp = _putanjaServer + ".log";
+            string logAdresaServer = _putanjaServer + ".log";
             string logAdresa = _putanjaLokal + ".log";
 
             if (!fiSource.Exists)
@@ -1258,7 +1257,7 @@ namespace CaldaRel.Services
             }
             if (fiSource.Directory != null && fiSource.Directory.Exists && fiSource.DirectoryName != null)
             {
-                logAdresaTmp = Path.Combine(fiSource.DirectoryName, @"NorvovikUpdate.log");
+                logAdresaServer = Path.Combine(fiSource.DirectoryName, @"NorvovikUpdate.log");
             }
 
             FileInfo fiDest = new FileInfo(_putanjaLokal);
@@ -1282,13 +1281,13 @@ namespace CaldaRel.Services
                 WriteToLogFile(logAdresa, $"Početak kopiranja: {fiSource.Name} nova verzija: {LatestVersionStr} stara verzija: {CurrentVersionStr}");
                 fiSource.CopyTo(_putanjaLokal, true);
                 WriteToLogFile(logAdresa, $"Preuzet: {fiSource.Name} nova verzija: {LatestVersionStr} stara verzija: {CurrentVersionStr}");
-                WriteToLogFile(logAdresaTmp, $"Preuzet: {fiSource.Name} nova verzija: {LatestVersionStr} stara verzija: {CurrentVersionStr}");
+                WriteToLogFile(logAdresaServer, $"Preuzet: {fiSource.Name} nova verzija: {LatestVersionStr} stara verzija: {CurrentVersionStr}");
                 return true;
             }
             catch (Exception ex)
             {
                 WriteToLogFile(logAdresa, $"Greška kod kopiranja: {fiSource.Name} nova verzija: {LatestVersionStr} stara verzija: {CurrentVersionStr}\n\r{ex.Message}");
-                WriteToLogFile(logAdresaTmp, $"Greška kod kopiranja: {fiSource.Name} nova verzija: {LatestVersionStr} stara verzija: {CurrentVersionStr}\n\r{ex.Message}");
+                WriteToLogFile(logAdresaServer, $"Greška kod kopiranja: {fiSource.Name} nova verzija: {LatestVersionStr} stara verzija: {CurrentVersionStr}\n\r{ex.Message}");
                 return false;
             }
         }
@@ -1360,8 +1359,8 @@ namespace CaldaRel.Services
                 foreach (string file in files)
                 {
                     string fileName = Path.GetFileName(file);
-                    string tempPath = Path.Combine(destinationFolder, fileName);
-                    File.Copy(file, tempPath, true);
+                    string ciljnaPutanja = Path.Combine(destinationFolder, fileName);
+                    File.Copy(file, ciljnaPutanja, true);
                 }
                 OnPoruka("Fajlovi su uspješno kopirani.");
             }
@@ -1399,8 +1398,8 @@ namespace CaldaRel.Services
                     if (Array.IndexOf(PRESKOCI_FOLDERE, Path.GetFileName(sourceFolder).ToLowerInvariant()) < 0)
                     {
                         string fileName = Path.GetFileName(file);
-                        string tempPath = Path.Combine(destinationFolder, fileName);
-                        FileInfo fi2 = new FileInfo(tempPath);
+                        string ciljnaPutanja = Path.Combine(destinationFolder, fileName);
+                        FileInfo fi2 = new FileInfo(ciljnaPutanja);
                         FileInfo fi = new FileInfo(file);
                         if (!fi.Extension.ToLower().Equals(".log") && !fi.Extension.ToLower().Equals(".zip") && !fi.Extension.ToLower().Equals(".7z"))
                         {
@@ -1409,12 +1408,12 @@ namespace CaldaRel.Services
                                 // Provjera datuma i veličine fajla
                                 if (fi.LastWriteTime > fi2.LastWriteTime || fi.Length != fi2.Length)
                                 {
-                                    File.Copy(file, tempPath, true);
+                                    File.Copy(file, ciljnaPutanja, true);
                                 }
                             }
                             else
                             {
-                                File.Copy(file, tempPath, true);
+                                File.Copy(file, ciljnaPutanja, true);
                             }
                         }
                     }
@@ -1467,10 +1466,10 @@ namespace CaldaRel.Services
                     return "";
                 }
 
-                FileInfo fileVersionInfo = new FileInfo(putanja);
-                if (fileVersionInfo.Exists)
+                FileInfo fajl = new FileInfo(putanja);
+                if (fajl.Exists)
                 {
-                    datumStr = fileVersionInfo.LastWriteTime.ToString("dd.MM.yyyy HH:mm");
+                    datumStr = fajl.LastWriteTime.ToString("dd.MM.yyyy HH:mm");
                 }
             }
             catch (Exception ex)

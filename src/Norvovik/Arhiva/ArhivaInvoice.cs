@@ -61,8 +61,6 @@ namespace Norvovik.Arhiva
                 }
             }
 
-            if (invoice == null) return null;
-
             return invoice;
         }
 

@@ -39,7 +39,7 @@ namespace Norvovik.Arhiva
             var firma = pretplata.Firme.FirstOrDefault(x => x.Sifra == sifraFirme);
             var godina = NorvovikSys.GodinaInt;
 
-            var listNalozi = GetNalozi();
+            var listNalozi = GetMjeseci();
             if (!listNalozi.Any())
             {
                 return ;
@@ -52,17 +52,17 @@ namespace Norvovik.Arhiva
             // swallowed and the code falls through to sending each month on its own.
             if (listNalozi.Count() < 3)
             {
-                foreach (var kalk in listNalozi)
+                foreach (var knjiga in listNalozi)
                 {
-                    kalk.FirmaSifra = pretplata.Sifra + "-" + firma.Sifra;
-                    kalk.NorvovikFirmaId = firma.NorvovikFirmaId;
-                    kalk.Godina = godina;
+                    knjiga.FirmaSifra = pretplata.Sifra + "-" + firma.Sifra;
+                    knjiga.NorvovikFirmaId = firma.NorvovikFirmaId;
+                    knjiga.Godina = godina;
                     if (!string.IsNullOrEmpty(tenentId))
                     {
-                        kalk.TenantId = Guid.Parse(tenentId);
+                        knjiga.TenantId = Guid.Parse(tenentId);
                     }
 
-                    GetStavke(kalk, kalk.Mesec);
+                    GetStavke(knjiga, knjiga.Mesec);
                     
                 }
 
@@ -78,25 +78,25 @@ namespace Norvovik.Arhiva
             }
 
             int br = 0;
-            foreach (var kalk in listNalozi)
+            foreach (var knjiga in listNalozi)
             {
                 br++;
-                kalk.FirmaSifra = pretplata.Sifra + "-" + firma.Sifra;
-                kalk.NorvovikFirmaId = firma.NorvovikFirmaId;
-                kalk.Godina = godina;
+                knjiga.FirmaSifra = pretplata.Sifra + "-" + firma.Sifra;
+                knjiga.NorvovikFirmaId = firma.NorvovikFirmaId;
+                knjiga.Godina = godina;
 
                 if (!string.IsNullOrEmpty(tenentId))
                 {
-                    kalk.TenantId = Guid.Parse(tenentId);
+                    knjiga.TenantId = Guid.Parse(tenentId);
                 }
 
-                GetStavke(kalk, kalk.Mesec);
+                GetStavke(knjiga, knjiga.Mesec);
                 try
                 {
                     // One month at a time: a DuplicateKey error means the month is already
                     // archived, so it is skipped. Any other error is logged and rethrown, which
                     // stops the remaining months.
-                    await _client.CreatePdvAsync(kalk);
+                    await _client.CreatePdvAsync(knjiga);
                 }
                 catch (Exception ex)
                 {
@@ -123,7 +123,7 @@ namespace Norvovik.Arhiva
         /// Ensures the Arhiviran column exists, then returns the months that have entries in Ura or
         /// Ira, with no duplicates, sorted by month.
         /// </summary>
-        private IEnumerable<PdvKnjiga> GetNalozi()
+        private IEnumerable<PdvKnjiga> GetMjeseci()
         {
             using (var conn = NorvovikKonekcija.GetOpenConnection())
             {
@@ -146,34 +146,34 @@ namespace Norvovik.Arhiva
 
                 // Only the month is taken from each result row; the counts are read but never
                 // used.
-                var proba1 = conn.Query<PdvKnjiga>(
+                var mjeseciUra = conn.Query<PdvKnjiga>(
                     "select month(datum) as Mesec, count(*) as Broj from Ura Group by month(Datum)").ToList();
-                var proba2 = conn.Query<PdvKnjiga>
+                var mjeseciIra = conn.Query<PdvKnjiga>
                     ("select month(datum) as Mesec, count(*) as Broj from Ira Group by month(Datum)").ToList();
-                var listLista = new List<PdvKnjiga>();
+                var mjeseci = new List<PdvKnjiga>();
 
-                foreach (var item in proba1)
+                foreach (var item in mjeseciUra)
                 {
                     var pdv = new PdvKnjiga()
                     {
                         Mesec = item.Mesec,
                     };
-                    listLista.Add(pdv);
+                    mjeseci.Add(pdv);
                 }
 
-                foreach (var item in proba2)
+                foreach (var item in mjeseciIra)
                 {
                     var pdv = new PdvKnjiga()
                     {
                         Mesec = item.Mesec,
                     };
-                    if (!listLista.Any(x => x.Mesec == item.Mesec))
+                    if (!mjeseci.Any(x => x.Mesec == item.Mesec))
                     {
-                        listLista.Add(pdv);
+                        mjeseci.Add(pdv);
                     }
                 }
 
-                return listLista.OrderBy(x => x.Mesec).ToList();
+                return mjeseci.OrderBy(x => x.Mesec).ToList();
             }
         }
         private  PdvKnjiga GetStavke(PdvKnjiga knjiga, int mesec)
@@ -203,7 +203,7 @@ namespace Norvovik.Arhiva
                           "CCur(21) as ProcenatOpsteStope, CCur(7) as ProcenatPosebneStope from PdvObr Where Godina = @God and Mesec = @Mes ";
                 }
 
-                var proba = conn.Query<PdvPrijava>(sql, new
+                var prijava = conn.Query<PdvPrijava>(sql, new
                 {
                     God = knjiga.Godina,
                     Mes = mesec,
@@ -211,9 +211,9 @@ namespace Norvovik.Arhiva
 
                 // A month with ledger entries but no return row is still sent, just without
                 // PdvPrijava.
-                if (proba != null)
+                if (prijava != null)
                 {
-                    knjiga.PdvPrijava = proba;
+                    knjiga.PdvPrijava = prijava;
                 }
 
                 knjiga.Kif = kif.ToList();

@@ -43,8 +43,6 @@ namespace Norvovik.Arhiva
             {
             }
 
-            if (bill == null) return null;
-
             return bill;
         }
 

@@ -93,8 +93,7 @@ namespace Norvovik.Integracija1c
 
             var url = "Document_Zaduzenja";
 
-            var responseString = await _tkClientService.PostAsync(url, zaduzenje);
-            return responseString;
+            return await _tkClientService.PostAsync(url, zaduzenje);
 
 
         }
@@ -565,8 +564,7 @@ namespace Norvovik.Integracija1c
             var response = await _tkClientService.PostAsync(url, partnerNew);
             if (response != null)
             {
-                var partnerNewServerResponse = JsonConvert.DeserializeObject<PartnerValue>(response);
-                return partnerNewServerResponse;
+                return JsonConvert.DeserializeObject<PartnerValue>(response);
             }
             return null;
 

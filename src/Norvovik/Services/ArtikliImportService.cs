@@ -99,8 +99,8 @@ namespace Norvovik.Services
             // start as false.
             if (objekat != null)
             {
-               _nabavnaCena = objekat.TipCene == 1;
-                _maloprodaja = objekat.Tip == 3;
+               _nabavnaCena = objekat.TipCene == (int)VelriTec.Application.Sifarnici.Dto.TipCeneEnum.Nabavna;
+                _maloprodaja = objekat.Tip == (int)VelriTec.Application.Sifarnici.Dto.TipObjektaEnum.Prodavnica;
             }
 
             var ulazneStavke = _ulazniRacun.Stavke.ToList();
@@ -354,23 +354,22 @@ namespace Norvovik.Services
 
                     // Throws if the category id is not in the list loaded by the last Prikaz call,
                     // so Prikaz has to run first.
-                    var kat = _kategorije.First(x => x.Id == item.KategorijaId);
-                    kateg.Kategorija = kat;
+                    kateg.Kategorija = _kategorije.First(x => x.Id == item.KategorijaId);
                     listaKat.Add(kateg);
 
-                    var a = await _artikliRepo.NewId(item.KategorijaId.Value);
-                    item.Id = a.Id;
+                    var novaSifra = await _artikliRepo.NewId(item.KategorijaId.Value);
+                    item.Id = novaSifra.Id;
 
 
                     //Ako je ulazni racun je 0 i opcija da nova sifra bude dobavljaca pa da se prenosi dalje u izlazni racun tj. sifra da bude isto kao i kod dobavljaca
                     if (item.KategorijaId.Value == 0 && OpcijeUlazniRacun.ArtikalSaUlaznogRacuna)
                     {
-                        item.Id = a.Id;
+                        item.Id = novaSifra.Id;
                         item.Artikal = item.SifraKodDobavljaca;
                     }
                     else
                     {
-                        item.Artikal = a.Artikal;
+                        item.Artikal = novaSifra.Artikal;
                     }
                     kateg.SledeciBroj = item.Id;
                     kateg.Brojac = item.Id;
@@ -381,7 +380,7 @@ namespace Norvovik.Services
                     // database. Two calls in a row can therefore hand out the same ids.
                     item.Id = kateg.SledeciBroj + 1;
 
-                    var a = new ArtikalGeneratorId(item.Id, kateg.Kategorija);
+                    var novaSifra = new ArtikalGeneratorId(item.Id, kateg.Kategorija);
 
                     //Ako je ulazni racun je 0 i opcija da nova sifra bude dobavljaca pa da se prenosi dalje u izlazni racun tj. sifra da bude isto kao i kod dobavljaca
                     if (item.KategorijaId.Value == 0 && OpcijeUlazniRacun.ArtikalSaUlaznogRacuna)
@@ -390,7 +389,7 @@ namespace Norvovik.Services
                     }
                     else
                     {
-                        item.Artikal = a.Artikal;
+                        item.Artikal = novaSifra.Artikal;
                     }
 
 
@@ -536,9 +535,9 @@ namespace Norvovik.Services
         public async Task<IEnumerable<Artikli>> Prikaz(IzlazniRacunViewModel izlazniRacun)
         {
             _izlazniRacun = izlazniRacun;
-            var ulazneStavke = _izlazniRacun.Stavke.ToList();
+            var izlazneStavke = _izlazniRacun.Stavke.ToList();
             var partner = _izlazniRacun.Partner;
-            var artikli = ulazneStavke.Select(x =>
+            var artikli = izlazneStavke.Select(x =>
             {
                 int poljoprivreda = 19;
                 int poljoprivredaRegionalno = 5;

@@ -102,7 +102,7 @@ namespace Norvovik.Services
             // "a\r\nb" becomes "a<br>b"; no other character is HTML-escaped.
             AlternateView textView = email.Body == null ? null : AlternateView.CreateAlternateViewFromString(email.Body, Encoding.UTF8, MediaTypeNames.Text.Plain);
             AlternateView htmlView = email.Body == null ? null : AlternateView.CreateAlternateViewFromString(email.Body.Replace("\r\n", "<br>"), Encoding.UTF8, MediaTypeNames.Text.Html);
-            using MailMessage m1 = new MailMessage
+            using MailMessage poruka = new MailMessage
             {
                 From = new MailAddress(email.From, email.FromName),
                 Subject = email.Subject,
@@ -113,27 +113,27 @@ namespace Norvovik.Services
             List<string> destinationEmails = email.To.Replace(", ", ",").Split(',').ToList();
             foreach (string d in destinationEmails)
             {
-                m1.To.Add(new MailAddress(d));
+                poruka.To.Add(new MailAddress(d));
             }
             // Empty entries are removed, so an empty CcAddress adds no CC recipients.
             List<string> ccEmails = email.CcAddress.Replace(", ", ",").Split(',').Where(y => y != "").ToList();
 
             foreach (string cc in ccEmails)
             {
-                m1.CC.Add(new MailAddress(cc));
+                poruka.CC.Add(new MailAddress(cc));
             }
 
             if (!string.IsNullOrWhiteSpace(email.ReplayTo))
-                m1.ReplyToList.Add(new MailAddress(email.ReplayTo));
+                poruka.ReplyToList.Add(new MailAddress(email.ReplayTo));
 
             // The views are added only for a non-null body, plain text first and HTML second.
             if (email.Body != null)
             {
-                m1.AlternateViews.Add(textView);
+                poruka.AlternateViews.Add(textView);
             }
             if (email.Body != null)
             {
-                m1.AlternateViews.Add(htmlView);
+                poruka.AlternateViews.Add(htmlView);
             }
 
             // The trimmed path is written back to email.Attachment, so the log entry later records
@@ -153,7 +153,7 @@ namespace Norvovik.Services
                     disp.CreationDate = System.IO.File.GetCreationTime(email.Attachment);
                     disp.ModificationDate = System.IO.File.GetLastWriteTime(email.Attachment);
                     disp.ReadDate = System.IO.File.GetLastAccessTime(email.Attachment);
-                    m1.Attachments.Add(attachment);
+                    poruka.Attachments.Add(attachment);
                 }
             }
 
@@ -173,7 +173,7 @@ namespace Norvovik.Services
             {
                 // The stream holds the whole MIME message and is disposed once the response and
                 // archive logging are done.
-                using (var memoryStream = ConvertMailMessageToMemoryStream(m1))
+                using (var memoryStream = ConvertMailMessageToMemoryStream(poruka))
                 {
                     sendRequest.RawMessage.Data = memoryStream;
                     SendRawEmailResponse response = await client.SendRawEmailAsync(sendRequest);
@@ -238,7 +238,7 @@ namespace Norvovik.Services
             Assembly assembly = typeof(SmtpClient).Assembly;
 
             Type _mailWriterType = assembly.GetType("System.Net.Mail.MailWriter");
-            MemoryStream _fileStream = new MemoryStream();
+            MemoryStream memoryStream = new MemoryStream();
             // Mono's System.Net.Mail has no MailWriter: MimeKit writes the same message as MIME. As the
             // framework's writer does, an attachment read from a file keeps the file's name.
             if (_mailWriterType == null)
@@ -248,8 +248,8 @@ namespace Norvovik.Services
                     if (string.IsNullOrEmpty(a.ContentType.Name) && a.ContentStream is FileStream fs)
                         a.ContentType.Name = Path.GetFileName(fs.Name);
                 }
-                MimeKit.MimeMessage.CreateFromMailMessage(message).WriteTo(_fileStream);
-                return _fileStream;
+                MimeKit.MimeMessage.CreateFromMailMessage(message).WriteTo(memoryStream);
+                return memoryStream;
             }
             // Get reflection info for MailWriter contructor
             ConstructorInfo _mailWriterContructor = _mailWriterType.GetConstructor(
@@ -259,7 +259,7 @@ namespace Norvovik.Services
                 null);
 
             // Construct MailWriter object with our MemoryStream
-            object _mailWriter = _mailWriterContructor.Invoke(new object[] { _fileStream });
+            object _mailWriter = _mailWriterContructor.Invoke(new object[] { memoryStream });
 
             // Get reflection info for Send() method on MailMessage
             MethodInfo _sendMethod = typeof(MailMessage).GetMethod(
@@ -288,7 +288,7 @@ namespace Norvovik.Services
                 null);
 
             // The caller owns the returned stream and must dispose it.
-            return _fileStream;
+            return memoryStream;
         }
 
         /// <summary>

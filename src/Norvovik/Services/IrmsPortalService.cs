@@ -15,10 +15,7 @@ namespace Norvovik.Services
 
         public async Task<BusinessEntityResponse?> GetTaxPayerAsync(string pib)
         {
-            var businessEntityResponse = await _irmsApiClient.GetTaxPayer(pib);
-            // A null result is passed on as is; the check changes nothing.
-            if (businessEntityResponse is null) return null;
-            return businessEntityResponse;
+            return await _irmsApiClient.GetTaxPayer(pib);
         }
 
         public async Task<BusinessEntityDetailsResponse?> GetBusinessEntityAsync(string pib)

@@ -387,8 +387,8 @@ namespace Norvovik.Services
                 // left in place and untouched.
                 if (File.Exists(file) && new FileInfo(file).Length > 4*1000)
                 {
-                    var cx = new CertificateRepository();
-                    var certs = await cx.GetCertifikates();
+                    var jsonRepozitorij = new CertificateRepository();
+                    var certs = await jsonRepozitorij.GetCertifikates();
                     var sertifikati = new List<Sertifikat>();
 
                     foreach (var x in certs)
@@ -455,14 +455,14 @@ namespace Norvovik.Services
                         }
                         sertifikati.Add(x);
                     }
-                    var cby = new VelriTec.Data.SertifikatRepository(Servisi.ServiceProvider.GetRequiredService<IConnectionFactoryNorvovik>());
-                    var xa = await cby.AddList(sertifikati);
+                    var sertifikatRepozitorij = new VelriTec.Data.SertifikatRepository(Servisi.ServiceProvider.GetRequiredService<IConnectionFactoryNorvovik>());
+                    var snimljeni = await sertifikatRepozitorij.AddList(sertifikati);
                     var now = DateTime.Now;
                     // Whether or not anything was saved, the JSON file is backed up with a
                     // minute-stamped name and then deleted, so the migration runs only once. The
                     // two branches use different backup prefixes, so the prefix shows the outcome;
                     // a second run in the same minute overwrites that backup.
-                    if (xa !=null && xa.Count > 0)
+                    if (snimljeni !=null && snimljeni.Count > 0)
                     {
                         File.Copy(file, Path.Combine("data", $"sertifikat{now:ddMMyy_HHmm}.bak"), true);
 
@@ -476,7 +476,7 @@ namespace Norvovik.Services
                         finalInfo = "Završena provjera sertifikata, nema izmjena";
                     }
                     sertifikati = null;
-                    cby = null;
+                    sertifikatRepozitorij = null;
                 }
             }
             catch (Exception ex)
@@ -498,13 +498,12 @@ namespace Norvovik.Services
                 return (null, null);
             }
             
-            var include = subject; //Include string
-            if (!include.Contains(","))
+            if (!subject.Contains(","))
             {
                 return (null, null);
             }
                 
-            var split = include.Split(',');
+            var split = subject.Split(',');
             var li = new List<string>();
 
             if (split.Length > 0)
@@ -516,15 +515,12 @@ namespace Norvovik.Services
                         var split2 = s.Split('+');
                         foreach (var s2 in split2)
                         {
-                            var p2 = s2.Trim();
-                            li.Add(p2);
+                            li.Add(s2.Trim());
                         }
                     }
                     else
                     {
-                        var p1 = s?.Trim();
-
-                        li.Add(p1);
+                        li.Add(s?.Trim());
                     }
 
                 }
@@ -617,11 +613,10 @@ namespace Norvovik.Services
         /// </summary>
         private X509Certificate2 FindCert(string thumbPrint)
         {
-            string tp = thumbPrint;
             X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadOnly);
 
-            X509Certificate2Collection cert = store.Certificates.Find(X509FindType.FindByThumbprint, tp
+            X509Certificate2Collection cert = store.Certificates.Find(X509FindType.FindByThumbprint, thumbPrint
                 , false);
 
             store.Close();

@@ -108,8 +108,7 @@ namespace Norvovik.Services
         }
         public async Task<Artikli> CheckArtikalAsync(int sifra)
         {
-            var artikal = await _artikliRepository.ArtikliBySifra(sifra);
-            return artikal;
+            return await _artikliRepository.ArtikliBySifra(sifra);
         }
 
 

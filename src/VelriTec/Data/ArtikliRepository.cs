@@ -59,9 +59,9 @@ namespace VelriTec.Data
             using var connection = _connectionFactory.GetOpenConnection();
             // Runs a second query with the collected codes. Dapper expands IN @sifre into one
             // parameter per value.
-            var idd = connection.Query<int>("select sifra from racun where broj = @broj", new { Broj = broj });
+            var sifre = connection.Query<int>("select sifra from racun where broj = @broj", new { Broj = broj });
 
-            return connection.Query<Barkodovi>("select Sifra as Id, NazivArtikla Naziv, Barkod from artikli where sifra IN @sifre", new { sifre = idd });
+            return connection.Query<Barkodovi>("select Sifra as Id, NazivArtikla Naziv, Barkod from artikli where sifra IN @sifre", new { sifre = sifre });
         }
 
         public IEnumerable<Artikli> ArtikliByRacunBroj(int broj)
@@ -75,9 +75,9 @@ namespace VelriTec.Data
         public IEnumerable<Barkodovi> BarkodoviByRacunUslugeBroj(int broj)
         {
             using var connection = _connectionFactory.GetOpenConnection();
-            var idd = connection.Query<int>("select sifra from racunu where broj = @broj", new { Broj = broj });
+            var sifre = connection.Query<int>("select sifra from racunu where broj = @broj", new { Broj = broj });
 
-            return connection.Query<Barkodovi>("select Sifra as Id, NazivArtikla Naziv, Barkod from artikli where sifra IN @sifre", new { sifre = idd });
+            return connection.Query<Barkodovi>("select Sifra as Id, NazivArtikla Naziv, Barkod from artikli where sifra IN @sifre", new { sifre = sifre });
         }
 
         public IEnumerable<Artikli> ArtikliByRacunUslugeBroj(int broj)

@@ -67,8 +67,7 @@ namespace VelriTec.Data
                 {
                     try
                     {
-                        var podloge = conn.Query<FakturaPodloga>("Select * from FakturaPodloga order by Id");
-                        _podloge = podloge.ToList();
+                        _podloge = conn.Query<FakturaPodloga>("Select * from FakturaPodloga order by Id").ToList();
                         // Adds RokPlacanja when the table lacks it. A null RokPlacanja on a row
                         // read here becomes 10 in memory only and is not written back.
                         DodajKolonuRokPlacanja(conn);
@@ -83,8 +82,8 @@ namespace VelriTec.Data
                         // Only the first error entry is inspected. SQLState "3078" is the case
                         // this code handles by creating the tables, after which `continue` repeats
                         // the select.
-                        var firstOrDefault = ex.Errors.Cast<OleDbError>().FirstOrDefault();
-                        if (firstOrDefault?.SQLState == "3078" && !kreirajTabele)
+                        var prvaGreska = ex.Errors.Cast<OleDbError>().FirstOrDefault();
+                        if (prvaGreska?.SQLState == "3078" && !kreirajTabele)
                         {
                             KreirajTabele(conn);
                             kreirajTabele = true;
@@ -94,10 +93,10 @@ namespace VelriTec.Data
                     }
                     catch (SqlException ex)
                     {
-                        var firstOrDefault = ex.Errors.Cast<SqlError>().FirstOrDefault();
+                        var prvaGreska = ex.Errors.Cast<SqlError>().FirstOrDefault();
                         // This is the SqlClient counterpart: error number 208 in the first entry
                         // triggers table creation and one retry.
-                        if (firstOrDefault.Number == 208 && !kreirajTabele)
+                        if (prvaGreska.Number == 208 && !kreirajTabele)
                         {
                             KreirajTabele(conn);
                             kreirajTabele = true;
@@ -118,8 +117,7 @@ namespace VelriTec.Data
                 // query and grouped in memory. For example, items with FakturaPodlogaId 1, 1 and 2
                 // give template 1 two items and template 2 one; a template without items gets an
                 // empty list.
-                var stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke order by Id");
-                _stavke = stavke.ToList();
+                _stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke order by Id").ToList();
                 foreach (var item in _podloge)
                 {
                     item.Stavke = _stavke.Where(x => x.FakturaPodlogaId == item.Id).ToList();
@@ -146,8 +144,8 @@ namespace VelriTec.Data
                 }
                 catch (OleDbException ex)
                 {
-                    var firstOrDefault = ex.Errors.Cast<OleDbError>().FirstOrDefault();
-                    if (firstOrDefault.SQLState == "3078" && !kreirajTabele)
+                    var prvaGreska = ex.Errors.Cast<OleDbError>().FirstOrDefault();
+                    if (prvaGreska.SQLState == "3078" && !kreirajTabele)
                     {
                         KreirajTabele(conn);
                     }
@@ -156,8 +154,8 @@ namespace VelriTec.Data
                 }
                 catch (SqlException ex)
                 {
-                    var firstOrDefault = ex.Errors.Cast<SqlError>().FirstOrDefault();
-                    if (firstOrDefault.Number == 208 && !kreirajTabele)
+                    var prvaGreska = ex.Errors.Cast<SqlError>().FirstOrDefault();
+                    if (prvaGreska.Number == 208 && !kreirajTabele)
                     {
                         KreirajTabele(conn);
                         kreirajTabele = true;
@@ -171,8 +169,7 @@ namespace VelriTec.Data
                 }
                 // The items query runs even after a missing-table exception above, and it is not
                 // guarded.
-                var stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke where FakturaPodlogaId = @id order by RedBroj", new { id }).ToList();
-                podloga.Stavke = stavke;
+                podloga.Stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke where FakturaPodlogaId = @id order by RedBroj", new { id }).ToList();
                 return podloga;
             }
         }
@@ -188,8 +185,7 @@ namespace VelriTec.Data
 
             using (IDbConnection conn = _connectionFactory.GetOpenConnection())
             {
-                var stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke order by Id");
-                _stavke = stavke.ToList();
+                _stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke order by Id").ToList();
                 return _stavke;
             }
         }
@@ -295,8 +291,8 @@ ON DELETE CASCADE
             conn.Execute(s);
             // Seeds template 1 as type Neutralna with Promena 229, Objekat "40" and Iznos 0.
             // RokPlacanja is unset here, so ParametriPodloge binds 10.
-            var random = new FakturaPodloga() { Id = 1, Naziv = "Podloga 1", Promena = 229, Objekat = "40", Tip = TipPodlogeEnum.Neutralna, Iznos = 0, NeAktivna = false };
-            conn.Execute(InsertPodlogaSql, ParametriPodloge(random, conn));
+            var pocetnaPodloga = new FakturaPodloga() { Id = 1, Naziv = "Podloga 1", Promena = Konstante.PR_IZLAZNI_RACUN, Objekat = "40", Tip = TipPodlogeEnum.Neutralna, Iznos = 0, NeAktivna = false };
+            conn.Execute(InsertPodlogaSql, ParametriPodloge(pocetnaPodloga, conn));
         }
 
         private string ReplaceZagrade(string sql)
@@ -342,7 +338,7 @@ ON DELETE CASCADE
                 // 5 give 6.
                 var id = conn.QueryFirstOrDefault<int>("select max(Id) as Id from FakturaPodloga");
                 id++;
-                var podloga = new FakturaPodloga() { Id = id, Naziv = nazivPodloge, Tip = TipPodlogeEnum.Neutralna, Promena = 229 };
+                var podloga = new FakturaPodloga() { Id = id, Naziv = nazivPodloge, Tip = TipPodlogeEnum.Neutralna, Promena = Konstante.PR_IZLAZNI_RACUN };
                 // broj is aliased as Id, so the invoice number lands in racun.Id, which later
                 // selects that invoice's rows in racunu.
                 var racun = conn.QueryFirstOrDefault<Faktura>("select broj as Id, * from RacunU0 where Dokument = @dokument", new { dokument });
@@ -387,8 +383,7 @@ ON DELETE CASCADE
                     };
                     // Passing conn keeps the item inserts on this connection, which the using
                     // block disposes. Each inserted item, as read back, is appended to rez.Stavke.
-                    var s = await CreateStavkaAsync(nova, conn);
-                    rez.Stavke.Add(s);
+                    rez.Stavke.Add(await CreateStavkaAsync(nova, conn));
                 }
                 return rez;
             }

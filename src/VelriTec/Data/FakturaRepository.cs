@@ -199,8 +199,7 @@ from racun0 Where Broj = @id";
         {
             using var conn = _connectionFactory.GetOpenConnection();
             const string sql = @"select broj as id, * from racun0 Where Partner = @id";
-            var fakture = await conn.QueryAsync<Faktura>(sql, new { id = partner });
-            return fakture.ToList();
+            return (await conn.QueryAsync<Faktura>(sql, new { id = partner })).ToList();
         }
 
 
@@ -328,13 +327,13 @@ from racun0 Where Broj = @id";
                         // On Access (Jet) the dates are rendered as #yyyy/MM/dd# literals in the
                         // invariant culture and the amount with two decimals, e.g. 1234.5 becomes
                         // 1234.50.
-                        var hInv = rac.DatumFiskal.GetValueOrDefault().ToString("# yyyy/MM/dd HH:mm:ss #",
+                        var datumFiskalSql = rac.DatumFiskal.GetValueOrDefault().ToString("# yyyy/MM/dd HH:mm:ss #",
                             CultureInfo.InvariantCulture);
-                        var hdat = rac.Datum.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
-                        var hVal = rac.Valuta.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
+                        var datumSql = rac.Datum.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
+                        var valutaSql = rac.Valuta.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
 
                         var iznosSql = rac.Iznos.GetValueOrDefault().ToString("0.00", CultureInfo.InvariantCulture);
-                        sqlUpdate = $@"Update Racun0 set Iznos = {iznosSql}, DatumFiskal = {hInv}, Datum = {hdat}, Valuta = {hVal} where Broj = @broj";
+                        sqlUpdate = $@"Update Racun0 set Iznos = {iznosSql}, DatumFiskal = {datumFiskalSql}, Datum = {datumSql}, Valuta = {valutaSql} where Broj = @broj";
 
                         con.Execute(sqlUpdate, new { broj }, tran);
 
@@ -535,9 +534,8 @@ from racun0 Where Broj = @id";
         {
             using (var conn = _connectionFactory.GetOpenConnection())
             {
-                var result = conn.Execute(UpdateIkofRefSql, new { broj, ikofRef });
                 // True when at least one header row with that number was updated.
-                return result > 0;
+                return conn.Execute(UpdateIkofRefSql, new { broj, ikofRef }) > 0;
             }
         }
     }

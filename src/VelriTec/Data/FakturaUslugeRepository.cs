@@ -58,8 +58,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
         var whereClause = "where 1=1 ";
         whereClause += DokumentRepositoryUtil.FilterToUslov(filter);
 
-        var pocetak = await _conn.GetListPagedAsync<Racunu0>(filter.Page, filter.Size, whereClause, "datum, dokument");
-        return pocetak;
+        return await _conn.GetListPagedAsync<Racunu0>(filter.Page, filter.Size, whereClause, "datum, dokument");
     }
 
     public async Task<int> Count(IDokumentFilter filter)
@@ -67,9 +66,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
         var whereClause = "where 1=1 ";
         whereClause += DokumentRepositoryUtil.FilterToUslov(filter);
 
-        var brojRaw = await _conn.RecordCountAsync<Racunu0>(whereClause);
-
-        return brojRaw;
+        return await _conn.RecordCountAsync<Racunu0>(whereClause);
     }
 
     public async Task<IDokumentZbir> SumIznos(IDokumentFilter filter)
@@ -90,8 +87,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
         }
         if (id == 0)
             return null;
-        rac = await GetByIdAsync(id);
-        return rac;            
+        return await GetByIdAsync(id);
     }
 
     /// <summary>
@@ -138,8 +134,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
             var kupac = await conn.GetAsync<Partneri>(rac.Partner);
             rac.Kupac = kupac;
             rac.Firma = firma;
-            var stavkeRa = await conn.QueryAsync<Racunu>("select redbroj AS Id, broj AS FakturaId, * from racunu Where Broj = @id order by redbroj", new { id = rac.Id });
-            var racStavke = stavkeRa.ToList();
+            var racStavke = (await conn.QueryAsync<Racunu>("select redbroj AS Id, broj AS FakturaId, * from racunu Where Broj = @id order by redbroj", new { id = rac.Id })).ToList();
             rac.StavkeRac = racStavke;
 
             var artikli = (await conn.QueryAsync<Artikal>(DokumentRepositoryUtil.ArtikliZaStavkeSql("racunu"), new { broj = rac.Id})).ToList();
@@ -158,8 +153,8 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
 
     public async Task<IEnumerable<Racunu0>> GetForPartnerAsync(string partner)
     {            
-        var partneri = await _conn.QueryAsync<Racunu0>("select broj AS Id, * from racunu0 Where Partner = @id", new {id = partner});
-        return partneri.ToList();
+        var racuni = await _conn.QueryAsync<Racunu0>("select broj AS Id, * from racunu0 Where Partner = @id", new {id = partner});
+        return racuni.ToList();
     }
 
     public void SetFirmaGodina(FirmaGodinaPar firmaGodinaPar)
@@ -180,8 +175,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
         var promena = await conn.QueryFirstOrDefaultAsync<Promene>("select * from VrstePromena where promena = @promenaId", new { promenaId });
         // The next document number is produced by the Promene row from the current maximum; a
         // Promena with no row in VrstePromena leaves promena null.
-        var dokument = promena.DajDokument(br);
-        return dokument;
+        return promena.DajDokument(br);
     }
 
     /// <summary>
@@ -193,8 +187,7 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
         var racuni = new List<Racunu0>();
         foreach (var rac in lista)
         {
-            var ins = await InsertDokument(rac);
-            racuni.Add(ins);
+            racuni.Add(await InsertDokument(rac));
         }
 
         return racuni;
@@ -206,8 +199,8 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
         // The next header number is MAX(Broj)+1, or 1 on an empty table. The read and the insert
         // are separate statements with no transaction, so two inserts running at the same time can
         // compute the same number.
-        var hdrIdTemp = await conn.QueryFirstOrDefaultAsync<int?>("SELECT Max(Broj) from racunu0");            
-        var broj = (hdrIdTemp ?? 0) + 1;
+        var maxBroj = await conn.QueryFirstOrDefaultAsync<int?>("SELECT Max(Broj) from racunu0");            
+        var broj = (maxBroj ?? 0) + 1;
         try
         {
             faktura.Id = broj;
@@ -278,20 +271,20 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
             if (NorvovikKonekcija.ConTip == TipKonekcije.Win)
             {
                 // Okidač triger nepravilno računa iznos pa ga zato radi ovo
-                var dt = rac.DatumFiskal.GetValueOrDefault().ToString("# yyyy/MM/dd HH:mm:ss #", CultureInfo.InvariantCulture);
-                var dn = rac.Datum.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
-                var vn = rac.Valuta.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
+                var datumFiskalSql = rac.DatumFiskal.GetValueOrDefault().ToString("# yyyy/MM/dd HH:mm:ss #", CultureInfo.InvariantCulture);
+                var datumSql = rac.Datum.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
+                var valutaSql = rac.Valuta.GetValueOrDefault().ToString("# yyyy/MM/dd #", CultureInfo.InvariantCulture);
                 // Iznos is written with two decimals and a dot separator, for example 1234.5
                 // becomes "1234.50"; a null amount is written as 0.00.
                 var iznos = rac.Iznos.GetValueOrDefault(0).ToString("0.00", CultureInfo.InvariantCulture);
                 // DatumFiskal is only written when it has a value with a year after 2021;
                 // otherwise the column keeps whatever the insert left.
                 if(rac.DatumFiskal != null && rac.DatumFiskal.Value.Year > 2021)
-                    conn.Execute("Update RacunU0 set Iznos = " + iznos + ", DatumFiskal = " + dt +
-                                 ", Datum = " + dn + ", Valuta = " + vn + " where Broj = @broj", new { broj });
+                    conn.Execute("Update RacunU0 set Iznos = " + iznos + ", DatumFiskal = " + datumFiskalSql +
+                                 ", Datum = " + datumSql + ", Valuta = " + valutaSql + " where Broj = @broj", new { broj });
                 else
                     conn.Execute("Update RacunU0 set Iznos = " + iznos +
-                                 ", Datum = " + dn + ", Valuta = " + vn + " where Broj = @broj", new { broj });
+                                 ", Datum = " + datumSql + ", Valuta = " + valutaSql + " where Broj = @broj", new { broj });
             }
             else
             {
@@ -325,12 +318,10 @@ public class FakturaUslugeRepository: IFakturaUslugeRepository
         var trans = conn.BeginTransaction();
         try
         {
-            var rac = faktura;
-
-            await conn.UpdateAsync(rac, trans);
+            await conn.UpdateAsync(faktura, trans);
             if (stavke)
             {
-                await CreateOrUpdateStavka(conn, trans, rac);
+                await CreateOrUpdateStavka(conn, trans, faktura);
             }
             trans.Commit();
         }

@@ -64,8 +64,7 @@ namespace VelriTec.Data
       }
 
       var tarifeAsync = await GetTarifeAsync(datum);
-      var item = tarifeAsync.FirstOrDefault(t => t.Tarifa == tarifa);
-      return item;
+      return tarifeAsync.FirstOrDefault(t => t.Tarifa == tarifa);
     }
 
     public async Task<IEnumerable<Promene>> GetPromene()
@@ -160,12 +159,10 @@ namespace VelriTec.Data
       // Loads all units once; a code absent from the list gives null instead of a new query.
       if (_objektiKes == null)
       {
-        var svi = GetObjekti();
-        _objektiKes = svi.ToList();
+        _objektiKes = GetObjekti().ToList();
       }
 
-      var item = _objektiKes.FirstOrDefault(o => o.Sifra == sifra);
-      return item;
+      return _objektiKes.FirstOrDefault(o => o.Sifra == sifra);
     }
 
     public async Task<IEnumerable<Tarife>> GetTarifeAsync(DateTime? datum = null)

@@ -306,19 +306,19 @@ namespace VelriTec.Data
             string sql = "select [partner], nazivFirme as naziv, mesto, pib from Partneri "; var last = await con.QueryFirstOrDefaultAsync<KupacLiteDto>(sql + " where Partner < '6600' order by Partner desc");
             if (last != null)
             {
-                var skip = last.Partner;
+                var posljednjaSifra = last.Partner;
                 // When the range below '6600' ends at "6599", the code used is the partner with
                 // the highest PartnerId instead. Its value is incremented the same way, so "6599"
                 // itself is never returned as the next code.
-                if (skip == "6599")
+                if (posljednjaSifra == "6599")
                 {
                     last = await con.QueryFirstOrDefaultAsync<KupacLiteDto>(sql + " order by PartnerId desc");
-                    skip = last.Partner;
+                    posljednjaSifra = last.Partner;
                 }
                 // The width comes from the row finally chosen. A non-numeric code is returned
                 // unchanged.
                 int len = last.Partner.Length;
-                if (int.TryParse(skip, out int br))
+                if (int.TryParse(posljednjaSifra, out int br))
                 {
                     br++;
                     last.Partner = string.Format("{0}", br).PadLeft(len, '0');
@@ -410,8 +410,7 @@ namespace VelriTec.Data
         {
             using var con = _connectionFactory.GetOpenConnection();
             string sql = $"select Id, Partner, Konto, Tip, Objekat from PartneriKonta";
-            var konta = con.Query<PartnerKonto>(sql);
-            return konta.ToList();
+            return con.Query<PartnerKonto>(sql).ToList();
         }
         public PartnerKonto GetPartnerKonto(string partner, TipKontaPartnera tip)
         {

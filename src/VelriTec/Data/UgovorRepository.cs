@@ -47,7 +47,7 @@ namespace VelriTec.Data
         /// Finds the new row by the identity value that the insert produced on this connection.
         /// The returned object therefore carries the database-assigned Id.
         /// </summary>
-        public async Task<Ugovor> Create(Ugovor podloga)
+        public async Task<Ugovor> Create(Ugovor ugovor)
         {
             using (IDbConnection conn = _connectionFactory.GetOpenConnection())
             {
@@ -67,16 +67,16 @@ namespace VelriTec.Data
                     "@param08DatumUgovora, @param09PraviFakture, @param10Kolicina)",
                     new
                     {
-                        param01Partner = podloga.Partner,
-                        param02FakturaPodlogaId = podloga.FakturaPodlogaId,
-                        param03TipUgovora = podloga.TipUgovora,
-                        param04Tip = podloga.Tip,
-                        param05Cena = AccessBroj.Za(conn, podloga.Cena),
-                        param06CenaSaPdv = AccessBroj.Za(conn, podloga.CenaSaPdv),
-                        param07Ugovor = podloga.BrojUgovora,
-                        param08DatumUgovora = podloga.DatumUgovora,
-                        param09PraviFakture = podloga.PraviFakture,
-                        param10Kolicina = podloga.Kolicina
+                        param01Partner = ugovor.Partner,
+                        param02FakturaPodlogaId = ugovor.FakturaPodlogaId,
+                        param03TipUgovora = ugovor.TipUgovora,
+                        param04Tip = ugovor.Tip,
+                        param05Cena = AccessBroj.Za(conn, ugovor.Cena),
+                        param06CenaSaPdv = AccessBroj.Za(conn, ugovor.CenaSaPdv),
+                        param07Ugovor = ugovor.BrojUgovora,
+                        param08DatumUgovora = ugovor.DatumUgovora,
+                        param09PraviFakture = ugovor.PraviFakture,
+                        param10Kolicina = ugovor.Kolicina
                     });
                 int noviId = await conn.ExecuteScalarAsync<int>("SELECT @@IDENTITY");
                 return await conn.QueryFirstOrDefaultAsync<Ugovor>("select * from Ugovori where Id = @id", new { id = noviId });
@@ -84,14 +84,14 @@ namespace VelriTec.Data
         }
 
         /// <summary>
-        /// Matches only on podloga.Id. Deleting an Id that is not present affects no rows and
+        /// Matches only on ugovor.Id. Deleting an Id that is not present affects no rows and
         /// raises nothing.
         /// </summary>
-        public async Task DeleteAsync(Ugovor podloga)
+        public async Task DeleteAsync(Ugovor ugovor)
         {
             using (IDbConnection conn = _connectionFactory.GetOpenConnection())
             {
-                await conn.ExecuteAsync("DELETE FROM Ugovori where Id = @id", new {id = podloga.Id});
+                await conn.ExecuteAsync("DELETE FROM Ugovori where Id = @id", new {id = ugovor.Id});
             }
         }
 
@@ -110,8 +110,7 @@ namespace VelriTec.Data
                 {
                     try
                     {
-                        var p = conn.Query<Ugovor>("select * from Ugovori Order by Id");
-                        return p.ToList();
+                        return conn.Query<Ugovor>("select * from Ugovori Order by Id").ToList();
                     }
                     catch (OleDbException olex)
                     {
@@ -354,7 +353,7 @@ REFERENCES [dbo].[FakturaPodloga] ([Id])";
                     // The items must form exactly the same set, ignoring null codes and repeats.
                     // Example: required {10, 20} matches items 10, 20, 20 and null, but not items
                     // 10 alone or 10, 20, 30.
-                    if (trazene.SetEquals(sifre.Where(x => x.HasValue).Select(x => (int)x.Value)))
+                    if (trazene.SetEquals(sifre.Where(x => x.HasValue).Select(x => x.Value)))
                     {
                         return broj;
                     }
@@ -421,10 +420,10 @@ REFERENCES [dbo].[FakturaPodloga] ([Id])";
         }
 
         /// <summary>
-        /// The WHERE clause matches on podloga.Id. When a row changes, the method returns it as
+        /// The WHERE clause matches on ugovor.Id. When a row changes, the method returns it as
         /// re-read from the database; otherwise it returns the passed object unchanged.
         /// </summary>
-        public async Task<Ugovor> UpdateAsync(int id, Ugovor podloga)
+        public async Task<Ugovor> UpdateAsync(int id, Ugovor ugovor)
         {
             using (IDbConnection conn = _connectionFactory.GetOpenConnection())
             {
@@ -433,22 +432,22 @@ REFERENCES [dbo].[FakturaPodloga] ([Id])";
                     "@param08DatumUgovora, PraviFakture = @param09PraviFakture, Kolicina = @param10Kolicina Where Id = @param99Id",
                     new
                     {
-                        param01Partner = podloga.Partner,
-                        param02FakturaPodlogaId = podloga.FakturaPodlogaId,
-                        param03TipUgovora = podloga.TipUgovora,
-                        param04Tip = podloga.Tip,
-                        param05Cena = AccessBroj.Za(conn, podloga.Cena),
-                        param06CenaSaPdv = AccessBroj.Za(conn, podloga.CenaSaPdv),
-                        param07BrojUgovora = podloga.BrojUgovora,
-                        param08DatumUgovora = podloga.DatumUgovora,
-                        param09PraviFakture = podloga.PraviFakture,
-                        param10Kolicina = podloga.Kolicina,
-                        param99Id = podloga.Id
+                        param01Partner = ugovor.Partner,
+                        param02FakturaPodlogaId = ugovor.FakturaPodlogaId,
+                        param03TipUgovora = ugovor.TipUgovora,
+                        param04Tip = ugovor.Tip,
+                        param05Cena = AccessBroj.Za(conn, ugovor.Cena),
+                        param06CenaSaPdv = AccessBroj.Za(conn, ugovor.CenaSaPdv),
+                        param07BrojUgovora = ugovor.BrojUgovora,
+                        param08DatumUgovora = ugovor.DatumUgovora,
+                        param09PraviFakture = ugovor.PraviFakture,
+                        param10Kolicina = ugovor.Kolicina,
+                        param99Id = ugovor.Id
                     }) > 0)
                 {
-                    return await conn.QueryFirstOrDefaultAsync<Ugovor>("select * from Ugovori where Id = @id", new { id = podloga.Id });
+                    return await conn.QueryFirstOrDefaultAsync<Ugovor>("select * from Ugovori where Id = @id", new { id = ugovor.Id });
                 }
-                return podloga;
+                return ugovor;
             }
         }
 

@@ -41,19 +41,19 @@ namespace VelriTec.Data
         /// </summary>
         private void ProveraStrukture(IDbConnection conn)
         {
-            bool ex = false;
+            bool postoji = false;
             try
             {
                 // The WHERE 1 = 0 condition returns no rows; the query only tests whether the Ikof
                 // column exists.
                 var ura = conn.Query<Ura>("select Ikof from Ura where 1 = 0");
-                ex = true;
+                postoji = true;
             }
             catch(Exception)
             {
-                ex= false;
+                postoji= false;
             }
-            if (ex == false)
+            if (postoji == false)
             {
                 conn.Execute("ALTER TABLE Ura ADD Ikof varchar(32), BrojFiskalRacuna varchar(42), Kreirao varchar(30), Ws varchar(30)");
                 if (!NorvovikKonekcija.PoljePostoji("SysDatum", "Ura"))
@@ -75,8 +75,8 @@ namespace VelriTec.Data
             }
             if (NorvovikKonekcija.TabelaPostoji("KalkMP0", conn))
             {
-                ex = NorvovikKonekcija.PoljePostoji("Ikof", "KalkMP0", conn);
-                if (!ex)
+                postoji = NorvovikKonekcija.PoljePostoji("Ikof", "KalkMP0", conn);
+                if (!postoji)
                 {
                     conn.Execute("ALTER TABLE KalkMP0 add Ikof varchar(32), Kreirao varchar(30), Ws varchar(30)");
                     conn.Execute("CREATE INDEX [IX_KalkMP0_Ikof] ON KalkMP0 (Ikof ASC);");
@@ -85,8 +85,8 @@ namespace VelriTec.Data
             }
             if (NorvovikKonekcija.TabelaPostoji("Kalk0", conn))
             {
-                ex = NorvovikKonekcija.PoljePostoji("Ikof", "Kalk0", conn);
-                if (!ex)
+                postoji = NorvovikKonekcija.PoljePostoji("Ikof", "Kalk0", conn);
+                if (!postoji)
                 {
                     conn.Execute("ALTER TABLE Kalk0 add Ikof varchar(32), Kreirao varchar(30), Ws varchar(30)");
                     conn.Execute("CREATE INDEX [IX_Kalk0_Ikof] ON Kalk0 (Ikof ASC);");

@@ -74,13 +74,13 @@ public class VirmanRepository : RepositoryEx<Virman>, IVirmanRepository, IReposi
 		{
 			ziroRacunPlatioca += "%";
 		}
-		string text = NorvovikKonekcija.ConTip switch
+		string operatorPoredjenja = NorvovikKonekcija.ConTip switch
 		{
 			TipKonekcije.MSAccess => "like", 
 			TipKonekcije.SQLite => "like", 
 			_ => "like", 
 		};
-		string sql = "select * from Virman Where dat_up >= @datum and zr " + text + " @ziroRacunPlatioca order by dat_up, ziro";
+		string sql = "select * from Virman Where dat_up >= @datum and zr " + operatorPoredjenja + " @ziroRacunPlatioca order by dat_up, ziro";
 		return ((SqlMapper.Query<Virman>(dbConnection, sql, (object)new
 		{
 			datum,

@@ -17,7 +17,7 @@ public static class FakturaExtension
     /// Builds a goods invoice whose Id is the bill number. Line items are numbered 1, 2, 3 in
     /// BillLines order, and Id and RedBroj always hold the same value.
     /// </summary>
-    public static Faktura ToFaktura(this BillDto bill, string partner, int? promena = 229, string konto = "2020", string naslov = "Račun",
+    public static Faktura ToFaktura(this BillDto bill, string partner, int? promena = Norvovik.Util.Konstante.PR_IZLAZNI_RACUN, string konto = "2020", string naslov = "Račun",
                 int? placanje = 1, short? tipkPdv = 1, short? tipuPdv = 1, List<Artikli> artikli = null)
     {
 
@@ -100,7 +100,7 @@ public static class FakturaExtension
     /// Does the same mapping as ToFaktura but builds a services invoice (Racunu0 with Racunu
     /// lines). Any change to one mapping has to be mirrored in the other.
     /// </summary>
-    public static Racunu0 ToFakturaUsluge(this BillDto bill, string partner, int? promena = 229, string konto = "2020", string naslov = "Račun",
+    public static Racunu0 ToFakturaUsluge(this BillDto bill, string partner, int? promena = Norvovik.Util.Konstante.PR_IZLAZNI_RACUN, string konto = "2020", string naslov = "Račun",
                 int? placanje = 1, short? tipkPdv = 1, short? tipuPdv = 1, List<Artikli> artikli = null)
     {
 

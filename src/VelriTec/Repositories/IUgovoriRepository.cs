@@ -7,8 +7,8 @@ namespace VelriTec.Repositories
 {
     public interface IUgovoriRepository
     {
-        Task<Ugovor> Create(Ugovor podloga);
-        Task DeleteAsync(Ugovor podloga);
+        Task<Ugovor> Create(Ugovor ugovor);
+        Task DeleteAsync(Ugovor ugovor);
         List<Ugovor> GetList();
         Ugovor GetUgovor(int id);
         Ugovor GetUgovor(string partner);
@@ -17,6 +17,6 @@ namespace VelriTec.Repositories
         Task<int?> FakturaZaMjesecAsync(Ugovor ugovor, int godina, int mjesec, IEnumerable<int> sifreStavki);
         Task UpisiFakturuAsync(int ugovorId, int godina, int mjesec, int broj);
         Task<Dictionary<int, int>> PosljednjeFakturisanoAsync();
-        Task<Ugovor> UpdateAsync(int id, Ugovor podloga);
+        Task<Ugovor> UpdateAsync(int id, Ugovor ugovor);
     }
 }

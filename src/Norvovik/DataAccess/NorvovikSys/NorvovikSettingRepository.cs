@@ -298,12 +298,9 @@ namespace Norvovik.DataAccess.NorvovikSys
             // above it.
             settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.KontoPrihoda", ProviderName = "G", Value = opcijeUlazniRacun.KontoPrihoda?.ToString() });
             settings.Add(new NorvovikSetting() { Name = "Norvovik.UlazniRacuni.ObjekatKif", ProviderName = "G", Value = opcijeUlazniRacun.ObjekatKif?.ToString() });
-            // This is the same list, not a copy, so changes made through save also change
-            // settings.
-            var save = settings;
             if (!string.IsNullOrWhiteSpace(opcijeUlazniRacun.SifraKnj))
             {
-                foreach (var item in save)
+                foreach (var item in settings)
                 {
                     item.ProviderName = "K";
                     item.ProviderKey = opcijeUlazniRacun.SifraKnj;
@@ -311,7 +308,7 @@ namespace Norvovik.DataAccess.NorvovikSys
             }
             else
             {
-                foreach (var item in save)
+                foreach (var item in settings)
                 {
                     // This sets the same empty key that SaveSettingList would set, but it has to
                     // happen before the Id matching below. Rows stored on Access have "" rather
@@ -340,13 +337,13 @@ namespace Norvovik.DataAccess.NorvovikSys
                 // The match needs Name, ProviderName and ProviderKey to be equal. A matched item
                 // takes the stored Id and becomes an UPDATE; an unmatched item keeps Id 0 and
                 // becomes an INSERT.
-                var result = save.FirstOrDefault(x=>x.Name == item.Name && x.ProviderName == item.ProviderName && x.ProviderKey == item.ProviderKey);
+                var result = settings.FirstOrDefault(x=>x.Name == item.Name && x.ProviderName == item.ProviderName && x.ProviderKey == item.ProviderKey);
                 if(result != null)
                 {
                     result.Id = item.Id;
                 }
             }
-            SaveSettingList(save);
+            SaveSettingList(settings);
         }
 
         public void SaveSetting(NorvovikSetting setting)

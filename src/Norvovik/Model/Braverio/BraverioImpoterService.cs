@@ -282,7 +282,7 @@ namespace Norvovik.Model.Braverio
         // Kreiranje faktura u PRO bazi
         public async Task<List<FakturaImportBraverio>> KreirajFakture(List<FakturaImportBraverio> fakture)
         {
-            int RedniBroj = 1;
+            int kolicina = 1;
 
             var artikli = _faktureRepository.GetArtikliKonta();
 
@@ -314,7 +314,7 @@ namespace Norvovik.Model.Braverio
                         TipkPdv = 1,
                         Iznos = faktura.TotalAmount,
                         Naslov = "Račun",
-                        Promena = 229,
+                        Promena = Norvovik.Util.Konstante.PR_IZLAZNI_RACUN,
                         Objekat = "40",
                         Placanje = 1,
                         Protokol = 0,
@@ -346,7 +346,7 @@ namespace Norvovik.Model.Braverio
                             Konto = "61220",
                             Objekat = faktura.Objekat,
                             Stopa = 0m,
-                            Kolicina = RedniBroj,
+                            Kolicina = kolicina,
                             Cena = iznosSmestaj,
                             CenaSaPdv = iznosSmestaj,
                             Iznos = iznosSmestaj,
@@ -387,7 +387,7 @@ namespace Norvovik.Model.Braverio
                             Konto = "61224",
                             Objekat = faktura.Objekat,
                             Stopa = 0m,
-                            Kolicina = RedniBroj,
+                            Kolicina = kolicina,
                             Cena = iznosPdvTransfer,
                             CenaSaPdv = iznosPdvTransfer,
                             Iznos = iznosPdvTransfer,
@@ -413,7 +413,7 @@ namespace Norvovik.Model.Braverio
                             Konto = "61228",
                             Objekat = faktura.Objekat,
                             Stopa = 0m,
-                            Kolicina = RedniBroj,
+                            Kolicina = kolicina,
                             Cena = iznosInoTransfer,
                             CenaSaPdv = iznosInoTransfer,
                             Iznos = iznosInoTransfer,
@@ -433,7 +433,7 @@ namespace Norvovik.Model.Braverio
                             Sifra = g.Key,
                             Konto = g.First().Konto,
                             Pdv = g.First().Pdv,
-                            Shifra = g.First().SupplierCode,
+                            SifraDobavljaca = g.First().SupplierCode,
                             Iznos = g.Sum(x => x.ServSellTot)
                         });
 
@@ -457,7 +457,7 @@ namespace Norvovik.Model.Braverio
                             };
                         }
 
-                        var supplier = suppliers.FirstOrDefault(x => x.Code == smestaj.Shifra);
+                        var supplier = suppliers.FirstOrDefault(x => x.Code == smestaj.SifraDobavljaca);
 
                         bool inostrani = false;
 
@@ -494,7 +494,7 @@ namespace Norvovik.Model.Braverio
                             Konto = smestaj.Konto,
                             Objekat = faktura.Objekat,
                             Stopa = 0m,
-                            Kolicina = RedniBroj,
+                            Kolicina = kolicina,
                             Cena = smestaj.Iznos,
                             CenaSaPdv = smestaj.Iznos,
                             Iznos = smestaj.Iznos,
@@ -524,7 +524,7 @@ namespace Norvovik.Model.Braverio
         // Kreiranje faktura u PRO bazi
         public async Task<List<RacunImport>> KreirajFakture2026(List<RacunImport> fakture)
         {
-            int RedniBroj = 1;
+            int kolicina = 1;
 
             var artikli = _faktureRepository.GetArtikliKonta();
 
@@ -559,7 +559,7 @@ namespace Norvovik.Model.Braverio
                     TipkPdv = 1,
                     Iznos = faktura.Iznos,
                     Naslov = "Račun",
-                    Promena = 229,
+                    Promena = Norvovik.Util.Konstante.PR_IZLAZNI_RACUN,
                     Objekat = "40",
                     Placanje = 1,
                     Protokol = 0,
@@ -612,7 +612,7 @@ namespace Norvovik.Model.Braverio
                         Konto = service0.Konto,
                         Objekat = faktura.Objekat,
                         Stopa = 0m,
-                        Kolicina = RedniBroj,
+                        Kolicina = kolicina,
                         Cena = iznosPdvTransfer,
                         CenaSaPdv = iznosPdvTransfer,
                         Iznos = iznosPdvTransfer,
@@ -637,7 +637,7 @@ namespace Norvovik.Model.Braverio
                         Konto = service0.KontoIno,
                         Objekat = faktura.Objekat,
                         Stopa = 0m,
-                        Kolicina = RedniBroj,
+                        Kolicina = kolicina,
                         Cena = iznosInoTransfer,
                         CenaSaPdv = iznosInoTransfer,
                         Iznos = iznosInoTransfer,
@@ -709,7 +709,7 @@ namespace Norvovik.Model.Braverio
                         Konto = smestaj.Konto,
                         Objekat = faktura.Objekat,
                         Stopa = 0m,
-                        Kolicina = RedniBroj,
+                        Kolicina = kolicina,
                         Cena = smestaj.Iznos,
                         CenaSaPdv = smestaj.Iznos,
                         Iznos = smestaj.Iznos,
@@ -772,24 +772,23 @@ namespace Norvovik.Model.Braverio
                         // becomes 2024-03-05 and 05.03.2024 becomes 2024-03-05.
                         if (value.Contains("/")) // TOInv.csv 
                         {
-                            var higijena = value.Split('/');
-                            value = "20" + higijena[2] + "-" + higijena[1] + "-" + higijena[0];
+                            var dijelovi = value.Split('/');
+                            value = "20" + dijelovi[2] + "-" + dijelovi[1] + "-" + dijelovi[0];
                         }
                         else if (value.Contains(".")) // TOInvAnal.csv
                         {
-                            var higijena = value.Split('.');
-                            value = higijena[2] + "-" + higijena[1] + "-" + higijena[0];
+                            var dijelovi = value.Split('.');
+                            value = dijelovi[2] + "-" + dijelovi[1] + "-" + dijelovi[0];
                         }
                         else // TOInv.csv
                         {
-                            var higijena = value.Split('-');
-                            value = "20" + higijena[2] + "-" + higijena[1] + "-" + higijena[0];
+                            var dijelovi = value.Split('-');
+                            value = "20" + dijelovi[2] + "-" + dijelovi[1] + "-" + dijelovi[0];
                         }
                     }
 
                     // Conversion uses the invariant culture, so decimals must use a point.
-                    var setValue = Convert.ChangeType(value, columnType, System.Globalization.CultureInfo.InvariantCulture);
-                    prop.SetValue(item, setValue, null);
+                    prop.SetValue(item, Convert.ChangeType(value, columnType, System.Globalization.CultureInfo.InvariantCulture), null);
                 }
                 result.Add(item);
             });
@@ -843,7 +842,7 @@ namespace Norvovik.Model.Braverio
 
         public List<Supplier> GetSupplierListFromExcel(string excelDirectory = @"c:\Import\")
         {
-            var data1 = new List<Supplier>();
+            var izExcela = new List<Supplier>();
 
             C1XLBook book = new C1XLBook();
             string filePath = Path.Combine(excelDirectory, Supplier.ExcelTabela);
@@ -862,7 +861,7 @@ namespace Norvovik.Model.Braverio
                     string Name = book.Sheets[0].Rows[red].GetCell(1)?.Value?.ToString();
                     string Country = book.Sheets[0].Rows[red].GetCell(2)?.Value?.ToString();
 
-                    data1.Add(new Supplier
+                    izExcela.Add(new Supplier
                     {
                         Id = red,
                         Code = Code,
@@ -877,16 +876,16 @@ namespace Norvovik.Model.Braverio
             // An empty table is filled from the sheet as is, with no update pass.
             if (tabela.Count() == 0)
             {
-                foreach (var supplier in data1)
+                foreach (var supplier in izExcela)
                 {
                     if (string.IsNullOrWhiteSpace(supplier.Name)) supplier.Name = supplier.Code;
                     _supplierRepo.Insert(supplier);
                 }
-                return data1;
+                return izExcela;
             }
 
             // Upis novih dobavljaca
-            foreach (var supplier in data1.Where(s => !tabela.Any(d => d.Code.ToUpper() == s.Code.ToUpper())))
+            foreach (var supplier in izExcela.Where(s => !tabela.Any(d => d.Code.ToUpper() == s.Code.ToUpper())))
             {
                 if (string.IsNullOrWhiteSpace(supplier.Name)) supplier.Name = supplier.Code;
 
@@ -897,7 +896,7 @@ namespace Norvovik.Model.Braverio
             foreach (var item in tabela)
             {
                 // Sinhronizacija sa Excel "katalogom"
-                var updated = data1.FirstOrDefault(s => s.Code == item.Code);
+                var updated = izExcela.FirstOrDefault(s => s.Code == item.Code);
                 if (updated != null)
                 {
                     if (item.Name != updated.Name || item.Country != updated.Country)
@@ -916,12 +915,12 @@ namespace Norvovik.Model.Braverio
                 }
             }
 
-            return data1;
+            return izExcela;
         }
 
         public List<TourOperator> GetTourOperatersFromExcel(string excelDirectory = @"c:\Import\")
         {
-            var data1 = new List<TourOperator>();
+            var izExcela = new List<TourOperator>();
 
             C1XLBook book = new C1XLBook();
             string filePath = Path.Combine(excelDirectory, TourOperator.ExcelTabela);
@@ -932,8 +931,6 @@ namespace Norvovik.Model.Braverio
 
             for (int red = 1; red < ukupno; red++)
             {
-                int id = red;
-
                 string Code = book.Sheets[0].Rows[red].GetCell(0)?.Value?.ToString();
                 string Name = book.Sheets[0].Rows[red].GetCell(1)?.Value?.ToString();
                 String partner = "";
@@ -946,12 +943,12 @@ namespace Norvovik.Model.Braverio
                 // Partner codes shorter than four characters are left-padded with zeros. Example:
                 // 42 becomes 0042.
                 if (partner.Length < 4) partner = partner.PadLeft(4, '0');
-                data1.Add(new TourOperator
+                izExcela.Add(new TourOperator
                 {
-                    Id = id,
+                    Id = red,
                     Code = Code,
                     Name = Name,
-                    Partner = partner.ToString() ?? "",
+                    Partner = partner,
                     Prefix = prefix,
                 });
             }
@@ -960,16 +957,16 @@ namespace Norvovik.Model.Braverio
 
             if (tabela.Count() == 0)
             {
-                foreach (var tourop in data1)
+                foreach (var tourop in izExcela)
                 {
                     if (string.IsNullOrWhiteSpace(tourop.Name)) tourop.Name = tourop.Code;
                     _tourOpRepo.Insert(tourop);
                 }
-                return data1;
+                return izExcela;
             }
 
             // Upis novih operatera
-            foreach (var tourop in data1.Where(s => !tabela.Any(d => d.Code == s.Code)))
+            foreach (var tourop in izExcela.Where(s => !tabela.Any(d => d.Code == s.Code)))
             {
                 if (string.IsNullOrWhiteSpace(tourop.Name)) tourop.Name = tourop.Code;
 
@@ -980,7 +977,7 @@ namespace Norvovik.Model.Braverio
             foreach (var item in tabela)
             {
                 // Sinhronizacija sa Excel "katalogom"
-                var updated = data1.FirstOrDefault(s => s.Code == item.Code);
+                var updated = izExcela.FirstOrDefault(s => s.Code == item.Code);
 
                 if (updated != null)
                 {
@@ -1001,12 +998,12 @@ namespace Norvovik.Model.Braverio
                 }
             }
 
-            return data1;
+            return izExcela;
         }
 
         public List<ServiceType> GetServiceTypesFromExcel(string excelDirectory = @"c:\Import\")
         {
-            var data1 = new List<ServiceType>();
+            var izExcela = new List<ServiceType>();
 
             C1XLBook book = new C1XLBook();
             string filePath = Path.Combine(excelDirectory, ServiceType.ExcelTabela);
@@ -1017,8 +1014,6 @@ namespace Norvovik.Model.Braverio
 
             for (int red = 1; red < ukupno; red++)
             {
-                int id = red;
-
                 string shortcut = (book.Sheets[0].Rows[red].GetCell(0)?.Value)?.ToString()?.ToUpper();
                 string name = book.Sheets[0].Rows[red].GetCell(1)?.Value?.ToString();
                 object room = book.Sheets[0].Rows[red].GetCell(2)?.Value;
@@ -1035,9 +1030,9 @@ namespace Norvovik.Model.Braverio
                 // is false.
                 Boolean.TryParse(room.ToString(), out bool sValue);
 
-                data1.Add(new ServiceType
+                izExcela.Add(new ServiceType
                 {
-                    Id = id,
+                    Id = red,
                     Shortcut = shortcut,
                     Description = name,
                     Room = sValue,
@@ -1052,7 +1047,7 @@ namespace Norvovik.Model.Braverio
 
             if (tabela.Count() == 0)
             {
-                foreach (var service in data1)
+                foreach (var service in izExcela)
                 {
                     if (string.IsNullOrWhiteSpace(service.Description)) service.Description = service.Shortcut;
 
@@ -1065,11 +1060,11 @@ namespace Norvovik.Model.Braverio
                         // Greška pri upisu (npr. dupla vrednost ključa) se preskače
                     }
                 }
-                return data1;
+                return izExcela;
             }
 
             // Upis novih servisa
-            foreach (var service in data1.Where(s => !tabela.Any(d => d.Shortcut.ToUpper() == s.Shortcut.ToUpper())))
+            foreach (var service in izExcela.Where(s => !tabela.Any(d => d.Shortcut.ToUpper() == s.Shortcut.ToUpper())))
             {
                 if (string.IsNullOrWhiteSpace(service.Description)) service.Description = service.Shortcut;
 
@@ -1080,7 +1075,7 @@ namespace Norvovik.Model.Braverio
             foreach (var item in tabela)
             {
                 // Sinhronizacija sa Excel "katalogom"
-                var updated = data1.FirstOrDefault(s => s.Shortcut == item.Shortcut);
+                var updated = izExcela.FirstOrDefault(s => s.Shortcut == item.Shortcut);
                 if (updated != null)
                 {
                     // Only description and room are synchronised; account and VAT changes in the
@@ -1102,12 +1097,12 @@ namespace Norvovik.Model.Braverio
                 }
             }
 
-            return data1;
+            return izExcela;
         }
 
         public List<ServiceArtikal> GetServiceArtikalFromExcel(string excelDirectory = @"c:\Import\")
         {
-            var data1 = new List<ServiceArtikal>();
+            var izExcela = new List<ServiceArtikal>();
 
             C1XLBook book = new C1XLBook();
             string filePath = Path.Combine(excelDirectory, ServiceArtikal.ExcelTabela);
@@ -1118,8 +1113,6 @@ namespace Norvovik.Model.Braverio
 
             for (int red = 1; red < ukupno; red++)
             {
-                int id = red;
-
                 string service = (book.Sheets[0].Rows[red].GetCell(0)?.Value)?.ToString()?.ToUpper();
                 string sifra = book.Sheets[0].Rows[red].GetCell(1)?.Value?.ToString();
                 string opis = book.Sheets[0].Rows[red].GetCell(2)?.Value?.ToString();
@@ -1134,9 +1127,9 @@ namespace Norvovik.Model.Braverio
                 if (pdvIno == "0") pdvIno = "09";
                 if (string.IsNullOrWhiteSpace(kontoIno)) kontoIno = "";
 
-                data1.Add(new ServiceArtikal
+                izExcela.Add(new ServiceArtikal
                 {
-                    Id = id,
+                    Id = red,
                     Service = service,
                     Sifra = sifra,
                     Description = opis,
@@ -1153,7 +1146,7 @@ namespace Norvovik.Model.Braverio
 
             if (tabela.Count() == 0)
             {
-                foreach (var service in data1)
+                foreach (var service in izExcela)
                 {
                     if (string.IsNullOrWhiteSpace(service.Description)) service.Description = service.Service;
 
@@ -1166,11 +1159,11 @@ namespace Norvovik.Model.Braverio
                         // Greška pri upisu (npr. dupla vrednost ključa) se preskače
                     }
                 }
-                return data1;
+                return izExcela;
             }
 
             // Upis novih servisa
-            foreach (var service in data1.Where(s => !tabela.Any(d => d.Service.ToUpper() == s.Service.ToUpper())))
+            foreach (var service in izExcela.Where(s => !tabela.Any(d => d.Service.ToUpper() == s.Service.ToUpper())))
             {
                 if (string.IsNullOrWhiteSpace(service.Description)) service.Description = service.Service;
 
@@ -1181,7 +1174,7 @@ namespace Norvovik.Model.Braverio
             foreach (var item in tabela)
             {
                 // Sinhronizacija sa Excel "katalogom"
-                var updated = data1.FirstOrDefault(s => s.Service == item.Service);
+                var updated = izExcela.FirstOrDefault(s => s.Service == item.Service);
                 if (updated != null)
                 {
                     // Existing entries are updated only when the domestic description changed; the
@@ -1195,12 +1188,12 @@ namespace Norvovik.Model.Braverio
                 }
             }
 
-            return data1;
+            return izExcela;
         }
 
         public List<BillType> GetBillTypesFromExcel(string excelDirectory = @"c:\Import\")
         {
-            var data1 = new List<BillType>();
+            var izExcela = new List<BillType>();
 
             C1XLBook book = new C1XLBook();
             string filePath = Path.Combine(excelDirectory, BillType.ExcelTabela);
@@ -1226,7 +1219,7 @@ namespace Norvovik.Model.Braverio
                 if (active == null) active = false;
                 Boolean.TryParse(active.ToString(), out bool sValue);
 
-                data1.Add(new BillType
+                izExcela.Add(new BillType
                 {
                     Id = Convert.ToInt32(id),
                     Code = shortcut,
@@ -1239,16 +1232,16 @@ namespace Norvovik.Model.Braverio
 
             if (tabela.Count() == 0)
             {
-                foreach (var service in data1)
+                foreach (var service in izExcela)
                 {
                     if (string.IsNullOrWhiteSpace(service.Name)) service.Name = service.Code;
                     _billTypeRepo.Insert(service);
                 }
-                return data1;
+                return izExcela;
             }
 
             // Upis novih servisa
-            foreach (var service in data1.Where(s => !tabela.Any(d => d.Code == s.Code)))
+            foreach (var service in izExcela.Where(s => !tabela.Any(d => d.Code == s.Code)))
             {
                 if (string.IsNullOrWhiteSpace(service.Name)) service.Name = service.Code;
 
@@ -1259,7 +1252,7 @@ namespace Norvovik.Model.Braverio
             foreach (var item in tabela)
             {
                 // Sinhronizacija sa Excel "katalogom"
-                var updated = data1.FirstOrDefault(s => s.Code == item.Code);
+                var updated = izExcela.FirstOrDefault(s => s.Code == item.Code);
                 if (updated != null)
                 {
                     if (item.Name != updated.Name || item.Active != updated.Active)
@@ -1279,12 +1272,12 @@ namespace Norvovik.Model.Braverio
                 }
             }
 
-            return data1;
+            return izExcela;
         }
 
         public List<TransferArea> GetTransferAreasFromExcel(string excelDirectory = @"c:\Import\")
         {
-            var data1 = new List<TransferArea>();
+            var izExcela = new List<TransferArea>();
 
             C1XLBook book = new C1XLBook();
             string filePath = Path.Combine(excelDirectory, TransferArea.ExcelTabela);
@@ -1307,7 +1300,7 @@ namespace Norvovik.Model.Braverio
                 object domaci = book.Sheets[0].Rows[red].GetCell(3)?.Value;
                 object innostrani = book.Sheets[0].Rows[red].GetCell(4)?.Value;
 
-                data1.Add(new TransferArea
+                izExcela.Add(new TransferArea
                 {
                     Id = Convert.ToInt32(id),
                     Code = shortcut,
@@ -1321,16 +1314,16 @@ namespace Norvovik.Model.Braverio
 
             if (tabela.Count() == 0)
             {
-                foreach (var service in data1)
+                foreach (var service in izExcela)
                 {
                     if (string.IsNullOrWhiteSpace(service.Name)) service.Name = service.Code;
                     _transferAreaRepo.Insert(service);
                 }
-                return data1;
+                return izExcela;
             }
 
             // Upis novih servisa
-            foreach (var service in data1.Where(s => !tabela.Any(d => d.Code == s.Code)))
+            foreach (var service in izExcela.Where(s => !tabela.Any(d => d.Code == s.Code)))
             {
                 if (string.IsNullOrWhiteSpace(service.Name)) service.Name = service.Code;
 
@@ -1341,7 +1334,7 @@ namespace Norvovik.Model.Braverio
             foreach (var item in tabela)
             {
                 // Sinhronizacija sa Excel "katalogom"
-                var updated = data1.FirstOrDefault(s => s.Code == item.Code);
+                var updated = izExcela.FirstOrDefault(s => s.Code == item.Code);
                 if (updated != null)
                 {
                     if (item.Name != updated.Name || item.Domaci != updated.Domaci || item.Inostrani != updated.Inostrani)
@@ -1362,12 +1355,12 @@ namespace Norvovik.Model.Braverio
                 }
             }
 
-            return data1;
+            return izExcela;
         }
 
         public List<TransferKalkulacija> GetTransferKalkulatorFromExcel(string excelDirectory = @"c:\Import\")
         {
-            var data1 = new List<TransferKalkulacija>();
+            var izExcela = new List<TransferKalkulacija>();
 
             C1XLBook book = new C1XLBook();
             string filePath = Path.Combine(excelDirectory, TransferKalkulacija.ExcelTabela);
@@ -1398,7 +1391,7 @@ namespace Norvovik.Model.Braverio
                 // descriptions.
                 if (description?.StartsWith("'") == true) description = description.Substring(1);
 
-                data1.Add(new TransferKalkulacija
+                izExcela.Add(new TransferKalkulacija
                 {
                     Service = service,
                     Description = description,
@@ -1415,18 +1408,18 @@ namespace Norvovik.Model.Braverio
 
             if (tabela.Count() == 0)
             {
-                foreach (var service in data1)
+                foreach (var service in izExcela)
                 {
                     if (!string.IsNullOrWhiteSpace(service.Description))
                     {
                         _transferKalkulacijaRepo.Insert(service);
                     }
                 }
-                return data1;
+                return izExcela;
             }
 
             // Upis novih kalkulacija
-            foreach (var service in data1.Where(s => !tabela.Any(d => d.Description == s.Description)))
+            foreach (var service in izExcela.Where(s => !tabela.Any(d => d.Description == s.Description)))
             {
                 if (!string.IsNullOrWhiteSpace(service.Description))
                 {
@@ -1438,7 +1431,7 @@ namespace Norvovik.Model.Braverio
             foreach (var item in tabela)
             {
                 // Sinhronizacija sa Excel "katalogom"
-                var updated = data1.FirstOrDefault(s => s.Description == item.Description);
+                var updated = izExcela.FirstOrDefault(s => s.Description == item.Description);
                 if (updated != null)
                 {
                     if (item.GranicniPrelaz != updated.GranicniPrelaz || item.UkupnoKm != updated.UkupnoKm || item.KmUzemlji != updated.KmUzemlji || item.KmUinostranstvu != updated.KmUinostranstvu || item.Domaci != updated.Domaci || item.Inostrani != updated.Inostrani)
@@ -1455,7 +1448,7 @@ namespace Norvovik.Model.Braverio
                 }
             }
 
-            return data1;
+            return izExcela;
         }
 
         internal void UpdateTransferKalkulacija(int id, TransferKalkulacija kalkulacija)
@@ -1571,9 +1564,9 @@ namespace Norvovik.Model.Braverio
                     foreach (var red in fakture)
                     {
                         // Items are collected by file id, trimmed series and number.
-                        var http = svi.Where(a => (a.FileId ?? 0) == red.FileId && a.InvSeries?.Trim() == red.Prefix && a.InvNumber == red.InvNumb).ToList();
+                        var redovi = svi.Where(a => (a.FileId ?? 0) == red.FileId && a.InvSeries?.Trim() == red.Prefix && a.InvNumber == red.InvNumb).ToList();
 
-                        var stavke = http.Select(x => new RacunImportStavka
+                        var stavke = redovi.Select(x => new RacunImportStavka
                         {
                             FileId = x.FileId ?? 0,
                             DetailSalesId = x.DetailSalesId ?? 1,

@@ -49,10 +49,7 @@ namespace Norvovik.Model.Cylavia
                         string sr = (celija != null && celija.Value != null) ? celija.Value.ToString() : "";
                         r.SetKolona(sr, kol + 1);
                     }
-                    var x = new RedCasino(r);
-
-
-                    redovi.Add(x);
+                    redovi.Add(new RedCasino(r));
 
                     // This text is built but never returned.
                     sadrzaj = sadrzaj + r.ToString() + "\r\n";

@@ -37,12 +37,12 @@ namespace Norvovik.Model.HbClick
                 throw new ArgumentOutOfRangeException("Pogrešan slog - dužina manja od 250");
 
             }
-            int oz;
+            int oznaka;
             // When the first two characters are not numeric, every field stays unset and no error
             // is raised.
-            if (Int32.TryParse(slog.Substring(0, 2), out oz))
+            if (Int32.TryParse(slog.Substring(0, 2), out oznaka))
             {
-                this.OznakaTrans = oz;
+                this.OznakaTrans = oznaka;
                 this.Racun = slog.Substring(2, 18);
                 this.Naziv = slog.Substring(20, 35);
                 this.Sediste = slog.Substring(55, 10);

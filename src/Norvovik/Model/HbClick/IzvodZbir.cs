@@ -42,27 +42,27 @@ namespace Norvovik.Model.HbClick
             {
                 this.DatumIzvoda = d;
             }
-            decimal x;
+            decimal pocetno;
             // Balances are 15 digits in hundredths, so "000000000150000" is 1500.00. An unparsable
             // field stays zero instead of failing.
-            if (decimal.TryParse(slog.Substring(62, 15), out x))
+            if (decimal.TryParse(slog.Substring(62, 15), out pocetno))
             {
-                this.PocetnoStanje = x / 100;
+                this.PocetnoStanje = pocetno / 100;
             }
-            decimal y;
-            if (decimal.TryParse(slog.Substring(77, 15), out y))
+            decimal duguje;
+            if (decimal.TryParse(slog.Substring(77, 15), out duguje))
             {
-                this.Duguje = y / 100;
+                this.Duguje = duguje / 100;
             }
-            decimal z;
-            if (decimal.TryParse(slog.Substring(92, 15), out z))
+            decimal potrazuje;
+            if (decimal.TryParse(slog.Substring(92, 15), out potrazuje))
             {
-                this.Potrazuje = z / 100;
+                this.Potrazuje = potrazuje / 100;
             }
-            decimal zz;
-            if (decimal.TryParse(slog.Substring(107, 15), out zz))
+            decimal novo;
+            if (decimal.TryParse(slog.Substring(107, 15), out novo))
             {
-                this.NovoStanje = zz / 100;
+                this.NovoStanje = novo / 100;
             }
             // These use Convert, so non-numeric text here throws instead of defaulting like the
             // amounts above.

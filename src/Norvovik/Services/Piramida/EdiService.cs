@@ -38,8 +38,8 @@ namespace Norvovik.Services.Piramida
             {
                 using (var xmlReader = XmlReader.Create(sr))
                 {
-                    XmlSerializer x = new XmlSerializer(typeof(Edi));
-                    var edi = (Edi)x.Deserialize(xmlReader);
+                    XmlSerializer serializer = new XmlSerializer(typeof(Edi));
+                    var edi = (Edi)serializer.Deserialize(xmlReader);
                     ProveriStavke(edi);
                     return edi.dokument.ToList();
                 }
@@ -135,10 +135,10 @@ namespace Norvovik.Services.Piramida
                         ira.RedBroj = rbr;
                         ira.Konto = kontoPrihoda;
                         ira.KontoKd = kontoKupca;
-                        var z = await iraRepository.CreateAsync(ira, conn);
-                        if (z > 0)
+                        var noviId = await iraRepository.CreateAsync(ira, conn);
+                        if (noviId > 0)
                         {
-                            ira.Id = z;
+                            ira.Id = noviId;
                             irList.Add(ira);
                             rbr++;
                         }
@@ -154,7 +154,7 @@ namespace Norvovik.Services.Piramida
         /// </summary>
         private Ira EdiDokumentZaglavljeToIra(EdiDokumentZaglavlje zaglavlje)
         {
-            Ira ira = new Ira
+            return new Ira
             {
                 Dokument = zaglavlje.brDok,
                 Datum = zaglavlje.DatumDokumenta,
@@ -181,7 +181,6 @@ namespace Norvovik.Services.Piramida
                 RedBroj = -1,
                 Tip = 1,
             };
-            return ira;
         }
     }
 }

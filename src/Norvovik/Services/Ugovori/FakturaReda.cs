@@ -17,7 +17,7 @@ namespace Norvovik.Services.Ugovori
         public Exception? GreskaIzuzetak { get; set; }
 
         /// <summary>Račun (229) se fiskalizuje, profaktura (224) ne.</summary>
-        public bool JeRacun => Promena == 229;
+        public bool JeRacun => Promena == Norvovik.Util.Konstante.PR_IZLAZNI_RACUN;
 
         public bool Fiskalizovana => !string.IsNullOrEmpty(Jikr);
     }

@@ -136,7 +136,7 @@ namespace Norvovik.Services.Ugovori
                         // the contract's gross price. Example: with three documents and CenaSaPdv
                         // 120, only pro-formas of 120 qualify; with one document, its amount is
                         // ignored.
-                        p.Profakture = profakture.Where(pr => pr.Partner == u.Partner && pr.Promena == 224 && (brojFaktura == 1 || u.CenaSaPdv == pr.Iznos)).ToList();
+                        p.Profakture = profakture.Where(pr => pr.Partner == u.Partner && pr.Promena == Konstante.PR_PROFAKTURA && (brojFaktura == 1 || u.CenaSaPdv == pr.Iznos)).ToList();
                         if (p.Profakture.Any())
                         {
                             p.Stanje = StanjeFakture.PretvaraProfakturu;
@@ -192,7 +192,7 @@ namespace Norvovik.Services.Ugovori
                 p.IznosSaPdv = Math.Round(Stavke(podloga, u, "").Sum(s => s.CenaSaPdv * s.Kolicina.GetValueOrDefault() * (1 - s.Rabat.GetValueOrDefault() / 100)), 2);
                 // The due date adds the clamped payment term from Rok to the billing date.
                 p.Valuta = datum.AddDays(Rok(podloga));
-                p.Opis = podloga.Promena == 224 ? "nova profaktura" : "nova faktura";
+                p.Opis = podloga.Promena == Konstante.PR_PROFAKTURA ? "nova profaktura" : "nova faktura";
 
                 // NapraviAsync sets PraviFakture to false after creating for these contract types.
                 if (u.TipUgovora != TipPodlogeEnum.Maticnoj)
@@ -239,14 +239,14 @@ namespace Norvovik.Services.Ugovori
                     {
                         // Each pro-forma gets the number from the 229 sequence of its own Objekat;
                         // when none is returned, that pro-forma is skipped and stays a pro-forma.
-                        var dok = await _fakture.GetMaxDokumentZaPromenu(229, pr.Objekat);
+                        var dok = await _fakture.GetMaxDokumentZaPromenu(Konstante.PR_IZLAZNI_RACUN, pr.Objekat);
                         if (dok == null) continue;
                         // The old number and date are saved before being overwritten, so the note
                         // can refer to the pro-forma; a missing date falls back to the billing
                         // date.
                         var brPr = pr.Dokument;
                         var datPr = pr.Datum;
-                        pr.Promena = 229;                                 // Račun umjesto Profakture
+                        pr.Promena = Konstante.PR_IZLAZNI_RACUN;          // Račun umjesto Profakture
                         pr.Dana = 0;
                         pr.Datum = datum;                                 // datum fakturisanja, kao kod nove fakture
                         pr.Valuta = datum;                                // račun više nije vezan za datum profakture
@@ -261,7 +261,7 @@ namespace Norvovik.Services.Ugovori
                         rez.Pretvoreno++;
                         rez.Dokumenti.Add(dok);
                         dokumenti.Add(dok);
-                        p.Fakture.Add(new FakturaReda { Broj = pr.Id, Dokument = dok, Promena = 229, Datum = datum });
+                        p.Fakture.Add(new FakturaReda { Broj = pr.Id, Dokument = dok, Promena = Konstante.PR_IZLAZNI_RACUN, Datum = datum });
                     }
 
                     // When no pro-forma was converted, the entry keeps its PretvaraProfakturu
@@ -307,7 +307,7 @@ namespace Norvovik.Services.Ugovori
                 var redni = max;
                 // Pro-forma numbers carry a three-character prefix, so characters 4–7 are taken.
                 // Example: "_Pr0013" gives "0013", then 13, and is rebuilt as "_Pr0013" below.
-                if (podloga.Promena == 224 && redni != null && redni.Length >= 7)
+                if (podloga.Promena == Konstante.PR_PROFAKTURA && redni != null && redni.Length >= 7)
                     redni = redni.Substring(3, 4); // prva tri su prefiks
 
                 // A number that cannot be parsed, including null, stops the whole run with break.
@@ -321,7 +321,7 @@ namespace Norvovik.Services.Ugovori
                 // The number is padded to four digits (13 becomes "0013"); numbers above 9999 keep
                 // all their digits.
                 var dokument = redniBroj.ToString("0000");
-                if (podloga.Promena == 224) dokument = "_Pr" + dokument;
+                if (podloga.Promena == Konstante.PR_PROFAKTURA) dokument = "_Pr" + dokument;
 
                 i--;
                 var rok = Rok(podloga);
@@ -330,7 +330,7 @@ namespace Norvovik.Services.Ugovori
                 var fp = new Racunu0
                 {
                     Id = i,
-                    Naslov = podloga.Promena == 224 ? "Profaktura" : "Račun",
+                    Naslov = podloga.Promena == Konstante.PR_PROFAKTURA ? "Profaktura" : "Račun",
                     Dokument = dokument,
                     Partner = u.Partner,
                     Konto = kontoKupca,
@@ -393,7 +393,7 @@ namespace Norvovik.Services.Ugovori
                 }
 
                 p.Stanje = StanjeFakture.Napravljena;
-                p.Opis = (podloga.Promena == 224 ? "napravljena profaktura " : "napravljena faktura ") + fp.Dokument;
+                p.Opis = (podloga.Promena == Konstante.PR_PROFAKTURA ? "napravljena profaktura " : "napravljena faktura ") + fp.Dokument;
             }
 
             return rez;
@@ -426,7 +426,7 @@ namespace Norvovik.Services.Ugovori
             {
                 Broj = id.Value,
                 Dokument = string.IsNullOrWhiteSpace(f?.Dokument) ? id.Value.ToString() : f.Dokument.Trim(),
-                Promena = f?.Promena ?? 229,
+                Promena = f?.Promena ?? Konstante.PR_IZLAZNI_RACUN,
                 Datum = f?.Datum ?? datum,
                 Jikr = string.IsNullOrWhiteSpace(f?.Jikr) ? null : f.Jikr
             };
