@@ -116,8 +116,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
         // Tenant is added only when a session exists, so callers must not expect the key.
         if (GlobalSettings.Sesija != null)
         {
-            var tenant = GlobalSettings.Sesija.Tenant.Name;
-            properties.Add("Tenant", tenant);
+            properties.Add("Tenant", GlobalSettings.Sesija.Tenant.Name);
         }
 
         return properties;
@@ -436,7 +435,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
     async private Task<List<Faktura>> FaktureLista()
     {
         // Only invoices with PromenaId 229 are listed.
-        return (await _fakturaRepository.GetAsync(new FakturaFilter() { PromenaId = 229 })).ToList();
+        return (await _fakturaRepository.GetAsync(new FakturaFilter() { PromenaId = Konstante.PR_IZLAZNI_RACUN })).ToList();
     }
 
     public Task<BillDto> GetBillByIkof(string ikof)
@@ -638,7 +637,7 @@ public class FiskalizacijaRacunVp : IFiskalizacijaRacunService
                             offline = $"Izdat u Offline modu datum: {faktura.Datum:dd.MM.yyyy}";
 
                             // The period is taken from the invoice date before that date is moved
-                            // to now at 508, so the bill still reports the original month.
+                            // to now below, so the bill still reports the original month.
                             if (string.IsNullOrEmpty(period))
                                 period = $"{faktura.Datum.Month:00}/{faktura.Datum.Year:0000}";
                         }

@@ -73,15 +73,14 @@ namespace Norvovik.Os
                     System.TimeSpan t2 = new System.TimeSpan(System.DateTime.Now.Ticks);
 
                     // Elapsed time in seconds with two decimals, e.g. 1.234 s shows as "1.23".
-                    String ss = t2.Subtract(t1).TotalSeconds.ToString("n2");
-                    lblSekundi.Text = ss;
+                    lblSekundi.Text = t2.Subtract(t1).TotalSeconds.ToString("n2");
 
                     // Assets whose LAmort is null have no calculation for the month and are listed
                     // separately; the second grid is hidden when every asset has one.
-                    var ys = new SortableBindingList<OsnAmort>(osLista.Where(ll => ll.LAmort == null).ToList());
-                    if (ys.Any())
+                    var pogresne = new SortableBindingList<OsnAmort>(osLista.Where(ll => ll.LAmort == null).ToList());
+                    if (pogresne.Any())
                     {
-                        grdPogresne.DataSource = ys;
+                        grdPogresne.DataSource = pogresne;
                         grdPogresne.Visible = true;
                     }
                     else
@@ -99,8 +98,7 @@ namespace Norvovik.Os
                     System.TimeSpan t2 = new System.TimeSpan(System.DateTime.Now.Ticks);
                     // Milliseconds divided by 1000 give seconds with three decimals, e.g. 1234 ms
                     // shows as "1.234".
-                    var ss = (t2.Subtract(t1).TotalMilliseconds / 1000).ToString("n3");
-                    lblSekundi.Text = ss;
+                    lblSekundi.Text = (t2.Subtract(t1).TotalMilliseconds / 1000).ToString("n3");
                 }
             }
             catch (Exception ex)

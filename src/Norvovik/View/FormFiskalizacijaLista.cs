@@ -71,20 +71,17 @@ namespace Norvovik.View
         /// </summary>
         public List<FakturaZaFiskalizaciju> GetFaktureZaFiskalizaciju()
         {
-            var ret = _faktureZaFiskalizaciju.Where(x => !string.IsNullOrWhiteSpace(x.Pib)).Where(x => x.Fiskalizuj).ToList();
-            return ret;
+            return _faktureZaFiskalizaciju.Where(x => !string.IsNullOrWhiteSpace(x.Pib)).Where(x => x.Fiskalizuj).ToList();
         }
 
         public List<FakturaZaFiskalizaciju> GetFaktureZaStampu()
         {
-            var ret = _faktureZaFiskalizaciju.Where(x => x.Fiskalizuj).ToList();
-            return ret;
+            return _faktureZaFiskalizaciju.Where(x => x.Fiskalizuj).ToList();
         }
 
         public List<FakturaZaFiskalizaciju> GetFaktureZaEmail()
         {
-            var ret = _faktureZaFiskalizaciju.Where(x => x.Fiskalizuj).Where(x => !string.IsNullOrWhiteSpace(x.Email)).ToList();
-            return ret;
+            return _faktureZaFiskalizaciju.Where(x => x.Fiskalizuj).Where(x => !string.IsNullOrWhiteSpace(x.Email)).ToList();
         }
 
         /// <summary>
@@ -305,9 +302,9 @@ namespace Norvovik.View
                 {
                     uslovDatuma = $" AND r.datum >= {datum} ";
                 }
-                int promena = 229;
+                int promena = Konstante.PR_IZLAZNI_RACUN;
                 if (_profakture)
-                    promena = 224;
+                    promena = Konstante.PR_PROFAKTURA;
 
                 string uslovPromene = $"r.Promena = {promena}";
                 if (_samoNepotvrdjeni && !fiskalizovane)

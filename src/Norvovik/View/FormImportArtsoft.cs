@@ -44,7 +44,7 @@ namespace Norvovik.View
                     txtArtsoftBaza.Text = s;
                     // Restores the last saved source folder and sets the per-table buttons from
                     // whether that folder exists.
-                    ValidirajPutanjuMastersoft();
+                    ValidirajPutanjuIzvora();
                 }
 
             }
@@ -88,14 +88,14 @@ namespace Norvovik.View
 
         private void txtMastersoftBaza_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            ValidirajPutanjuMastersoft();
+            ValidirajPutanjuIzvora();
         }
 
         /// <summary>
         /// The four per-table copy buttons are enabled only when the source path is non-empty and
         /// names an existing directory.
         /// </summary>
-        private void ValidirajPutanjuMastersoft()
+        private void ValidirajPutanjuIzvora()
         {
             if (txtArtsoftBaza.Text.Length == 0)
             {

@@ -93,10 +93,10 @@ namespace Norvovik.View
                 // so the user sees just the rows that block the import.
                 for (int i = 1; i <= neispravniTransferi.Count; i++)
                 {
-                    var x = neispravniTransferi.IndexOf(neispravniTransferi[i - 1]) + 1;
+                    var red = neispravniTransferi.IndexOf(neispravniTransferi[i - 1]) + 1;
 					// Grid row 0 is the header, so list item k sits in grid row k + 1. The style
 					// comes from flexFakture's style collection, not from this grid's own.
-					flexFaktureStavke.Rows[x].Style = flexFakture.Styles["Red"];
+					flexFaktureStavke.Rows[red].Style = flexFakture.Styles["Red"];
                 }
                 MessageBox.Show("Postoje neispravni transferi, neispravni redovi su obojeni u crveno, ispravite loše transfere pa onda pokušajte import", "Import podataka", MessageBoxButtons.OK);
                 return;

@@ -16,7 +16,7 @@ namespace Norvovik.View
 
         private readonly ImportEpitome _importer;
 
-        private IList<RedEpitomeImport> _casinoReport = new List<RedEpitomeImport>();
+        private IList<RedEpitomeImport> _epitomeReport = new List<RedEpitomeImport>();
         private TPrometBr _nalog;
 
         /// <summary>
@@ -46,19 +46,18 @@ namespace Norvovik.View
                 btnImport.Enabled = true;
                 btnKnjizi.Enabled = false;
                 _nalog = null;
-                _casinoReport = null;
+                _epitomeReport = null;
                 // Replacing the report also drops the journal built from the earlier file, so it
                 // cannot be posted with the wrong rows.
-                _casinoReport = _importer.ImportFajla(textBox1.Text);
-                if (_casinoReport != null)
+                _epitomeReport = _importer.ImportFajla(textBox1.Text);
+                if (_epitomeReport != null)
                 {
-                    flexCasino.SetDataBinding(_casinoReport, "");
+                    flexCasino.SetDataBinding(_epitomeReport, "");
 
                     btnKnjizi.Enabled = true;
-                    if (_casinoReport.Count > 0)
+                    if (_epitomeReport.Count > 0)
                     {
-                        var dat = _casinoReport[0].Datum;
-                        dtDatum.Value = dat;
+                        dtDatum.Value = _epitomeReport[0].Datum;
                     }
                 }
             }
@@ -71,16 +70,15 @@ namespace Norvovik.View
             {
                 btnKnjizi.Enabled = false;
                 _nalog = null;
-                _casinoReport = _importer.ImportFajla(textBox1.Text);
-                if (_casinoReport != null)
+                _epitomeReport = _importer.ImportFajla(textBox1.Text);
+                if (_epitomeReport != null)
                 {
-                    flexCasino.SetDataBinding(_casinoReport, "");
+                    flexCasino.SetDataBinding(_epitomeReport, "");
 
                     btnKnjizi.Enabled = true;
-                    if (_casinoReport.Count > 0)
+                    if (_epitomeReport.Count > 0)
                     {
-                        var dat = _casinoReport[0].Datum;
-                        dtDatum.Value = dat;
+                        dtDatum.Value = _epitomeReport[0].Datum;
                     }
                 }
             }
@@ -100,7 +98,7 @@ namespace Norvovik.View
                 {
                     var brojNaloga = _importer.DajBrojNaloga(_tipNalogaHotelReal);
                     txtNal.Text = brojNaloga;
-                    _nalog = _importer.NapraviNalog(brojNaloga, dtDatum.Value.Date, _tipNalogaHotelReal, _casinoReport);
+                    _nalog = _importer.NapraviNalog(brojNaloga, dtDatum.Value.Date, _tipNalogaHotelReal, _epitomeReport);
                     if (_nalog != null)
                         flexNalog.SetDataBinding(_nalog.TPromet, "");
                 }
@@ -136,7 +134,7 @@ namespace Norvovik.View
                 txtNal.Text = brojNaloga;
                 // The entry date comes from dtDatum, which a load sets to the first report row's
                 // date; a date the user changes before opening the tab is used instead.
-                _nalog = _importer.NapraviNalog(brojNaloga, dtDatum.Value.Date, _tipNalogaHotelReal, _casinoReport);
+                _nalog = _importer.NapraviNalog(brojNaloga, dtDatum.Value.Date, _tipNalogaHotelReal, _epitomeReport);
                 if (_nalog != null)
                     flexNalog.SetDataBinding(_nalog.TPromet, "");
             }

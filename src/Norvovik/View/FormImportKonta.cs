@@ -69,11 +69,11 @@ namespace Norvovik.View
             ofd.DefaultExt = "txt";
             ofd.Filter = "Tekst Fajl|*.txt|Csv Fajl|*.csv|All files (*.*)|*.*";
             ofd.Title = "Otvori fajl za import konta";
-            var newline = new FileInfo(textBox1.Text);
-            if (newline != null)
+            var trenutniFajl = new FileInfo(textBox1.Text);
+            if (trenutniFajl != null)
             {
                 // The dialog opens in the folder of the file path currently shown.
-                ofd.InitialDirectory = newline.DirectoryName;
+                ofd.InitialDirectory = trenutniFajl.DirectoryName;
             }
 
             if (ofd.ShowDialog(this) == DialogResult.OK)

@@ -42,7 +42,7 @@ namespace Norvovik.View
 				if (!string.IsNullOrEmpty(vrednost))
 				{
 					txtPrimaTechBaza.Text = vrednost;
-					ValidirajPutanjuMastersoft();
+					ValidirajPutanjuIzvora();
 				}
 			}
 			catch (Exception)
@@ -86,14 +86,14 @@ namespace Norvovik.View
 
 		private void txtMastersoftBaza_Validating(object sender, CancelEventArgs e)
 		{
-			ValidirajPutanjuMastersoft();
+			ValidirajPutanjuIzvora();
 		}
 
 		/// <summary>
 		/// Only checks that the text is non-empty. The step buttons turn on without testing the
 		/// connection.
 		/// </summary>
-		private void ValidirajPutanjuMastersoft()
+		private void ValidirajPutanjuIzvora()
 		{
 			if (txtPrimaTechBaza.Text.Length == 0)
 			{

@@ -53,8 +53,7 @@ namespace Norvovik.View
                     btnKnjizi.Enabled = true;
                     if (_spisakZaImport.Count > 0)
                     {
-                        var dt = dtDatumNalogaPicker.Value.Date;
-                        dtDatum.Value = dt;
+                        dtDatum.Value = dtDatumNalogaPicker.Value.Date;
                     }
                 }
             }
@@ -75,8 +74,7 @@ namespace Norvovik.View
                     btnKnjizi.Enabled = true;
                     if (_spisakZaImport.Count > 0)
                     {
-                        var dt = dtDatumNalogaPicker.Value.Date;
-                        dtDatum.Value = dt;
+                        dtDatum.Value = dtDatumNalogaPicker.Value.Date;
                     }
                 }
             }
@@ -124,8 +122,7 @@ namespace Norvovik.View
                 Filter = "*.xlsx|*.xlsx",
                 FileName = ime
             };
-            var rez = dijalozIzvoz.ShowDialog();
-            if (rez != DialogResult.Cancel && dijalozIzvoz.FileName != "")
+            if (dijalozIzvoz.ShowDialog() != DialogResult.Cancel && dijalozIzvoz.FileName != "")
             {
                 // Saves the grid as displayed, including headers, with _nalog.Nalog as the sheet
                 // name.

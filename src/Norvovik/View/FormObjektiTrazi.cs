@@ -100,9 +100,9 @@ namespace Norvovik.View
         /// before "40"; a supplied list keeps its order. Naziv is sized after binding and takes the
         /// remaining width, with a 200 px minimum.
         /// </summary>
-        private async Task OtvoriDb(IEnumerable<Objekti> kp)
+        private async Task OtvoriDb(IEnumerable<Objekti> objektiLista)
         {
-            if (kp == null || kp.Count() == 0)
+            if (objektiLista == null || objektiLista.Count() == 0)
             {
                 var objekti = await Servisi.ServiceProvider
                     .GetRequiredService<ILookupsRepository>()
@@ -114,7 +114,7 @@ namespace Norvovik.View
                 }
             }
             else
-                _lista = new ObservableCollection<Objekti>(kp);
+                _lista = new ObservableCollection<Objekti>(objektiLista);
 
             flexObjekti.SetDataBinding(_lista, "");
 

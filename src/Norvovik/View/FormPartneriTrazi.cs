@@ -158,11 +158,11 @@
 		    }
 
 
-        private async Task OtvoriDb(IEnumerable<DobavljacDto> kp, bool kupci = false)
+        private async Task OtvoriDb(IEnumerable<DobavljacDto> dobavljaciLista, bool kupci = false)
         {
             // A null or empty list from the caller makes the dialog load suppliers from the
             // repository, sorted by code. A list the caller supplies keeps its own order.
-            if (kp == null || kp.Count() == 0)
+            if (dobavljaciLista == null || dobavljaciLista.Count() == 0)
 			{                
                 var lista = await _partnerRepository.GetDobavljaciAsync(false, kupci);
 
@@ -173,7 +173,7 @@
             }
 			else
 			{
-                _lista = new SortableBindingList<DobavljacDto>(kp);
+                _lista = new SortableBindingList<DobavljacDto>(dobavljaciLista);
             }
 
             flex.SetDataBinding(_lista, "", true);
@@ -378,24 +378,24 @@
                 };
             }
 
-            var partner = new FormPartnerLite();
+            var forma = new FormPartnerLite();
 
             // Unos carries on only when FormPartnerLite returns a model and its dialog result is
             // OK. Anything else leaves the list unchanged.
-            var model1 = partner.Prikaz(model);
+            var izmijenjen = forma.Prikaz(model);
 
-            if (model1 != null && partner.DialogResult == DialogResult.OK)
+            if (izmijenjen != null && forma.DialogResult == DialogResult.OK)
             {
 
                 var dobavljac = new DobavljacDto()
                 {
-                    Partner = model1.Sifra,
-                    Naziv = model1.Naziv,
-                    Mesto = model1.Mesto,
-                    Ulica = model1.Adresa,
-                    Pib = model1.Pib,
-                    KontoTroska = model1.KontoTroska,
-                    PdvBroj = model1.PdvBroj
+                    Partner = izmijenjen.Sifra,
+                    Naziv = izmijenjen.Naziv,
+                    Mesto = izmijenjen.Mesto,
+                    Ulica = izmijenjen.Adresa,
+                    Pib = izmijenjen.Pib,
+                    KontoTroska = izmijenjen.KontoTroska,
+                    PdvBroj = izmijenjen.PdvBroj
                 };
 
                 if (novi)

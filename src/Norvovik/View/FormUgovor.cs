@@ -205,7 +205,7 @@ namespace Norvovik.View
             {
                 // A blank description falls back to the catalog name and then to an empty string,
                 // so the stored Naziv is never null.
-                FakturaPodlogaStavka stavka = new FakturaPodlogaStavka
+                return new FakturaPodlogaStavka
                 {
                     Id = DbId,              // >0 ako je postojeća (UPDATE), 0 ako je nova (CREATE)
                     FakturaPodlogaId = podlogaId,
@@ -224,7 +224,6 @@ namespace Norvovik.View
                     Konto = Konto,
                     Objekat = Objekat
                 };
-                return stavka;
             }
         }
 
@@ -364,7 +363,7 @@ namespace Norvovik.View
         /// appended at load if missing, so its index can always be selected and mapped back on
         /// save.
         /// </summary>
-        private List<int> _promeneIzbor = new List<int> { 229, 224 };
+        private List<int> _promeneIzbor = new List<int> { Konstante.PR_IZLAZNI_RACUN, Konstante.PR_PROFAKTURA };
 
         private readonly TextBox _txtNaziv = new TextBox { Width = 330 };
         private readonly ComboBox _cboUcestalost = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 130 };
@@ -414,7 +413,7 @@ namespace Norvovik.View
             // null means a new template; it gets default header values and Id 0 until SnimiAsync
             // assigns a real id.
             _nova = podloga == null;
-            _podloga = podloga ?? new FakturaPodloga { Id = 0, Naziv = "", Promena = 229, Objekat = "40", Tip = TipPodlogeEnum.Mjesecno, RokPlacanja = 10 };
+            _podloga = podloga ?? new FakturaPodloga { Id = 0, Naziv = "", Promena = Konstante.PR_IZLAZNI_RACUN, Objekat = "40", Tip = TipPodlogeEnum.Mjesecno, RokPlacanja = 10 };
             // Captured after defaulting, so a new template's starting frequency is the default
             // one.
             _pocetnaUcestalost = _podloga.Tip;
@@ -915,17 +914,17 @@ namespace Norvovik.View
                 foreach (var o in _objekti)
                     _cboObjekat.Items.Add(o.Sifra + " – " + o.Naziv);
                 // Codes are compared trimmed and ignoring case.
-                int ObjSifra = _objekti.FindIndex(o => string.Equals(o.Sifra?.Trim(), _podloga.Objekat?.Trim(), StringComparison.OrdinalIgnoreCase));
-                if (ObjSifra < 0 && !string.IsNullOrWhiteSpace(_podloga.Objekat))
+                int indeksObjekta = _objekti.FindIndex(o => string.Equals(o.Sifra?.Trim(), _podloga.Objekat?.Trim(), StringComparison.OrdinalIgnoreCase));
+                if (indeksObjekta < 0 && !string.IsNullOrWhiteSpace(_podloga.Objekat))
                 {
                     // Podloga ima objekat koji nije u šifarniku; bez ovoga bi se sačuvala prazna.
                     _objekti.Add(new Objekti { Sifra = _podloga.Objekat, Naziv = "(nije u šifarniku)" });
                     _cboObjekat.Items.Add(_podloga.Objekat + " – (nije u šifarniku)");
                     // The extra entry is appended to both the list and the combo so their indexes
                     // stay aligned.
-                    ObjSifra = _objekti.Count - 1;
+                    indeksObjekta = _objekti.Count - 1;
                 }
-                _cboObjekat.SelectedIndex = ObjSifra;
+                _cboObjekat.SelectedIndex = indeksObjekta;
                 // A missing term defaults to 10 days, and the value is clamped to the control's
                 // 0–999 range, outside of which setting Value would throw.
                 _numRok.Value = Math.Max(0, Math.Min(999, _podloga.RokPlacanja ?? 10));
@@ -1301,21 +1300,21 @@ namespace Norvovik.View
                 return;
             }
 
-            var nemaSaPosebnomCijenom = KupciSaPosebnomCijenom();
+            var saPosebnomCijenom = KupciSaPosebnomCijenom();
             // Same rule as when adding a line: "No" returns without saving anything, and the
             // default button is "No".
-            if (_stavke.Count > 1 && nemaSaPosebnomCijenom.Any())
+            if (_stavke.Count > 1 && saPosebnomCijenom.Any())
             {
                 if (MessageBox.Show(
                         "Ugovor ima " + BrojStavki(_stavke.Count) + ", a ovi kupci imaju posebnu cijenu za jednu stavku:" + Environment.NewLine + Environment.NewLine
-                        + SpisakKupaca(nemaSaPosebnomCijenom) + Environment.NewLine + Environment.NewLine
+                        + SpisakKupaca(saPosebnomCijenom) + Environment.NewLine + Environment.NewLine
                         + "Kad ugovor ima više stavki, posebna cijena se pri fakturisanju ne primjenjuje: faktura ide po cijenama stavki."
                         + Environment.NewLine + Environment.NewLine
                         + "Poništiti posebnu cijenu za ove kupce i snimiti ugovor?" + Environment.NewLine
                         + "(„Ne” znači da se ugovor ne snima, pa možete ukloniti stavku.)",
                         "Posebna cijena kupaca", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                     return;
-                PonistiPosebneCijene(nemaSaPosebnomCijenom);
+                PonistiPosebneCijene(saPosebnomCijenom);
             }
 
             // Recomputed from the single line's rate; example: 50 at 21% gives 60.5000. In every

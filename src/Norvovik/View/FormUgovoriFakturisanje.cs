@@ -787,8 +787,8 @@ namespace Norvovik.View
         private void Prikazi()
         {
             var rijeci = Normalizuj(_txtTrazi.Text).Split(Array.Empty<char>(), StringSplitOptions.RemoveEmptyEntries);
-            var red = _svi.Where(r => rijeci.All(w => r.Pretraga.Contains(w))).ToList();
-            _grid.DataSource = new BindingList<RedPregleda>(red);
+            var filtrirani = _svi.Where(r => rijeci.All(w => r.Pretraga.Contains(w))).ToList();
+            _grid.DataSource = new BindingList<RedPregleda>(filtrirani);
             OsvjeziIzabrano();
         }
 
@@ -817,12 +817,12 @@ namespace Norvovik.View
                 s.Append($"Biće napravljeno {Broj(izabrani.Count, "faktura", "fakture", "faktura")}, ukupno {iznos.ToString("N2", CultureInfo.CurrentCulture)} €.");
                 // Koliko izabranih trenutna pretraga ne prikazuje.
                 var n = izabrani.Count;
-                // n2 counts the selected rows in the current grid view, and is null when nothing
-                // is bound, in which case n3 becomes 0. For example, 10 selected with 4 of them
+                // prikazanihIzabranih counts the selected rows in the current grid view, and is null when nothing
+                // is bound, in which case skrivenihIzabranih becomes 0. For example, 10 selected with 4 of them
                 // visible adds "(6 od njih …)".
-                var n2 = (_grid.DataSource as BindingList<RedPregleda>)?.Count(r => r.Izabran && r.P.Moze);
-                var n3 = (n - n2) ?? 0;
-                if (n3 > 0) s.Append($" ({n3} od njih pretraga trenutno ne prikazuje.)");
+                var prikazanihIzabranih = (_grid.DataSource as BindingList<RedPregleda>)?.Count(r => r.Izabran && r.P.Moze);
+                var skrivenihIzabranih = (n - prikazanihIzabranih) ?? 0;
+                if (skrivenihIzabranih > 0) s.Append($" ({skrivenihIzabranih} od njih pretraga trenutno ne prikazuje.)");
             }
 
             // Šta se preskače i zašto.
@@ -878,7 +878,7 @@ namespace Norvovik.View
         /// promjenu 229 (ili je nema).
         /// </summary>
         private static bool JeRacunZaFiskalizaciju(RedPregleda r)
-            => r.P.Stanje == StanjeFakture.PretvaraProfakturu || (r.P.Podloga?.Promena ?? 229) == 229;
+            => r.P.Stanje == StanjeFakture.PretvaraProfakturu || (r.P.Podloga?.Promena ?? Konstante.PR_IZLAZNI_RACUN) == Konstante.PR_IZLAZNI_RACUN;
 
         /// <summary>
         /// If every row was already invoiced, the reason names the preview month. Otherwise it
@@ -1270,13 +1270,13 @@ namespace Norvovik.View
             SubseqDelivTypeSType? razlogNaknadne = null;
             // The oldest invoice decides the case. If it is more than a day old, one reason for
             // late fiscalization is asked once and used for all invoices.
-            var staraFaktura = fakture.Min(f => f.Datum);
-            if ((DateTime.Now - staraFaktura).TotalDays > 1)
+            var najstarijiDatum = fakture.Min(f => f.Datum);
+            if ((DateTime.Now - najstarijiDatum).TotalDays > 1)
             {
                 var sada = DateTime.Now;
                 // A date with no time part gets the current time of day. For example, an invoice
                 // dated at midnight two days ago is shown with that date and the time right now.
-                var datumIzmjene = staraFaktura.TimeOfDay == TimeSpan.Zero ? staraFaktura.Date + sada.TimeOfDay : staraFaktura;
+                var datumIzmjene = najstarijiDatum.TimeOfDay == TimeSpan.Zero ? najstarijiDatum.Date + sada.TimeOfDay : najstarijiDatum;
                 razlogNaknadne = new FormIzborRazloga().Izbor(datumIzmjene);
                 if (razlogNaknadne == null)
                 {
@@ -1356,17 +1356,17 @@ namespace Norvovik.View
             // Null and empty text give an empty string, so a row with missing parts still gets a
             // search key.
             if (string.IsNullOrEmpty(tekst)) return string.Empty;
-            var radi = new StringBuilder(tekst.Length);
+            var rezultat = new StringBuilder(tekst.Length);
             // FormD splits letters such as č and š into a base letter and a combining mark, and
             // the mark is dropped. Đ has no such decomposition, so it is mapped to "dj" by hand,
             // before lowercasing.
             foreach (var ch in tekst.Normalize(NormalizationForm.FormD))
             {
                 if (CharUnicodeInfo.GetUnicodeCategory(ch) == UnicodeCategory.NonSpacingMark) continue;
-                if (ch == 'đ' || ch == 'Đ') radi.Append("dj");
-                else radi.Append(char.ToLowerInvariant(ch));
+                if (ch == 'đ' || ch == 'Đ') rezultat.Append("dj");
+                else rezultat.Append(char.ToLowerInvariant(ch));
             }
-            return radi.ToString();
+            return rezultat.ToString();
         }
 
         /// <summary>Jedan red pregleda za tabelu (kvačica je samo izbor u prozoru).</summary>

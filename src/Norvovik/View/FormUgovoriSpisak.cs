@@ -214,7 +214,7 @@ namespace Norvovik.View
                         Podloga = p,
                         Naziv = p.Naziv,
                         Ucestalost = NazivUcestalosti(p.Tip),
-                        Dokument = p.Promena == 229 ? "Račun" : (p.Promena == 224 ? "Profaktura" : $"Vrsta {p.Promena}"),
+                        Dokument = p.Promena == Norvovik.Util.Konstante.PR_IZLAZNI_RACUN ? "Račun" : (p.Promena == Norvovik.Util.Konstante.PR_PROFAKTURA ? "Profaktura" : $"Vrsta {p.Promena}"),
                         Kupaca = koji.Count,
                         IznosSaPdv = (p.Stavke ?? new List<FakturaPodlogaStavka>()).Sum(s => s.CenaSaPdv * s.Kolicina),
                         Rok = $"{p.RokPlacanja ?? 10} dana",

@@ -120,9 +120,8 @@ namespace Norvovik.View
                     var poslednjaProvera = Newtonsoft.Json.JsonConvert.DeserializeObject<UpdateInfo>(json);
                     if (poslednjaProvera != null)
                     {
-                        var poslednjaProvera1 = poslednjaProvera.VremeProvere;
                         var poslednjaVerzija = poslednjaProvera.Verzija;
-                        var razlika = DateTime.Now - poslednjaProvera1;
+                        var razlika = DateTime.Now - poslednjaProvera.VremeProvere;
                         if (razlika.TotalHours < 3 && poslednjaVerzija == My.KonfiguracijaUpdater.Verzija)
                         {
                             txtInfo.Text = "Nije pronađena nova verzija CaldaRel-a (provera rađena pre manje od 3 sata)";
@@ -357,8 +356,7 @@ namespace Norvovik.View
                 var service = sender as UpdateService;
                 if (service != null && service.AplikacijaKonfiguracija.Naziv.Equals("Norvovik"))
                 {
-                    var verzija = service.Verzija.Verzija;
-                    PreuzmiNovuVerziju(verzija);
+                    PreuzmiNovuVerziju(service.Verzija.Verzija);
                 }
                 return;
             }

@@ -171,19 +171,19 @@ namespace Norvovik.View
                     var row = ((IList<StavkaIzvestaja>)currentGrid.DataSource)[i - 1];
                     // Read after SetData, so this already holds the new amount, not the value
                     // before the write.
-                    decimal decOldValue = Convert.ToDecimal(currentGrid.GetData(i, colIznos.Name));
+                    decimal upisanaVrijednost = Convert.ToDecimal(currentGrid.GetData(i, colIznos.Name));
                     // Only the two known amount columns are copied to the row object; any other
                     // column is changed in the grid alone.
                     if (colIznos.Name.Equals(COL_IZNOS1))
                     {
-                        if(row.Iznos1 != decOldValue)
+                        if(row.Iznos1 != upisanaVrijednost)
                         {
                             row.Iznos1 = iznos;
                         }
                     }
                     else if (colIznos.Name.Equals(COL_IZNOS2))
                     {
-                        if (row.Iznos2 != decOldValue)
+                        if (row.Iznos2 != upisanaVrijednost)
                         {
                             row.Iznos2 = iznos;
                         }
@@ -203,7 +203,7 @@ namespace Norvovik.View
             var lista = new Dictionary<string, decimal>();
             for (int i = 1; i < currentView.Rows.Count; i++)
             {
-                string opis = Convert.ToString(currentView.GetData(i, colRb));
+                string redniBroj = Convert.ToString(currentView.GetData(i, colRb));
                 decimal iznos = 0;
                 try
                 {
@@ -213,11 +213,11 @@ namespace Norvovik.View
                 {
 
                 }
-                if (!string.IsNullOrEmpty(opis))
+                if (!string.IsNullOrEmpty(redniBroj))
                 {
                     // Dictionary.Add throws on a duplicate key, so two rows with the same row
                     // number fail the whole call.
-                    lista.Add(opis, iznos);
+                    lista.Add(redniBroj, iznos);
                 }
             }
             return lista;
@@ -269,8 +269,7 @@ namespace Norvovik.View
                     FileName = fileName,
                     InitialDirectory = resultFolder
                 };
-                var rezSaveFileDialog = saveFileDialog.ShowDialog();
-                if (rezSaveFileDialog == DialogResult.Cancel || String.IsNullOrEmpty(saveFileDialog.FileName))
+                if (saveFileDialog.ShowDialog() == DialogResult.Cancel || String.IsNullOrEmpty(saveFileDialog.FileName))
                 {
                     return;
                 }

@@ -169,7 +169,7 @@ namespace Norvovik.View
                 { return; }
                 // Grid row 1 maps to item 0, which assumes exactly one fixed row. With two fixed
                 // rows, row 2 would read item 1 and the styling would shift by one.
-                StavkaIzvestaja strv = (StavkaIzvestaja)stavka[e.Row - 1];
+                StavkaIzvestaja strv = stavka[e.Row - 1];
 
                 // The cell back colour is reset to white first. The later checks then override
                 // it, so the last matching rule wins: a formula row in an amount column ends up
@@ -312,7 +312,7 @@ namespace Norvovik.View
 
             // Uses the same one-fixed-row mapping as the drawing handler, where grid row n is item
             // n-1.
-            StavkaIzvestaja strv = (StavkaIzvestaja)stavka[e.Row - 1];
+            StavkaIzvestaja strv = stavka[e.Row - 1];
 
             if (strv != null)
             {

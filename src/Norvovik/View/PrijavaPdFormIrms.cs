@@ -233,7 +233,7 @@ namespace Norvovik.View
 
             var currentView = (C1FlexGrid)sender;
             Column colRb = currentView.Cols[COL_REDNIBROJ];
-            Column colPozicija = currentView.Cols[COL_FORMULA];
+            Column colFormula = currentView.Cols[COL_FORMULA];
             Column colIznos = currentView.Cols[COL_IZNOS1];
             // An edit in COL_PRETHODNA passes the check above but never recalculates.
             if (e.Col == COL_TEKUCA)
@@ -245,7 +245,7 @@ namespace Norvovik.View
                     {
                         // Always reads the Iznos1 column, keyed by the RedniBroj column.
                         iznosi = DajSveIznoseZaKolonu(currentView, colIznos.Name, colRb.Name);
-                        PrimeniFormule(currentView, colPozicija, iznosi, colIznos);
+                        PrimeniFormule(currentView, colFormula, iznosi, colIznos);
                     }
                 }
                 catch (Exception exception)
@@ -339,20 +339,20 @@ namespace Norvovik.View
                             currentGrid.SetData(i, colIznos.Name, rez);
                             // The bound item for the same row, at i - 1, also receives rez when
                             // its Iznos1 differs from the cell just written.
-                            var y = (currentGrid.DataSource as IList<Taxis.Model.StavkaIzvestaja>)[i - 1];
-                            var x = Convert.ToDecimal(currentGrid.GetData(i, colIznos.Name));
+                            var stavka = (currentGrid.DataSource as IList<Taxis.Model.StavkaIzvestaja>)[i - 1];
+                            var upisano = Convert.ToDecimal(currentGrid.GetData(i, colIznos.Name));
                             if (colIznos.Name.Equals(COL_IZNOS1))
                             {
-                                if (y.Iznos1 != x)
+                                if (stavka.Iznos1 != upisano)
                                 {
-                                    y.Iznos1 = rez;
+                                    stavka.Iznos1 = rez;
                                 }
                             }
                             else if (colIznos.Name.Equals(COL_IZNOS2))
                             {
-                                if (y.Iznos1 != x)
+                                if (stavka.Iznos1 != upisano)
                                 {
-                                    y.Iznos1 = rez;
+                                    stavka.Iznos1 = rez;
                                 }
                             }
                         }

@@ -45,17 +45,17 @@ namespace Norvovik.View
         /// </summary>
         private void InitBindings()
         {
-            txtZiroRacun.Properties.MaxLength = 20;
-            txtZiroRacunPrimaoca.Properties.MaxLength = 20;
+            txtZiroRacun.Properties.MaxLength = VirmanViewModel.ZrLength;
+            txtZiroRacunPrimaoca.Properties.MaxLength = VirmanViewModel.ZiroLength;
             txtNazivPlatioca.Properties.MaxLength = 70;
-            txtNazivPrimaoca.Properties.MaxLength = 70;
+            txtNazivPrimaoca.Properties.MaxLength = VirmanViewModel.Naz1Length + VirmanViewModel.Naz2Length;
             txtOpis.Properties.MaxLength = 70;
             // The model fields take only two characters. The account and reference number fields
             // take up to twenty.
-            txtModelZaduzenja.Properties.MaxLength = 2;
-            txtModelOdobrenja.Properties.MaxLength = 2;
-            txtPozivNaBrojOdobrenja.Properties.MaxLength = 20;
-            txtPozivNaBrojZaduzenja.Properties.MaxLength = 20;
+            txtModelZaduzenja.Properties.MaxLength = VirmanViewModel.Sifra21Length;
+            txtModelOdobrenja.Properties.MaxLength = VirmanViewModel.SPoziv1Length;
+            txtPozivNaBrojOdobrenja.Properties.MaxLength = VirmanViewModel.SPoziv2Length;
+            txtPozivNaBrojZaduzenja.Properties.MaxLength = VirmanViewModel.Sifra22Length;
             txtMesto.Properties.MaxLength = 47;
             txtMestoPrimaoca.Properties.MaxLength = 47;
             txtMestoPlatioca.Properties.MaxLength = 47;

@@ -508,8 +508,7 @@ namespace Norvovik.ViewModel
                         god = "2" + god;
                     }
                     int godInt = int.Parse(god);
-                    DateTime dt1 = new DateTime(godInt, mesInt, danInt);
-                    item.DatumRodjenja = dt1;
+                    item.DatumRodjenja = new DateTime(godInt, mesInt, danInt);
                 }
             }
 
@@ -557,9 +556,9 @@ namespace Norvovik.ViewModel
         /// <summary>
         /// Produces an SQL literal for inline statements. Null or empty gives the bare keyword
         /// null. Apostrophes become spaces so they cannot end the literal, and the text is cut to
-        /// duzina characters when duzina &gt; 0, e.g. f("O'Neil", 3) gives 'O N'.
+        /// duzina characters when duzina &gt; 0, e.g. SqlLiteral("O'Neil", 3) gives 'O N'.
         /// </summary>
-        private string f(string field, int duzina = 0)
+        private string SqlLiteral(string field, int duzina = 0)
         {
             if (string.IsNullOrEmpty(field))
                 return "null";
@@ -575,7 +574,7 @@ namespace Norvovik.ViewModel
         }
 
         /// <summary>
-        /// Like f, but returns plain text for parameters. The text is trimmed before it is cut, and
+        /// Like SqlLiteral, but returns plain text for parameters. The text is trimmed before it is cut, and
         /// null or empty gives null, e.g. Polje("  Beograd  ", 4) gives "Beog".
         /// </summary>
         private string Polje(string field, int duzina = 0)
@@ -662,11 +661,11 @@ namespace Norvovik.ViewModel
         {
             var god = int.Parse(godina);
             var firme = GetFirme();
-            var t = new List<Partneri>();
+            var preneseni = new List<Partneri>();
             var e = new PrenosProgressCancelEventArgs(ProgresAkcija.Pocetak);
             if (!Directory.Exists(artSoftBaza))
             {
-                return t;
+                return preneseni;
             }
             foreach (var firma in firme)
             {
@@ -706,21 +705,20 @@ namespace Norvovik.ViewModel
                             e.Value++;
                             e.Poruka = sifra + " " + partner.Naziv;
                             OnProgress(e);
-                            var p = partner;
                             // Every copied partner is flagged as both customer and supplier.
                             string q = "INSERT INTO Partneri (Partner, NazivFirme, Mesto, Ulica, Pib, RegBroj, ZiroRacun, Tip, Kupac, Dobavljac) values (@Partner, @Naziv, @Mesto, @Adresa, @Pib, @Pdv, @ZiroRacun, @Tip, 1, 1)";
                             SqlMapper.Execute(c, q, new
                             {
                                 Partner = sifra,
-                                p.Naziv,
-                                p.Mesto,
-                                p.Adresa,
-                                p.Pib,
-                                p.Pdv,
-                                p.ZiroRacun,
-                                p.Tip
+                                partner.Naziv,
+                                partner.Mesto,
+                                partner.Adresa,
+                                partner.Pib,
+                                partner.Pdv,
+                                partner.ZiroRacun,
+                                partner.Tip
                             });
-                            t.Add(p);
+                            preneseni.Add(partner);
                             listaPartnera.Add(new VelriTec.Models.Partneri { Partner = sifra });
                         }
                     }
@@ -728,7 +726,7 @@ namespace Norvovik.ViewModel
             }
             e.Akcija = ProgresAkcija.Zavrseno;
             OnProgress(e);
-            return t;
+            return preneseni;
         }
 
         /// <summary>
@@ -896,8 +894,7 @@ namespace Norvovik.ViewModel
                     // The Drzavljanstvo column serves as the marker that the extended employee
                     // columns were already added. The ALTER statements therefore run at most once
                     // per database.
-                    var rek = NorvovikKonekcija.PoljePostoji("Drzavljanstvo", "Radnik", konekcija);
-                    if (!rek)
+                    if (!NorvovikKonekcija.PoljePostoji("Drzavljanstvo", "Radnik", konekcija))
                     {
                         var query = @"ALTER TABLE Radnik ADD COLUMN ImeRoditelja nvarchar(50) NULL,
 DevojackoPrezime nvarchar(50) NULL,
@@ -961,7 +958,6 @@ StatusText nvarchar(3) NULL";
                             {
                                 jmbg = jmbg.Substring(0, 13);
                             }
-                            var p = true;
 
                             // Every imported employee is active, with status 1, municipality "003"
                             // and payment method "1". The place of work and the place of birth
@@ -982,7 +978,7 @@ StatusText nvarchar(3) NULL";
                                 DatumDo = radnik.DatumDo,
                                 Adresa = StringDuzine(radnik.Adresa,50),
                                 Mesto = StringDuzine(radnik.Mesto, 50),
-                                Aktivan = p,
+                                Aktivan = true,
                                 Pol = radnik.Pol,
                                 NedeljnoRadnoVreme = radnik.NedeljnoRadnoVreme,
                                 staz_god = radnik.staz_god,
@@ -1440,15 +1436,15 @@ StatusText nvarchar(3) NULL";
                                 firma.Baza = firma.Baza.Replace("..", ".");
                                 firma.BazaPlate = basePathPlate + firma.Sifra + "_" + dL + ".mdb";
 
-                                var q = "insert into FirmaPlate ([Sifra], [Naziv], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) values (" + f(firma.Sifra) + ", " + f(firma.Naziv, 100) + ", " + f(firma.Ime) + ", " + f(firma.Mesto, 20) + ", " + f(firma.Adresa, 50) + ", " + f(firma.Telefon, 50) + ", " + f(firma.Fax, 20) + ", " + f(firma.Pib, 13) + ", " + f(firma.Pdv, 13) + ", " + f(firma.ZiroRacun, 22) + ", " + f(firma.Banka, 30) + ", " + f(firma.SifraDelatnosti, 6) + ", " + f(firma.Direktor, 50) + ", " + f(firma.PibRadnika, 13) + ", " + f(firma.Email, 100) + ", " + f(firma.Baza, 250) + ", " + f(firma.BazaPlate, 250) + ", 'norvovik')";
+                                var q = "insert into FirmaPlate ([Sifra], [Naziv], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) values (" + SqlLiteral(firma.Sifra) + ", " + SqlLiteral(firma.Naziv, 100) + ", " + SqlLiteral(firma.Ime) + ", " + SqlLiteral(firma.Mesto, 20) + ", " + SqlLiteral(firma.Adresa, 50) + ", " + SqlLiteral(firma.Telefon, 50) + ", " + SqlLiteral(firma.Fax, 20) + ", " + SqlLiteral(firma.Pib, 13) + ", " + SqlLiteral(firma.Pdv, 13) + ", " + SqlLiteral(firma.ZiroRacun, 22) + ", " + SqlLiteral(firma.Banka, 30) + ", " + SqlLiteral(firma.SifraDelatnosti, 6) + ", " + SqlLiteral(firma.Direktor, 50) + ", " + SqlLiteral(firma.PibRadnika, 13) + ", " + SqlLiteral(firma.Email, 100) + ", " + SqlLiteral(firma.Baza, 250) + ", " + SqlLiteral(firma.BazaPlate, 250) + ", 'norvovik')";
                                 SqlMapper.Execute(dc, q);
 
-                                var artsoftBazaSummit = Path.Combine(basePath, "BAZABLANKO.MDB");
-                                var tlogoBazaSummit = Path.Combine(basePathPlate, "PLATABLANKO.MDB");
+                                var putanjaSabloniFirma = Path.Combine(basePath, "BAZABLANKO.MDB");
+                                var putanjaSabloniPlata = Path.Combine(basePathPlate, "PLATABLANKO.MDB");
 
                                 // An existing file is never overwritten. In that case GODINE is
                                 // not written either.
-                                if (File.Exists(artsoftBazaSummit) && !File.Exists(firma.Baza))
+                                if (File.Exists(putanjaSabloniFirma) && !File.Exists(firma.Baza))
                                 {
                                     // Paths over 250 characters do not fit the Baza column, so the
                                     // name part is dropped, e.g. <parent>\2024\012024.mdb.
@@ -1458,12 +1454,12 @@ StatusText nvarchar(3) NULL";
                                         firma.Baza = firma.Baza.Replace("..", ".");
                                     }
 
-                                    File.Copy(artsoftBazaSummit, firma.Baza);
+                                    File.Copy(putanjaSabloniFirma, firma.Baza);
                                     q = "INSERT INTO GODINE (Sifra, Godina, Baza) values (@Sifra, @Godina, @Baza)";
                                     SqlMapper.Execute(dc, q, new { firma.Sifra, Godina = godina, firma.Baza });
                                     using (var c2 = NorvovikKonekcija.GetOpenConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + firma.Baza))
                                     {
-                                        q = "insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1], [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor]) values (" + f(firma.Sifra) + ", " + f(firma.Naziv.Trim(), 50) + ", " + f(firma.Ime) + ", " + f(firma.Mesto, 20) + ", " + f(firma.Adresa, 50) + ", " + f(firma.Telefon, 30) + ", " + f(firma.Fax, 20) + ", " + f(firma.Pib, 13) + ", " + f(firma.Pdv, 13) + ", " + f(firma.ZiroRacun, 22) + ", " + f(firma.Banka, 30) + ", " + f(firma.ZiroRacun1, 22) + ", " + f(firma.Banka1, 30) + ", " + f(firma.ZiroRacun2, 22) + ", " + f(firma.Banka2, 30) + ", " + f(firma.SifraDelatnosti, 6) + ", " + f(firma.Direktor, 50) + ")";
+                                        q = "insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1], [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor]) values (" + SqlLiteral(firma.Sifra) + ", " + SqlLiteral(firma.Naziv.Trim(), 50) + ", " + SqlLiteral(firma.Ime) + ", " + SqlLiteral(firma.Mesto, 20) + ", " + SqlLiteral(firma.Adresa, 50) + ", " + SqlLiteral(firma.Telefon, 30) + ", " + SqlLiteral(firma.Fax, 20) + ", " + SqlLiteral(firma.Pib, 13) + ", " + SqlLiteral(firma.Pdv, 13) + ", " + SqlLiteral(firma.ZiroRacun, 22) + ", " + SqlLiteral(firma.Banka, 30) + ", " + SqlLiteral(firma.ZiroRacun1, 22) + ", " + SqlLiteral(firma.Banka1, 30) + ", " + SqlLiteral(firma.ZiroRacun2, 22) + ", " + SqlLiteral(firma.Banka2, 30) + ", " + SqlLiteral(firma.SifraDelatnosti, 6) + ", " + SqlLiteral(firma.Direktor, 50) + ")";
                                         // The template's Firma row is deleted first, so the new
                                         // database holds exactly one company row.
                                         SqlMapper.Execute(c2, "delete from firma");
@@ -1471,12 +1467,12 @@ StatusText nvarchar(3) NULL";
                                     }
                                 }
 
-                                if (File.Exists(tlogoBazaSummit) && !File.Exists(firma.BazaPlate))
+                                if (File.Exists(putanjaSabloniPlata) && !File.Exists(firma.BazaPlate))
                                 {
-                                    File.Copy(tlogoBazaSummit, firma.BazaPlate);
+                                    File.Copy(putanjaSabloniPlata, firma.BazaPlate);
                                     using (var c3 = NorvovikKonekcija.GetOpenConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + firma.BazaPlate))
                                     {
-                                        q = "insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza]) values (" + f(firma.Sifra) + ", " + f(firma.Naziv, 50) + ", " + f(firma.Ime) + ", " + f(firma.Mesto, 20) + ", " + f(firma.Adresa, 50) + ", " + f(firma.Telefon, 30) + ", " + f(firma.Fax, 20) + ", " + f(firma.Pib, 13) + ", " + f(firma.Pdv, 13) + ", " + f(firma.ZiroRacun, 22) + ", " + f(firma.Banka, 30) + ", " + f(firma.SifraDelatnosti, 6) + ", " + f(firma.Direktor, 50) + ", " + f(firma.PibRadnika, 13) + ", " + f(firma.Email, 50) + ", " + f(firma.Baza, 250) + ")";
+                                        q = "insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza]) values (" + SqlLiteral(firma.Sifra) + ", " + SqlLiteral(firma.Naziv, 50) + ", " + SqlLiteral(firma.Ime) + ", " + SqlLiteral(firma.Mesto, 20) + ", " + SqlLiteral(firma.Adresa, 50) + ", " + SqlLiteral(firma.Telefon, 30) + ", " + SqlLiteral(firma.Fax, 20) + ", " + SqlLiteral(firma.Pib, 13) + ", " + SqlLiteral(firma.Pdv, 13) + ", " + SqlLiteral(firma.ZiroRacun, 22) + ", " + SqlLiteral(firma.Banka, 30) + ", " + SqlLiteral(firma.SifraDelatnosti, 6) + ", " + SqlLiteral(firma.Direktor, 50) + ", " + SqlLiteral(firma.PibRadnika, 13) + ", " + SqlLiteral(firma.Email, 50) + ", " + SqlLiteral(firma.Baza, 250) + ")";
                                         SqlMapper.Execute(c3, "delete from firma");
                                         SqlMapper.Execute(c3, q);
                                     }
@@ -1598,8 +1594,8 @@ StatusText nvarchar(3) NULL";
                                 {
                                     // The rate is inlined with two decimals and a dot, e.g. 10.3
                                     // becomes 10.30.
-                                    var staza = konto.Stopa.ToString("0.00").Replace(",", ".");
-                                    SqlMapper.Execute(c, "update Doprinosi set Stopa = " + staza + " where Doprinos = @doprinos and Opstina = @opstina", new
+                                    var stopa = konto.Stopa.ToString("0.00").Replace(",", ".");
+                                    SqlMapper.Execute(c, "update Doprinosi set Stopa = " + stopa + " where Doprinos = @doprinos and Opstina = @opstina", new
                                     {
                                         doprinos = konto.Doprinos,
                                         opstina = konto.Opstina

@@ -61,7 +61,7 @@ namespace Norvovik.ViewModel
         {
             // Multiplier used only for 674100 to flip the sign back after the generic revenue
             // negation.
-            int sp = -1;
+            int predznak = -1;
             TPrometBr nalog = new TPrometBr()
             {
                 DatumNaloga = datumNaloga,
@@ -155,7 +155,7 @@ namespace Norvovik.ViewModel
                             stavka.Dokument = "višak";
                             // Credit was set to -Amount above, so multiplying by -1 posts Amount:
                             // 50 becomes -50, then 50.
-                            stavka.Potrazuje *= sp;
+                            stavka.Potrazuje *= predznak;
                         }
                         else
                         {
@@ -359,18 +359,18 @@ namespace Norvovik.ViewModel
         public void Knjizi(TPrometBr nalog)
         {
             if (nalog == null) return;
-            using (var trans = NorvovikKonekcija.GetOpenConnection())
-            using (var tx = trans.BeginTransaction())
+            using (var con = NorvovikKonekcija.GetOpenConnection())
+            using (var tx = con.BeginTransaction())
             {
                 // Lines are deleted before the header so no lines are left pointing at a removed
                 // journal number.
-                trans.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog }, tx);
-                trans.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog }, tx);
-                trans.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta }, tx);
+                con.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                con.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                con.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta }, tx);
                 foreach (var nalogStavka in nalog.TPromet)
                 {
                     string sql = "INSERT INTO TPromet (Nalog, RedBroj, Datum, Konto, Rj, Promena, Dokument, Opis, Duguje, Potrazuje) values (@Nalog, @RedBroj, @Datum, @Konto, @Rj, @Promena, @Dokument, @Opis, @Duguje, @Potrazuje)";
-                    trans.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje }, tx);
+                    con.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje }, tx);
                 }
                 tx.Commit();
             }

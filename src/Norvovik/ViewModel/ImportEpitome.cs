@@ -147,16 +147,16 @@ namespace Norvovik.ViewModel
         public void Knjizi(TPrometBr nalog)
         {
             if (nalog == null) return;
-            using (var trans = NorvovikKonekcija.GetOpenConnection())
-            using (var tx = trans.BeginTransaction())
+            using (var con = NorvovikKonekcija.GetOpenConnection())
+            using (var tx = con.BeginTransaction())
             {
-                trans.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog }, tx);
-                trans.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog }, tx);
-                trans.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta }, tx);
+                con.Execute("DELETE FROM TPromet Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                con.Execute("DELETE FROM TPrometBr Where Nalog = @Nalog", new { nalog.Nalog }, tx);
+                con.Execute("INSERT INTO TPrometBr (Nalog, DatumNaloga, Vrsta) values (@Nalog, @DatumNaloga, @Vrsta)", new { nalog.Nalog, nalog.DatumNaloga, nalog.Vrsta }, tx);
                 foreach (var nalogStavka in nalog.TPromet)
                 {
                     string sql = "INSERT INTO TPromet (Nalog, RedBroj, Datum, Konto, Rj, Promena, Dokument, Opis, Duguje, Potrazuje) values (@Nalog, @RedBroj, @Datum, @Konto, @Rj, @Promena, @Dokument, @Opis, @Duguje, @Potrazuje)";
-                    trans.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje }, tx);
+                    con.Execute(sql, new { nalogStavka.Nalog, nalogStavka.RedBroj, nalogStavka.Datum, nalogStavka.Konto, nalogStavka.Rj, nalogStavka.Promena, nalogStavka.Dokument, nalogStavka.Opis, nalogStavka.Duguje, nalogStavka.Potrazuje }, tx);
                 }
                 tx.Commit();
             }

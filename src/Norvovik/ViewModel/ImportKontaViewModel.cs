@@ -25,7 +25,7 @@ namespace Norvovik.ViewModel
         public List<KontaZaImport> ReadFajlToList(string fajl)
         {
             fajl = fajl ?? "novakonta2020.txt";
-            var rdm = new List<KontaZaImport>();
+            var lista = new List<KontaZaImport>();
             if (File.Exists(fajl))
             {
                 var linije = File.ReadAllLines(fajl);
@@ -38,12 +38,12 @@ namespace Norvovik.ViewModel
                         // skipped, so the header may appear anywhere in the file.
                         if (konto.Konto == "konto")
                             continue;
-                        rdm.Add(konto);
+                        lista.Add(konto);
                     }
                 }
 
             }
-            return rdm;
+            return lista;
 
         }
 
@@ -54,7 +54,7 @@ namespace Norvovik.ViewModel
         public List<DoprinosiKontaZaImport> DoprinosiReadFajlToList(string fajl)
         {
             fajl = fajl ?? "doprinosi2022.txt";
-            var rdm = new List<DoprinosiKontaZaImport>();
+            var lista = new List<DoprinosiKontaZaImport>();
             if (File.Exists(fajl))
             {
                 var linije = File.ReadAllLines(fajl);
@@ -65,20 +65,20 @@ namespace Norvovik.ViewModel
                     {
                         if (konto.Opstina == "opstina")
                             continue;
-                        rdm.Add(konto);
+                        lista.Add(konto);
                     }
                 }
 
             }
-            return rdm;
+            return lista;
 
         }
         /// <summary>
         /// Builds a SQL literal for string concatenation. Null or empty becomes the bare word null,
         /// and embedded single quotes are doubled. When duzina is positive the text is cut to that
-        /// length before quoting, so f("O'Neil", 3) gives 'O''' and not a broken literal.
+        /// length before quoting, so SqlLiteral("O'Neil", 3) gives 'O''' and not a broken literal.
         /// </summary>
-        private string f(string field, int duzina = 0)
+        private string SqlLiteral(string field, int duzina = 0)
         {
             if (string.IsNullOrEmpty(field))
                 return "null";
@@ -159,9 +159,9 @@ namespace Norvovik.ViewModel
             // New company codes go on from the highest existing central Sifra. Codes are compared
             // as numbers, so "100" ranks above "99". A code that does not parse counts as 0.
             var maxFirmaSifra = lstdldSys.Select(x => int.TryParse(x.Sifra, out var n) ? n : 0).DefaultIfEmpty(0).Max().ToString();
-            var tm = 0;
+            var zadnjaSifra = 0;
             if (int.TryParse(maxFirmaSifra, out var sifra))
-                tm = sifra;
+                zadnjaSifra = sifra;
 
             foreach (var f in fileinfo)
             {
@@ -178,8 +178,7 @@ namespace Norvovik.ViewModel
                     {
                         if (execute)
                         {
-                            int iRes = db1Connection.Execute(strSql);
-                            rezAccess.BrojZapisa = iRes;
+                            rezAccess.BrojZapisa = db1Connection.Execute(strSql);
                         }
                         else
                         {
@@ -200,16 +199,16 @@ namespace Norvovik.ViewModel
                                     {
                                         var firmaPlate = jedanLst.FirstOrDefault();
                                         // The template placeholder company "NAZIV FIRME" is
-                                        // skipped before tm is incremented, so it uses no code.
+                                        // skipped before zadnjaSifra is incremented, so it uses no code.
                                         // The continue also means this file gets no SqlOdgovor
                                         // entry.
                                         if (firmaPlate.Naziv.ToUpper().Equals("NAZIV FIRME"))
                                             continue;
-                                        tm++;
-                                        firmaPlate.Id = tm;
-                                        // Codes are zero-padded to three digits: tm 7 gives "007",
+                                        zadnjaSifra++;
+                                        firmaPlate.Id = zadnjaSifra;
+                                        // Codes are zero-padded to three digits: zadnjaSifra 7 gives "007",
                                         // while 1234 stays "1234".
-                                        firmaPlate.Sifra = $"{tm}".PadLeft(3, '0');
+                                        firmaPlate.Sifra = $"{zadnjaSifra}".PadLeft(3, '0');
 
                                         var g = NorvovikSys.GodinaStr;
                                         // The year database path is built as
@@ -268,7 +267,7 @@ namespace Norvovik.ViewModel
                         try
                         {
                             var strins = $"insert into FirmaPlate ([Sifra], [Naziv], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1], [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) " +
-                            $"values ({f(firmaPlate.Sifra)}, {f(firmaPlate.Naziv)}, {f(firmaPlate.Ime)}, {f(firmaPlate.Mesto)}, {f(firmaPlate.Adresa)}, {f(firmaPlate.Telefon)}, {f(firmaPlate.Fax)}, {f(firmaPlate.Pib)}, {f(firmaPlate.RegBroj)}, {f(firmaPlate.ZiroRacun)}, {f(firmaPlate.Banka)}, {f(firmaPlate.ZiroRacun1)}, {f(firmaPlate.Banka1)}, {f(firmaPlate.ZiroRacun2)}, {f(firmaPlate.Banka2)}, {f(firmaPlate.SifraDelatnosti, 4)}, {f(firmaPlate.Direktor)}, {f(firmaPlate.PibRadnika)}, {f(firmaPlate.Email)}, {f(firmaPlate.Baza)}, {f(firmaPlate.BazaPlate)}, 'norvovik')";
+                            $"values ({SqlLiteral(firmaPlate.Sifra)}, {SqlLiteral(firmaPlate.Naziv)}, {SqlLiteral(firmaPlate.Ime)}, {SqlLiteral(firmaPlate.Mesto)}, {SqlLiteral(firmaPlate.Adresa)}, {SqlLiteral(firmaPlate.Telefon)}, {SqlLiteral(firmaPlate.Fax)}, {SqlLiteral(firmaPlate.Pib)}, {SqlLiteral(firmaPlate.RegBroj)}, {SqlLiteral(firmaPlate.ZiroRacun)}, {SqlLiteral(firmaPlate.Banka)}, {SqlLiteral(firmaPlate.ZiroRacun1)}, {SqlLiteral(firmaPlate.Banka1)}, {SqlLiteral(firmaPlate.ZiroRacun2)}, {SqlLiteral(firmaPlate.Banka2)}, {SqlLiteral(firmaPlate.SifraDelatnosti, 4)}, {SqlLiteral(firmaPlate.Direktor)}, {SqlLiteral(firmaPlate.PibRadnika)}, {SqlLiteral(firmaPlate.Email)}, {SqlLiteral(firmaPlate.Baza)}, {SqlLiteral(firmaPlate.BazaPlate)}, 'norvovik')";
                             db1Connection.Execute(strins);
                             // The blank template database sits in the parent of the scanned
                             // folder. Without it, only the FirmaPlate row is written: no Firma
@@ -278,7 +277,7 @@ namespace Norvovik.ViewModel
                             {
                                 strins =
                                 $"insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1], [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) " +
-                                $"values ({f(firmaPlate.Sifra)}, {f(firmaPlate.Naziv)}, {f(firmaPlate.Ime)}, {f(firmaPlate.Mesto)}, {f(firmaPlate.Adresa)}, {f(firmaPlate.Telefon)}, {f(firmaPlate.Fax)}, {f(firmaPlate.Pib)}, {f(firmaPlate.RegBroj)}, {f(firmaPlate.ZiroRacun)}, {f(firmaPlate.Banka)}, {f(firmaPlate.ZiroRacun1)}, {f(firmaPlate.Banka1)}, {f(firmaPlate.ZiroRacun2)}, {f(firmaPlate.Banka2)}, {f(firmaPlate.SifraDelatnosti, 4)}, {f(firmaPlate.Direktor)}, {f(firmaPlate.PibRadnika)}, {f(firmaPlate.Email)}, {f(firmaPlate.Baza)}, {f(firmaPlate.BazaPlate)}, 'norvovik')";
+                                $"values ({SqlLiteral(firmaPlate.Sifra)}, {SqlLiteral(firmaPlate.Naziv)}, {SqlLiteral(firmaPlate.Ime)}, {SqlLiteral(firmaPlate.Mesto)}, {SqlLiteral(firmaPlate.Adresa)}, {SqlLiteral(firmaPlate.Telefon)}, {SqlLiteral(firmaPlate.Fax)}, {SqlLiteral(firmaPlate.Pib)}, {SqlLiteral(firmaPlate.RegBroj)}, {SqlLiteral(firmaPlate.ZiroRacun)}, {SqlLiteral(firmaPlate.Banka)}, {SqlLiteral(firmaPlate.ZiroRacun1)}, {SqlLiteral(firmaPlate.Banka1)}, {SqlLiteral(firmaPlate.ZiroRacun2)}, {SqlLiteral(firmaPlate.Banka2)}, {SqlLiteral(firmaPlate.SifraDelatnosti, 4)}, {SqlLiteral(firmaPlate.Direktor)}, {SqlLiteral(firmaPlate.PibRadnika)}, {SqlLiteral(firmaPlate.Email)}, {SqlLiteral(firmaPlate.Baza)}, {SqlLiteral(firmaPlate.BazaPlate)}, 'norvovik')";
                                 db1Connection.Execute(strins);
                                 // An existing year database is kept as it is and is not
                                 // overwritten; it is still registered in GODINE.

@@ -40,7 +40,7 @@ namespace Norvovik.ViewModel
             this.ProgresKopiranja(this, e);
       }
 
-      private string f(string field, int duzina = 0)
+      private string SqlLiteral(string field, int duzina = 0)
       {
          if (string.IsNullOrEmpty(field))
             return "null";
@@ -112,8 +112,7 @@ namespace Norvovik.ViewModel
                {
                   if (execute)
                   {
-                     var n = con.Execute(strSql);
-                     resp.BrojZapisa = n;
+                     resp.BrojZapisa = con.Execute(strSql);
                   }
                   else if (norvovikSys)
                   {
@@ -176,11 +175,11 @@ namespace Norvovik.ViewModel
                      // kreiraj firme
                      var strSqlInsert = "insert into FirmaPlate ([Sifra], [Naziv], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1],"
                            + "  [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) values ("
-                           + f(firma.Sifra, 0) + ", " + f(firma.Naziv, 0) + ", " + f(firma.Ime, 0) + ", " + f(firma.Mesto, 0) + ", " + f(firma.Adresa, 0) + ", "
-                           + f(firma.Telefon, 0) + ", " + f(firma.Fax, 0) + ", " + f(firma.Pib, 0) + ", " + f(firma.RegBroj, 0) + ", "
-                           + f(firma.ZiroRacun, 0) + ", " + f(firma.Banka, 0) + ", " + f(firma.ZiroRacun1, 0) + ", " + f(firma.Banka1, 0) + ", "
-                           + f(firma.ZiroRacun2, 0) + ", " + f(firma.Banka2, 0) + ", " + f(firma.SifraDelatnosti, 4) + ", " + f(firma.Direktor, 0) + ", "
-                           + f(firma.PibRadnika, 0) + ", " + f(firma.Email, 0) + ", " + f(firma.Baza, 0) + ", " + f(firma.BazaPlate, 0) + ", 'norvovik')";
+                           + SqlLiteral(firma.Sifra, 0) + ", " + SqlLiteral(firma.Naziv, 0) + ", " + SqlLiteral(firma.Ime, 0) + ", " + SqlLiteral(firma.Mesto, 0) + ", " + SqlLiteral(firma.Adresa, 0) + ", "
+                           + SqlLiteral(firma.Telefon, 0) + ", " + SqlLiteral(firma.Fax, 0) + ", " + SqlLiteral(firma.Pib, 0) + ", " + SqlLiteral(firma.RegBroj, 0) + ", "
+                           + SqlLiteral(firma.ZiroRacun, 0) + ", " + SqlLiteral(firma.Banka, 0) + ", " + SqlLiteral(firma.ZiroRacun1, 0) + ", " + SqlLiteral(firma.Banka1, 0) + ", "
+                           + SqlLiteral(firma.ZiroRacun2, 0) + ", " + SqlLiteral(firma.Banka2, 0) + ", " + SqlLiteral(firma.SifraDelatnosti, 4) + ", " + SqlLiteral(firma.Direktor, 0) + ", "
+                           + SqlLiteral(firma.PibRadnika, 0) + ", " + SqlLiteral(firma.Email, 0) + ", " + SqlLiteral(firma.Baza, 0) + ", " + SqlLiteral(firma.BazaPlate, 0) + ", 'norvovik')";
                      condldsys.Execute(strSqlInsert);
 
                      var putanjaSabloni = Path.Combine(putanjaInfo.Parent.FullName, "BAZABLANKO.MDB");
@@ -188,11 +187,11 @@ namespace Norvovik.ViewModel
                      {
                         strSqlInsert = "insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1],"
                            + "  [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) values ("
-                           + f(firma.Sifra, 0) + ", " + f(firma.Naziv, 0) + ", " + f(firma.Ime, 0) + ", " + f(firma.Mesto, 0) + ", " + f(firma.Adresa, 0) + ", "
-                           + f(firma.Telefon, 0) + ", " + f(firma.Fax, 0) + ", " + f(firma.Pib, 0) + ", " + f(firma.RegBroj, 0) + ", "
-                           + f(firma.ZiroRacun, 0) + ", " + f(firma.Banka, 0) + ", " + f(firma.ZiroRacun1, 0) + ", " + f(firma.Banka1, 0) + ", "
-                           + f(firma.ZiroRacun2, 0) + ", " + f(firma.Banka2, 0) + ", " + f(firma.SifraDelatnosti, 4) + ", " + f(firma.Direktor, 0) + ", "
-                           + f(firma.PibRadnika, 0) + ", " + f(firma.Email, 0) + ", " + f(firma.Baza, 0) + ", " + f(firma.BazaPlate, 0) + ", 'norvovik')";
+                           + SqlLiteral(firma.Sifra, 0) + ", " + SqlLiteral(firma.Naziv, 0) + ", " + SqlLiteral(firma.Ime, 0) + ", " + SqlLiteral(firma.Mesto, 0) + ", " + SqlLiteral(firma.Adresa, 0) + ", "
+                           + SqlLiteral(firma.Telefon, 0) + ", " + SqlLiteral(firma.Fax, 0) + ", " + SqlLiteral(firma.Pib, 0) + ", " + SqlLiteral(firma.RegBroj, 0) + ", "
+                           + SqlLiteral(firma.ZiroRacun, 0) + ", " + SqlLiteral(firma.Banka, 0) + ", " + SqlLiteral(firma.ZiroRacun1, 0) + ", " + SqlLiteral(firma.Banka1, 0) + ", "
+                           + SqlLiteral(firma.ZiroRacun2, 0) + ", " + SqlLiteral(firma.Banka2, 0) + ", " + SqlLiteral(firma.SifraDelatnosti, 4) + ", " + SqlLiteral(firma.Direktor, 0) + ", "
+                           + SqlLiteral(firma.PibRadnika, 0) + ", " + SqlLiteral(firma.Email, 0) + ", " + SqlLiteral(firma.Baza, 0) + ", " + SqlLiteral(firma.BazaPlate, 0) + ", 'norvovik')";
                         condldsys.Execute(strSqlInsert);
 
 
@@ -549,10 +548,10 @@ namespace Norvovik.ViewModel
                      {
                         var sifra = $"{p.sifra:0000}";
 
-                        var rgt = listaGlavna.FirstOrDefault(x => x.Sifra == sifra);
-                        if (rgt != null)
+                        var postojeci = listaGlavna.FirstOrDefault(x => x.Sifra == sifra);
+                        if (postojeci != null)
                         {
-                           if (rgt.Sifra != "0001" || rgt.Jmbg != "0000000000000" || rgt.Prezime != "Direktor")
+                           if (postojeci.Sifra != "0001" || postojeci.Jmbg != "0000000000000" || postojeci.Prezime != "Direktor")
                               continue;
 
                            // obrisi radnika
@@ -734,7 +733,7 @@ namespace Norvovik.ViewModel
                                     {
                                        analitika = item.oj.ToString();
                                     }
-                                    var vrsta = (int)(item.vrsta_dok ?? 1);
+                                    var vrsta = (item.vrsta_dok ?? 1);
                                     if (vrsta >= 90)
                                     {
                                        if (vrsta == 200) vrsta = 20;
@@ -744,7 +743,7 @@ namespace Norvovik.ViewModel
                                           vrsta = 1;
                                     }
 
-                                    var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, (decimal)item.duguje, (decimal)item.potrazuje, item.valuta, item.datum, null);
+                                    var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, item.duguje, item.potrazuje, item.valuta, item.datum, null);
                                     promet.Add(stavka);
                                  }
                                  await prometRepos.CreatePrometNalog(promet);
@@ -787,7 +786,7 @@ namespace Norvovik.ViewModel
                                  {
                                     analitika = item.oj.ToString();
                                  }
-                                 var vrsta = (int)(item.vrsta_dok ?? 1);
+                                 var vrsta = (item.vrsta_dok ?? 1);
                                  if (vrsta >= 90)
                                  {
                                     if (vrsta == 200) vrsta = 20;
@@ -797,7 +796,7 @@ namespace Norvovik.ViewModel
                                        vrsta = 1;
                                  }
 
-                                 var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, (decimal)item.duguje, (decimal)item.potrazuje, item.valuta, item.datum, null);
+                                 var stavka = new PrometDataModel(nal.Nalog, rb, item.GetAnalitika(), analitika, item.konto, item.GetPartner(), item.broj.ToString(), item.datum_dok, vrsta, item.opis, item.duguje, item.potrazuje, item.valuta, item.datum, null);
                                  promet.Add(stavka);
                               }
                            }
@@ -878,10 +877,10 @@ namespace Norvovik.ViewModel
 
                         var strSqlInsertPlate = "insert into FirmaPlate ([Sifra], [Naziv], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka],"
                               + " [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza], [BazaPlate], [Konfiguracija]) values ("
-                              + f(firma.Sifra, 0) + ", " + f(firma.Naziv, 100) + ", " + f(firma.Ime, 0) + ", " + f(firma.Mesto, 20) + ", " + f(firma.Adresa, 50) + ", "
-                              + f(firma.Telefon, 50) + ", " + f(firma.Fax, 20) + ", " + f(firma.Pib, 13) + ", " + f(firma.Pdv, 13) + ", "
-                              + f(firma.ZiroRacun, 22) + ", " + f(firma.Banka, 30) + ", " + f(firma.SifraDelatnosti, 6) + ", " + f(firma.Direktor, 50) + ", "
-                              + f(firma.PibRadnika, 13) + ", " + f(firma.Email, 100) + ", " + f(firma.Baza, 250) + ", " + f(firma.BazaPlate, 250) + ", 'norvovik')";
+                              + SqlLiteral(firma.Sifra, 0) + ", " + SqlLiteral(firma.Naziv, 100) + ", " + SqlLiteral(firma.Ime, 0) + ", " + SqlLiteral(firma.Mesto, 20) + ", " + SqlLiteral(firma.Adresa, 50) + ", "
+                              + SqlLiteral(firma.Telefon, 50) + ", " + SqlLiteral(firma.Fax, 20) + ", " + SqlLiteral(firma.Pib, 13) + ", " + SqlLiteral(firma.Pdv, 13) + ", "
+                              + SqlLiteral(firma.ZiroRacun, 22) + ", " + SqlLiteral(firma.Banka, 30) + ", " + SqlLiteral(firma.SifraDelatnosti, 6) + ", " + SqlLiteral(firma.Direktor, 50) + ", "
+                              + SqlLiteral(firma.PibRadnika, 13) + ", " + SqlLiteral(firma.Email, 100) + ", " + SqlLiteral(firma.Baza, 250) + ", " + SqlLiteral(firma.BazaPlate, 250) + ", 'norvovik')";
 
                         condldsys.Execute(strSqlInsertPlate);
                         var putanjaSabloniFirma = Path.Combine(baza, "BAZABLANKO.MDB");
@@ -902,10 +901,10 @@ namespace Norvovik.ViewModel
                            {
                               strSqlInsertPlate = "insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [ZiroRacun1], [Banka1],"
                               + "  [ZiroRacun2], [Banka2], [SifraDelatnosti], [Direktor]) values ("
-                              + f(firma.Sifra, 0) + ", " + f(firma.Naziv, 50) + ", " + f(firma.Ime, 0) + ", " + f(firma.Mesto, 20) + ", " + f(firma.Adresa, 50) + ", "
-                              + f(firma.Telefon, 30) + ", " + f(firma.Fax, 20) + ", " + f(firma.Pib, 13) + ", " + f(firma.Pdv, 13) + ", "
-                              + f(firma.ZiroRacun, 22) + ", " + f(firma.Banka, 30) + ", " + f(firma.ZiroRacun1, 22) + ", " + f(firma.Banka1, 30) + ", "
-                              + f(firma.ZiroRacun2, 22) + ", " + f(firma.Banka2, 30) + ", " + f(firma.SifraDelatnosti, 6) + ", " + f(firma.Direktor, 50) + ")";
+                              + SqlLiteral(firma.Sifra, 0) + ", " + SqlLiteral(firma.Naziv, 50) + ", " + SqlLiteral(firma.Ime, 0) + ", " + SqlLiteral(firma.Mesto, 20) + ", " + SqlLiteral(firma.Adresa, 50) + ", "
+                              + SqlLiteral(firma.Telefon, 30) + ", " + SqlLiteral(firma.Fax, 20) + ", " + SqlLiteral(firma.Pib, 13) + ", " + SqlLiteral(firma.Pdv, 13) + ", "
+                              + SqlLiteral(firma.ZiroRacun, 22) + ", " + SqlLiteral(firma.Banka, 30) + ", " + SqlLiteral(firma.ZiroRacun1, 22) + ", " + SqlLiteral(firma.Banka1, 30) + ", "
+                              + SqlLiteral(firma.ZiroRacun2, 22) + ", " + SqlLiteral(firma.Banka2, 30) + ", " + SqlLiteral(firma.SifraDelatnosti, 6) + ", " + SqlLiteral(firma.Direktor, 50) + ")";
                               conf.Execute("delete from firma");
                               conf.Execute(strSqlInsertPlate);
                            }
@@ -917,10 +916,10 @@ namespace Norvovik.ViewModel
                            using (var conp = NorvovikKonekcija.GetOpenConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + firma.BazaPlate))
                            {
                               strSqlInsertPlate = "insert into Firma ([Sifra], [Firma], [Ime], [Mesto], [Adresa], [Telefon], [Fax], [Pib], [RegBroj], [ZiroRacun], [Banka], [SifraDelatnosti], [Direktor], [PibRadnika], [Email], [Baza]) values ("
-                              + f(firma.Sifra, 0) + ", " + f(firma.Naziv, 50) + ", " + f(firma.Ime, 0) + ", " + f(firma.Mesto, 20) + ", " + f(firma.Adresa, 50) + ", "
-                              + f(firma.Telefon, 30) + ", " + f(firma.Fax, 20) + ", " + f(firma.Pib, 13) + ", " + f(firma.Pdv, 13) + ", "
-                              + f(firma.ZiroRacun, 22) + ", " + f(firma.Banka, 30) + ", " + f(firma.SifraDelatnosti, 6) + ", " + f(firma.Direktor, 50) + ", "
-                              + f(firma.PibRadnika, 13) + ", " + f(firma.Email, 50) + ", " + f(firma.Baza, 250) + ")";
+                              + SqlLiteral(firma.Sifra, 0) + ", " + SqlLiteral(firma.Naziv, 50) + ", " + SqlLiteral(firma.Ime, 0) + ", " + SqlLiteral(firma.Mesto, 20) + ", " + SqlLiteral(firma.Adresa, 50) + ", "
+                              + SqlLiteral(firma.Telefon, 30) + ", " + SqlLiteral(firma.Fax, 20) + ", " + SqlLiteral(firma.Pib, 13) + ", " + SqlLiteral(firma.Pdv, 13) + ", "
+                              + SqlLiteral(firma.ZiroRacun, 22) + ", " + SqlLiteral(firma.Banka, 30) + ", " + SqlLiteral(firma.SifraDelatnosti, 6) + ", " + SqlLiteral(firma.Direktor, 50) + ", "
+                              + SqlLiteral(firma.PibRadnika, 13) + ", " + SqlLiteral(firma.Email, 50) + ", " + SqlLiteral(firma.Baza, 250) + ")";
                               conp.Execute("delete from firma");
                               conp.Execute(strSqlInsertPlate);
                            }

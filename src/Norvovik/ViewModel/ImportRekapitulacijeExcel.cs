@@ -13,8 +13,7 @@ namespace Norvovik.ViewModel
         public IList<RedRekapitulacija> ImportFajla(string imeFajla, string imeFajlaPodloga) 
         {
             var iep = new ExcelImporterPlate();
-            var lst = iep.ImportFajl(imeFajla, imeFajlaPodloga);
-            return lst;
+            return iep.ImportFajl(imeFajla, imeFajlaPodloga);
         }
 
         /// <summary>

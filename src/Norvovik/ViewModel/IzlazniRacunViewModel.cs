@@ -804,15 +804,15 @@ namespace Norvovik.ViewModel
                                 // it all carried 21% VAT. For 121.00 that gives a base of 100.00
                                 // and VAT of 21.00. For 100.00 it gives 100 / 1.21 = 82.6446…, so
                                 // VAT rounds to 17.36.
-                                var snv = IznosRacuna / 1.21M;
-                                IznosPdv = decimal.Round((IznosRacuna - snv), 2);
+                                var osnovica = IznosRacuna / 1.21M;
+                                IznosPdv = decimal.Round((IznosRacuna - osnovica), 2);
                                 // The base is recomputed as total minus the rounded VAT, so base
                                 // plus VAT always equals the total exactly. In the 100.00 example
                                 // that is 82.64 + 17.36 = 100.00.
-                                snv = (IznosRacuna - IznosPdv);
+                                osnovica = (IznosRacuna - IznosPdv);
                                 IznosPdv1 = IznosPdv;
                                 Porezi = new ObservableCollection<PoreziViewModel>(){
-                                       new PoreziViewModel() { Osnovica=snv,Porez=IznosPdv, Stopa=21,Tarifa="P1",Konto="4700" },
+                                       new PoreziViewModel() { Osnovica=osnovica,Porez=IznosPdv, Stopa=21,Tarifa="P1",Konto="4700" },
                                        new PoreziViewModel() {  Osnovica=0M,Porez=0M, Stopa=7,Tarifa="P2",Konto="4710" },
                                        new PoreziViewModel() {  Osnovica=0M,Porez=0M,Stopa=15,Tarifa="P5",Konto="4750"},
                                        new PoreziViewModel() {  Osnovica=0M,Porez=0M, Stopa=00,Tarifa="0" }
@@ -894,14 +894,14 @@ namespace Norvovik.ViewModel
                             IznosRacuna = vs.Prc;
                             // This is the same 21% split as in the path where the portal returns
                             // no content: a total of 121.00 becomes base 100.00 and VAT 21.00.
-                            var snv = IznosRacuna / 1.21M;
-                            IznosPdv = decimal.Round((IznosRacuna - snv), 2);
+                            var osnovica = IznosRacuna / 1.21M;
+                            IznosPdv = decimal.Round((IznosRacuna - osnovica), 2);
                             // Base is taken as total minus rounded VAT so the two parts add back
                             // to the receipt total to the cent.
-                            snv = (IznosRacuna - IznosPdv);
+                            osnovica = (IznosRacuna - IznosPdv);
                             IznosPdv1 = IznosPdv;
                             Porezi = new ObservableCollection<PoreziViewModel>(){
-                                       new PoreziViewModel() { Osnovica=snv,Porez=IznosPdv, Stopa=21,Tarifa="P1",Konto="4700" },
+                                       new PoreziViewModel() { Osnovica=osnovica,Porez=IznosPdv, Stopa=21,Tarifa="P1",Konto="4700" },
                                        new PoreziViewModel() {  Osnovica=0M,Porez=0M, Stopa=7,Tarifa="P1",Konto="4710" },
                                        new PoreziViewModel() {  Osnovica=0M,Porez=0M,Stopa=15,Tarifa="P5",Konto="4750"},
                                        new PoreziViewModel() {  Osnovica=0M,Porez=0M, Stopa=00,Tarifa="0" }
@@ -1510,8 +1510,7 @@ namespace Norvovik.ViewModel
                 }
             }
             // The next ordinal number is reserved per book type before the duplicate check.
-            int id = await _iraRepository.NextRedBroj(ira.Tip);
-            ira.RedBroj = id;
+            ira.RedBroj = await _iraRepository.NextRedBroj(ira.Tip);
             // A duplicate is the same document number on the same date for the same partner and
             // book type, searched from that date onward.
             var iras = await _iraRepository.GetByFilter(new PdvFilterInput()
@@ -1522,8 +1521,8 @@ namespace Norvovik.ViewModel
             });
             if (iras != null && iras.Any())
             {
-                var ddd = iras.Where(x => x.Dokument == ira.Dokument && x.Datum == ira.Datum);
-                if (ddd != null && ddd.Any())
+                var duplikati = iras.Where(x => x.Dokument == ira.Dokument && x.Datum == ira.Datum);
+                if (duplikati != null && duplikati.Any())
                 {
                     return "Postoji dokument u knjizi izlaznih računa, dupliranje nije dozvoljeno";
                 }
@@ -1624,18 +1623,18 @@ namespace Norvovik.ViewModel
         /// </summary>
         internal async Task<PartnerViewModel> UpisKupcaCmd(string sifra, string pib)
         {
-            var dd = await _partnerRepository.UpdatePartnerPib(sifra, pib);
+            var partner = await _partnerRepository.UpdatePartnerPib(sifra, pib);
             Kupac = new PartnerViewModel()
             {
-                Sifra = dd.Partner,
-                Naziv = dd.Naziv,
-                Pib = dd.Pib,
-                PdvBroj = dd.Pdv,
-                Mesto = dd.Mesto,
-                Adresa = dd.Ulica,
-                KontoTroska = dd.KontoTroska
+                Sifra = partner.Partner,
+                Naziv = partner.Naziv,
+                Pib = partner.Pib,
+                PdvBroj = partner.Pdv,
+                Mesto = partner.Mesto,
+                Adresa = partner.Ulica,
+                KontoTroska = partner.KontoTroska
             };
-            Partner = dd.Partner;
+            Partner = partner.Partner;
             return Kupac;
         }
         #endregion

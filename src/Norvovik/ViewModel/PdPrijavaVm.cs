@@ -226,10 +226,9 @@ namespace Norvovik.ViewModel
             var bs = TaxisContext.PdList(this.Zaglavlje, BilansTipEnum.PdObrazac);
             foreach (var st in PdObrazac)
             {
-                var x = st;
                 // Saved rows are matched by line number. If one line has several saved rows, the
                 // last one wins.
-                foreach (var b in bs.Where(t1 => t1.RedniBroj == x.RedniBroj))
+                foreach (var b in bs.Where(t1 => t1.RedniBroj == st.RedniBroj))
                 {
                     st.Iznos1 = b.Iznos1;
                     // Lines 049a–049c are also held directly on the return, because they are kept
@@ -376,7 +375,7 @@ namespace Norvovik.ViewModel
             var nizdelova = formula.Split('x');
             // The text after 'x' is the rate in percent. A formula without 'x' never reaches this
             // method, and a non-numeric rate throws here.
-            Decimal amount = Convert.ToDecimal(nizdelova[1]);
+            Decimal procenat = Convert.ToDecimal(nizdelova[1]);
 
             //1. stopa
             decimal vrednos048 = 0;
@@ -387,36 +386,36 @@ namespace Norvovik.ViewModel
             decimal osnovica = 0;
             // The 9% bracket applies whenever 048 is positive, and its base is capped at 100,000.
             // If 048 = 60,000, the result is 5,400.
-            if (formula.StartsWith("048x") && vrednos048 > 0 && amount == 9)
+            if (formula.StartsWith("048x") && vrednos048 > 0 && procenat == 9)
             {
                 osnovica = vrednos048;
                 if (vrednos048 > 100000) osnovica = 100000;
-                iznos = osnovica * amount / 100;
+                iznos = osnovica * procenat / 100;
                 //nema Korigovanja Iznos50 ovde.
             }
-            else if (formula.StartsWith("048x") && vrednos048 > 100000 && amount == 12)
+            else if (formula.StartsWith("048x") && vrednos048 > 100000 && procenat == 12)
             {
                 osnovica = vrednos048;
                 if (vrednos048 > 1500000) osnovica = 1400000;
                 else osnovica = vrednos048 - 100000;
-                iznos = osnovica * amount / 100;
+                iznos = osnovica * procenat / 100;
             }
-            else if (formula.StartsWith("048x") && vrednos048 > 1500000 && amount == 15)
+            else if (formula.StartsWith("048x") && vrednos048 > 1500000 && procenat == 15)
             {
                 osnovica = vrednos048 - 1500000;
-                iznos = osnovica * amount / 100;
+                iznos = osnovica * procenat / 100;
             }
             //Považna stopa
-            else if (formula.StartsWith("048x") && amount > 9)
+            else if (formula.StartsWith("048x") && procenat > 9)
             {
                 osnovica = 0;
-                iznos = osnovica * amount / 100;
+                iznos = osnovica * procenat / 100;
             }
             else
             {
                 // For any other code the percentage is taken from the already computed amounts.
                 // The code must already be in the dictionary, or a KeyNotFoundException is thrown.
-                iznos = iznosi[nizdelova[0]] * amount / 100;
+                iznos = iznosi[nizdelova[0]] * procenat / 100;
             }
 
             // Banker's rounding to two decimals: 2.345 becomes 2.34 and 2.355 becomes 2.36.
@@ -438,18 +437,18 @@ namespace Norvovik.ViewModel
 
             else if (formula.Contains(">"))
             {
-                string[] procenatStr = formula.Split('>');
+                string[] dijelovi = formula.Split('>');
                 var limit = 0.0m;
-                if (!String.IsNullOrEmpty(procenatStr[1]))
+                if (!String.IsNullOrEmpty(dijelovi[1]))
                 {
                     decimal x;
-                    if (decimal.TryParse(procenatStr[1], out x))
+                    if (decimal.TryParse(dijelovi[1], out x))
                     {
-                        limit = Convert.ToDecimal(procenatStr[1]);
+                        limit = Convert.ToDecimal(dijelovi[1]);
                     }
                 }
-                var f = procenatStr[0];
-                var rezult = PrimeniFormulu(iznosi, procenatStr[0]);
+                var f = dijelovi[0];
+                var rezult = PrimeniFormulu(iznosi, dijelovi[0]);
 
                 // Once the limit is passed, two formula shapes are corrected by line 002. For
                 // example, if 002 = 300 and "001-003" = 500, the result becomes 200. If 002 is 300

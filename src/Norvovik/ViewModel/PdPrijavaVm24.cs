@@ -133,7 +133,7 @@ namespace Norvovik.ViewModel
             {
                 var pdp = item.ToBilansStavka();
                 pdp.BilansZaglavljeId = z.Id;
-                pdp.Tip = 101;
+                pdp.Tip = (int)BilansTipEnum.PD_OPSTI;
                 newid--;
                 pdp.Id = newid;
                 stavke.Add(pdp);
@@ -155,7 +155,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_1,
                 RedniBroj = "1_1",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
 
             newid--;
@@ -165,7 +165,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_2,
                 RedniBroj = "1_2",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -174,7 +174,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_21,
                 RedniBroj = "1_21",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -183,7 +183,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_22,
                 RedniBroj = "1_22",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -192,7 +192,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_23,
                 RedniBroj = "1_23",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
 
 
@@ -204,7 +204,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_24,
                 RedniBroj = "1_24",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -213,7 +213,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_25,
                 RedniBroj = "1_25",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -222,7 +222,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG1_3,
                 RedniBroj = "1_3",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
 
 
@@ -233,7 +233,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_1,
                 RedniBroj = "2_1",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
 
             newid--;
@@ -243,7 +243,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_2,
                 RedniBroj = "2_2",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -252,7 +252,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_21,
                 RedniBroj = "2_21",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -261,7 +261,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_22,
                 RedniBroj = "2_22",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -270,7 +270,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_23,
                 RedniBroj = "2_23",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
 
 
@@ -282,7 +282,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_24,
                 RedniBroj = "2_24",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -291,7 +291,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_25,
                 RedniBroj = "2_25",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
             newid--;
             stavke.Add(new BilansStavka()
@@ -300,7 +300,7 @@ namespace Norvovik.ViewModel
                 Id = newid,
                 Iznos1 = Prijava.IznosPG2_3,
                 RedniBroj = "2_3",
-                Tip = 102
+                Tip = (int)BilansTipEnum.PD_PODACI_O_POSLOVANJU_U_GRUPI
             });
 
             TaxisContext.InsertPdObrazacPg(stavke);
@@ -390,9 +390,8 @@ namespace Norvovik.ViewModel
             var list = TaxisContext.PdList(Zaglavlje, BilansTipEnum.PD_OPSTI);
             foreach (var item in this.PdObrazac)
             {
-                var item1 = item;
                 // If several saved lines share a RedniBroj, the last one wins.
-                foreach (var po in list.Where(t1 => t1.RedniBroj == item1.RedniBroj))
+                foreach (var po in list.Where(t1 => t1.RedniBroj == item.RedniBroj))
                 {
                     item.Iznos1 = po.Iznos1;
                     if (item.RedniBroj == "051a")
@@ -587,17 +586,17 @@ namespace Norvovik.ViewModel
                 decimal value = tmp.Value;
                 // This one line number is left out of the property copy. It is 54 for 2024 and
                 // later, 59 for 2017 to 2021 and before 2017, and 62 for 2022 to 2023.
-                var Iznos54 = sadaNovaStopa ? "Iznos54" : "Iznos59";
+                var nazivIznosaNeracunati = sadaNovaStopa ? "Iznos54" : "Iznos59";
                 if (Pd2018)
                 {
-                    Iznos54 = "Iznos59";
+                    nazivIznosaNeracunati = "Iznos59";
                 }
                 else if (Pd2023)
                 {
-                    Iznos54 = "Iznos62";
+                    nazivIznosaNeracunati = "Iznos62";
                 }
 
-                if (tmp.Key == Iznos54)
+                if (tmp.Key == nazivIznosaNeracunati)
                 {
                 }
                 else if (propertyInfoObj != null)
@@ -919,12 +918,12 @@ namespace Norvovik.ViewModel
         private static void SnimiDefinicijuUXml(object prijava, string fajl)
         {
             string executablePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            var baseDir = string.Format(@"{0}\{1}\{2}", executablePath, "\\Formulari\\", fajl);
+            var xmlPath = string.Format(@"{0}\{1}\{2}", executablePath, "\\Formulari\\", fajl);
             try
             {
                 XmlSerializer xmlSerializer = new XmlSerializer(prijava.GetType());
 
-                using (StreamWriter sw = new StreamWriter(baseDir))
+                using (StreamWriter sw = new StreamWriter(xmlPath))
                 {
                     xmlSerializer.Serialize(sw, prijava);
                     sw.Close();

@@ -339,8 +339,7 @@ namespace Norvovik.ViewModel
             // one wins, and a line with no stored row keeps a null Iznos1.
             foreach (StavkaIzvestaja item in PdObrazac)
             {
-                var stavkaIzvestaja = item;
-                foreach (var bilansStavka in list.Where(t1 => t1.RedniBroj == stavkaIzvestaja.RedniBroj))
+                foreach (var bilansStavka in list.Where(t1 => t1.RedniBroj == item.RedniBroj))
                 {
                     item.Iznos1 = bilansStavka.Iznos1;
                     if (item.RedniBroj == "051a") Prijava.Iznos51a = bilansStavka.Iznos1 ?? 0;
@@ -461,28 +460,28 @@ namespace Norvovik.ViewModel
         /// </summary>
         public PD PripremiPd()
         {
-            bool pdNakacimIsporuke = false;
+            bool pdStari = false;
             // The year picks the layout: 2017–2021 sets Pd2018, 2025 and later Pd2025, 2024
-            // Pd2024, and 2022–2023 Pd2023. Earlier years set no flag and leave pdNakacimIsporuke
+            // Pd2024, and 2022–2023 Pd2023. Earlier years set no flag and leave pdStari
             // false.
             if (Zaglavlje.Godina >= 2017 && Zaglavlje.Godina < 2022)
             {
-                pdNakacimIsporuke = true;
+                pdStari = true;
                 Pd2018 = true;
             }
             else if (Zaglavlje.Godina >= 2025)
             {
-                pdNakacimIsporuke = true;
+                pdStari = true;
                 Pd2025 = true;
             }
             else if (Zaglavlje.Godina >= 2024)
             {
-                pdNakacimIsporuke = true;
+                pdStari = true;
                 Pd2024 = true;
             }
             else if (Zaglavlje.Godina >= 2022)
             {
-                pdNakacimIsporuke = true;
+                pdStari = true;
                 Pd2023 = true;
             }
 
@@ -541,16 +540,16 @@ namespace Norvovik.ViewModel
                 // One key is never copied, so that property keeps its earlier value. It is Iznos62
                 // when Pd2023 is set and Pd2018 is not. It is Iznos59 for Pd2018 and for years
                 // before 2017, and Iznos54 for the other flagged years.
-                string naksonajca = pdNakacimIsporuke ? "Iznos54" : "Iznos59";
+                string nazivIznosaNeracunati = pdStari ? "Iznos54" : "Iznos59";
                 if (Pd2018)
                 {
-                    naksonajca = "Iznos59";
+                    nazivIznosaNeracunati = "Iznos59";
                 }
                 else if (Pd2023)
                 {
-                    naksonajca = "Iznos62";
+                    nazivIznosaNeracunati = "Iznos62";
                 }
-                if (kvp.Key == naksonajca)
+                if (kvp.Key == nazivIznosaNeracunati)
                 {
                     decimal vrednost = kvp.Value;
                     continue;
@@ -569,7 +568,7 @@ namespace Norvovik.ViewModel
             }
             else
             {
-                pd.IznosPG1_1 = pdNakacimIsporuke ?
+                pd.IznosPG1_1 = pdStari ?
                pd.Iznos36 : pd.Iznos31;
             }
             if (Pd2024 || Pd2025)
@@ -578,7 +577,7 @@ namespace Norvovik.ViewModel
             }
             else
             {
-                pd.IznosPG2_1 = pdNakacimIsporuke ?
+                pd.IznosPG2_1 = pdStari ?
                         pd.Iznos42 : pd.Iznos37;
             }
 
@@ -600,8 +599,8 @@ namespace Norvovik.ViewModel
             var splitovano = formula.Split('x');
             // The rate text goes through Convert.ToDecimal, which follows the current culture.
             var procenat = Convert.ToDecimal(splitovano[1]);
-            decimal stopaPreduzeca = 0;
-            decimal stopaZaRazmatranje = 0;
+            decimal dobit = 0;
+            decimal osnovica = 0;
             bool isProfit = false;
 
             if (formula.StartsWith("048x"))
@@ -609,11 +608,11 @@ namespace Norvovik.ViewModel
                 // PrimeniFormulu on a bare line number returns that line's amount, so the base is
                 // the 048 or 050 amount. isProfit only chooses which prefix the tests below look
                 // for; the two branches compute the same way.
-                stopaPreduzeca = PrimeniFormulu(iznosi, "048");
+                dobit = PrimeniFormulu(iznosi, "048");
             }
             if (formula.StartsWith("050x"))
             {
-                stopaPreduzeca = PrimeniFormulu(iznosi, "050");
+                dobit = PrimeniFormulu(iznosi, "050");
                 isProfit = true;
             }
 
@@ -622,41 +621,41 @@ namespace Norvovik.ViewModel
             // 400000×12/100 = 48000, and 050x15 falls through to 0.
             if (isProfit)
             {
-                if (formula.StartsWith("050x") && stopaPreduzeca > 0 && procenat == 9)
+                if (formula.StartsWith("050x") && dobit > 0 && procenat == 9)
                 {
 
-                    stopaZaRazmatranje = stopaPreduzeca;
-                    if (stopaPreduzeca > 100000)
+                    osnovica = dobit;
+                    if (dobit > 100000)
                     {
-                        stopaZaRazmatranje = 100000;
+                        osnovica = 100000;
                     }
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
-                else if (formula.StartsWith("050x") && stopaPreduzeca > 100000 && procenat == 12)
+                else if (formula.StartsWith("050x") && dobit > 100000 && procenat == 12)
                 {
-                    stopaZaRazmatranje = stopaPreduzeca;
-                    if (stopaPreduzeca > 1500000)
+                    osnovica = dobit;
+                    if (dobit > 1500000)
                     {
-                        stopaZaRazmatranje = 1400000;
+                        osnovica = 1400000;
                     }
                     else
                     {
-                        stopaZaRazmatranje = stopaPreduzeca - 100000;
+                        osnovica = dobit - 100000;
                     }
 
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
-                else if (formula.StartsWith("050x") && stopaPreduzeca > 1500000 && procenat == 15)
+                else if (formula.StartsWith("050x") && dobit > 1500000 && procenat == 15)
                 {
-                    stopaZaRazmatranje = stopaPreduzeca - 1500000;
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    osnovica = dobit - 1500000;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
                 else if (formula.StartsWith("050x") && procenat > 9)
                 {
                     // Reached when a rate above 9 has a bracket the base does not reach, or when
                     // the rate is not one of 12 and 15; the result is 0.
-                    stopaZaRazmatranje = 0;
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    osnovica = 0;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
                 else
                 {
@@ -668,38 +667,38 @@ namespace Norvovik.ViewModel
             }
             else
             {
-                if (formula.StartsWith("048x") && stopaPreduzeca > 0 && procenat == 9)
+                if (formula.StartsWith("048x") && dobit > 0 && procenat == 9)
                 {
-                    stopaZaRazmatranje = stopaPreduzeca;
-                    if (stopaPreduzeca > 100000)
+                    osnovica = dobit;
+                    if (dobit > 100000)
                     {
-                        stopaZaRazmatranje = 100000;
+                        osnovica = 100000;
                     }
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
-                else if (formula.StartsWith("048x") && stopaPreduzeca > 100000 && procenat == 12)
+                else if (formula.StartsWith("048x") && dobit > 100000 && procenat == 12)
                 {
-                    stopaZaRazmatranje = stopaPreduzeca;
-                    if (stopaPreduzeca > 1500000)
+                    osnovica = dobit;
+                    if (dobit > 1500000)
                     {
-                        stopaZaRazmatranje = 1400000;
+                        osnovica = 1400000;
                     }
                     else
                     {
-                        stopaZaRazmatranje = stopaPreduzeca - 100000;
+                        osnovica = dobit - 100000;
                     }
 
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
-                else if (formula.StartsWith("048x") && stopaPreduzeca > 1500000 && procenat == 15)
+                else if (formula.StartsWith("048x") && dobit > 1500000 && procenat == 15)
                 {
-                    stopaZaRazmatranje = stopaPreduzeca - 1500000;
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    osnovica = dobit - 1500000;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
                 else if (formula.StartsWith("048x") && procenat > 9)
                 {
-                    stopaZaRazmatranje = 0;
-                    iznosZaVracanje = (stopaZaRazmatranje * procenat) / 100;
+                    osnovica = 0;
+                    iznosZaVracanje = (osnovica * procenat) / 100;
                 }
                 else
                 {
@@ -743,7 +742,7 @@ namespace Norvovik.ViewModel
                     }
                 }
 
-                string predTegParametar = splitovano2[0];
+                string lijevaStrana = splitovano2[0];
                 // The left side is evaluated recursively, so it may itself be a sum. Only a result
                 // strictly above the limit is returned; anything else gives 0.
                 var pred = PrimeniFormulu(iznosi, splitovano2[0]);
@@ -753,7 +752,7 @@ namespace Norvovik.ViewModel
                     // For a left side starting with 001-003, a positive 002 is subtracted from the
                     // result, floored at 0. With 001 = 500, 003 = 100 and 002 = 150 the result is
                     // 250; with 002 = 450 it is 0.
-                    if (predTegParametar.StartsWith("001-003"))
+                    if (lijevaStrana.StartsWith("001-003"))
                     {
                         if (uMinus > 0)
                         {

@@ -63,7 +63,7 @@ namespace Norvovik.ViewModel
                 if (_selectedZiroRacun != value)
                 {
                     if (value?.Racun != null)
-                        _selectedZiroRacun = ZiroRacuni.FirstOrDefault(ZiroRacuni => { return ZiroRacuni.Racun == value.Racun; });
+                        _selectedZiroRacun = ZiroRacuni.FirstOrDefault(r => { return r.Racun == value.Racun; });
                     else
                         _selectedZiroRacun = null;
                     PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SelectedZiroRacun)));
@@ -146,7 +146,7 @@ namespace Norvovik.ViewModel
             // selection becomes null and the filter is reset to an empty string, yet the query
             // still runs with X.
             var zrtmp = ZiroRacunPlatiocaFilter;
-            SelectedZiroRacun = ZiroRacuni.FirstOrDefault(ZiroRacuni => { return ZiroRacuni.Racun == zrtmp; });
+            SelectedZiroRacun = ZiroRacuni.FirstOrDefault(r => { return r.Racun == zrtmp; });
             foreach (var item in _virmanRepository.GetVirmaniForDatum(this.OdDatumaFilter, zrtmp).OrderByDescending(v => v.Dat_Up).ToList())
             {
                 this.Virmans.Add(item);

@@ -163,7 +163,7 @@ namespace Norvovik.ViewModel
             get
             {
                 FirmaPodaci firmaPodaci = NorvovikSys.FirmaP;
-                var virman = new Virman
+                return new Virman
                 {
                     Id = 0,
                     Zr = firmaPodaci.ZiroRacun,
@@ -179,7 +179,6 @@ namespace Norvovik.ViewModel
                     Mest1 = firmaPodaci.Mesto,
                     Sediste = firmaPodaci.Mesto
                 };
-                return virman;
             }
         }
 
@@ -238,12 +237,12 @@ namespace Norvovik.ViewModel
                 Ok = Ok,
                 DatValuta = DatumValute.ToDateTime(TimeOnly.MinValue),
                 Valuta = Valuta,
-                VFirma = NazivPlatioca?[..Math.Min(NazivPlatioca.Length, 35)],
+                VFirma = NazivPlatioca?[..Math.Min(NazivPlatioca.Length, VFirmaLength)],
                 VFirma1 = NazivPlatioca != null && NazivPlatioca.Length > 35 ? NazivPlatioca[35..] : "",
                 Sediste = Sediste,
-                Opis1 = Opis?[..Math.Min(Opis.Length, 35)],
-                Opis2 = Opis != null && Opis.Length > 35 ? Opis.Substring(35, Math.Min(Opis.Length - 35, 35)) : "",
-                Naz1 = NazivPrimaoca?[..Math.Min(NazivPrimaoca.Length, 35)],
+                Opis1 = Opis?[..Math.Min(Opis.Length, Opis1Length)],
+                Opis2 = Opis != null && Opis.Length > 35 ? Opis.Substring(35, Math.Min(Opis.Length - 35, Opis2Length)) : "",
+                Naz1 = NazivPrimaoca?[..Math.Min(NazivPrimaoca.Length, Naz1Length)],
                 Naz2 = NazivPrimaoca != null && NazivPrimaoca.Length > 35 ? NazivPrimaoca[35..] : "",
                 Mest1 = MestoPrimaoca,
                 Sifra21 = ModelZaduzenja,
