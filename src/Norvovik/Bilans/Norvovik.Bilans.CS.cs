@@ -266,7 +266,7 @@ namespace Norvovik.Bilans {
             string conn = Norvovik.Util.Data.DAL.ConnStr;
             DateTime VDatumOd = this.DatumOd;
             DateTime VDatumDo = this.DatumDo;
-            bool q = false;
+            bool konekcijaPromijenjena = false;
             try
             {
 
@@ -296,7 +296,7 @@ namespace Norvovik.Bilans {
                     // afterward.
                     this.DatumOd = new DateTime(2019, 1, 1);
                     this.DatumDo = new DateTime(2019, 12, 31);
-                    q = true;
+                    konekcijaPromijenjena = true;
                     
                     DAL.GetBilansData(this.DatumOd, this.DatumDo, 90, VBdata2);
                 }
@@ -364,7 +364,7 @@ namespace Norvovik.Bilans {
             {
                 // Restored only when the connection was switched; in the other branches ConnStr was
                 // never changed.
-                if (q)
+                if (konekcijaPromijenjena)
                 {
                     Norvovik.Util.Data.DAL.ConnStr = conn;
                     this.DatumOd = VDatumOd;

@@ -43,15 +43,15 @@ namespace Norvovik.Izvestaji
                     if (col.Name.ToUpper().Equals("REDBROJ"))
                     {
                         col.Format = "n0";
-                        int suma2 = 0;
+                        int brojVidljivih = 0;
                         // Only visible rows are counted, so rows hidden by a filter are left out,
                         // e.g. 6 rows with one hidden gives 3.
                         for (int a = 2; a < grid.Rows.Count; a++)
                         {
                             if (grid.Rows[a].IsVisible)
-                            { suma2++; }
+                            { brojVidljivih++; }
                         }
-                        grid[1, col.Index] = suma2.ToString(CultureInfo.CurrentCulture);
+                        grid[1, col.Index] = brojVidljivih.ToString(CultureInfo.CurrentCulture);
                     }
                     // Decimal and double columns get the n2 format and a sum of their parsed cell
                     // text.

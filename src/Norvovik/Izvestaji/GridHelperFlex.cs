@@ -41,15 +41,15 @@ namespace Norvovik.Izvestaji
                     if (col.Name.ToUpper().Equals("REDBROJ"))
                     {
                         col.Format = "n0";
-                        int suma2 = 0;
+                        int brojVidljivih = 0;
                         // Counts visible data rows from row 2 on, e.g. with 5 rows and row 3
                         // hidden the result is 2.
                         for (int a = 2; a < grid.Rows.Count; a++)
                         {
                             if (grid.Rows[a].IsVisible)
-                            { suma2++; }
+                            { brojVidljivih++; }
                         }
-                        grid[1, col.Index] = suma2.ToString(System.Globalization.CultureInfo.CurrentCulture);
+                        grid[1, col.Index] = brojVidljivih.ToString(System.Globalization.CultureInfo.CurrentCulture);
                     }
                     // Double columns are summed as decimal too, because each cell's text is parsed
                     // rather than its value being read.

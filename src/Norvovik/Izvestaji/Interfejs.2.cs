@@ -48,12 +48,11 @@ namespace Norvovik.Izvestaji {
                 // error while getting it also stops the command-file branch.
                 string conString = NorvovikKonekcija.GetConString();
                 if (novaForma == true) {
-                    TipFakture tipFakture = TipFakture.Vp;
                     FormFakture frmF = new FormFakture();
                     // The certificate-signing option is read from OpcijeIzvestaji on every call,
                     // so a change to it applies to the next invoice opened.
                     frmF.PotpisSertifikatom = OpcijeIzvestaji.PotpisSertifikatom;
-                    frmF.Prikaz(conString, brojFakture, tipFakture);
+                    frmF.Prikaz(conString, brojFakture, TipFakture.Vp);
                 }
                 else {
                     // The argument true opens the file in append mode and creates it if it is
@@ -92,10 +91,9 @@ namespace Norvovik.Izvestaji {
 
                 string conString = NorvovikKonekcija.GetConString();
                 if (novaForma == true) {
-                    TipFakture tipFakture = TipFakture.Mp;
                     FormFakture frmF = new FormFakture();
                     frmF.PotpisSertifikatom = OpcijeIzvestaji.PotpisSertifikatom;
-                    frmF.Prikaz(conString, brojFakture, tipFakture);
+                    frmF.Prikaz(conString, brojFakture, TipFakture.Mp);
                 }
                 else {
                     using (StreamWriter sw = new StreamWriter("komande.ccc", true)) {

@@ -97,9 +97,7 @@ namespace Norvovik.Izvestaji
             string name = "PlateConnection";
             // An empty array throws here. Unlike Prikaz, an empty konekcija is passed through
             // unchanged.
-            string reportPath = reportsPath[0];
-
-            report.Report.Load(reportPath);
+            report.Report.Load(reportsPath[0]);
             report.Report.Dictionary.Connections[0].ConnectionString = konekcija;
             report.Report.Dictionary.Connections[0].Name = name;
             if (param != null && param.Count > 0)

@@ -998,7 +998,7 @@ namespace Norvovik.Izvestaji
             c1r.ReportName = naslov;
 
             Field f1;
-            //2503 kreiramo sekcije: 1-naslov, 4-linija, 3-zaglavlje kolona, 0-detalji
+            //kreiramo sekcije: 1-naslov, 4-linija, 3-zaglavlje kolona, 0-detalji
             DataSource myDs = c1r.DataSource;
             DataTable temp;
             // A DataTable and any other object are bound the same way. The grid's columns supply
@@ -1076,7 +1076,7 @@ namespace Norvovik.Izvestaji
                     }
                 }
             }
-            //2503 sirina svih polja
+            //sirina svih polja
             double pw = layout0.Width / w;
 
             w = 0;
@@ -1095,7 +1095,7 @@ namespace Norvovik.Izvestaji
                         // columns 100 and 33 wide (sum 133) give pw 81, fields 8050 and 2623 wide,
                         // and a second field starting at 8100.
                         colWidth = int.Parse(Math.Round(((double)col.Width * pw), 0).ToString("0")) - 50;
-                        //2503 sirina kolone
+                        //sirina kolone
                         f1 = (Field)s0.Fields.Add(new TextField("lbl" + dcol.Caption, dcol.Caption, w, 50, colWidth, 500));
 
                         // Caption alignment follows the grid column's horizontal alignment;
@@ -1522,8 +1522,7 @@ namespace Norvovik.Izvestaji
                         {
                             if (f is SubreportField sf)
                             {
-                                var srep = sf.Subreport;
-                                PostaviVarijable(srep);
+                                PostaviVarijable(sf.Subreport);
                             }
                         }
                         if (Varijable.Keys[i] == "ZiroRacun")

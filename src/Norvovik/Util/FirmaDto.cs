@@ -476,10 +476,10 @@ namespace Norvovik.Util
                     throw new System.InvalidOperationException("Konekcija nije formirana za bazu: " + _baza);
                 }
                 string ini = NorvovikSys.NorvovikLokIni;
-                string builderKeyContext = NorvovikSys.GetAppTitle() + "Baza";
-                Ini.WriteINIValue(ini, builderKeyContext, "Godina", Godina);
-                Ini.WriteINIValue(ini, builderKeyContext, "Knj", Sifra);
-                Ini.WriteINIValue(ini, builderKeyContext, "ImeBaze", Baza);
+                string sekcija = NorvovikSys.GetAppTitle() + "Baza";
+                Ini.WriteINIValue(ini, sekcija, "Godina", Godina);
+                Ini.WriteINIValue(ini, sekcija, "Knj", Sifra);
+                Ini.WriteINIValue(ini, sekcija, "ImeBaze", Baza);
 
                 if (Baza.ToUpper().Contains(".MDB"))
                 {
@@ -492,8 +492,8 @@ namespace Norvovik.Util
 
                 if (ConTip == TipKonekcije.Access)
                 {
-                    Ini.WriteINIValue(ini, builderKeyContext, "TipKonekcije", "JET");
-                    Ini.WriteINIValue(ini, builderKeyContext, "Konekcija", NorvovikSys.KonekcijaJet);
+                    Ini.WriteINIValue(ini, sekcija, "TipKonekcije", "JET");
+                    Ini.WriteINIValue(ini, sekcija, "Konekcija", NorvovikSys.KonekcijaJet);
                 }
                 else
                 {
@@ -512,8 +512,8 @@ namespace Norvovik.Util
                     kon = kon.Replace("Integrated Security=True;", "Integrated Security=SSPI;");
                     kon = kon.Replace("Integrated Security=False;", "");
 
-                    Ini.WriteINIValue(ini, builderKeyContext, "TipKonekcije", "SQL");
-                    Ini.WriteINIValue(ini, builderKeyContext, "Konekcija", kon);
+                    Ini.WriteINIValue(ini, sekcija, "TipKonekcije", "SQL");
+                    Ini.WriteINIValue(ini, sekcija, "Konekcija", kon);
                 }
 
                 // The shared state gets the field as GetconString last built it. NorvovikKonekcija

@@ -303,26 +303,26 @@ namespace Norvovik.Util
 
 		public static string GetNorvovikLokIni()
 		{
-			string strPutBaze;
+			string lokIni;
 			if (Directory.Exists(@"c:\velritec"))
 			{
-				strPutBaze = @"c:\velritec\dldlokal.ini";
+				lokIni = @"c:\velritec\dldlokal.ini";
 			}
 			else if (Directory.Exists(@"c:\dldini"))
 			{
-				strPutBaze = @"c:\dldini\dldlokal.ini";
+				lokIni = @"c:\dldini\dldlokal.ini";
 			}
 			else if (File.Exists(@"c:\dldlokal.ini"))
 			{
-				strPutBaze = @"c:\dldlokal.ini";
+				lokIni = @"c:\dldlokal.ini";
 			}
 			else
 			{
-				strPutBaze = "";
+				lokIni = "";
 				_putBaze = "";
 				_norvovikIni = "";
 			}
-			object INIValue = Ini.GetINIValue(strPutBaze, "SERVER", "MultiUser");
+			object INIValue = Ini.GetINIValue(lokIni, "SERVER", "MultiUser");
 			string strUserName = Environment.UserName;
 			string sAppTitle;
 			if (INIValue == null || INIValue.ToString().Equals(string.Empty) || INIValue.ToString().ToLower().Equals("false") || INIValue.ToString().ToLower().Equals("0"))
@@ -333,11 +333,11 @@ namespace Norvovik.Util
 			{
 				sAppTitle = String.Format("{0}_{1}_SERVER", AppTitle, strUserName);
 			}
-			_putBaze = Ini.GetINIValue(strPutBaze, sAppTitle, "PutBaze");
-			SlovoServera = Ini.GetINIValue(strPutBaze, sAppTitle, "SlovoServera");
-			string strMreza = Ini.GetINIValue(strPutBaze, sAppTitle, "Mreza");
-			string strImeServera = Ini.GetINIValue(strPutBaze, sAppTitle, "ImeServera");
-			string imeSqlServera = Ini.GetINIValue(strPutBaze, sAppTitle, "ImeSQLServera");
+			_putBaze = Ini.GetINIValue(lokIni, sAppTitle, "PutBaze");
+			SlovoServera = Ini.GetINIValue(lokIni, sAppTitle, "SlovoServera");
+			string strMreza = Ini.GetINIValue(lokIni, sAppTitle, "Mreza");
+			string strImeServera = Ini.GetINIValue(lokIni, sAppTitle, "ImeServera");
+			string imeSqlServera = Ini.GetINIValue(lokIni, sAppTitle, "ImeSQLServera");
 			Mreza = !String.IsNullOrWhiteSpace(strMreza) && Convert.ToBoolean(strMreza);
 			if (String.IsNullOrEmpty(SlovoServera))
 			{
@@ -358,21 +358,21 @@ namespace Norvovik.Util
 				
 			}
 			_norvovikIni = _putBaze + @"\norvovik.ini";
-			return strPutBaze;
+			return lokIni;
 		}
 
 		public static string GetGodinaIzInija()
 		{
-			string strPutBaze = NorvovikLokIni;
+			string lokIni = NorvovikLokIni;
 			string sAppTitle = GetAppTitle() + "Baza";
-			return Ini.GetINIValue(strPutBaze, sAppTitle, "Godina");
+			return Ini.GetINIValue(lokIni, sAppTitle, "Godina");
 		}
 
 		public static string GetKnjIzInija()
 		{
-			string strPutBaze = NorvovikLokIni;
+			string lokIni = NorvovikLokIni;
 			string sAppTitle = GetAppTitle() + "Baza";
-			string strKnj = Ini.GetINIValue(strPutBaze, sAppTitle, "Knj");
+			string strKnj = Ini.GetINIValue(lokIni, sAppTitle, "Knj");
 			if (!String.IsNullOrEmpty(strKnj))
 			{
 				strKnj = strKnj.Trim().ToUpper();
@@ -424,10 +424,10 @@ namespace Norvovik.Util
 		public static string GetconStringSys()
 		{
 			_conTipSys = TipKonekcije.SqlServer;
-			string strPutBaze = NorvovikLokIni;
+			string lokIni = NorvovikLokIni;
 			string sAppTitle = GetAppTitle() + "SERVER";
 			_conTipSys = TipKonekcije.SqlServer;
-			if (Ini.GetINIValue(strPutBaze, sAppTitle, "ImeSQLServera") == string.Empty)
+			if (Ini.GetINIValue(lokIni, sAppTitle, "ImeSQLServera") == string.Empty)
 			{
 				_conTipSys = TipKonekcije.Access;
 			}
@@ -458,11 +458,11 @@ namespace Norvovik.Util
 
 		public static string GetconString()
 		{
-			string strPutBaze = NorvovikLokIni;
+			string lokIni = NorvovikLokIni;
 			string sAppTitle = GetAppTitle() + "Baza";
-			string strBaza = Ini.GetINIValue(strPutBaze, sAppTitle, "ImeBaze");
-			string strKnj = Ini.GetINIValue(strPutBaze, sAppTitle, "Knj");
-			string strGod = Ini.GetINIValue(strPutBaze, sAppTitle, "Godina");
+			string strBaza = Ini.GetINIValue(lokIni, sAppTitle, "ImeBaze");
+			string strKnj = Ini.GetINIValue(lokIni, sAppTitle, "Knj");
+			string strGod = Ini.GetINIValue(lokIni, sAppTitle, "Godina");
 			GodinaStr = strGod;
 			KnjStr = strKnj;
 			if (FirmaP != null)
@@ -524,11 +524,11 @@ namespace Norvovik.Util
 		}
 		public static string GetOLEDbconString()
 		{
-			string strPutBaze = NorvovikLokIni;
+			string lokIni = NorvovikLokIni;
 			string sAppTitle = GetAppTitle() + "Baza";
-			string strBaza = Ini.GetINIValue(strPutBaze, sAppTitle, "ImeBaze");
-			string strKnj = Ini.GetINIValue(strPutBaze, sAppTitle, "Knj");
-			GodinaStr = Ini.GetINIValue(strPutBaze, sAppTitle, "Godina");
+			string strBaza = Ini.GetINIValue(lokIni, sAppTitle, "ImeBaze");
+			string strKnj = Ini.GetINIValue(lokIni, sAppTitle, "Knj");
+			GodinaStr = Ini.GetINIValue(lokIni, sAppTitle, "Godina");
 			KnjStr = strKnj;
 			string konekcijaOleDb = "";
 			if (strBaza.Equals(string.Empty))
@@ -545,7 +545,7 @@ namespace Norvovik.Util
 			}
 			else
 			{
-				OleDbConnectionStringBuilder scs = new OleDbConnectionStringBuilder(Ini.GetINIValue(strPutBaze, GetAppTitle() + "Baza", "Konekcija"));
+				OleDbConnectionStringBuilder scs = new OleDbConnectionStringBuilder(Ini.GetINIValue(lokIni, GetAppTitle() + "Baza", "Konekcija"));
 				string[] strBazaArr = strBaza.Split(';');
 				if (!_velriTecServer.Equals(string.Empty))
 				{

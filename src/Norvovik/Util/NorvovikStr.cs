@@ -338,8 +338,7 @@ namespace Norvovik.Util
             {
                 // An invalid format string throws here again on the zero value, so only the double
                 // overloads, which wrap this call, fall back to "0.00".
-                decimal Broj1 = decimal.Zero;
-                return Broj1.ToString(sFormat);
+                return decimal.Zero.ToString(sFormat);
             }
         }
 

@@ -17,7 +17,7 @@ namespace Norvovik.Util
 
         public event PorukaEventHandler ZipPoruka;
 
-        private ZipEventArgs ee = new ZipEventArgs();
+        private ZipEventArgs _progres = new ZipEventArgs();
 
 		public Zip()
 		{
@@ -98,8 +98,8 @@ namespace Norvovik.Util
 		{
             if (ZipEnd != null)
             {
-                ee.Value = ee.Max;
-                OnProgress(ee);
+                _progres.Value = _progres.Max;
+                OnProgress(_progres);
                 ZipEnd(this);
             }
 
@@ -236,8 +236,8 @@ namespace Norvovik.Util
 
 			// Max is set to the last position so the final report reads as complete; OnFinish then
 			// also runs.
-			ee.Max = ee.Value;
-			OnProgress(ee);
+			_progres.Max = _progres.Value;
+			OnProgress(_progres);
 
 			OnFinish();
         }
@@ -246,10 +246,10 @@ namespace Norvovik.Util
 		{
 			// Progress is per file: Max and Value are reset for every file, not summed across the
 			// batch.
-			ee.Max = e.FileLengthLong;
-			ee.Value = e.Position;
-            ee.FileName = e.FileName;
-			OnProgress(ee);
+			_progres.Max = e.FileLengthLong;
+			_progres.Value = e.Position;
+            _progres.FileName = e.FileName;
+			OnProgress(_progres);
 		}
 
 		/// <param name="source">Fajlovi za pakovanje</param>
@@ -290,19 +290,19 @@ namespace Norvovik.Util
             
 			int i = 0;
 
-            ee.UkupnoFajlova = sourceFileList.Length;
+            _progres.UkupnoFajlova = sourceFileList.Length;
             
 			foreach (string file in sourceFileList)
 			{
                 i++;
 
-                ee.BrojFajla = i;
-                OnBrojFajla(ee);
+                _progres.BrojFajla = i;
+                OnBrojFajla(_progres);
 
-                // Cancel is read from the shared ee that handlers receive, so a handler sets it to
+                // Cancel is read from the shared _progres that handlers receive, so a handler sets it to
                 // stop. After the early CloseBatch, the CloseBatch after the loop runs again and
                 // any error it throws is swallowed.
-                if (ee.Cancel)
+                if (_progres.Cancel)
 				{
 					try
 					{
@@ -327,7 +327,7 @@ namespace Norvovik.Util
             }
             catch (Exception ex)
             {
-                if (!ee.Cancel)
+                if (!_progres.Cancel)
                     OnPoruka("Greška kod zipovanja: " + ex.Message);
             }
 			
@@ -387,8 +387,8 @@ namespace Norvovik.Util
 			// Non-short-circuit '|'; an empty or null dest extracts next to the zip file.
 			DestFolder = (dest == "" | dest == null ? sF.DirectoryName : dest);
 
-            ee.BrojFajla = 0;
-            ee.UkupnoFajlova = c1zip.Entries.Count;
+            _progres.BrojFajla = 0;
+            _progres.UkupnoFajlova = c1zip.Entries.Count;
 
 			foreach (C1ZipEntry entry in c1zip.Entries)
 			{
@@ -403,11 +403,11 @@ namespace Norvovik.Util
 				{
 					OnPoruka(string.Format("Greška UnZip: '{0}' je izvan odredišnog foldera.", entry.FileName));
 				}
-                ee.BrojFajla++;
-                OnBrojFajla(ee);
+                _progres.BrojFajla++;
+                OnBrojFajla(_progres);
 
                 // On cancel, an error from CloseBatch is reported and then rethrown.
-                if(ee.Cancel)
+                if(_progres.Cancel)
 				{
 					try
 					{

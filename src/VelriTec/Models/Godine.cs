@@ -38,8 +38,7 @@ namespace VelriTec.Models
 						return konekcija;
 					}
 
-					konekcija = konekcija + ";Data Source=" + Baza;
-					return konekcija;
+					return konekcija + ";Data Source=" + Baza;
 				}
 
 				if (Baza.ToLower().Contains("initial catalog="))

@@ -34,8 +34,7 @@ namespace VelriTec.Models
         /// </summary>
         public KontoTroskaNeodbitni KontoTroskaNeodbitni(IKontoTroskaNeodbitniRepository repository)
         {
-            var kontoNeo = repository.Get(Konto);
-            return kontoNeo ?? new KontoTroskaNeodbitni {Konto = Konto, Procenat = decimal.Zero};
+            return repository.Get(Konto) ?? new KontoTroskaNeodbitni {Konto = Konto, Procenat = decimal.Zero};
         }
     }
 

@@ -28,11 +28,11 @@ namespace Norvovik.Bilans.Data
 
         public static void ProveriBazu()
         {
-            var ss = ".\\sql\\bilans_arh.sql";
+            var skripta = ".\\sql\\bilans_arh.sql";
             if (!NorvovikKonekcija.TabelaPostoji("bilans_arh", ConnStr))
             {
-                if (NorvovikKonekcija.ConTip == TipKonekcije.Access) ss = ".\\sql\\bilans_arhAccess.sql";
-                var f = new FileInfo(ss);
+                if (NorvovikKonekcija.ConTip == TipKonekcije.Access) skripta = ".\\sql\\bilans_arhAccess.sql";
+                var f = new FileInfo(skripta);
                 // The sql folder is created first so that StreamWriter can write the script file
                 // into it.
                 if (f.Directory!=null) if (!f.Directory.Exists) f.Directory.Create();
@@ -43,8 +43,8 @@ namespace Norvovik.Bilans.Data
                     var bilans_arh = NorvovikKonekcija.ConTip == TipKonekcije.SqlServer
                         ? Resources.bilans_arh
                         : Resources.bilans_arhAcc;
-                    ss = f.FullName;
-                    using (var w = new StreamWriter(ss))
+                    skripta = f.FullName;
+                    using (var w = new StreamWriter(skripta))
                     {
                         w.Write(bilans_arh);
                         w.Flush();
@@ -52,7 +52,7 @@ namespace Norvovik.Bilans.Data
                     }
                 }
 
-                NorvovikKonekcija.ExecuteSQLFile(ss, ConnStr);
+                NorvovikKonekcija.ExecuteSQLFile(skripta, ConnStr);
             }
 
             // The Godina column stands for the whole group of newer columns: all of them are added

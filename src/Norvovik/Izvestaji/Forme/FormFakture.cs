@@ -235,16 +235,16 @@ namespace Norvovik.Izvestaji.Forme
 
             lista = new List<int>(grdFakture.SelectedRows.Count);
             bool razliciti = false;
-            string tx1 = "";
-            string tx2 = "";
-            // Customers are compared by the first four characters of Partner, with tx2 holding the
+            string kupacReda = "";
+            string prviKupac = "";
+            // Customers are compared by the first four characters of Partner, with prviKupac holding the
             // first row's prefix. "1234A" and "1234B" count as one customer, while "1234A" and
             // "5678A" count as different.
             foreach (int ix in grdFakture.SelectedRows)
             {
-                tx1 = Convert.ToString(grdFakture[ix, "Partner"]).Substring(0, 4);
-                if (tx2.Equals("")) tx2 = tx1;
-                if (tx1.Equals(tx2) == false)
+                kupacReda = Convert.ToString(grdFakture[ix, "Partner"]).Substring(0, 4);
+                if (prviKupac.Equals("")) prviKupac = kupacReda;
+                if (kupacReda.Equals(prviKupac) == false)
                     razliciti = true;
                 lista.Add(Convert.ToInt32(grdFakture[ix, "Broj"]));
             }
@@ -897,8 +897,7 @@ namespace Norvovik.Izvestaji.Forme
                 string[] tokens = line.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 if (tokens != null)
                 {
-                    string _tip = tokens[1];
-                    TipFakture tip = (TipFakture)Enum.Parse(typeof(TipFakture), _tip);
+                    TipFakture tip = (TipFakture)Enum.Parse(typeof(TipFakture), tokens[1]);
                     OtvoriBroj(tokens[0], tip);
                 }
                 // The remaining lines are written back to the file. That write raises Changed

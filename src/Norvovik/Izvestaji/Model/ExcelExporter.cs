@@ -135,7 +135,7 @@ namespace Norvovik.Izvestaji.Model
             }
 
             // Totals go in the row right after the data; four lines put them in row 7.
-            sledeciRed = brojReda + 3;
+            sledeciRed = brojReda + pocetak;
 
             for (int j = 0; j < kolonaInfos.Count; j++)
             {
@@ -176,8 +176,7 @@ namespace Norvovik.Izvestaji.Model
                     // The book is saved in the chosen format; a name without a folder is saved
                     // relative to the current working directory. If the file then exists, it is
                     // opened with the program Windows associates with its extension.
-                    FileFormat outputfileFormat = getFileFormat(fileFormatXl);
-                    _knjiga.Save(_imeFajlaExcel, outputfileFormat);
+                    _knjiga.Save(_imeFajlaExcel, getFileFormat(fileFormatXl));
                     if (File.Exists(_imeFajlaExcel))
                     {
                         Process.Start(_imeFajlaExcel);

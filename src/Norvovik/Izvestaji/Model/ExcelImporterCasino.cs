@@ -18,32 +18,30 @@ namespace Norvovik.Izvestaji.Model
             {
                 XLSheet sheet = excel.Sheets[0];
 
-                int p1 = 0;
+                int brojReda = 0;
                 foreach (XLRow red in sheet.Rows)
                 {
-                    if (p1 == 0)
+                    if (brojReda == 0)
                     {
-                        p1++;
+                        brojReda++;
                         continue;
                     }
 
                     int kolCnt = sheet.Columns.Count;
                     var redExcel = new RedExcel();
 
-                    for (int p2 = 0; p2 < kolCnt; p2++)
+                    for (int kolona = 0; kolona < kolCnt; kolona++)
                     {
-                        XLCell celija = sheet.GetCell(p1, p2);
+                        XLCell celija = sheet.GetCell(brojReda, kolona);
                         string sadrzaj = (celija != null && celija.Value != null) ? celija.Value.ToString() : "";
-                        redExcel.SetKolona(sadrzaj, p2 + 1);
+                        redExcel.SetKolona(sadrzaj, kolona + 1);
                     }
 
-                    var casinoRed = new RedCasino(redExcel);
-
-                    listaCasino.Add(casinoRed);
+                    listaCasino.Add(new RedCasino(redExcel));
 
                     excelSadrzaj += redExcel.ToString() + "\r\n";
 
-                    p1++;
+                    brojReda++;
                 }
 
             }

@@ -153,8 +153,7 @@ namespace Norvovik.Izvestaji.Model
                     // ends the import.
                     if (!string.IsNullOrEmpty(red.Kolona10) && !string.IsNullOrEmpty(red.Kolona8))
                     {
-                        var r = new RedRekapitulacija(red, brojac);
-                        redovi.Add(r);
+                        redovi.Add(new RedRekapitulacija(red, brojac));
                     }
 
                     brojac++;
@@ -186,8 +185,7 @@ namespace Norvovik.Izvestaji.Model
                         {
                             string sadrzaj = value.ToString();
                             decimal iznos = Convert.ToDecimal(sadrzaj.Replace(" €", "").Replace('\n', ' ').Replace(" ", ""), CultureInfo.InvariantCulture); ;
-                            var rrr = new RedRekapitulacija() { Iznos = iznos, Troskovi = redRek.Troskovi, Obaveze = redRek.Obaveze, Opis = redRek.Opis};
-                            rekRedovi.Add(rrr);
+                            rekRedovi.Add(new RedRekapitulacija() { Iznos = iznos, Troskovi = redRek.Troskovi, Obaveze = redRek.Obaveze, Opis = redRek.Opis});
                         }
 
                     }

@@ -196,18 +196,18 @@ namespace Norvovik.Util.Utils
 				bool found = false;
 				foreach (DataRow drDest in destination.Rows)
 				{
-					bool found1 = false;
+					bool drugaGrupa = false;
 					foreach (string s in groupColumns)
 					{
-						// found1 becomes true when any group column differs, meaning this
+						// drugaGrupa becomes true when any group column differs, meaning this
 						// destination row belongs to another group.
 						if (!ColumnEqual(dr[s], drDest[s]))
 						{
-							found1 = true;
+							drugaGrupa = true;
 							break;
 						}
 					}
-					if (found1 == false)
+					if (drugaGrupa == false)
 					{
 						foreach (string s in sumColumns)
 						{
@@ -219,11 +219,11 @@ namespace Norvovik.Util.Utils
 							{
 								case "Decimal":
 									if (dr[s] != DBNull.Value)
-										drDest[s] = Convert.ToDecimal((drDest[s] != DBNull.Value ? (decimal)drDest[s] : Decimal.Zero) + (decimal)dr[s]);
+										drDest[s] = (drDest[s] != DBNull.Value ? (decimal)drDest[s] : Decimal.Zero) + (decimal)dr[s];
 									break;
 								case "Int32":
 									if (dr[s] != DBNull.Value)
-										drDest[s] = Convert.ToInt32((drDest[s] != DBNull.Value ? (Int32)drDest[s] : 0) + (Int32)dr[s]);
+										drDest[s] = (drDest[s] != DBNull.Value ? (Int32)drDest[s] : 0) + (Int32)dr[s];
 									break;
 								case "Int16":
 									if (dr[s] != DBNull.Value)
@@ -231,11 +231,11 @@ namespace Norvovik.Util.Utils
 									break;
 								case "Double":
 									if (dr[s] != DBNull.Value)
-										drDest[s] = Convert.ToDouble((drDest[s] != DBNull.Value ? (Double)drDest[s] : 0.0) + (Double)dr[s]);
+										drDest[s] = (drDest[s] != DBNull.Value ? (Double)drDest[s] : 0.0) + (Double)dr[s];
 									break;
 								case "String":
 									if (dr[s] != DBNull.Value)
-										drDest[s] = Convert.ToString((drDest[s] != DBNull.Value ? (string)drDest[s] : "") + (string)dr[s]);
+										drDest[s] = (drDest[s] != DBNull.Value ? (string)drDest[s] : "") + (string)dr[s];
 									break;
 								default:
 									break;

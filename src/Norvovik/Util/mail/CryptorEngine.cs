@@ -78,7 +78,7 @@ namespace Norvovik.Util.mail
 
              
                 byte[] keyArray;
-                var toEncryptArray = Convert.FromBase64String(cipherString);
+                var toDecryptArray = Convert.FromBase64String(cipherString);
                 if (key == 1)
                 {
                     var hashmd5 = new MD5CryptoServiceProvider();
@@ -98,7 +98,7 @@ namespace Norvovik.Util.mail
                                };
 
                 var cTransform = tdes.CreateDecryptor();
-                var resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+                var resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
                 tdes.Clear();
                 return Encoding.UTF8.GetString(resultArray);
             }

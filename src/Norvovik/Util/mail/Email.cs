@@ -40,7 +40,7 @@ namespace Norvovik.Util.mail
 
         private string _from="sender@mail.example";
 
-        private SmtpClient mail1;
+        private SmtpClient _smtpKlijent;
 
         private string _replayTo = "";
 
@@ -281,8 +281,7 @@ namespace Norvovik.Util.mail
         {
             try
             {
-                var tmp = new FormMail();
-                tmp.Slanje(this);
+                new FormMail().Slanje(this);
             }
             catch (Exception ex)
             {
@@ -373,7 +372,7 @@ namespace Norvovik.Util.mail
 
                 client.SendCompleted += (s, args) => { message.Dispose(); client.Dispose(); };
                 this.bslanje = true;
-                this.mail1 = client;
+                this._smtpKlijent = client;
                 client.SendAsync(message, this); // da se ueknuje u datoteku ili nesto drugo - asyncro operacija
             }
             catch (Exception ex)
@@ -388,13 +387,13 @@ namespace Norvovik.Util.mail
             {
                 try
                 {
-                    this.mail1.SendAsyncCancel();
+                    this._smtpKlijent.SendAsyncCancel();
                 }
                 catch (Exception ex)
                 {
                 }
 
-                this.mail1 = null;
+                this._smtpKlijent = null;
             }
         }
 
@@ -418,7 +417,7 @@ namespace Norvovik.Util.mail
                 this.SendCompleated(sender, e);
             }
 
-            this.mail1 = null;
+            this._smtpKlijent = null;
         }
 
         public void SentToOutlook()
@@ -456,8 +455,8 @@ namespace Norvovik.Util.mail
                     EmailSendException sendException = null;
                     if (result.Status != "Accepted")
                     {
-                        var algorithm = JsonConvert.DeserializeObject<SendGridError>(result.Body);
-                        var firstError = algorithm.Errors.FirstOrDefault();
+                        var sendGridGreska = JsonConvert.DeserializeObject<SendGridError>(result.Body);
+                        var firstError = sendGridGreska.Errors.FirstOrDefault();
                         sendException = new EmailSendException(firstError?.Message, sendException);
                     }
                     else

@@ -37,7 +37,7 @@ namespace VelriTec.Application.Sifarnici
             var modelPromene = await _repository.GetPromene();
             // FinPromene and RobPromene are left unset here. Only Promene is filled.
             var promene = new PromeneListe(_objectMapper.Map<IEnumerable<PromenaDto>>(modelPromene).ToList());
-            var firme = new LookupsModel
+            return new LookupsModel
             {
                 Kategorije = _objectMapper.Map<IEnumerable<KategorijaDto>>(modelKategorije),
                 Objekti = _objectMapper.Map<IEnumerable<ObjekatDto>>(modelObjekti),
@@ -45,8 +45,6 @@ namespace VelriTec.Application.Sifarnici
                 Tarife = _objectMapper.Map<IEnumerable<TarifaDto>>(modelTarife),
                 Promene = promene,
             };
-
-            return firme;
         }
 
         /// <summary>

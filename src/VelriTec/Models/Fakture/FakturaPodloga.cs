@@ -19,7 +19,7 @@ namespace VelriTec.Models.Fakture
         /// Promena and Objekat have preset defaults that every new template takes unless they are
         /// overridden.
         /// </summary>
-        public int Promena { get; set; } = 229;
+        public int Promena { get; set; } = Norvovik.Util.Konstante.PR_IZLAZNI_RACUN;
         public string Objekat { get; set; } = "40";
         public bool NeAktivna { get; set; }
         /// <summary>

@@ -61,7 +61,7 @@ namespace VelriTec.Application.Sifarnici.Dto
         /// </summary>
         public Artikli ToArtikal()
         {
-            var art = new Artikli(Id, Artikal, NazivArtikla, Jm, Tarifa)
+            return new Artikli(Id, Artikal, NazivArtikla, Jm, Tarifa)
             {
                 Barkod = Barkod,
                 SifraKodDobavljaca = SifraKodDobavljaca,
@@ -70,14 +70,13 @@ namespace VelriTec.Application.Sifarnici.Dto
                 Rabat = 0,
                 KategorijaId = KategorijaId,
             };
-            return art;
         }
         /// <summary>
         /// Static version of the same conversion. Keep both in step.
         /// </summary>
         public static Artikli ToArtikal(ArtikliDto dto)
         {
-            var art = new Artikli(dto.Id, dto.Artikal, dto.NazivArtikla, dto.Jm, dto.Tarifa)
+            return new Artikli(dto.Id, dto.Artikal, dto.NazivArtikla, dto.Jm, dto.Tarifa)
             {
                 Barkod = dto.Barkod,
                 SifraKodDobavljaca = dto.SifraKodDobavljaca,
@@ -86,7 +85,6 @@ namespace VelriTec.Application.Sifarnici.Dto
                 Cena = dto.Cena,
                 KategorijaId = dto.KategorijaId,  
             };
-            return art;
         }
         /// <summary>
         /// The reverse copies the same subset. Package size and weights keep the constructor's zero
