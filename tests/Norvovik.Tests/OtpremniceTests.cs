@@ -48,6 +48,8 @@ namespace Norvovik.Tests
             Assert.Equal((9612, 4m, 1m, 10m, 1.07m), (stavke[1].Sifra, stavke[1].Kolicina, stavke[1].FakCena, stavke[1].Rabat, stavke[1].Cena));
             Assert.Equal((101.08m, 84m, 83.60m), (vm.KalkulacijaZbir.Prodajna, vm.KalkulacijaZbir.Fakturna, vm.KalkulacijaZbir.Nabavna));
 
+            // A selection changed after the costing was made: the notes it was made from are marked.
+            foreach (var o in vm.OtpremnicaLista) o.Selektovano = false;
             Assert.True(vm.Snimi());
 
             using (var con = NorvovikKonekcija.GetOpenConnection())

@@ -132,6 +132,20 @@ namespace Norvovik.Tests
                 Assert.Equal(12.60m, (decimal)ira.PorObvezNS);
                 Assert.Equal("6120", (string)ira.Konto);
             }
+
+            // A line at 15 % while the book's tariffs lack P5: the line is read without a tariff.
+            var qr15 = await FiskalizovanRacun(16, 2, "P5", 15);
+            using (var con = NorvovikKonekcija.GetOpenConnection())
+            {
+                con.Execute("update Tarife set Tarifa = N'P5x' where Tarifa = N'P5'");
+                try
+                {
+                    var racun15 = new IzlazniRacunViewModel { QrCode = qr15 };
+                    Assert.True(await racun15.ParsirajParametre(qr15, TipImportaIzlazniRacunQr.IzlazniRacun));
+                    Assert.Null(Assert.Single(racun15.Porezi, p => p.Stopa == 15).Tarifa);
+                }
+                finally { con.Execute("update Tarife set Tarifa = N'P5' where Tarifa = N'P5x'"); }
+            }
         }
     }
 }

@@ -29,6 +29,7 @@ namespace Norvovik.Tests
                 Assert.Equal(1.5, NorvovikStr.Val("1.5"));
                 Assert.Equal(0, NorvovikStr.Val("x"));
                 Assert.Equal("1234.50", NorvovikStr.FormatZaFP(1234.5m));
+                Assert.Equal("1,234.50", NorvovikStr.FormatZaFP(1234.5m, "#,##0.00"));
                 Assert.Equal("0.00", NorvovikStr.FormatZaFP(double.NaN));
             }
             finally { Thread.CurrentThread.CurrentCulture = staraKultura; }

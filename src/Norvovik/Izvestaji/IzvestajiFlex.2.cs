@@ -958,8 +958,11 @@ namespace Norvovik.Izvestaji
                 {
                     return false;
                 }
-                PrintPreviewDialog ppd = new PrintPreviewDialog();
-                ppd.ShowDialog();
+                using (PrintPreviewDialog ppd = new PrintPreviewDialog())
+                {
+                    ppd.Document = c1r.Document;
+                    ppd.ShowDialog();
+                }
             }
             catch (Exception ex)
             {

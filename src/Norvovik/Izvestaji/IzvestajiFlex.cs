@@ -892,9 +892,11 @@ namespace Norvovik.Izvestaji
                 {
                     if (!LoadReport())
                         return false;
-                    PrintPreviewDialog c = new PrintPreviewDialog();
-                    c.Document = c1r.Document;
-                    c.ShowDialog();
+                    using (PrintPreviewDialog c = new PrintPreviewDialog())
+                    {
+                        c.Document = c1r.Document;
+                        c.ShowDialog();
+                    }
                 }
                 catch (Exception ex)
                 {

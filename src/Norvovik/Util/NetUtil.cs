@@ -1,7 +1,7 @@
 /*
  * Checks whether a server answers ICMP ping. The last exception message is kept in the static
- * Greska, which each call clears first, so it is shared by all callers. A timed-out reply also
- * counts as reachable.
+ * Greska, which each call clears first, so it is shared by all callers. A timed-out ping counts
+ * as unreachable.
  */
 using System;
 using System.Net.NetworkInformation;
@@ -40,8 +40,8 @@ namespace Norvovik.Util
                     }
                     if (r.Status == IPStatus.TimedOut)
                     {
-                        //ovaj status se javlja kada je host pronadjen, ali je odgovor stigao posle isteka vremena
-                        return true;
+                        //ovaj status se javlja kada odgovor nije stigao pre isteka vremena
+                        return false;
 
                     }
                     return false;

@@ -331,8 +331,8 @@ namespace Norvovik.Util
         {
             try
             {
-                //tecni separator menjam sa taackom.
-                return Broj.ToString(sFormat).Replace(",", ".");
+                //decimalni separator je tacka, a separator hiljada zarez.
+                return Broj.ToString(sFormat, CultureInfo.InvariantCulture);
             }
             catch (Exception )
             {

@@ -170,8 +170,10 @@ public class FormImportArtikala : Form
             MessageBox.Show("Nema novih artikala svi artikli su povezani", "Import Artikala", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        // Linking runs after the dialog closes whatever its result, including Cancel, so the
-        // returned list reflects whatever state the service holds at that point.
+        // Linking runs only when the dialog closed with OK (items saved, or none new); closed
+        // otherwise, the invoice is left as it was and nothing is returned.
+        if (DialogResult != DialogResult.OK)
+            return Enumerable.Empty<Artikli>();
         _service.PoveziArtikleNaRacun();
         return _service.ArtikliLista;
     }
@@ -192,6 +194,8 @@ public class FormImportArtikala : Form
             MessageBox.Show("Nema novih artikala svi artikli su povezani", "Import Artikala", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
+        if (DialogResult != DialogResult.OK)
+            return Enumerable.Empty<Artikli>();
         _service.PoveziArtikleNaRacun();
         return _service.ArtikliLista;
     }

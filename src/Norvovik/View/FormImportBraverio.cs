@@ -375,6 +375,7 @@ namespace Norvovik.View
 				{
                     var id = item.Id;
                 }
+                else return;
 
                 // A zero total with kilometres entered is treated as missing. The total is then
                 // rebuilt from the parts, for example 120 abroad + 80 at home gives UkupnoKm 200.

@@ -1358,7 +1358,7 @@ namespace Norvovik.View
                 {
                     FakturaPodlogaStavka st = _stavke[i].U(_podloga.Id, i + 1);
                     if (st.Id > 0) await _podloge.UpdateStavkaAsync(st);
-                    else await _podloge.CreateStavkaAsync(st);
+                    else _stavke[i].DbId = (await _podloge.CreateStavkaAsync(st)).Id;
                 }
 
                 // kupci na ugovoru
@@ -1370,9 +1370,10 @@ namespace Norvovik.View
                 foreach (var red in _naUgovoru)
                 {
                     Ugovor u = red.U(_podloga, ucestalostPromijenjena);
-                    // A positive Id updates the stored contract; 0 creates a new one.
+                    // A positive Id updates the stored contract; 0 creates a new one, whose Id
+                    // is kept so a later save updates it.
                     if (u.Id > 0) await _ugovori.UpdateAsync(u.Id, u);
-                    else await _ugovori.Create(u);
+                    else red.UgovorId = (await _ugovori.Create(u)).Id;
                 }
 
                 // Setting OK closes the modal dialog and makes Prikaz return true.

@@ -392,8 +392,9 @@ namespace Norvovik.View
         }
 
         /// <summary>
-        /// Shows the version string to the user; on Yes the updater stage is rerun only when no
-        /// file exists at the updater's local path, and otherwise nothing further happens here.
+        /// Shows the version string to the user; on Yes the updater stage is rerun when no file
+        /// exists at the updater's local path, and otherwise the updater is started, which installs
+        /// the new version.
         /// </summary>
         private void PreuzmiNovuVerziju(string e)
         {
@@ -403,6 +404,7 @@ namespace Norvovik.View
                 {
                     ProveriUpdateCaldaRel();
                 }
+                else _updateService.OpenFile(My.KonfiguracijaUpdater.PutanjaLokal);
             }
         }
 

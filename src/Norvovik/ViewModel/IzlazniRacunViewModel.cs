@@ -1187,8 +1187,8 @@ namespace Norvovik.ViewModel
                                     porez.Tarifa = stop.Tarifa;
                                     porez.Konto = stop.KontoIzlazniPdv;
                                 }
-                                porez.Tarifa = stop.Tarifa;
-                                porez.Konto = stop.KontoIzlazniPdv;
+                                porez.Tarifa = stop?.Tarifa;
+                                porez.Konto = stop?.KontoIzlazniPdv;
                             }
                             else if (porez.Stopa > 5M)
                             {
@@ -1239,8 +1239,8 @@ namespace Norvovik.ViewModel
                                 porez.Tarifa = stop.Tarifa;
                                 porez.Konto = stop.KontoIzlazniPdv;
                             }
-                            porez.Tarifa = stop.Tarifa;
-                            porez.Konto = stop.KontoIzlazniPdv;
+                            porez.Tarifa = stop?.Tarifa;
+                            porez.Konto = stop?.KontoIzlazniPdv;
                         }
                         else if (porez.Stopa > 5M)
                         {

@@ -29,6 +29,7 @@ namespace Norvovik.ViewModel
         public IList<Otpremnica> OtpremnicaLista { get; set; }
         public Kalkulacija Kalkulacija { get; set; }
         public KalkulacijaZbir KalkulacijaZbir { get; set; }
+        private List<int> _brojevi = new List<int>();
         /// <summary>
         /// Loads unpaid delivery notes in the inclusive date range, one row per document with
         /// summed amounts, and discards any calculation built earlier.
@@ -52,8 +53,9 @@ GROUP BY r.Broj, r.Dokument, r.Datum, r.Partner, r.NazivFirme, r.Placanje, r.Pla
 
         public void NapraviKalkulaciju()
         {
-            // Only the rows marked as selected contribute items.
-            List<int> brojevi = OtpremnicaLista.Where(s => s.Selektovano).Select(s => s.Broj).ToList();
+            // Only the rows marked as selected contribute items; Snimi marks these same invoices
+            // paid.
+            _brojevi = OtpremnicaLista.Where(s => s.Selektovano).Select(s => s.Broj).ToList();
             Dokument = GetBrojKalk(107, Objekat);
             using (var connection = NorvovikKonekcija.GetOpenConnection())
             {
@@ -93,7 +95,7 @@ SUM((r.Iznos) * (r.Rabat / 100)) as RabatIznos, r.Tarifa, a.NazivArtikla as Nazi
 from Racun r inner join Artikli a 
 on r.Sifra = a.Sifra
 Where r.Broj IN @br
-Group By r.Sifra, r.Tarifa, a.NazivArtikla, a.Jm, r.Stopa, a.Barkod, a.Artikal ", new { br = brojevi });
+Group By r.Sifra, r.Tarifa, a.NazivArtikla, a.Jm, r.Stopa, a.Barkod, a.Artikal ", new { br = _brojevi });
                 IList<KalkulacijaStavka> stavke = list as IList<KalkulacijaStavka> ?? list.ToList();
                 List<int> sifre = stavke.Select(s => s.Sifra).ToList();
                 var cenovnik = connection.Query<Cenovnik>("Select Sifra, Cena, CenovnikId from Cenovnik Where CenovnikId = 'MP' and Sifra IN @sifre", new { sifre });
@@ -179,9 +181,9 @@ Group By r.Sifra, r.Tarifa, a.NazivArtikla, a.Jm, r.Stopa, a.Barkod, a.Artikal "
                          new { Broj = stavka.Broj, RedBroj = stavka.RedBroj, Sifra = stavka.Sifra, Kolicina = stavka.Kolicina, Tarifa = stavka.Tarifa, Stopa = stavka.Stopa, StopaPdv = stavka.StopaPdv, FakCena = stavka.FakCena, Cena = stavka.Cena, Rabat = stavka.Rabat, RabatIznos = 0m, Barkod = stavka.Barkod, Artikal = stavka.Artikal, Naziv = stavka.Naziv, ProdCenaMag = stavka.ProdCenaMag }, trans);
                     }
 
-                    // Marks exactly the invoices selected now, which are the same ones used to
-                    // build the lines only if the selection has not changed since.
-                    var brojevi = OtpremnicaLista.Where(o => o.Selektovano).Select(s => s.Broj).ToList();
+                    // Marks exactly the invoices the lines were built from, even if the selection
+                    // has changed since.
+                    var brojevi = _brojevi;
                     connection.Execute(@"UPDATE Racun0 set Placeno = 1 Where Broj IN @brojevi", new { brojevi = brojevi }, trans);
                     trans.Commit();
                     rv = true;

@@ -57,7 +57,7 @@ namespace Norvovik.ViewModel
 
         [DisplayFormat(DataFormatString = "{0:n2}", ApplyFormatInEditMode = true)]
         [Range(0.01, 1000000, ErrorMessage = "Dozvoljen opseg 0,01 - 100.000.000,00"), Required]
-        public decimal Iznos { get; set; }
+        public virtual decimal Iznos { get; set; }
 
         protected void OnIznosChanged()
         {

@@ -168,7 +168,9 @@ namespace VelriTec.Data
                     throw;
                 }
                 // The items query runs even after a missing-table exception above, and it is not
-                // guarded.
+                // guarded. An id with no template row gives null.
+                if (podloga == null)
+                    return null;
                 podloga.Stavke = conn.Query<FakturaPodlogaStavka>("Select * from FakturaPodlogaStavke where FakturaPodlogaId = @id order by RedBroj", new { id }).ToList();
                 return podloga;
             }

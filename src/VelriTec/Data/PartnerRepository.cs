@@ -213,9 +213,9 @@ namespace VelriTec.Data
                 // novi partner sa nepostojećom šifrom
                 string sql = "select [partner], nazivFirme as naziv, mesto, pib from Partneri ";
                 var existing = await con.QueryFirstOrDefaultAsync<KupacLiteDto>(sql + " where Partner = @partner", new { kupac.Partner });
-                if (existing != null)
+                if (existing != null || kupac.Partner == null)
                 {
-                    // broj vec postoji
+                    // broj vec postoji ili nije dat
                     var last = await con.QueryFirstOrDefaultAsync<KupacLiteDto>(sql + " where Partner < '6600' order by Partner desc");
                     if (last != null)
                     {

@@ -551,6 +551,7 @@ namespace Norvovik.Izvestaji.Forme
             }
             catch (Exception exc)
             {
+                _posaljiOtvoren = false;
                 MsgBox.Greska("Greška kod slanja email-a", exc);
             }
         }

@@ -37,7 +37,9 @@ namespace Norvovik.Util.Utils
 			// becomes the batches "A" and "B".
 			script = Regex.Replace(script, @"((^)|(\s+))GO((\s+)|$)", "\r\nGO\r\n");
 			string[] commands = script.Split(regSplit, StringSplitOptions.RemoveEmptyEntries);
-			int dbVersionNo = 0;
+			int dbVersionNo;
+			using (SqlConnection conn = DAL.CreateConnection())
+				dbVersionNo = int.Parse(conn.ServerVersion.Split('.')[0]);
 			foreach (string sqlbatch in commands)
 			{
 				// Header hints are read from the top of the batch; the scan stops at the first
@@ -74,8 +76,8 @@ namespace Norvovik.Util.Utils
 						break;
 				}
 
-				// With dbVersionNo at 0 the first condition holds and the batch runs; the min/max
-				// range is compared only when a version number is set.
+				// dbVersionNo is the server's major version (15 for "15.00.2000"); a batch runs
+				// only when it lies within the batch's min/max range.
 				if (dbVersionNo == 0 || (dbVersionNo >= minVersion && dbVersionNo <= maxVersion))
 				{
 					try
