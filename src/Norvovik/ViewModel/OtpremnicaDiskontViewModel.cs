@@ -183,8 +183,7 @@ Group By r.Sifra, r.Tarifa, a.NazivArtikla, a.Jm, r.Stopa, a.Barkod, a.Artikal "
 
                     // Marks exactly the invoices the lines were built from, even if the selection
                     // has changed since.
-                    var brojevi = _brojevi;
-                    connection.Execute(@"UPDATE Racun0 set Placeno = 1 Where Broj IN @brojevi", new { brojevi = brojevi }, trans);
+                    connection.Execute(@"UPDATE Racun0 set Placeno = 1 Where Broj IN @brojevi", new { brojevi = _brojevi }, trans);
                     trans.Commit();
                     rv = true;
 
