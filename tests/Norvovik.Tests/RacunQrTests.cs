@@ -132,6 +132,21 @@ namespace Norvovik.Tests
                 Assert.Equal(12.60m, (decimal)ira.PorObvezNS);
                 Assert.Equal("6120", (string)ira.Konto);
             }
+            // An amount made valid and then 0 again shows its error again.
+            racun.IznosRacuna = 0;
+            racun.IznosRacuna = 301.50m;
+            racun.IznosRacuna = 0;
+            Assert.Contains(racun.Errors, e => e.Message == "Račun ne sme biti 0");
+
+            // A receipt the portal has no content for: its QR code names only the seller, this firm,
+            // whose own partner entry does not become the buyer.
+            using (var con = NorvovikKonekcija.GetOpenConnection())
+                if (con.ExecuteScalar<int>("select count(*) from Partneri where Pib = N'02000001'") == 0)
+                    con.Execute("insert into Partneri (Partner, NazivFirme, Pib) values (N'QR01', N'Demo d.o.o.', N'02000001')");
+            var bezSadrzaja = "https://mapr.tax.gov.me/ic/#/verify?iic=00000000000000000000000000000000&tin=02000001&crtd=2025-12-18T12:37:43+01:00&ord=7&prc=10.00";
+            var gotovinski = new IzlazniRacunViewModel { QrCode = bezSadrzaja };
+            Assert.True(await gotovinski.ParsirajParametre(bezSadrzaja, TipImportaIzlazniRacunQr.IzlazniRacun));
+            Assert.Equal(("0000", "0000000000000"), (gotovinski.Partner, gotovinski.Kupac.Pib));
 
             // A line at 15 % while the book's tariffs lack P5: the line is read without a tariff.
             var qr15 = await FiskalizovanRacun(16, 2, "P5", 15);

@@ -107,6 +107,10 @@ namespace Norvovik.Tests
             var poslije = await repo.GetByIdAsync(9001);
             Assert.Equal("Prije", poslije.Opis);
             Assert.Single(poslije.Stavke);
+
+            // Loaded by its document label and saved again, it keeps its one line.
+            await repo.UpdateDokument(await repo.GetByDokumentAsync("9001"));
+            Assert.Single((await repo.GetByIdAsync(9001)).Stavke);
         }
         [Fact]
         public async Task A_new_invoice_is_stored_with_its_dates_and_amount_on_sql_server()

@@ -36,6 +36,19 @@ namespace Norvovik.Tests
         }
     }
 
+    // The next document number of a change type, which invoices and calculations are numbered by.
+    public class PromeneTests
+    {
+        [Fact]
+        public void Next_document_number_follows_the_highest_and_is_not_padded_when_the_prefix_fills_the_width()
+        {
+            var promena = new VelriTec.Models.Promene { Prefiks = "R", Duzina = 6 };
+            Assert.Equal("R00042", promena.DajDokument("R00041"));
+            promena.Duzina = 3;
+            Assert.Equal("01-R42", promena.DajDokument("01-R0041", "01"));
+        }
+    }
+
     public class XmlSerializerExtensionTests
     {
         public class Stavka { public string Naziv { get; set; } public decimal Iznos { get; set; } }

@@ -106,6 +106,7 @@ namespace Norvovik.View
             // created from a list that passed the transfer check above.
             bindingSource1.DataSource = new SortableBindingList<Model.Braverio.RacunImport>(listaRacuna);
 
+            flexFakture.Visible = true;
             flexFakture.SetDataBinding(bindingSource1, "", true);
             // The detail grid binds to the "Stavke" member of the same binding source, so it
             // follows the row selected in flexFakture.

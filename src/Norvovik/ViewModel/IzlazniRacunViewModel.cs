@@ -114,9 +114,8 @@ namespace Norvovik.ViewModel
             _tipoviKnjige = new ObservableCollection<TipKnjigeViewModel>(kList);
             _objekat = ObjekatDefault;
 
-            // Service and option loading failures are swallowed, so the view model can exist
-            // without repositories or options. ParsirajParametre reloads the options if they are
-            // still null.
+            // Service and option loading failures are passed on to the caller; the view model
+            // cannot work without its repositories, options and period.
             try
             {
                 _lookupsRepository = Servisi.ServiceProvider.GetRequiredService<ILookupsRepository>();
@@ -188,6 +187,7 @@ namespace Norvovik.ViewModel
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -320,15 +320,14 @@ namespace Norvovik.ViewModel
         }
 
         /// <summary>
-        /// Clearing only nulls the message and keeps the entry in the list. AddError for that field
-        /// is then skipped because an entry already exists.
+        /// Clearing removes the entry, so a later AddError for that field registers again.
         /// </summary>
         private void RemoveError([CallerMemberName] string field = "")
         {
             var error = _errors.FirstOrDefault(x => x.Field == field);
             if (error != null)
             {
-                error.Message = null;
+                _errors.Remove(error);
             }
         }
 
@@ -828,7 +827,10 @@ namespace Norvovik.ViewModel
                                 }
                                 Dokument = vs.Ord;
                                 pib = vs.Tin;
-                                var dobavljac = await _partnerRepository.GetDobavljacByPibAsync(pib);
+                                // The QR code holds only the seller's (this firm's) tax number, so
+                                // the receipt is taken as a cash sale, as one without a buyer is.
+                                _kupac.Pib = "0000000000000";
+                                var dobavljac = await _partnerRepository.GetDobavljacByPibAsync(_kupac.Pib);
                                 // Kupac was set to a placeholder at the start of the try, so this
                                 // fallback only applies if something replaced it with null.
                                 if (_kupac == null)
@@ -915,7 +917,9 @@ namespace Norvovik.ViewModel
                             BrojRacuna = vs.Ord;
                             Dokument = vs.Ord;
                             pib = vs.Tin;
-                            var dobavljac = await _partnerRepository.GetDobavljacByPibAsync(pib);
+                            // As above: the QR code's tax number is the seller's, not the buyer's.
+                            _kupac.Pib = "0000000000000";
+                            var dobavljac = await _partnerRepository.GetDobavljacByPibAsync(_kupac.Pib);
                             if (_kupac == null)
                             {
                                 _kupac = new PartnerViewModel()

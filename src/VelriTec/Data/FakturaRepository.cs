@@ -117,7 +117,7 @@ select broj as id, * from racun0 Where Dokument = @id";
             var kupac = (await conn.QueryAsync<Partneri>(Konstante.PartnerById, new { PartnerId = rac.Partner })).FirstOrDefault();
             rac.Kupac = kupac;
 
-            const string sqlStavke = @"select broj as FakturaId, * from racun Where Broj = @id";
+            const string sqlStavke = @"select redbroj as id, broj as FakturaId, * from racun Where Broj = @id order by redbroj";
             var stavke = (await conn.QueryAsync<FakturaStavka>(sqlStavke, new { id = rac.Id })).ToList();
             rac.Stavke = stavke;
             

@@ -76,9 +76,8 @@ namespace VelriTec.Models {
                 prfx = objekat + "-" + this.Prefiks;
             }
 
-            // If the prefix is as long as the width or longer, the number is not padded. If it is
-            // longer, PadLeft throws on the negative width.
-            return prfx + idDec.ToString().PadLeft(duzina - prfx.Length, '0');
+            // If the prefix is as long as the width or longer, the number is not padded.
+            return prfx + idDec.ToString().PadLeft(Math.Max(duzina - prfx.Length, 0), '0');
         }
     }
 }

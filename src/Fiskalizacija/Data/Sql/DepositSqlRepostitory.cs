@@ -60,7 +60,7 @@ namespace Fiskalizacija.Data.Sql
 
         /// <summary>
         /// The id is a date string, not a row key. An unparsable string returns null. The newest
-        /// deposit row of that day across all tax IDs and registers is returned.
+        /// deposit (INITIAL) row of that day across all tax IDs and registers is returned.
         /// </summary>
         public CashDepositDto GetDeposit(string id)
         {
@@ -85,9 +85,10 @@ namespace Fiskalizacija.Data.Sql
                     sql =
                         "select _id as Id, * from FiscalLog where Tip = 3 and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 }
-                var log = con.QueryFirstOrDefault<FiscalLog>
+                var log = con.Query<FiscalLog>
                     (sql,
-                    new { odd = pocetakDana, dod = krajDana });
+                    new { odd = pocetakDana, dod = krajDana })
+                    .FirstOrDefault(l => JsonSerializer.Deserialize<CashDepositDto>(l.Data, Konstante.JsonOptions).Operation == CashDepositFiskOperationType.INITIAL);
 
                 if (log != null)
                 {
@@ -100,8 +101,8 @@ namespace Fiskalizacija.Data.Sql
         }
 
         /// <summary>
-        /// Returns the latest row by _id for this tax ID, register and day, whether it is a deposit
-        /// or a withdrawal, since Operation is not filtered here.
+        /// Returns the latest deposit (INITIAL) row by _id for this tax ID, register and day;
+        /// withdrawals are skipped after reading their JSON.
         /// </summary>
         public CashDepositDto GetDeposit(string pib, string tcrCode, DateTime datum)
         {
@@ -118,10 +119,11 @@ namespace Fiskalizacija.Data.Sql
                       "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 }
 
-                var log = con.QueryFirstOrDefault<FiscalLog>
+                var log = con.Query<FiscalLog>
                     (sql,
 
-                    new { pib, tcrCode, odd = pocetakDana, dod = krajDana });
+                    new { pib, tcrCode, odd = pocetakDana, dod = krajDana })
+                    .FirstOrDefault(l => JsonSerializer.Deserialize<CashDepositDto>(l.Data, Konstante.JsonOptions).Operation == CashDepositFiskOperationType.INITIAL);
 
                 if (log != null)
                 {
@@ -149,9 +151,10 @@ namespace Fiskalizacija.Data.Sql
                         "select _id as Id, * from FiscalLog where Tip = 3 and Pib = @pib and Tcr = @tcrCode and (Datum >= @odd and Datum < @dod) order by _id desc;";
                 }
 
-                var log = await con.QueryFirstOrDefaultAsync<FiscalLog>
+                var log = (await con.QueryAsync<FiscalLog>
                     (sql,
-                     new { pib, tcrCode, odd = pocetakDana, dod = krajDana });
+                     new { pib, tcrCode, odd = pocetakDana, dod = krajDana }))
+                    .FirstOrDefault(l => JsonSerializer.Deserialize<CashDepositDto>(l.Data, Konstante.JsonOptions).Operation == CashDepositFiskOperationType.INITIAL);
 
                 if (log != null)
                 {
